@@ -1,0 +1,477 @@
+using cs;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ChatMgr
+{
+    #region Global Variable
+    public static ChatMgr instance;
+    public ResFunction m_saveCallBack;
+    private Network.BussicnessServer m_netWork;
+    public DataCenter m_playerInfo;
+    public ChatStructInfo ChatItem;
+    public delegate void ResFunction(List<ChatStructInfo> data, bool GridSwitchWorld = false , bool GridSwitchLegion = false);
+    #endregion
+    #region Get Operation
+    public bool UpdateFlag;
+    public int ChannelIndex;
+    private uint worldChannelNum;
+    private uint legionChannelNum;
+    public bool UpdateFlagScrool;
+    
+    public List<ChatStructInfo> SociatyChannelList = new List<ChatStructInfo>();
+    public List<ChatStructInfo> WorldChannelList = new List<ChatStructInfo>();
+
+    public bool ChatOneTime = true;
+    public bool ChatOneTimeLegion = true;
+
+
+    private EnmChatChannel tempEnumChatChannel;
+    public int TipNum;
+    #endregion
+    #region InitialMethod
+    /// <summary>
+    /// This is a lazy singleton with no locking, so it must only be used from the main thread.
+    /// </summary>
+    public static ChatMgr Instance()
+    {
+        if (instance == null)
+        {
+            instance = new ChatMgr();
+        }
+        return instance;
+    }
+
+    /// <summary>
+    /// This must run before any send or pull, because both use m_netWork and m_playerInfo.
+    /// </summary>
+    public void Initilize()
+    {
+        m_netWork = Framework.GameKernel.Get<Network.BussicnessServer>();
+        m_playerInfo = Framework.GameKernel.Get<DataCenter>();
+    }
+    #endregion
+    #region Chat Info Operation
+
+    public ChatStructInfo GetChatInfoExam(int buttonType, string text)
+    {
+        ChatStructInfo temp = new ChatStructInfo();
+        temp.PlayerID = m_playerInfo.player.playerID;
+        temp.PlayerColor = m_playerInfo.player.colorIndex;
+        temp.rankNum = m_playerInfo.player.Rank;
+        temp.rankType = m_playerInfo.player.Star;
+        // buttonType doubles as the channel index stored in the message: 1 is world and 2 is
+        // alliance.
+        temp.index = buttonType;
+        temp.LegionIndex = DataCenter.Instance.player.SingalIndex;
+        temp.text = text;
+        temp.PlayerName = m_playerInfo.player.playerName;
+        return temp;
+
+    }
+
+    public void GetChatInfo(ResFunction callFunction, int buttonType , ChatStructInfo chatStructInfo)
+    {
+        CSChatReq req = new CSChatReq();
+        CSChatStructInfo structInfo = new CSChatStructInfo();
+        structInfo.PlayerID = (uint)chatStructInfo.PlayerID;
+        structInfo.PlayerColor = (uint)chatStructInfo.PlayerColor;
+        structInfo.RankNum = (uint)chatStructInfo.rankNum;
+        structInfo.RankType = (uint)chatStructInfo.rankType;
+        structInfo.Index = (uint)chatStructInfo.index;
+        structInfo.Text = chatStructInfo.text;
+        structInfo.PlayerName = chatStructInfo.PlayerName;
+        structInfo.LegionIndex = (uint)chatStructInfo.LegionIndex;
+        // Any buttonType other than 1 or 2 leaves ChannelID at its default.
+        if (buttonType == 1)
+        {
+            req.ChannelID = EnmChatChannel.ENM_CHAT_CHANNEL_WORLD;
+        }
+        else if (buttonType == 2)
+        {
+            Messenger.Broadcast("MSG_LEGION_CHAT_SEND");
+            req.ChannelID = EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE;
+
+        }
+
+
+
+        req.Msg = chatStructInfo.text;
+        req.Body = Network.PackCodec.Serialize(structInfo);
+        // The callback is stored after sending, and only one callback is kept, so a later send or
+        // pull replaces the earlier one.
+        this.m_netWork.SendMsg(20303u, req, new Network.CMsgDelegate(OnGetSeverChatInfo), "GetChatInfo");
+        m_saveCallBack = callFunction;
+    }
+
+    void OnGetSeverChatInfo(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
+    {
+
+        if (result == EnmStatusCode.ENM_STATUS_OK) {
+            CSChatRes res = Network.PackCodec.Deserialize<CSChatRes>(recvMsg);
+            // The server echo is rebuilt from local player data, and only the text comes from the
+            // response.
+            ChatStructInfo temp = new ChatStructInfo();
+            String Msg = res.Msg;
+            temp.text = Msg;
+            temp.PlayerID = m_playerInfo.player.playerID;
+            temp.PlayerColor = m_playerInfo.player.colorIndex;
+            temp.rankNum = m_playerInfo.player.Rank;
+            temp.index = ChannelIndex;
+            temp.text = Msg;
+            temp.PlayerName = m_playerInfo.player.playerName;
+            temp.rankType = m_playerInfo.player.Star;
+            temp.Time = (uint)GameTools.GetServerTime();
+            temp.LegionIndex = m_playerInfo.player.SingalIndex;
+            List<ChatStructInfo> tempList = new List<ChatStructInfo>();
+            tempList.Add(temp);
+            m_saveCallBack(tempList, false,false);
+        }
+
+        else if (result == EnmStatusCode.ENM_STATUS_CLIENT_TIMEOUT)
+        {
+        }
+
+    }
+
+
+    //推送
+    public void OnCSChatStatusPush(SceneEnum sc)
+    {
+
+        if (sc == SceneEnum.Login)
+        {
+
+            // The push handler is registered only when the scene is Login.
+            Framework.GameKernel.Get<Network.BussicnessServer>().AddBroadcastEventHander(20301u, new Network.CMsgDelegate(CSChatStatusPushBody));
+
+        }
+
+
+    }
+
+    private void CSChatStatusPushBody(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
+    {
+        CSChatStatusPush body = Network.PackCodec.Deserialize<CSChatStatusPush>(RecvMsg);
+        for (int i = 0; i < body.ChannelID.Count; i++)
+        {
+            if (body.ChannelID[i] == EnmChatChannel.ENM_CHAT_CHANNEL_WORLD)
+            {
+                // World and alliance pushes add to one shared counter, which is capped at 99 for
+                // display.
+                TipNum += (int)body.ChatCount;
+                if (TipNum >= 99)
+                {
+                    TipNum = 99;
+                }  
+
+
+                   
+
+            }
+
+            if (body.ChannelID[i] == EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE)
+            {
+                TipNum += (int)body.ChatCount;
+                if (TipNum >= 99)
+                {
+                    TipNum = 99;
+                }
+            }
+
+
+            // While channel 0 is open, pushes only raise the tip count and nothing is pulled.
+            if (ChannelIndex == 0 && UpdateFlag == true)
+            {
+                continue;
+            }
+            else if (ChannelIndex == 1 && UpdateFlag == true)
+            {
+                if (body.ChannelID[i] == EnmChatChannel.ENM_CHAT_CHANNEL_WORLD)
+                {
+                    OnCSPullChatReq(EnmChatChannel.ENM_CHAT_CHANNEL_WORLD);
+                }
+            }
+            else if (ChannelIndex == 2 && UpdateFlag == true)
+            {
+               
+                if (body.ChannelID[i] == EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE)
+
+                {
+                    OnCSPullChatReq(EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE);
+                }
+
+            }
+        }
+    }
+
+    /// <summary>
+    /// ChatNum is the read position sent to the server. On the first pull of a session it is moved
+    /// back by 20, for example stored 150 becomes 130, so recent history is shown again; a stored
+    /// value of 20 or less becomes 0.
+    /// </summary>
+    public void OnCSPullChatReq(EnmChatChannel ChatChannel)
+    {
+        CSPullChatReq req = new CSPullChatReq();
+        req.ChannelID = ChatChannel;
+        if (ChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_WORLD)
+        {
+            if (ChatOneTime)
+            {
+                if (string.IsNullOrEmpty(PlayerPrefs.GetString(DataCenter.Instance.player.playerID.ToString() + "ChatWorld")))
+                {
+                    worldChannelNum = 0;
+                }
+                else
+                {
+                    // uint.Parse throws if the saved read position is not a plain unsigned number.
+                    worldChannelNum = uint.Parse(PlayerPrefs.GetString(DataCenter.Instance.player.playerID.ToString() + "ChatWorld"));
+                }
+                if (worldChannelNum > 20)
+                {
+                    worldChannelNum -= 20;
+                }
+                else
+                {
+                    worldChannelNum = 0;
+                }
+            }
+            else
+            {
+                if (string.IsNullOrEmpty(PlayerPrefs.GetString(DataCenter.Instance.player.playerID.ToString() + "ChatWorld")))
+                {
+                    worldChannelNum = 0;
+                }
+                else
+                {
+                    worldChannelNum = uint.Parse(PlayerPrefs.GetString(DataCenter.Instance.player.playerID.ToString() + "ChatWorld"));
+                }
+            }
+
+            req.ChatNum = worldChannelNum;
+            // Only one pending channel is remembered, so overlapping world and alliance pulls can
+            // assign a response to the wrong channel.
+            tempEnumChatChannel = EnmChatChannel.ENM_CHAT_CHANNEL_WORLD;
+        }
+
+        else if (ChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE)
+        {
+            if (ChatOneTimeLegion)
+            {
+                if (string.IsNullOrEmpty(PlayerPrefs.GetString(DataCenter.Instance.player.playerID.ToString() + "ChatLegion")))
+                {
+                    legionChannelNum = 0;
+                }
+                else
+                {
+                    legionChannelNum = uint.Parse(PlayerPrefs.GetString(DataCenter.Instance.player.playerID.ToString() + "ChatLegion"));
+                }
+                if (legionChannelNum > 20)
+                {
+                    legionChannelNum -= 20;
+                }
+                else
+                {
+                    legionChannelNum = 0;
+                }
+            }
+            else
+            {
+                if (string.IsNullOrEmpty(PlayerPrefs.GetString(DataCenter.Instance.player.playerID.ToString() + "ChatLegion")))
+                {
+                    legionChannelNum = 0;
+                }
+                else
+                {
+                    legionChannelNum = uint.Parse(PlayerPrefs.GetString(DataCenter.Instance.player.playerID.ToString() + "ChatLegion"));
+                }
+            }
+
+            req.ChatNum = legionChannelNum;
+            tempEnumChatChannel = EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE;
+        }
+        this.m_netWork.SendMsg(20305u, req, new Network.CMsgDelegate(OnCSPullChatRes), "GetChatInfo");
+
+    }
+
+
+
+    private void OnCSPullChatRes(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
+    {
+        if (result == EnmStatusCode.ENM_STATUS_OK)
+        {
+
+
+            CSPullChatRes tempRes = Network.PackCodec.Deserialize<CSPullChatRes>(RecvMsg);
+            if (tempEnumChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE)
+            {
+                legionChannelNum += (uint)tempRes.Body.Count;
+                // If the server count is behind the local position plus the received messages, the
+                // position resets to 0; otherwise it takes the server count. For example, position
+                // 130 plus 20 received against a server count of 145 gives 0.
+                if (tempRes.ChatNum < legionChannelNum)
+                { legionChannelNum = 0; }
+                else
+                { legionChannelNum = tempRes.ChatNum; }
+                // Read positions are saved per player id, so accounts on one device keep separate
+                // positions.
+                PlayerPrefs.SetString(DataCenter.Instance.player.playerID.ToString() + "ChatLegion", legionChannelNum.ToString());
+            }
+            else if (tempEnumChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_WORLD)
+            {
+                worldChannelNum += (uint)tempRes.Body.Count;
+                if (tempRes.ChatNum < worldChannelNum)
+                { worldChannelNum = 0; }
+                else
+                { worldChannelNum = tempRes.ChatNum; }
+                PlayerPrefs.SetString(DataCenter.Instance.player.playerID.ToString() + "ChatWorld", worldChannelNum.ToString());
+
+            }
+            List<ChatInfoType> serilazeInfo = new List<ChatInfoType>();
+            for (int i = 0; i < tempRes.Body.Count; i++)
+            {
+                serilazeInfo.Add(Network.PackCodec.Deserialize<ChatInfoType>(tempRes.Body[i]));
+            }
+            List<ChatStructInfo> temlList = new List<ChatStructInfo>();
+            for (int i = 0; i < serilazeInfo.Count; i++)
+            {
+                ChatStructInfo temp = new ChatStructInfo();
+                CSChatStructInfo body = Network.PackCodec.Deserialize<CSChatStructInfo>(serilazeInfo[i].Body);
+
+                // On the first pull, the player's own messages are included too; later pulls skip
+                // them because the send echo already showed them.
+                if (ChatOneTime && body.PlayerID != 0 && tempEnumChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_WORLD)
+                {
+                    temp.PlayerID = (int)body.PlayerID;
+                    temp.PlayerColor = (int)body.PlayerColor;
+                    temp.rankNum = (int)body.RankNum;
+                    temp.rankType = (int)body.RankType;
+                    temp.index = (int)body.Index;
+                    temp.LegionIndex = (int)body.LegionIndex;
+                    if (serilazeInfo[i].Msg != null)
+                    {
+                        temp.text = serilazeInfo[i].Msg;
+                    }
+                    else
+                    {
+                        temp.text = String.Empty;
+                    }
+                    if (serilazeInfo[i].RecvTS != 0)
+                    {
+                        temp.Time = serilazeInfo[i].RecvTS;
+                    }
+                    // Messages without a player name are dropped.
+                    if (body.PlayerName != null)
+                    {
+                        temp.PlayerName = body.PlayerName;
+                    }
+
+                    if(body.PlayerName != null)
+                    {
+                        // Inserting at the front reverses the server order; the list is capped at
+                        // 500 entries, so the extra ones at the end are dropped.
+                        temlList.Insert(0, temp);
+
+                    }
+                    if (temlList.Count > 500)
+                    {
+                        temlList.RemoveRange(500, temlList.Count - 500);
+                    }
+                }
+                else if (ChatOneTimeLegion && body.PlayerID != 0 && tempEnumChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE)
+                {
+                    temp.PlayerID = (int)body.PlayerID;
+                    temp.PlayerColor = (int)body.PlayerColor;
+                    temp.rankNum = (int)body.RankNum;
+                    temp.index = (int)body.Index;
+                    temp.LegionIndex = (int)body.LegionIndex;
+                    temp.rankType = (int)body.RankType;
+                    if (serilazeInfo[i].Msg != null)
+                    {
+                        temp.text = serilazeInfo[i].Msg;
+                    }
+                    if (serilazeInfo[i].RecvTS != 0)
+                    {
+                        temp.Time = serilazeInfo[i].RecvTS;
+                    }
+                    if (body.PlayerName != null)
+                    {
+                        temp.PlayerName = body.PlayerName;
+                    }
+
+                    if (body.PlayerName != null)
+                    {
+                        temlList.Insert(0, temp);
+                    }
+                    if (temlList.Count > 500)
+                    {
+                        temlList.RemoveRange(500, temlList.Count - 500);
+                    }
+
+
+                }
+                else if ((int)body.PlayerID != DataCenter.Instance.player.playerID && body.PlayerID != 0)
+                {
+                    temp.PlayerID = (int)body.PlayerID;
+                    temp.PlayerColor = (int)body.PlayerColor;
+                    temp.rankNum = (int)body.RankNum;
+                    temp.index = (int)body.Index;
+                    temp.rankType = (int)body.RankType;
+                    temp.LegionIndex = (int)body.LegionIndex;
+                    if (serilazeInfo[i].Msg != null)
+                    {
+                        temp.text = serilazeInfo[i].Msg;
+                    }
+                    if (serilazeInfo[i].RecvTS != 0)
+                    {
+                        temp.Time = serilazeInfo[i].RecvTS;
+                    }
+                    if (body.PlayerName != null)
+                    {
+                        temp.PlayerName = body.PlayerName;
+                    }
+
+                    if (body.PlayerName != null)
+                    {
+                        temlList.Insert(0, temp);
+                    }
+                    if (temlList.Count > 500)
+                    {
+                        temlList.RemoveRange(500, temlList.Count - 500);
+                    }
+
+
+                }
+            }
+
+            if (tempEnumChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_WORLD)
+            {
+                // The first-pull flags are cleared only after a successful response, so a failed
+                // pull repeats the look-back.
+                ChatOneTime = false;
+            }
+
+            if (tempEnumChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE)
+            {
+                ChatOneTimeLegion = false;
+            }
+            // Both grid switch flags receive the same scroll flag.
+            m_saveCallBack(temlList, UpdateFlagScrool, UpdateFlagScrool);
+            
+        }
+        else if (result == EnmStatusCode.ENM_STATUS_CLIENT_TIMEOUT)
+        {
+            // Only timeouts are logged; other failures are ignored.
+            Logger.LogError("Res failed! StatusCode: " + result, (LogLevel)1, "NONE");
+        }
+    }
+
+    public void UpdateChatSystemContext(bool flag, int index)
+    {
+        this.UpdateFlag = flag;
+        this.ChannelIndex = index;
+    }
+
+    #endregion
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using dataconfig;
+
+/// <summary>
+/// Empty component with no behaviour.
+/// </summary>
+public class FightManager : MonoBehaviour
+{
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+
+}

@@ -1,0 +1,8 @@
+using System;
+
+public class NetworkPlayer
+{
+    public  NetworkPlayer(String name, String description)
+    {
+    }
+}

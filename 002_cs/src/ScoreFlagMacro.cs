@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ScoreFlagMacro : MonoBehaviour
+{
+    public UILabel Label;
+    public UISprite Flag;
+    //-----------------------------------------------------------------
+}

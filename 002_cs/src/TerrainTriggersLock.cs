@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Does nothing as written.
+/// </summary>
+public class TerrainTriggersLock : MonoBehaviour
+{  
+    void Start()
+    { 
+    }
+}
