@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using BehaviorDesigner.Runtime;
-using BehaviorDesigner.Runtime.Tactical;
 using System.Xml.Serialization;
 
 [Serializable]

@@ -3,8 +3,6 @@ using System;
 using Framework;
 using cs;
 using dataconfig;
-using Config;
-using FMetrics;
 using Network;
 
 public enum AchievementStatus

@@ -2,12 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using cs;
-using SG;
-using scene;
-using Core;
 using dataconfig;
-using corsys;
-using Coffee.BehaviourSystem;
 using Vectrosity;
 
 public class Apocalypse : Unit

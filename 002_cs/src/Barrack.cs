@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using cs;
-using CorruptionEngine;
 using dataconfig;
 using LockStep;
-using WorldObject;
 
 // a Barrack in PVP spawn mercenary at a point
 internal class Barrack : Unit

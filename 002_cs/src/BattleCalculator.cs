@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Pathfinding.Util;
-using SPCore;
 using UnityEngine;
 using LockStep;
-using CorePlay;
 using dataconfig;
 using cs;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using FixMath.NET;
 
 /// <summary>
 /// Boss tank unit driven as a state machine: PrepareMoving turns the hull toward the first

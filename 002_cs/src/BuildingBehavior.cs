@@ -1,5 +1,4 @@
 using Framework;
-using pumpkin.events;
 using pumpkin.swf;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Pursuit.HSNetSDK;
 using dataconfig;
 
 public class BuildingDialog : UIDialog

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using DataCenter;
 
 public class BulletExplodeEffect : MonoBehaviour {
 #region 指向色

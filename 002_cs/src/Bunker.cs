@@ -2,11 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using CorruptionEngine;
 using dataconfig;
 using cs;
 using LockStep;
-using WorldObject;
 
 internal class Bunker : Unit
 {

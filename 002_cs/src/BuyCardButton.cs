@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using SimpleJSON;
 
 public class BuyCardButton : MonoBehaviour
 {

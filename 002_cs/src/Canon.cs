@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using CorruptionEngine;
 using LockStep;
 using UnityEngine;
 using cs;
 using dataconfig;
-using WorldObject;
 
 internal class Canon : Unit
 {

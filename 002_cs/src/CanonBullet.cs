@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DataCenter;
 using LockStep;
 
 public class CanonBullet : MonoBehaviour, IBullet, IPartsContainerHolder

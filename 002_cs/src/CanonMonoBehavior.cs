@@ -1,5 +1,4 @@
 using UnityEngine;
-using WorldObject;
 
 public class CanonMonoBehavior : UnitMonoBehaviour
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Framework;
-using Pathfinding;
 
 /// <summary>
 /// A capture circle built on TriggerBehavior with ManualExecute on. Units inside fill a progress

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using BehaviorDesigner.Runtime;
-using BehaviorDesigner.Runtime.Tactical;
 using System.Xml.Serialization;
 
 [Serializable]

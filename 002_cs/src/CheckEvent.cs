@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using com.bt.behaviors;
 using System.Xml.Serialization;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using UnityEngine;
-using com.bt.behaviors;
 
 /// <summary>
 /// Compares the first unit's state by ordinal string equality. StateIsEqual false inverts the test.

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using cs;
-using CorruptionEngine;
-using WorldObject;
 
 [Serializable]
 public class CircleDefenderInfos : MercenaryBehaviourInfos

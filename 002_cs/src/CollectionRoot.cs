@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using SimpleJSON;
 
 /// <summary>
 /// Collection dialog that shows the premium-currency balance and runs the purchase confirmations

@@ -5,7 +5,6 @@ using dataconfig;
 using LockStep;
 using UnityEngine;
 using Assets.Code.Gameplay.AI;
-using UnityEngine.UI;
 using Object = UnityEngine.Object;
 using Random = System.Random;
 

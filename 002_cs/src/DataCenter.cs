@@ -8,16 +8,6 @@ using System.Text;
 using PlayerInfo = cs.PlayerInfo;
 using ItemData = cs.ItemData;
 using VersionInfo = cs.VersionInfo;
-using NewRookie = cs.NewRookie;
-using OtherPlayerInfo = cs.OtherPlayerInfo;
-using RankItem = cs.RankItem;
-using RankRequestPara = cs.RankRequestPara;
-using NotifyInfo = cs.NotifyInfo;
-using DiscountInfo = cs.DiscountInfo;
-using DynamicLoadLayer = cs.DynamicLoadLayer;
-using TreasureItem = cs.TreasureItem;
-using FaceSlotInfo = cs.FaceSlotInfo;
-using RobotPlayerInfo = cs.RobotPlayerInfo;
 using BaseInfoType = cs.BaseInfoType;
 
 

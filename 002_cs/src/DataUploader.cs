@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using Boomlagoon.JSON;
 using UnityEngine;
 
 public class DataUploader : MonoBehaviour

@@ -1,11 +1,7 @@
 using cs;
-using ArPkg;
 using Network;
 using UnityEngine;
 using System.Collections;
-using GameLogic;
-using AppVerify;
-using Arpg.TcpClient;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using LockStep;
 using UnityEngine;
-using WorldObject;
 public class FeedbacksManager
 {
     SpriteBatchInfos m_spriteBatchDeathMark;

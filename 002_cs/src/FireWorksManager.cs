@@ -1,5 +1,4 @@
 using UnityEngine;
-using SWF;
 using System.Collections.Generic;
 using System.Collections;
 

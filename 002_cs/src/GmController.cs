@@ -4,7 +4,6 @@ using Network;
 using cs;
 using System.Linq;
 using Framework;
-using Pathfinding.Serialization;
 
  /// <summary>
  /// Developer console that turns "#action args" text into server debug requests (command 30007) or

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Battle;
 using cs;
 using dataconfig;
 using Framework;

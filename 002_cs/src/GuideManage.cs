@@ -1,12 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using AssetLoader;
-using Scarlet;
 using Framework;
-using Module.Log;
 using Network;
-using OtherEvents;
 using dataconfig;
 
 public class GuideManage : MonoBehaviour

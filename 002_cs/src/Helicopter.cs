@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using LS;
 using LockStep;
-using StageLib;
 using cs;
 
 

@@ -1,4 +1,3 @@
-using LS;
 using System;
 using UnityEngine;
 /// <summary>

@@ -1,24 +1,13 @@
 using BehaviorDesigner.Runtime;
 using cs;
 using Framework;
-using ICSharpCode.SharpZipLib.Zip;
-using Ionic.Zip;
-using libx;
 using Network;
-using Pathfinding;
-using Pathfinding.Ionic.Zip;
-using PathfindingLib.IonicCompress;
-using PVPRpc;
-using PVRpc;
-using RaidRpc;
-using Serialize;
 using SimpleJSON;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using XLua;
 
 public class ResDownload
 {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using SingleLitJson;
 using Framework;
 using dataconfig;
 using System.Linq;

@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
-using app;
-using AppMessages;
-using com.ootii.Geometry;
 using cs;
-using LibUniSWF;
-using U1;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using cs;
-using U1;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using System.Collections;
 using cs;
-using Newbie;
-using Pathfinding;
 using UnityEngine;
 
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using DataConfig;
-using GameLogic;
 
 /// <summary>
 /// Editor-screen header: animates the XP bar and level label, refreshes resource counters and shows

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Framework;
 using cs;
-using IxroLio.Common;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Fibers;
 
 /// <summary>
 /// Each constant is an event key, so two constants sharing one string would make their listeners

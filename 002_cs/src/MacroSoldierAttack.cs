@@ -1,6 +1,4 @@
-using U1;
 using UnityEngine;
-using FxCore.Tools;
 using cs;
 
 /// <summary>

@@ -1,9 +1,6 @@
-using Common.ResMgr;
-using DataConfig;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Util;
 
 #region --------------MercenaryInfo--------------
 [Serializable]

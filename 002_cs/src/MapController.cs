@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using cs;
 using dataconfig;
 using Framework;
-using IxroLio.Common;
 using Network;
 
 using UnityEngine;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using cs;
 using Network;
 using Framework;
-using UnityEngine.UI;
 public class MatchPlayerScene : MonoBehaviour 
 {
 	public static MatchPlayerScene Instance;

@@ -1,4 +1,3 @@
-using Data;
 using Framework;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using UdpLiteMessage;
 using LockStep;
 
 public class MercenaryVersion3FiveBullet : Mercenary

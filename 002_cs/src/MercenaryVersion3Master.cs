@@ -1,5 +1,4 @@
 using UnityEngine;
-using UdpLiteMessage;
 using LockStep;
 using System.Collections.Generic;
 

@@ -4,8 +4,6 @@ using System;
 using Framework;
 using SimpleJSON;
 using cs;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 
 /// <summary>
 /// Singleton gateway that turns game actions into named server requests through the HttpToTcp

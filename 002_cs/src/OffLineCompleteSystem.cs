@@ -2,11 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using Framework;
-using SimpleJSON;
 using cs;
 using System.Text;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 
 /// <summary>
 /// Remembers when timed tech and building upgrades will finish, stored as preference strings, so

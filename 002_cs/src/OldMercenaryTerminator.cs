@@ -1,6 +1,5 @@
 using UnityEngine;
 using LockStep;
-using UdpLiteMessage;
 using System.Collections.Generic;
 [System.Serializable]
 public class OldMercenaryTerminatorInfos : MercenaryBehaviourInfos

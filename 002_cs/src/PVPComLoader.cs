@@ -6,7 +6,6 @@ using cs;
 using dataconfig;
 using Framework;
 using Network;
-using Significant;
 using LockStep;
 
 public class PVPComLoader : MonoBehaviour
@@ -55,7 +54,7 @@ public class PVPComLoader : MonoBehaviour
         // never finish at 0.
         Time.timeScale = 1.0f;
 
-        Significant.ScriptBehavior.ClearCache();
+        ScriptBehavior.ClearCache();
         // The common scene loads additively. Initialize waits until StartCommon and its
         // CommonObject exist before touching them.
         Utility.LoadLevelAdditive("PVPGameCommon");

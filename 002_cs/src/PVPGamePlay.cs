@@ -8,7 +8,6 @@ using UnityEngine;
 using cs;
 using dataconfig;
 using Network;
-using Pathfinding.Serialization.JsonFx;
 
 /// <summary>
 /// Single scene-wide instance. Awake sets it after Preload and OnDestroy clears it, so other code

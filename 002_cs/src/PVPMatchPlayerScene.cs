@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using cs;
 using dataconfig;
-using Predefine;
+using static Predefine;
 using LockStep;
 using Network;
 using System.IO;

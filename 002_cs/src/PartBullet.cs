@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LockStep;
-using DataResource;
 
 /// <summary>
 /// Bullet logic shared by shells, field bombs and shots: it holds the shooter, bound target and

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
  
 /// <summary>
 /// Draggable soldier icon in the pre-battle choose dialog

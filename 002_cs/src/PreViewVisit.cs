@@ -1,7 +1,5 @@
 using UnityEngine;
 using Network;
-using Coreplay.Schema;
-using Framework.Map;
 using cs;
 using Framework;
 

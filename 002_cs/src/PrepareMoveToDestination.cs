@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using UnityEngine;
 
-using com.bt.behaviors;
 
 /// <summary>
 /// A non-blocking node succeeds at once. A blocking one stays Running until reset.

@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using System.ComponentModel;
 using UnityEngine;
-using com.bt.behaviors;
 
 /// <summary>
 /// Outputs the truck's shooter reference points for the side facing its target, or for both sides.

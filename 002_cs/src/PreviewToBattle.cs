@@ -2,9 +2,7 @@ using UnityEngine;
 using cs;
 using Framework;
 using System.Collections;
-using Coreplay;
 using Network;
-using Framework.Map;
 
 /// <summary>
 /// Preview HUD: runs the countdown, requests landing, and steps the camera through zoom → drop →

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using cs;
-using Pathfinding.Serialization.JsonFx;
 using Network;
 
 public class PvPRankingController : UIDialog

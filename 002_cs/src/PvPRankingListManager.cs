@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using cs;
-using Pathfinding.Serialization.JsonFx;
 
 public class PvPRankingListManager : MonoBehaviour
 {

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using GameUtils;
-using GameConfig;
 using Framework;
 
 public class ResBinData : IInitializeable

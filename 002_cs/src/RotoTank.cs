@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LockStep;
-using UnityConstant;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 using LockStep;
-using Core;
 
 /// <summary>
 /// Defensive hive unit that keeps a chain of helicopters flying a Catmull-Rom loop from its own

@@ -1,6 +1,5 @@
 using UnityEngine;
 using LockStep;
-using Core;
 
 class RucheMonoBehavior : UnitMonoBehaviour
 {

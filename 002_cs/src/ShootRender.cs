@@ -1,4 +1,3 @@
-using GarneRex;
 using UnityEngine;
 
 public class ShootRender : BaseBattleRender

@@ -1,5 +1,4 @@
 using Framework;
-using Pathfinding.Serialization.JsonFx;
 using SimpleJSON;
 using System;
 using System.Collections;

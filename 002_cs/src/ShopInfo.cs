@@ -1,6 +1,5 @@
 using dataconfig;
 using Framework;
-using Pathfinding.Serialization.JsonFx;
 using SimpleJSON;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 
-using LeptonUnity;
 
 using UnityEngine;
 

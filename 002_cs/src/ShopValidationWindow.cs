@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using LeptonUnity;
 
 using System;
  

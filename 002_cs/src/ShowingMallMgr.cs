@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using cs;
 using dataconfig;
-using Battle;
 using Framework;
 using Logger = Framework.Logger;
 

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using pumpkin.display;
 using pumpkin.events;
-using pumpkin.tween;
 using pumpkin.swf;
 
 /// <summary>

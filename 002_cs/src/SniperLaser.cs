@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using LockStep;
-using DataConfig;
-using Util;
 
 /// <summary>
 /// Sweeps a laser point around TowerPosition, locks onto the highest-priority target in LaserRange,

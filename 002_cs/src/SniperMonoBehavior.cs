@@ -1,5 +1,4 @@
 using UnityEngine;
-using Util;
 
 /// <summary>
 /// Inspector settings for a sniper tower; the headers name fire rate, lock wind-up, laser count,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.ResMgr;
 
 /// <summary>
 /// Immutable push-back profiles for soldier teams; presets are shared static instances.

@@ -1,11 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LockStep;
-using Telrilix.Firesoul;
-using Telrilix;
-using Telrilix.Firesoul.Ver2;
-using serverConf;
-using Assets.Code.UI.Battle;
 
 public class SoldiersManager : MonoBehaviour, IStateHash
 {

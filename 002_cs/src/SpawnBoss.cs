@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.bt.behaviors;
 using System.Collections;
 using System.Xml.Serialization;
 using System.ComponentModel;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Behavior;
 
 /// <summary>
 /// Spawns computer-controlled squads for both sides of a PvP battle: one delayed opening wave, then

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.bt.behaviors;
 using System;
 using System.ComponentModel;
 using System.Xml.Serialization;

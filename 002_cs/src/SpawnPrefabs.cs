@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.bt.behaviors;
 using System.Xml.Serialization;
 using System.ComponentModel;//this two line is needed for Browsable
 

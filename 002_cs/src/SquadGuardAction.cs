@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Assertions;
 
 /// <summary>
 /// Guard node: holds the squad at the centre of mass captured on first update, and once an enemy

@@ -2,9 +2,7 @@ using UnityEngine;
 
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
-using SCommon;
 using System.Xml.Serialization;
-using AssetsLib;
 
 using LockStep;
 

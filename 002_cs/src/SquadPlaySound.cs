@@ -3,8 +3,6 @@ using UnityEngine;
 using System.Linq;
 using System.Xml.Serialization;
 using BehaviorDesigner.Runtime;
-using SCommon;
-using AssetsLib;
 
 [System.Serializable]
 [CategorizeClassAttribute("Micro/SquadPlaySound")]

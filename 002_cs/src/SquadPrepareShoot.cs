@@ -2,7 +2,6 @@ using UnityEngine;
 
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
-using SCommon;
 
 [System.Serializable]
 [CategorizeClassAttribute("Micro/SquadAction")]

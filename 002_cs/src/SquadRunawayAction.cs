@@ -3,7 +3,6 @@ using UnityEngine;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 using LockStep;
-using SCommon;
 
 [System.Serializable]
 [CategorizeClassAttribute("Micro/SquadAction")]

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
-using SCommon;
 
 [System.Serializable]
 [CategorizeClassAttribute("Micro/SquadAction")]

@@ -1,5 +1,4 @@
 using System;
-using LeptonUnity;
 using UnityEngine;
 using System.Collections;
 using Framework;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Ixnelix;
 using System.Collections.Generic;
 using cs;
 using Framework;

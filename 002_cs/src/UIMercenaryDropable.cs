@@ -1,5 +1,4 @@
 using System.Collections;
-using U1;
 using cs;
 using UnityEngine;
 

@@ -1,18 +1,7 @@
 using UnityEngine;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 using dataconfig;
 using Assets.Code.Gameplay.AI;
 using Assets.Code;
-using Assets.Code.Gameplay.ContextModel;
-using Assets.Code.Gameplay.CombatUI.Controllers;
-using Assets.Code.Gameplay.Events;
-using Assets.Code.Gameplay.Sound;
-using Assets.Code.Gameplay.CombatUI;
-using Assets.Code.Gameplay.GameplayObjects;
-using Assets.Code.Gameplay.GameplayObjects.VFX;
-using Assets.Code.Gameplay.GameplayObjects.SquadOverlays;
-using Assets.Code.Gameplay.GameplayObjects.VFX.Prisoner;
 
 public partial class Unit
 {

@@ -1,20 +1,9 @@
 using System;
 using UnityEngine;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 using dataconfig;
 using System.Collections.Generic;
 using Assets.Code.Gameplay.AI;
 using Assets.Code;
-using Assets.Code.Gameplay.ContextModel;
-using Assets.Code.Gameplay.CombatUI.Controllers;
-using Assets.Code.Gameplay.Events;
-using Assets.Code.Gameplay.Sound;
-using Assets.Code.Gameplay.CombatUI;
-using Assets.Code.Gameplay.GameplayObjects;
-using Assets.Code.Gameplay.GameplayObjects.VFX;
-using Assets.Code.Gameplay.GameplayObjects.SquadOverlays;
-using Assets.Code.Gameplay.GameplayObjects.VFX.Prisoner;
 using LockStep;
 
 public abstract partial class Unit : IPartsContainerHolder, IComparable<Unit>, IStateHash

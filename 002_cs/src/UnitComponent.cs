@@ -1,6 +1,5 @@
 using dataconfig;
 using UnityEngine;
-using PureMVC.Interfaces;
 
 public partial class Unit
 {

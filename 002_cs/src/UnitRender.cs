@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Vectrosity;
 
 /// <summary>
 /// Runs a list of unit animations each frame and drops each one when its Update returns false.

@@ -3,7 +3,6 @@ using System.Collections;
 using Framework;
 using System.Collections.Generic;
 using System;
-using Decoder.MG.Formal.Res;
 /// <summary>
 /// Gift pack purchase dialog: shows the non-zero currencies in the pack and its diamond price, then
 /// sends the buy request.

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Logger = Logger.Logger;
+using Logger = UnityEngine.Logger;
 
 /// <summary>
 /// Drives a van's transform from interpolated logic state and handles its health bar, team colors,

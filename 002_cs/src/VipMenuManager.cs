@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using cs;
 using dataconfig;
 using Framework;
-using LitJson;
 using Network;
 using UnityEngine;
 
