@@ -128,7 +128,7 @@ public class AIIsTargetInPursuitRange : BehaviorNode
                     // For example, with range 10 and distances 3 and 4, the scores are 91+bonus
                     // and 84+bonus.
                     var newPriority = (int)(upperRange - sqrDis);
-                    if (eachSquad.TeamType == Team.Player)
+                    if (eachSquad.TeamType == UnitTeamType.Player)
                     {
                         newPriority += PlayerPriority;
                     }

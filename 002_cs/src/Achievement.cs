@@ -161,7 +161,7 @@ public class Achievement : IComparable<Achievement>
 
     private void OnAchievementResult(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.NoError)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSCompletetAchievementRes rsp = PackCodec.Deserialize<CSCompletetAchievementRes>(RecvMsg);
 

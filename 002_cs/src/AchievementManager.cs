@@ -55,29 +55,29 @@ public class AchievementManager : IInitializeable
     /// </summary>
     void registListener()
     {
-        Messenger.AddListener<int>(MessageID.MSG_DATACENTER_XP_CHANGED, OnXPChanged);
-        Messenger.AddListener<UnitKilledMsg>(MessageID.MSG_BATTLE_UNIT_KILLED, OnBattleUnitKilled);
-        Messenger.AddListener(MessageID.MSG_BATTLE_KILL_COMMBO, OnBattleUnitCommbo);
-        Messenger.AddListener<int, int, bool>(MessageID.MSG_SOLIDER_SUMMONED, OnSummonedSolider);
-        Messenger.AddListener<ScoringAwardData>(MessageID.MSG_ACCOUNT_BATTLERESULT, OnBattleResult);
-        Messenger.AddListener<EnmCurrencyType, int>(MessageID.MSG_COLLECT_GOLD, OnCollectGold);
-        Messenger.AddListener<int, UpgradeStatus>(MessageID.MSG_BUILDING_UPGRADE, OnBuildingUpgrade);
-        Messenger.AddListener<List<TechNode>>(MessageID.MSG_TECHTREENEW_TOTALSTATE, OnTechCompleted);
-        Messenger.AddListener<string>(MessageID.MSG_ACHIEVEMENT_UPDATE, OnAchievementUpdate);
-        Messenger.AddListener<int>(MessageID.MSG_TASK_TOTAL_STATE, OnTaskCompleted);
-        Messenger.AddListener<List<DefensePoint>>(MessageID.MSG_MAP_EDIT_ITEMS, OnMapEditer);
-        Messenger.AddListener<int>(MessageID.MSG_TERRITORY_UNLOCK_EFFECT_FINISHED, OnTerritoryUnlock);
-        Messenger.AddListener(MessageID.MSG_PVP_ENTER_BATTLE, OnEnterBattleByPVP);
-        Messenger.AddListener<List<int>,int, float>(MessageID.MSG_PVP_BATTLE_SCORING, OnPVPBattleScoring);
+        Messenger.AddListener<int>(MSG_DEFINE.MSG_DATACENTER_XP_CHANGED, OnXPChanged);
+        Messenger.AddListener<UnitKilledMsg>(MSG_DEFINE.MSG_BATTLE_UNIT_KILLED, OnBattleUnitKilled);
+        Messenger.AddListener(MSG_DEFINE.MSG_BATTLE_KILL_COMMBO, OnBattleUnitCommbo);
+        Messenger.AddListener<int, int, bool>(MSG_DEFINE.MSG_SOLIDER_SUMMONED, OnSummonedSolider);
+        Messenger.AddListener<ScoringAwardData>(MSG_DEFINE.MSG_ACCOUNT_BATTLERESULT, OnBattleResult);
+        Messenger.AddListener<EnmCurrencyType, int>(MSG_DEFINE.MSG_BUILDING_COLLECT, OnCollectGold);
+        Messenger.AddListener<int, UpgradeStatus>(MSG_DEFINE.MSG_BUILDING_UPGRADE, OnBuildingUpgrade);
+        Messenger.AddListener<List<TechNode>>(MSG_DEFINE.MSG_TECHTREENEW_TOTALSTATE, OnTechCompleted);
+        Messenger.AddListener<string>(MSG_DEFINE.MSG_ACHIEVEMENT_UPDATE, OnAchievementUpdate);
+        Messenger.AddListener<int>(MSG_DEFINE.MSG_TASK_TOTAL_STATE, OnTaskCompleted);
+        Messenger.AddListener<List<DefensePoint>>(MSG_DEFINE.MSG_MAP_EDIT_ITEMS, OnMapEditer);
+        Messenger.AddListener<int>(MSG_DEFINE.MSG_TERRITORY_UNLOCK_EFFECT_FINISHED, OnTerritoryUnlock);
+        Messenger.AddListener(MSG_DEFINE.MSG_PVP_ENTER_BATTLE, OnEnterBattleByPVP);
+        Messenger.AddListener<List<int>,int, float>(MSG_DEFINE.MSG_PVP_BATTLE_SCORING, OnPVPBattleScoring);
         // MSG_BUILDING_UPGRADE has two handlers. OnBuildingUpgrade schedules a delayed save, and
         // OnBuildingUpdate records the level of building 1 and saves at once. Both must be removed
         // in removeListener.
-        Messenger.AddListener<int, UpgradeStatus>(MessageID.MSG_BUILDING_UPGRADE, OnBuildingUpdate);
-        Messenger.AddListener<string>(MessageID.MSG_TASK_COMPLETE_TASK, OnTaskComplete);
-		Messenger.AddListener<int>(MessageID.MSG_BATTLE_SOLDIER_UNLOCKED, OnUnlockSoldier);
-        Messenger.AddListener(MessageID.MSG_DEFENCE_GET, OnDefenceGet);
-        Messenger.AddListener(MessageID.MSG_LEGION_UPDATE_UI, OnJoinLegion);
-        Messenger.AddListener(MessageID.MSG_LEGION_CHAT_SEND, OnLegionChatSend);
+        Messenger.AddListener<int, UpgradeStatus>(MSG_DEFINE.MSG_BUILDING_UPGRADE, OnBuildingUpdate);
+        Messenger.AddListener<string>(MSG_DEFINE.MSG_TASK_COMPLETE_TASK, OnTaskComplete);
+		Messenger.AddListener<int>(MSG_DEFINE.MSG_BATTLE_SOLDIER_UNLOCKED, OnUnlockSoldier);
+        Messenger.AddListener(MSG_DEFINE.MSG_DEFENCE_GET, OnDefenceGet);
+        Messenger.AddListener(MSG_DEFINE.MSG_LEGION_UPDATE_UI, OnJoinLegion);
+        Messenger.AddListener(MSG_DEFINE.MSG_LEGION_CHAT_SEND, OnLegionChatSend);
 		
     }
 	/// <summary>
@@ -85,26 +85,26 @@ public class AchievementManager : IInitializeable
 	/// </summary>
     void removeListener()
     {
-        Messenger.RemoveListener<int>(MessageID.MSG_DATACENTER_XP_CHANGED, OnXPChanged);
-        Messenger.RemoveListener<UnitKilledMsg>(MessageID.MSG_BATTLE_UNIT_KILLED, OnBattleUnitKilled);
-        Messenger.RemoveListener(MessageID.MSG_BATTLE_KILL_COMMBO, OnBattleUnitCommbo);
-        Messenger.RemoveListener<int, int, bool>(MessageID.MSG_SOLIDER_SUMMONED, OnSummonedSolider);
-        Messenger.RemoveListener<ScoringAwardData>(MessageID.MSG_ACCOUNT_BATTLERESULT, OnBattleResult);
-        Messenger.RemoveListener<EnmCurrencyType, int>(MessageID.MSG_COLLECT_GOLD, OnCollectGold);
-        Messenger.RemoveListener<int, UpgradeStatus>(MessageID.MSG_BUILDING_UPGRADE, OnBuildingUpgrade);
-        Messenger.RemoveListener<List<TechNode>>(MessageID.MSG_TECHTREENEW_TOTALSTATE, OnTechCompleted);
-        Messenger.RemoveListener<string>(MessageID.MSG_ACHIEVEMENT_UPDATE, OnAchievementUpdate);
-        Messenger.RemoveListener<int>(MessageID.MSG_TASK_TOTAL_STATE, OnTaskCompleted);
-        Messenger.RemoveListener<List<DefensePoint>>(MessageID.MSG_MAP_EDIT_ITEMS, OnMapEditer);
-        Messenger.RemoveListener<int>(MessageID.MSG_TERRITORY_UNLOCK_EFFECT_FINISHED, OnTerritoryUnlock);
-        Messenger.RemoveListener(MessageID.MSG_PVP_ENTER_BATTLE, OnEnterBattleByPVP);
-        Messenger.RemoveListener<List<int>, int, float>(MessageID.MSG_PVP_BATTLE_SCORING, OnPVPBattleScoring);
-        Messenger.RemoveListener<int, UpgradeStatus>(MessageID.MSG_BUILDING_UPGRADE, OnBuildingUpdate);
-        Messenger.RemoveListener<string>(MessageID.MSG_TASK_COMPLETE_TASK, OnTaskComplete);
-        Messenger.RemoveListener<int>(MessageID.MSG_BATTLE_SOLDIER_UNLOCKED, OnUnlockSoldier);
-        Messenger.RemoveListener(MessageID.MSG_DEFENCE_GET, OnDefenceGet);
-        Messenger.RemoveListener(MessageID.MSG_LEGION_UPDATE_UI, OnJoinLegion);
-        Messenger.RemoveListener(MessageID.MSG_LEGION_CHAT_SEND, OnLegionChatSend);
+        Messenger.RemoveListener<int>(MSG_DEFINE.MSG_DATACENTER_XP_CHANGED, OnXPChanged);
+        Messenger.RemoveListener<UnitKilledMsg>(MSG_DEFINE.MSG_BATTLE_UNIT_KILLED, OnBattleUnitKilled);
+        Messenger.RemoveListener(MSG_DEFINE.MSG_BATTLE_KILL_COMMBO, OnBattleUnitCommbo);
+        Messenger.RemoveListener<int, int, bool>(MSG_DEFINE.MSG_SOLIDER_SUMMONED, OnSummonedSolider);
+        Messenger.RemoveListener<ScoringAwardData>(MSG_DEFINE.MSG_ACCOUNT_BATTLERESULT, OnBattleResult);
+        Messenger.RemoveListener<EnmCurrencyType, int>(MSG_DEFINE.MSG_BUILDING_COLLECT, OnCollectGold);
+        Messenger.RemoveListener<int, UpgradeStatus>(MSG_DEFINE.MSG_BUILDING_UPGRADE, OnBuildingUpgrade);
+        Messenger.RemoveListener<List<TechNode>>(MSG_DEFINE.MSG_TECHTREENEW_TOTALSTATE, OnTechCompleted);
+        Messenger.RemoveListener<string>(MSG_DEFINE.MSG_ACHIEVEMENT_UPDATE, OnAchievementUpdate);
+        Messenger.RemoveListener<int>(MSG_DEFINE.MSG_TASK_TOTAL_STATE, OnTaskCompleted);
+        Messenger.RemoveListener<List<DefensePoint>>(MSG_DEFINE.MSG_MAP_EDIT_ITEMS, OnMapEditer);
+        Messenger.RemoveListener<int>(MSG_DEFINE.MSG_TERRITORY_UNLOCK_EFFECT_FINISHED, OnTerritoryUnlock);
+        Messenger.RemoveListener(MSG_DEFINE.MSG_PVP_ENTER_BATTLE, OnEnterBattleByPVP);
+        Messenger.RemoveListener<List<int>, int, float>(MSG_DEFINE.MSG_PVP_BATTLE_SCORING, OnPVPBattleScoring);
+        Messenger.RemoveListener<int, UpgradeStatus>(MSG_DEFINE.MSG_BUILDING_UPGRADE, OnBuildingUpdate);
+        Messenger.RemoveListener<string>(MSG_DEFINE.MSG_TASK_COMPLETE_TASK, OnTaskComplete);
+        Messenger.RemoveListener<int>(MSG_DEFINE.MSG_BATTLE_SOLDIER_UNLOCKED, OnUnlockSoldier);
+        Messenger.RemoveListener(MSG_DEFINE.MSG_DEFENCE_GET, OnDefenceGet);
+        Messenger.RemoveListener(MSG_DEFINE.MSG_LEGION_UPDATE_UI, OnJoinLegion);
+        Messenger.RemoveListener(MSG_DEFINE.MSG_LEGION_CHAT_SEND, OnLegionChatSend);
     }
     /// <summary>
     /// 开启|关闭数据统计
@@ -464,7 +464,7 @@ public class AchievementManager : IInitializeable
 
     void OnSaveGetResult(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.OK)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSGetBaseInfoRes res = PackCodec.Deserialize<CSGetBaseInfoRes>(RecvMsg);
             Achievement achieve;
@@ -474,7 +474,7 @@ public class AchievementManager : IInitializeable
                 {
                     achieve.SetData(ach);
                     achieve.waitToGet = false;
-                    Messenger.Broadcast(MessageID.MSG_ACHIEVEMENT_UPDATE, ach.Id);
+                    Messenger.Broadcast(MSG_DEFINE.MSG_ACHIEVEMENT_UPDATE, ach.Id);
                 }
             }
         }
@@ -482,7 +482,7 @@ public class AchievementManager : IInitializeable
 
     void OnSaveResult(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.OK)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSPushAchievementRes res = PackCodec.Deserialize<CSPushAchievementRes>(RecvMsg);
             Achievement achieve;
@@ -496,7 +496,7 @@ public class AchievementManager : IInitializeable
                     achieve.SetData(ach);
                     achieve.waitToSave = false;
                     achieve.DeleteCache();
-                    Messenger.Broadcast(MessageID.MSG_ACHIEVEMENT_UPDATE, ach.Id);
+                    Messenger.Broadcast(MSG_DEFINE.MSG_ACHIEVEMENT_UPDATE, ach.Id);
                 }
             }
         }

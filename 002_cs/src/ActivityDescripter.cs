@@ -55,11 +55,11 @@ public class ActivityDescripter : MonoBehaviour
         {
             return false;
         }
-        if(key==(int)EnmCurrencyType.CS_BlueDiamond)
+        if(key==(int)EnmCurrencyType.DIAMOND)
         {
             sprite.spriteName = "Strong_currency";
         }
-        else if(key==(int)EnmCurrencyType.CS_Gold)
+        else if(key==(int)EnmCurrencyType.GOLD)
         {
             sprite.spriteName = "Weak_currency";
         }

@@ -96,7 +96,7 @@ public class ActivitySystem : Framework.IInitializeable
     public void PullActivityInfo()
     {
         CSGetActivityInfoReq msg = new CSGetActivityInfoReq();
-        GameKernel.Get<BussicnessServer>().SendMsg((uint)SID.CS_GetActivityInfo, msg, OnActivityInfoPulled, string.Empty);
+        GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_GET_ACTIVITY_INFO_REQ, msg, OnActivityInfoPulled, string.Empty);
     }
 
 
@@ -104,11 +104,11 @@ public class ActivitySystem : Framework.IInitializeable
     {
         CSReedemCodeReq msg = new CSReedemCodeReq();
         msg.Code = "00000000";
-        GameKernel.Get<BussicnessServer>().SendMsg((uint)SID.CS_ReedemCode, msg, CDKeyCallBack, string.Empty);
+        GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_REEDEM_CODE_REQ, msg, CDKeyCallBack, string.Empty);
     }
     public void CDKeyCallBack(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg,byte[] SendMsg)
     {
-        if (result == EnmStatusCode.CS_OK)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSReedemCodeRes res = PackCodec.Deserialize<CSReedemCodeRes>(RecvMsg);
             if (res != null)
@@ -123,7 +123,7 @@ public class ActivitySystem : Framework.IInitializeable
     /// </summary>
     public void OnActivityInfoPulled(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.CS_OK)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSGetActivityInfoRes res = PackCodec.Deserialize<CSGetActivityInfoRes>(RecvMsg);
             if (res != null && res.activities != null)
@@ -142,12 +142,12 @@ public class ActivitySystem : Framework.IInitializeable
     {
         CSGetActivityAwardReq msg = new CSGetActivityAwardReq();
         msg.id = id;
-        GameKernel.Get<BussicnessServer>().SendMsg((uint)SID.CS_GetActivityAward, msg, OnAwardGeted, string.Empty);
+        GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_GET_ACTIVITY_AWARD_REQ, msg, OnAwardGeted, string.Empty);
     }
 
     public void OnAwardGeted(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.CS_OK)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSGetActivityAwardRes res = PackCodec.Deserialize<CSGetActivityAwardRes>(RecvMsg);
             // An empty or null reply refreshes nothing and sends no broadcast.

@@ -13,6 +13,8 @@ public class ArcadeToCreationScene : MonoBehaviour
         e_attack_win = 0,//加载挑战地图胜利照片
         e_attack_lose,//加载挑战地图失败照片
         e_attack_defence,//加载防御地图        
+        EnumReleaseBF_Win,
+        EnumReleaseBF_Lost,
     }
     public static ArcadeToCreationScene Instance;
 

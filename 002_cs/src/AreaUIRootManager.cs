@@ -96,7 +96,7 @@ public class AreaUIRootManager : MonoBehaviour
 	public void ShowAllUI()
 	{
         // The widgets are only shown when entering in Create mode; other modes leave them hidden.
-        if (MapController.Instance.enterCreationType == MapController.EnumCreationType.Create)
+        if (MapController.Instance.enterCreationType == MapController.EnumCreationType.PlayerCreation)
         {
             ShowPreviewAISprite();
             this.ShowCostSprite();
@@ -219,7 +219,7 @@ public class AreaUIRootManager : MonoBehaviour
     {
         // When previewing an opponent, a high depth and z of -1 draw the preview above the rest of
         // the map.
-        if (MapController.Instance.enterCreationType == MapController.EnumCreationType.Create)
+        if (MapController.Instance.enterCreationType == MapController.EnumCreationType.PlayerCreation)
         {
             previewAISprite.GetComponent<UISprite>().depth = 30;
             previewAISprite.transform.localPosition = new Vector3(0, 0, 0);

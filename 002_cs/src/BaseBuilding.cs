@@ -12,4 +12,5 @@ public enum BaseBuilding
 	Warehouse, //仓库
 	Legion, //军营
 	SkillInstitute, // 科技院
+	DefenceBuilding,
 }

@@ -788,5 +788,9 @@ public class BattleDataCenter
         PlayerVPlayer,
         PlayerVRobot,
         GuideOffLine,
+        None,
+        Normal,
+        GuideTest,
+        CoopOffLine,
     }
 }

@@ -113,7 +113,7 @@ public class BattleTypeData : IComparable<BattleTypeData>
         var bus = Framework.GameKernel.Get<global::Network.BussicnessServer>();
         bus.SendMsg(10511, req, (msg, seqId, result, recvs, sends) =>
         {
-            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCCEED)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 CSUnlockBattleUnitRes res = global::Network.PackCodec.Deserialize<CSUnlockBattleUnitRes>(recvs);
                 SetData(res.unit);
@@ -125,7 +125,7 @@ public class BattleTypeData : IComparable<BattleTypeData>
                 // Shortfall example: costing 500 gold while holding 320 asks the converter to
                 // price 180 gold in diamonds.
                 int gold = this.attackConfig.upNeedMoney - DataCenter.Instance.itemData.Gold;
-                int tip = EconomicConversionTool.SourceAllConversionDiamond(gold);
+                int tip = EconomicConversionTool.SourceConversionDiamond(gold, EnmCurrencyType.GOLD);
                 string info = GameTools.GetText("unit_unlock_res", tip);
                 MessageValidationDlg.CreatePayValidation(string.Empty, info,MessageValidationDlg.PurchaseType.Diamond,tip, () =>
                 {
@@ -146,7 +146,7 @@ public class BattleTypeData : IComparable<BattleTypeData>
         var bus = Framework.GameKernel.Get<global::Network.BussicnessServer>();
         bus.SendMsg(10513, req, (msg, seqId, result, recvs, sends) =>
         {
-            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCCEED)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 CSUpgradeBattleUnitRes res = global::Network.PackCodec.Deserialize<CSUpgradeBattleUnitRes>(recvs);
                 SetData(res.unit);

@@ -48,7 +48,7 @@ public class BossGridManager : MonoBehaviour
 
     private void ReceiveGetBossListInfo(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.kStatusCodeSuccess)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             // The list is replaced, not merged, with each successful reply.
             bossInfoList.Clear();

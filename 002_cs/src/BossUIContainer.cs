@@ -354,7 +354,7 @@ public class BossUIContainer : MonoBehaviour
 
     private void ReceiveGetBossAward(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.kStatusCodeSuccess)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSGetBossAwardRes GetAward = PackCodec.Deserialize<CSGetBossAwardRes>(RecvMsg);
 

@@ -228,7 +228,7 @@ public class BuildingBehavior : MonoBehaviour
                 }
                 setProductView();
                 //如果不加组队建造状态判断，组队建造会崩
-                if (MapController.Instance.enterCreationType == MapController.EnumCreationType.NormalCreation)
+                if (MapController.Instance.enterCreationType == MapController.EnumCreationType.PlayerCreation)
                 {
                     // Progress bar, repeating refresh and tips run only in normal creation mode.
                     setProgressBar();

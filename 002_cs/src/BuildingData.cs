@@ -330,9 +330,9 @@ public class BuildingData
 		msg.CostFlag = costType;
 		
 		var Svr = GameKernel.Get<Network.BussicnessServer>();
-        Svr.SendMsg((uint)MsgID.eBuildingUpgradeReq, msg, (cmdId, uSeqID, result, RecvMsg, SendMsg) =>
+        Svr.SendMsg((uint)cs.EnmCmdID.CS_BUILDING_UPGRADE_REQ, msg, (cmdId, uSeqID, result, RecvMsg, SendMsg) =>
         {
-            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCCESS)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 var resp = Network.PackCodec.Deserialize<CSBuildingUpgradeRes>((byte[])RecvMsg);
                 var BuildingsManager = GameKernel.Get<BuildingsManager>();
@@ -341,8 +341,8 @@ public class BuildingData
                 BuildingsManager.UpdateBuilding(resp.Buildings);
 
                 // 广播 开始升级
-                Messenger.Broadcast(Events.BuildDataEvent.MSG_BUILDING_UPGRADE, id, UpgradeStatus.Start);
-                Messenger.Broadcast(Events.BuildDataEvent.MSG_BUILDING_START_UPGRADE, id, upLastTime);
+                Messenger.Broadcast(MSG_DEFINE.MSG_BUILDING_UPGRADE, id, UpgradeStatus.Start);
+                Messenger.Broadcast(MSG_DEFINE.MSG_BUILDING_START_UPGRADE, id, upLastTime);
                 
             }
 			else if(result == EnmStatusCode.ENM_STATUS_CODE_ASSETS_LESS)
@@ -369,8 +369,8 @@ public class BuildingData
         msg.BoostType = type;
 
         var Svr = GameKernel.Get<Network.BussicnessServer>();
-        Svr.SendMsg((uint)MsgID.eBuildingBoostReq, msg, (cmdId, uSeqID, result, RecvMsg, SendMsg) => {
-            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCCESS) {
+        Svr.SendMsg((uint)cs.EnmCmdID.CS_BUILDING_BOOST_REQ, msg, (cmdId, uSeqID, result, RecvMsg, SendMsg) => {
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC) {
                 var resp = Network.PackCodec.Deserialize<CSBuildingBoostRes>((byte[])RecvMsg);
                 // The level is captured before the update so a boost that completes an upgrade can
                 // be detected.
@@ -381,16 +381,16 @@ public class BuildingData
                 // sent for it.
                 if (levelForBefore > 0 &&  level > levelForBefore)
                 {
-                    Messenger.Broadcast(Events.BuildDataEvent.MSG_BUILDING_UPGRADE, id, UpgradeStatus.End);
+                    Messenger.Broadcast(MSG_DEFINE.MSG_BUILDING_UPGRADE, id, UpgradeStatus.End);
                 }
                 // Boost types 11 and 12 also count toward barracks and factory rapid-finish tasks.
                 if (type == 11) {
-                        Messenger.Broadcast(Events.TaskDataEvent.MSG_TASK_DATAEYE_CENTER,
+                        Messenger.Broadcast(MSG_DEFINE.MSG_TASK_DATAEYE_CENTER,
                             EnmTaskMsgType.Task_barracksRapid, 1, -1);
                 }
                 if (type == 12)
                 {
-                    Messenger.Broadcast(Events.TaskDataEvent.MSG_TASK_DATAEYE_CENTER,
+                    Messenger.Broadcast(MSG_DEFINE.MSG_TASK_DATAEYE_CENTER,
                         EnmTaskMsgType.Task_FactoryRapid, 1, -1);
                 }
             }
@@ -404,16 +404,16 @@ public class BuildingData
         msg.BuildingId = id;
 
         var Svr = GameKernel.Get<Network.BussicnessServer>();
-        Svr.SendMsg((uint)MsgID.eGetBuildingStatusReq, msg, (cmdId, uSeqID, result, RecvMsg, SendMsg) =>
+        Svr.SendMsg((uint)cs.EnmCmdID.CS_GET_BUILDING_STATUS_REQ, msg, (cmdId, uSeqID, result, RecvMsg, SendMsg) =>
         {
-            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCCESS)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 var resp = Network.PackCodec.Deserialize<CSGetBuildingStatusRes>((byte[])RecvMsg);
                 int levelForBefore = level;
                 var BuildingsManager = MapController.Instance.GetManager<BuildingsManager>();
                 BuildingsManager.UpdateBuilding(resp.Buildings);
                 if (level > levelForBefore) {
-                    Messenger.Broadcast(Events.BuildDataEvent.MSG_BUILDING_UPGRADE, id, UpgradeStatus.End);
+                    Messenger.Broadcast(MSG_DEFINE.MSG_BUILDING_UPGRADE, id, UpgradeStatus.End);
                 }
             }
         });

@@ -112,9 +112,9 @@ public class BuildingHeap : MonoBehaviour
         CSCollectReq sReq = new CSCollectReq();
         sReq.BuildingId = _data.id;
         Network.BussicnessServer _mgr = Framework.GameKernel.Get<Network.BussicnessServer>();
-        _mgr.SendMsg((uint)EnmCmd.CS_CMD_COLLECT, sReq, (uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg) =>
+        _mgr.SendMsg((uint)cs.EnmCmdID.CS_COLLECT_REQ, sReq, (uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg) =>
         {
-            if (result == EnmStatusCode.ENM_STATUS_SUCCESS)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 cs.CSCollectRes sRes = Network.PackCodec.Deserialize<CSCollectRes>(RecvMsg);
                 BuildingsManager bldMgr = Framework.GameKernel.Get<BuildingsManager>();

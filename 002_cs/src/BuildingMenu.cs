@@ -439,9 +439,9 @@ public class BuildingMenu : MonoBehaviour
     {
         CSRapidupGradeTechReq kReq = new CSRapidupGradeTechReq();
         kReq.TechKey = tech.tech_id.ToString();
-        Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)EnmCmd.CS_CMD_RAPID_UP_GRADE_TECH, kReq, (cmdId, uSeqID, result, RecvMsg, SendMsg) =>
+        Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_RAPID_UPGRADE_TECH_REQ, kReq, (cmdId, uSeqID, result, RecvMsg, SendMsg) =>
         {
-            if (result == EnmStatusCode.ENM_STATUS_SUCCESS)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 data.DoUpdateBuilding();
             }

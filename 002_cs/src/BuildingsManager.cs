@@ -165,12 +165,12 @@ public class BuildingsManager : Framework.IInitializeable
         cs.CSGetBuildingsInfoReq req = new cs.CSGetBuildingsInfoReq();
         req.PlayerId = _playerID;
         BussicnessServer server = Framework.GameKernel.Get<BussicnessServer>();
-        server.SendMsg((uint)cs.MSGID.MSGID_C2S_BUILDING_GET_INFO_REQ, req, OnBuildingsInfoResult, string.Empty);
+        server.SendMsg((uint)cs.EnmCmdID.CS_GET_BUILDINGS_INFO_REQ, req, OnBuildingsInfoResult, string.Empty);
     }
 
     private void OnBuildingsInfoResult(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.EnmStatusCode_Success)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             cs.CSGetBuildingsInfoRes lstInfo = PackCodec.Deserialize<cs.CSGetBuildingsInfoRes>(RecvMsg);
             InitBuildings(lstInfo.Buildings);

@@ -69,7 +69,7 @@ public class ButtonLaunchPVPWar : MonoBehaviour
 
     void OnGetPvPPlayerBaseInfo(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.ACT_OK)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSGetPvPPlayerBaseInfoRes dataRes = PackCodec.Deserialize<CSGetPvPPlayerBaseInfoRes>(recvMsg);
 

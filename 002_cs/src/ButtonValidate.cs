@@ -32,7 +32,7 @@ public class ButtonValidate : MonoBehaviour
     }
     void AttackMySelf(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.ACT_OK)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             // Disabled on success only, so a failed request leaves the button clickable again.
             collider.enabled = false;

@@ -75,12 +75,12 @@ public class ChatContextItem : LoopItemObject
         {
             if (scrollView != null)
             {
-                if (scrollView.scrollView.SpringPanelBool)
+                if (((LoopScrollView)scrollView.scrollView).SpringPanelBool)
                 {
                     // On release, a springing panel snaps back and auto-positioning is switched on
                     // again.
                     scrollView.ResetPosition();
-                    scrollView.scrollView.switchAutoSetFunction = true;
+                    ((LoopScrollView)scrollView.scrollView).switchAutoSetFunction = true;
                 }
             }
             else
@@ -92,8 +92,8 @@ public class ChatContextItem : LoopItemObject
             {
                 // Auto-positioning is paused while the item is held so that dragging is not
                 // fought.
-                scrollView.scrollView.switchAutoSetFunction = false;
-                if (scrollView.scrollView.SpringPanelBool)
+                ((LoopScrollView)scrollView.scrollView).switchAutoSetFunction = false;
+                if (((LoopScrollView)scrollView.scrollView).SpringPanelBool)
                 {
                 }
             }

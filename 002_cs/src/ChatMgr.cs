@@ -108,7 +108,7 @@ public class ChatMgr
     void OnGetSeverChatInfo(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
 
-        if (result == EnmStatusCode.ENM_STATUS_OK) {
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC) {
             CSChatRes res = Network.PackCodec.Deserialize<CSChatRes>(recvMsg);
             // The server echo is rebuilt from local player data, and only the text comes from the
             // response.
@@ -299,7 +299,7 @@ public class ChatMgr
 
     private void OnCSPullChatRes(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.ENM_STATUS_OK)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
 
 

@@ -16,6 +16,13 @@ public class ClassicGameplay : MonoBehaviour
 		FightPrepare = 0,
 		Playing,
 		FightEnd,
+		Cinematic,
+		BeforeMapHint,
+		Unselected,
+		Battle,
+		Ready,
+		Paused,
+		Prepare,
 	};
 	public GameState State
 	{

@@ -115,7 +115,7 @@ public class CollectionManager : MonoBehaviour
             return false;
         }
 
-        Logger.Log("collection : " + data, LogLevel.Data, LoggingFeedback.NONE);
+        Logger.Log("collection : " + data, LogLevel.Data);
 
         foreach (KeyValuePair<string, JSONNode> item in jsn.ChildrenDict)
         {
@@ -448,7 +448,7 @@ public class CollectionManager : MonoBehaviour
                 item.Parts[partID].Unlocked = true;
                 item.Parts[partID].JustUnlocked = true;
 
-                Logger.Log("Unlock part: " + partID + " for: " + itemID, LogLevel.Data, LoggingFeedback.NONE);
+                Logger.Log("Unlock part: " + partID + " for: " + itemID, LogLevel.Data);
 
                 NeedAddCardToPart(item.Parts[partID]);
 
@@ -631,7 +631,7 @@ public class CollectionManager : MonoBehaviour
             }
         }
 
-        Logger.LogError("part is null ?", LogLevel.Data, LoggingFeedback.NONE);
+        Logger.LogError("part is null ?", LogLevel.Data);
         return null;
     }
 
@@ -879,7 +879,7 @@ public class CollectionManager : MonoBehaviour
         int count = 0;
         foreach (CollectionItem item in s_collectionItems)
         {
-            if (item.IsAvailable() && item.CollecType == CollectionType.Mercenaries)
+            if (item.IsAvailable() && item.CollecType == CollectionType.Mercenary)
             {
                 count++;
             }

@@ -91,7 +91,7 @@ public class CombatReportMgr : Framework.IInitializeable
 
     private void OnGetCombatDefenseInfo(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.ENM_STATUS_SUCCESS)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             Debug.Log("Player defence layoutData Saved Succeed");
             CSBattleReportRes resMsg = Network.PackCodec.Deserialize<CSBattleReportRes>(recvMsg);
@@ -129,7 +129,7 @@ public class CombatReportMgr : Framework.IInitializeable
 
     private void OnGetCombatAttackInfo(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.ENM_STATUS_SUCCESS)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             Debug.Log("Player defence layoutData Saved Succeed");
             CSBattleReportRes resMsg = Network.PackCodec.Deserialize<CSBattleReportRes>(recvMsg);

@@ -45,4 +45,5 @@ public enum ConditionType
 	IsSoldierUnlocked, // 是否解锁某兵种
 	IsSoldierNotUnlocked, // 是否没有解锁某兵种
 	IsBuildingAvailable, // 是否解锁条件指定的建筑
+	Empty,
 }

@@ -63,7 +63,7 @@ public class CreateNewProfilButton : MonoBehaviour {
 
     void PlayerCreateSucces(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.Status_Code_OK)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             cs.CSFinalizeaccountRes res = Network.PackCodec.Deserialize<cs.CSFinalizeaccountRes>(RecvMsg);
             AudioController.Play("Gui_Button_Fight");

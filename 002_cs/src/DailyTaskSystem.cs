@@ -592,7 +592,7 @@ public class DailyTaskSystem : IInitializeable, IUpdateable {
 
     private void OnGetTaskResponse(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {        
-        if (result == cs.EnmStatusCode.SUCESS)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSGetQuestListRes descProto = PackCodec.Deserialize<CSGetQuestListRes>(RecvMsg);
 
@@ -606,7 +606,7 @@ public class DailyTaskSystem : IInitializeable, IUpdateable {
     /// </summary>
     private void OnTaskResponse(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.SUCESS)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSGetQuestRewardRes descProto = PackCodec.Deserialize<CSGetQuestRewardRes>(RecvMsg);
 

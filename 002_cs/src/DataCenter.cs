@@ -5,9 +5,6 @@ using Framework;
 using cs;
 using Network;
 using System.Text;
-using PlayerInfo = cs.PlayerInfo;
-using ItemData = cs.ItemData;
-using VersionInfo = cs.VersionInfo;
 using BaseInfoType = cs.BaseInfoType;
 
 

@@ -230,7 +230,7 @@ public class DebriefItem : LoopItemObject
         ViewButton.SetActive(false);
         //关闭combatReport窗口
         CombatReportMgr.Instance().CombatReportObject.SetActive(false);
-        Messenger.Broadcast(NotificationID.MSG_VIEW_CREATIONMAP);
+        Messenger.Broadcast(MSG_DEFINE.MSG_VIEW_CREATIONMAP);
         MapController.Instance.EnterMap(PlayerID, MapController.EnumCreationType.CheckOtherPlayer, 0);
     }
     /// <summary>
@@ -257,7 +257,7 @@ public class DebriefItem : LoopItemObject
     /// <param name="SendMsg"></param>
     private void OnCS_BATTLE_CHECH_DOWNLOAD(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.Success)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSBattleCheckDownloadRes tCsBCDRes = PackCodec.Deserialize<CSBattleCheckDownloadRes>(recvMsg);
             // Only replay version 111 is played; any other version, or a missing URL, is reported
@@ -403,7 +403,7 @@ public class DebriefItem : LoopItemObject
     /// <param name="SendMsg"></param>
     private void OnCS_BATTLE_REVENGE_REQ(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.Success)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSBatteRevengeRes tCsBCDRes = PackCodec.Deserialize<CSBatteRevengeRes>(recvMsg);
 

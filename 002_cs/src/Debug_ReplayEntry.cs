@@ -19,7 +19,7 @@ public class Debug_ReplayEntry : MonoBehaviour
 
     public void OnGetReplayData(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.kStatusCodeOK)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             var res = PackCodec.Deserialize<CSBattleCheckDownloadRes>(recvMsg);
             // The replay is only fetched when the response actually carries a URL.

@@ -185,7 +185,7 @@ public class ExcitationPoint : MonoBehaviour
                 for (int j = 0; j < squads[i].Units.Count; ++j)
                 {
                     if (isInPickRange(squads[i].Units[j].Position, transform.position)
-                        && squads[i].Units[j].Squad.TeamType == TeamType.Attacker)
+                        && squads[i].Units[j].Squad.TeamType == UnitTeamType.Manual)
                     {
                         SetExcitationBelong(squads[i]);
                         SetObjectVisible(false);

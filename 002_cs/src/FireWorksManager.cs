@@ -177,7 +177,7 @@ public class FireWorksManager
         {
             if (squad.FactionsId != BattleDataCenter.Instance.CtrledPlayerFactionId)
                 continue;
-            if (squad.TeamType != EBattleTeamType.SELF_TEAM)
+            if (squad.TeamType != UnitTeamType.Player)
                 continue;
             List<Unit> squadUnits = squad.Units;
             foreach (Unit unit in squadUnits)

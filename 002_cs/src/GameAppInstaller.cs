@@ -27,8 +27,8 @@ public class GameAppInstaller : MonoBehaviour
         // Creates the kernel once per app run, after the instance is registered.
         Framework.GameKernel.Create();
 
-        Debug.Log("Application.dataPath: " + Application.dataPath, LogType.NONE);
-        Debug.Log("Application.persistentDataPath: " + Application.persistentDataPath, LogType.NONE);
+        Logger.Log("Application.dataPath: " + Application.dataPath);
+        Logger.Log("Application.persistentDataPath: " + Application.persistentDataPath);
     }
 
     //-----------------------------------------------------------------

@@ -89,6 +89,16 @@ public static class GenericTool
         vector = new Vector3(vector.x, y, vector.z);
     }
 
+    public static void SetX(this Transform transform, float x)
+    {
+        transform.position = new Vector3(x, transform.position.y, transform.position.z);
+    }
+
+    public static void SetY(this Transform transform, float y)
+    {
+        transform.position = new Vector3(transform.position.x, y, transform.position.z);
+    }
+
     /// <summary>
     /// Set Local x
     /// </summary>

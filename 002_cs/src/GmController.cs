@@ -483,7 +483,7 @@ using Framework;
         /// </summary>
         private void OnGetServiceGmInfoRes(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
         {
-            if (result == EnmStatusCode.EN_STATUS_CODE_SUCCESS)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 GmDebugRes response = PackCodec.Deserialize<GmDebugRes>(recvMsg);
 

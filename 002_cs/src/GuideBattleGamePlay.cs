@@ -178,7 +178,7 @@ public class GuideBattleGamePlay : MonoBehaviour
 
     private void OnLoadDropInfo(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.EnmStatusCode_NoError)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             cs.CSStartLandRes res = Network.PackCodec.Deserialize<CSStartLandRes>(recvMsg);
 
@@ -391,14 +391,14 @@ public class GuideBattleGamePlay : MonoBehaviour
 
     public void ReceiveDataReport(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.EnmStatusCode_NoError)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
         }
     }
 
     private void onBattleAwardReturn(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.EnmStatusCode_NoError)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             // Only the first successful award reply starts the settlement; a duplicate reply is
             // dropped, and an error reply starts nothing.
@@ -523,14 +523,14 @@ public class GuideBattleGamePlay : MonoBehaviour
         return dropids;
     }
 
-    private List<CSummonInfo> GetSummonData()
+    private List<SummonInfo> GetSummonData()
     {
         Dictionary<int, List<int>> tempDictionary = Framework.GameKernel.Get<SummonRecord>().SummonRecordTimeDic;
-        List<CSummonInfo> tempList = new List<CSummonInfo>();
+        List<SummonInfo> tempList = new List<SummonInfo>();
 
         foreach (int soldierId in tempDictionary.Keys)
         {
-            CSummonInfo temp = new CSummonInfo();
+            SummonInfo temp = new SummonInfo();
             temp.SodilerId = soldierId;
             foreach (int timeStamp in tempDictionary[soldierId])
             {

@@ -349,7 +349,7 @@ public class GuideManage : MonoBehaviour
 
     void OnCS_SET_GUIDANCEID_REQ(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result != cs.EnmStatusCode.ESC_SUCCESS)
+        if (result != cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             Logger.LogWarning("CS_SET_GUIDANCEID_REQ failed");
         }

@@ -102,7 +102,7 @@ public class InitiativeSkillTornado : InitiativeSkillItem
             if (sol != null
                 && sol.FirstUnit != null
                 && BattleDataCenter.Instance.IsEnemey(m_factionId, sol.FactionsId)
-                && sol.TeamType == TeamType.player)
+                && sol.TeamType == UnitTeamType.Player)
             {
                 return sol;
             }

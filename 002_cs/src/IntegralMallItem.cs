@@ -290,7 +290,7 @@ public class IntegralMallItem : MonoBehaviour {
                     cs.CSShoppvpBuyReq csReq = new cs.CSShoppvpBuyReq();
                     csReq.GoodsId = shopConfig.goodsId;
 
-                    Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)cmd.CSCmds.CSMsgShoppvpBuyReq, csReq, OnGetDataResponse, string.Empty);
+                    Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_SHOPPVP_BUY_REQ, csReq, OnGetDataResponse, string.Empty);
                 }
                 else
                 {
@@ -305,7 +305,7 @@ public class IntegralMallItem : MonoBehaviour {
                     cs.CSShoppvpBuyReq csReq = new cs.CSShoppvpBuyReq();
                     csReq.GoodsId = shopConfig.goodsId;
 
-                    Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)cmd.CSCmds.CSMsgShoppvpBuyReq, csReq, OnGetDataResponse, string.Empty);
+                    Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_SHOPPVP_BUY_REQ, csReq, OnGetDataResponse, string.Empty);
                 }
                 else
                 {
@@ -332,7 +332,7 @@ public class IntegralMallItem : MonoBehaviour {
     /// <param name="SendMsg"></param>
     void OnGetDataResponse(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCCESS)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             cs.CSShoppvpBuyRes csRes = Network.PackCodec.Deserialize<cs.CSShoppvpBuyRes>(RecvMsg);
             // Status 0 is the only handled success; other statuses and failed result codes show

@@ -9,7 +9,7 @@ public class IntegralMallMgr
 {
     public uint mainSection;
     public uint subSection;
-    public List<cs.PVPSkillInfo> skillList = new List<cs.PVPSkillInfo>();
+    public List<cs.CSPVPSkillInfo> skillList = new List<cs.CSPVPSkillInfo>();
 
     /// <summary>
     /// 保存段位信息
@@ -44,7 +44,7 @@ public class IntegralMallMgr
     /// 积分技能处理
     /// </summary>
     /// <param name="sList"></param>
-    public void SetHasSkillsList(List<cs.PVPSkillInfo> sList)
+    public void SetHasSkillsList(List<cs.CSPVPSkillInfo> sList)
     {
         // Stores the given list without copying; later AddSkillInList calls change the caller's
         // list too.
@@ -55,7 +55,7 @@ public class IntegralMallMgr
     /// 获得当前已有技能
     /// </summary>
     /// <returns></returns>
-    public List<cs.PVPSkillInfo> GetHasSkillList()
+    public List<cs.CSPVPSkillInfo> GetHasSkillList()
     {
         return skillList;
     }
@@ -65,7 +65,7 @@ public class IntegralMallMgr
         // A null list from SetHasSkillsList is left as is, and the new skill is then not recorded.
         if (skillList != null)
         {
-            cs.PVPSkillInfo info = new cs.PVPSkillInfo();
+            cs.CSPVPSkillInfo info = new cs.CSPVPSkillInfo();
             info.Id = skillId;
             // A skill bought in the shop is always recorded at level 1.
             info.Level = 1;

@@ -61,9 +61,9 @@ public class LegionAttendTypeTag : LegionBaseTag
         }
         List<LoopItemData> objs = new List<LoopItemData>();
         // With no cached response the list is rebuilt empty.
-        if (LegionSystemMgr.Instance().LegionDictionaryCollection.ContainsKey((uint)LegionSystemCommType.LSC_GET_RECOMMEND_LEGION_LIST))
+        if (LegionSystemMgr.Instance().LegionDictionaryCollection.ContainsKey((uint)LegionSystemMgr.LegionCollectType.Recommend))
         {
-            LegionDirList = LegionSystemMgr.Instance().LegionDictionaryCollection[(uint)LegionSystemCommType.LSC_GET_RECOMMEND_LEGION_LIST] as cs.CSAllianceRecommendRes;
+            LegionDirList = LegionSystemMgr.Instance().LegionDictionaryCollection[(uint)LegionSystemMgr.LegionCollectType.Recommend] as cs.CSAllianceRecommendRes;
             ArrayCount = LegionDirList.AllianceInfo.Count;
             for (int i = 0; i < LegionDirList.AllianceInfo.Count; i++)
             {
@@ -116,9 +116,9 @@ public class LegionAttendTypeTag : LegionBaseTag
             }
             int reEqual = 0;
             List<LoopItemData> objs = new List<LoopItemData>();
-            if (LegionSystemMgr.Instance().LegionDictionaryCollection.ContainsKey((uint)LegionSystemCommType.LSC_GET_SEARCH_LEGION_LIST))
+            if (LegionSystemMgr.Instance().LegionDictionaryCollection.ContainsKey((uint)LegionSystemMgr.LegionCollectType.Search))
             {
-                LegionDirSearchList = LegionSystemMgr.Instance().LegionDictionaryCollection[(uint)LegionSystemCommType.LSC_GET_SEARCH_LEGION_LIST] as cs.CSAllianceSearchByNameRes;
+                LegionDirSearchList = LegionSystemMgr.Instance().LegionDictionaryCollection[(uint)LegionSystemMgr.LegionCollectType.Search] as cs.CSAllianceSearchByNameRes;
                 reEqual = LegionDirSearchList.AllianceInfo.Count;
                 for (int i = 0; i < LegionDirSearchList.AllianceInfo.Count; i++)
                 {

@@ -6,6 +6,7 @@ using UnityEngine;
 
 public class LegionSystemMgr
 {
+    public delegate void ResFunction();
     public GameObject ForwardGameObjectContext;
     public enum LegionCollectType
     {
@@ -90,7 +91,7 @@ public class LegionSystemMgr
         allianceInfo.AllianceIntro = legionCreationStruct.NoticeLegion;
         allianceInfo.AllianceName = legionCreationStruct.LegionName;
         req.AllianceInfo = allianceInfo;
-        m_netWork.SendMsg((ushort)CSMessageId.ID_CS_ALLIANCE_CREATE_REQ, req, new Network.CMsgDelegate(OnGetAllianceCreateRes), "GetLegionInfo");
+        m_netWork.SendMsg((ushort)cs.EnmCmdID.CS_ALLIANCE_CREATE_REQ, req, new Network.CMsgDelegate(OnGetAllianceCreateRes), "GetLegionInfo");
     }
 
     public void OnCSAllianceHandlePush(SceneEnum sc) {
@@ -98,10 +99,10 @@ public class LegionSystemMgr
         // For any other scene, nothing is added.
         if (sc == default(SceneEnum))
         {
-            Framework.GameKernel.Get<Network.BussicnessServer>().AddBroadcastEventHander((ushort)CSMessageId.ID_CS_PLAYER_ALLIANCE_APPLY_PUSH, GetCSAllianceHandlePushUpdate);
-            Framework.GameKernel.Get<Network.BussicnessServer>().AddBroadcastEventHander((ushort)CSMessageId.ID_CS_ALLIANCE_HANDLE_APPLY_PUSH, GetCSAllianceHandlePushApply);
-            Framework.GameKernel.Get<Network.BussicnessServer>().AddBroadcastEventHander((ushort)CSMessageId.ID_CS_ALLIANCE_JOIN_PUSH, GetCSAllianceHandlePushHandle);
-            Framework.GameKernel.Get<Network.BussicnessServer>().AddBroadcastEventHander((ushort)CSMessageId.ID_CS_ALLIANCE_KICK_PUSH, GetCSAllianceHandlePushKick);
+            Framework.GameKernel.Get<Network.BussicnessServer>().AddBroadcastEventHander((ushort)cs.EnmCmdID.CS_ALLIANCE_APPLY_PUSH, GetCSAllianceHandlePushUpdate);
+            Framework.GameKernel.Get<Network.BussicnessServer>().AddBroadcastEventHander((ushort)cs.EnmCmdID.CS_ALLIANCE_HANDLE_PUSH, GetCSAllianceHandlePushApply);
+            Framework.GameKernel.Get<Network.BussicnessServer>().AddBroadcastEventHander((ushort)cs.EnmCmdID.CS_ALLIANCE_UPDATE_PUSH, GetCSAllianceHandlePushHandle);
+            Framework.GameKernel.Get<Network.BussicnessServer>().AddBroadcastEventHander((ushort)cs.EnmCmdID.CS_ALLIANCE_KICK_PUSH, GetCSAllianceHandlePushKick);
         }
     }
 
@@ -156,7 +157,7 @@ public class LegionSystemMgr
 
     public void OnGetAllianceCreateRes(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.ENM_STATUS_SUCCESS)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             // On a successful create, the controller is told to update the legion ID. The response
             // body is not read.
@@ -170,12 +171,12 @@ public class LegionSystemMgr
         // replaces the first caller's callback.
         m_saveCallBack = callFunction;
         CSAllianceRecommendReq req = new CSAllianceRecommendReq();
-        m_netWork.SendMsg((ushort)CSMessageId.ID_CS_ALLIANCE_RECOMMEND_REQ, req, new Network.CMsgDelegate(OnGetAllianceRecommendRes), "GetLegionInfo");
+        m_netWork.SendMsg((ushort)cs.EnmCmdID.CS_ALLIANCE_RECOMMEND_REQ, req, new Network.CMsgDelegate(OnGetAllianceRecommendRes), "GetLegionInfo");
     }
 
     public void OnGetAllianceRecommendRes(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.ENM_STATUS_SUCCESS)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSAllianceRecommendRes tempdata = Network.PackCodec.Deserialize<CSAllianceRecommendRes>(recvMsg);
             // Each successful result is stored twice. LegionDictionaryCollection holds the current
@@ -212,12 +213,12 @@ public class LegionSystemMgr
     {
         CSAllianceJoinReq req = new CSAllianceJoinReq();
         req.AllianceID = allianceID;
-        m_netWork.SendMsg((ushort)CSMessageId.ID_CS_ALLIANCE_JOIN_REQ, req, new Network.CMsgDelegate(OnCSAllianceJoinRes), "GetLegionInfo");
+        m_netWork.SendMsg((ushort)cs.EnmCmdID.CS_ALLIANCE_JOIN_REQ, req, new Network.CMsgDelegate(OnCSAllianceJoinRes), "GetLegionInfo");
     }
 
     public void OnCSAllianceJoinRes(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.ENM_STATUS_SUCCESS)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSAllianceJoinRes tempdata = Network.PackCodec.Deserialize<CSAllianceJoinRes>(recvMsg);
             // An "apply" reply means the request awaits approval, and only a tip is shown. A
@@ -240,12 +241,12 @@ public class LegionSystemMgr
         // This works like the recommend callback slot. The latest search caller's callback is the
         // one invoked, and only on success.
         m_saveCallBack1 = callFunction;
-        m_netWork.SendMsg((ushort)CSMessageId.ID_CS_ALLIANCE_SEARCH_BY_NAME_REQ, req, new Network.CMsgDelegate(OnCSAllianceSearchByNameRes), "GetLegionInfo");
+        m_netWork.SendMsg((ushort)cs.EnmCmdID.CS_ALLIANCE_SEARCH_BY_NAME_REQ, req, new Network.CMsgDelegate(OnCSAllianceSearchByNameRes), "GetLegionInfo");
     }
 
     public void OnCSAllianceSearchByNameRes(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.ENM_STATUS_SUCCESS)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSAllianceSearchByNameRes tempdata = Network.PackCodec.Deserialize<CSAllianceSearchByNameRes>(recvMsg);
             // Search results use the same two-dictionary scheme as Recommend. This method has no
@@ -269,12 +270,12 @@ public class LegionSystemMgr
         // A null callback is allowed here. The response handler checks for it before invoking.
         m_saveCallBack2 = callFunction;
         CSGetAllianceInfoReq req = new CSGetAllianceInfoReq();
-        m_netWork.SendMsg((ushort)CSMessageId.ID_CS_GET_ALLIANCE_INFO_REQ, req, new Network.CMsgDelegate(OnGetAllianceInfoRes), "GetLegionInfo");
+        m_netWork.SendMsg((ushort)cs.EnmCmdID.CS_ALLIANCE_INFO_REQ, req, new Network.CMsgDelegate(OnGetAllianceInfoRes), "GetLegionInfo");
     }
 
     public void OnGetAllianceInfoRes(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.ENM_STATUS_SUCCESS)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSGetAllianceInfoRes tempdata = Network.PackCodec.Deserialize<CSGetAllianceInfoRes>(recvMsg);
             // These fields are replaced by the objects inside the response rather than merged.
@@ -302,14 +303,14 @@ public class LegionSystemMgr
         // The quit, settings, rank and kick requests all target the player's current LegionID
         // rather than a passed-in ID.
         req.AllianceID = DataCenter.Instance.player.LegionID;
-        m_netWork.SendMsg((ushort)CSMessageId.ID_CS_ALLIANCE_QUIT_REQ, req, new Network.CMsgDelegate(OnCSAllianceQuitRes), "GetLegionInfo");
+        m_netWork.SendMsg((ushort)cs.EnmCmdID.CS_ALLIANCE_QUIT_REQ, req, new Network.CMsgDelegate(OnCSAllianceQuitRes), "GetLegionInfo");
     }
 
     void OnCSAllianceQuitRes(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
         // The legion UI is closed only when it still exists. A quit that succeeds while the panel
         // is gone changes nothing here.
-        if (result == EnmStatusCode.ENM_STATUS_SUCCESS && LegionGameObject != null)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC && LegionGameObject != null)
         {
             LegionGameObject.GetComponentInParent<LegionSystemController>().OnClose();
         }
@@ -329,12 +330,12 @@ public class LegionSystemMgr
         {
             req.AllianceIntro = notice;
         }
-        m_netWork.SendMsg((ushort)CSMessageId.ID_CS_ALLIANCE_CHG_INFO_REQ, req, new Network.CMsgDelegate(OnCSAllianceChgInfoRes), "GetLegionInfo");
+        m_netWork.SendMsg((ushort)cs.EnmCmdID.CS_ALLIANCE_CHG_INFO_REQ, req, new Network.CMsgDelegate(OnCSAllianceChgInfoRes), "GetLegionInfo");
     }
 
     void OnCSAllianceChgInfoRes(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.ENM_STATUS_SUCCESS)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             // After a successful change, the alliance details are fetched again, so
             // AllianceInfoSelf and the member data reflect the new settings. No callback is
@@ -369,12 +370,12 @@ public class LegionSystemMgr
         }
         req.PlayerId = id;
         req.AllianceID = DataCenter.Instance.player.LegionID;
-        m_netWork.SendMsg((ushort)CSMessageId.ID_CS_ALLIANCE_CHG_MEMBER_REQ, req, new Network.CMsgDelegate(OnCSAllianceChgMemberRes), "GetLegionInfo");
+        m_netWork.SendMsg((ushort)cs.EnmCmdID.CS_ALLIANCE_CHG_MEMBER_REQ, req, new Network.CMsgDelegate(OnCSAllianceChgMemberRes), "GetLegionInfo");
     }
 
     void OnCSAllianceChgMemberRes(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.ENM_STATUS_SUCCESS)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             MessageTips.CreateNormalTips(GameTools.GetText("GradePositionLegionSuccess"), null);
             // The member view is refreshed by invoking the tab button's click handler. That only
@@ -391,12 +392,12 @@ public class LegionSystemMgr
         CSAllianceKickReq req = new CSAllianceKickReq();
         req.AllianceID = DataCenter.Instance.player.LegionID;
         req.PlayerId = id;
-        m_netWork.SendMsg((ushort)CSMessageId.ID_CS_ALLIANCE_KICK_REQ, req, new Network.CMsgDelegate(OnCSAllianceKickRes), "GetLegionInfo");
+        m_netWork.SendMsg((ushort)cs.EnmCmdID.CS_ALLIANCE_KICK_REQ, req, new Network.CMsgDelegate(OnCSAllianceKickRes), "GetLegionInfo");
     }
 
     void OnCSAllianceKickRes(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.ENM_STATUS_SUCCESS)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             MessageTips.CreateNormalTips(GameTools.GetText("KickLegionSuccess"), null);
             // This refreshes the member view the same way as after a rank change.
@@ -414,7 +415,7 @@ public class LegionSystemMgr
         // client.
         req.Action = agree;
         req.PlayerID = id;
-        m_netWork.SendMsg((ushort)CSMessageId.ID_CS_ALLIANCE_HANDLE_APPLY_REQ, req, new Network.CMsgDelegate(OnCSAllianceHandleApplyRes), "GetLegionInfo");
+        m_netWork.SendMsg((ushort)cs.EnmCmdID.CS_ALLIANCE_HANDLE_APPLY_REQ, req, new Network.CMsgDelegate(OnCSAllianceHandleApplyRes), "GetLegionInfo");
     }
 
     void OnCSAllianceHandleApplyRes(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)

@@ -18,7 +18,7 @@ public class LevelCreation : MonoBehaviour
     public BuildingsManager mgrBuildings;
     public static LevelCreation Instance;
     private static int AI_Id = 1;
-    public ResFunction m_saveCallBack;
+    public LegionSystemMgr.ResFunction m_saveCallBack;
 
     public GameObject CameraObject;
     public GameObject SuccessButton;
@@ -305,7 +305,7 @@ public class LevelCreation : MonoBehaviour
         GameTools.Player = new NetworkPlayer(DataCenter.Instance.player.playerName, string.Empty);
 
         PlayerPrefsX.SetColor("PlayerColor", DataCenter.Instance.player.color);
-        if (MapController.Instance.enterCreationType == MapController.EnumCreationType.PreviewSelf)
+        if (MapController.Instance.enterCreationType == MapController.EnumCreationType.PlayerCreation)
         {
             GameObject.Find(@"LabelPseudo").GetComponent<UILabel>().text = DataCenter.Instance.player.playerName;
         }
@@ -317,7 +317,7 @@ public class LevelCreation : MonoBehaviour
 
 
         Menu.gameObject.SetActive(true);
-        if (MapController.Instance.enterCreationType == MapController.EnumCreationType.PreviewSelf)
+        if (MapController.Instance.enterCreationType == MapController.EnumCreationType.PlayerCreation)
         {
             SetStarCountAndEloScoreAge();
         }
@@ -787,7 +787,7 @@ public class LevelCreation : MonoBehaviour
 
         server.SendMsg(10711u, Req, (cmdId, uSeqID, result, RecvMsg, SendMsg) =>
         {
-            if (result == EnmStatusCode.EnmStatusCode_Success)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 CSGetAchievementListRes RevRes = Network.PackCodec.Deserialize<CSGetAchievementListRes>(RecvMsg);
                 Framework.GameKernel.Get<AchievementManager>().SetData(RevRes.achievement);

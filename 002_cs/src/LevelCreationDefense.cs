@@ -75,7 +75,7 @@ public class LevelCreationDefense : MonoBehaviour
 		if (CurrentItem == null && LevelCreation.Instance.m_stopUpdateTimer <= 0 && !MenusManager.Instance.IsUsed)
 		{
             LevelCreation.Instance.m_camera.ManualUpdate();
-			if (MapController.Instance.enterCreationType == LevelCreationType.ECreate_Main)
+			if (MapController.Instance.enterCreationType == MapController.EnumCreationType.PlayerCreation)
 			{
                 if (InputsManager.Instance.InputScreen0.IsDown && !InputsManager.Instance.InputScreen1.IsDown && InputsManager.Instance.InputScreen0.PressedTimer > 0.15f && !MenusManager.Instance.IsUsed && Vector2.Distance(InputsManager.Instance.InputScreen0.Position, InputsManager.Instance.InputScreen0.PressedPosition) < 10.0f)
 				{
@@ -219,7 +219,7 @@ public class LevelCreationDefense : MonoBehaviour
     /// </summary>
     void OnCSSetDefenceInfoRes(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.eSCSucceed)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             Instance.EndDragging();
         }
@@ -274,7 +274,7 @@ public class LevelCreationDefense : MonoBehaviour
                 // MacroLevelCommon.Instance.Items.
                 if (unitCost == 0)
                 {
-                    Debug.LogError("UnitDefense is error id", "NONE");
+                    Logger.LogError("UnitDefense is error id");
                     return false;
                 }
                 // Example: current cost 8 plus unit cost 3 against a limit of 10 goes over, so
@@ -485,7 +485,7 @@ public class LevelCreationDefense : MonoBehaviour
         //waiting for the LevelCreation_Menu instance to be initialized
         while (LevelCreation_Menu.Instance.Initialized == false)
         {
-            Debug.Log("TIME waiting for initialisation " + Time.realtimeSinceStartup, "Timer");
+            Logger.Log("TIME waiting for initialisation " + Time.realtimeSinceStartup, LogLevel.Normal, "Timer");
             yield return new WaitForSeconds(0.1f);
         }
 
@@ -539,7 +539,7 @@ public class LevelCreationDefense : MonoBehaviour
     /// kept in m_WaitingInventoryItems, with counts for a key already waiting added together, so
     /// the menu can show them later.
     /// </summary>
-    public void UpdateInventoryCount(Dictionary<ItemInfos, int> newItems)
+    public void UpdateInventoryCount(Dictionary<ItemInfos, int> newItems = null)
     {
         if (Inventory == null)
         {

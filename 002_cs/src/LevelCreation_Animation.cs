@@ -38,34 +38,34 @@ public class LevelCreation_Animation : MonoBehaviour
 
     void Awake()
     {
-        Messenger.AddListener(NotificationID.MSG_CREATEMAP_INIT_AWAKE, ResetAll);
-        Messenger.AddListener(NotificationID.MSG_CREATEMAPITEM_REFRESH, ResetAll);
+        Messenger.AddListener(MSG_DEFINE.MSG_CREATEMAP_INIT_AWAKE, ResetAll);
+        Messenger.AddListener(MSG_DEFINE.MSG_CREATEMAPITEM_REFRESH, ResetAll);
 
-        Messenger.AddListener<bool>(NotificationID.MSG_CREATEMAP_SHOWED, onMSG_CREATEMAP_SHOWED);
-        Messenger.AddListener<SceneEnum>(NotificationID.MSG_SCENE_CHANGE_COMPLETE, OnChangeScene);
+        Messenger.AddListener<bool>(MSG_DEFINE.MSG_CREATEMAP_SHOWED, onMSG_CREATEMAP_SHOWED);
+        Messenger.AddListener<SceneEnum>(MSG_DEFINE.MSG_SCENE_CHANGE_COMPLETE, OnChangeScene);
 
-        Messenger.AddListener<int, int, int>(NotificationID.MSG_DATACENTER_ITEM_CHANGED, OnItemChanged);
-        Messenger.AddListener<int>(NotificationID.MSG_DATACENTER_XP_CHANGED, OnXPChanged);
-        Messenger.AddListener<int, UpgradeStatus>(NotificationID.MSG_BUILDING_UPGRADE, OnBuildingUpgrade);
-        Messenger.AddListener<int>(NotificationID.MSG_BUILDING_UPDATE, BuildingUpdate);
-        Messenger.AddListener(NotificationID.MSG_BUILDING_LOADCOMPLETE, RefreshMaxMoneyShow);
-        Messenger.AddListener<int, int>(NotificationID.MSG_TECHTREENEW_STATE, OnTechUpgrade);
+        Messenger.AddListener<int, int, int>(MSG_DEFINE.MSG_DATACENTER_ITEM_CHANGED, OnItemChanged);
+        Messenger.AddListener<int>(MSG_DEFINE.MSG_DATACENTER_XP_CHANGED, OnXPChanged);
+        Messenger.AddListener<int, UpgradeStatus>(MSG_DEFINE.MSG_BUILDING_UPGRADE, OnBuildingUpgrade);
+        Messenger.AddListener<int>(MSG_DEFINE.MSG_BUILDING_UPDATE, BuildingUpdate);
+        Messenger.AddListener(MSG_DEFINE.MSG_BUILDING_LOADCOMPLETE, RefreshMaxMoneyShow);
+        Messenger.AddListener<int, int>(MSG_DEFINE.MSG_TECHTREENEW_STATE, OnTechUpgrade);
     }
 
     void OnDestroy()
     {
-        Messenger.RemoveListener(NotificationID.MSG_CREATEMAP_INIT_AWAKE, ResetAll);
-        Messenger.RemoveListener(NotificationID.MSG_CREATEMAPITEM_REFRESH, ResetAll);
-        Messenger.RemoveListener<bool>(NotificationID.MSG_CREATEMAP_SHOWED, onMSG_CREATEMAP_SHOWED);
-        Messenger.RemoveListener<SceneEnum>(NotificationID.MSG_SCENE_CHANGE_COMPLETE, OnChangeScene);
+        Messenger.RemoveListener(MSG_DEFINE.MSG_CREATEMAP_INIT_AWAKE, ResetAll);
+        Messenger.RemoveListener(MSG_DEFINE.MSG_CREATEMAPITEM_REFRESH, ResetAll);
+        Messenger.RemoveListener<bool>(MSG_DEFINE.MSG_CREATEMAP_SHOWED, onMSG_CREATEMAP_SHOWED);
+        Messenger.RemoveListener<SceneEnum>(MSG_DEFINE.MSG_SCENE_CHANGE_COMPLETE, OnChangeScene);
 
-        Messenger.RemoveListener<int, int, int>(NotificationID.MSG_DATACENTER_ITEM_CHANGED, OnItemChanged);
-        Messenger.RemoveListener<int>(NotificationID.MSG_DATACENTER_XP_CHANGED, OnXPChanged);
-        Messenger.RemoveListener<int, UpgradeStatus>(NotificationID.MSG_BUILDING_UPGRADE, OnBuildingUpgrade);
-        Messenger.RemoveListener<int>(NotificationID.MSG_BUILDING_UPDATE, BuildingUpdate);
+        Messenger.RemoveListener<int, int, int>(MSG_DEFINE.MSG_DATACENTER_ITEM_CHANGED, OnItemChanged);
+        Messenger.RemoveListener<int>(MSG_DEFINE.MSG_DATACENTER_XP_CHANGED, OnXPChanged);
+        Messenger.RemoveListener<int, UpgradeStatus>(MSG_DEFINE.MSG_BUILDING_UPGRADE, OnBuildingUpgrade);
+        Messenger.RemoveListener<int>(MSG_DEFINE.MSG_BUILDING_UPDATE, BuildingUpdate);
 
-        Messenger.RemoveListener(NotificationID.MSG_BUILDING_LOADCOMPLETE, RefreshMaxMoneyShow);
-        Messenger.RemoveListener<int, int>(NotificationID.MSG_TECHTREENEW_STATE, OnTechUpgrade);
+        Messenger.RemoveListener(MSG_DEFINE.MSG_BUILDING_LOADCOMPLETE, RefreshMaxMoneyShow);
+        Messenger.RemoveListener<int, int>(MSG_DEFINE.MSG_TECHTREENEW_STATE, OnTechUpgrade);
     }
 
     void OnItemChanged(int type, int subType, int num)
@@ -74,14 +74,14 @@ public class LevelCreation_Animation : MonoBehaviour
         // all anyway.
         if (LevelCreation.Instance.RealCreationMapHidden == false)
         {   //非创建地图状态时刷新
-            if (type == (int)EnumIconType.RES)
+            if (type == (int)cs.EnmGameItemType.CURRENCY)
             {
                 switch (subType)
                 {
-                    case (int)EnumResType.RES_DIAMOND: DiamondView.SetView(); break;
-                    case (int)EnumResType.RES_MONEY: GoldView.SetView(); break;
-                    case (int)EnumResType.RES_ALLOY: StoneView.SetView(); break;
-                    case (int)EnumResType.RES_DYE: SteelView.SetView(); break;
+                    case (int)cs.EnmCurrencyType.DIAMOND: DiamondView.SetView(); break;
+                    case (int)cs.EnmCurrencyType.GOLD: GoldView.SetView(); break;
+                    case (int)cs.EnmCurrencyType.STONE: StoneView.SetView(); break;
+                    case (int)cs.EnmCurrencyType.STEEL: SteelView.SetView(); break;
                 }
             }
         }
@@ -118,7 +118,7 @@ public class LevelCreation_Animation : MonoBehaviour
             //钢铁刷新
             SteelView.SetView();
             //段位刷新
-            if ((MapController.EnumCreationType)MapController.Instance.enterCreationType == MapController.EnumCreationType.CreateSelf && base.gameObject.activeInHierarchy == true)
+            if ((MapController.EnumCreationType)MapController.Instance.enterCreationType == MapController.EnumCreationType.PlayerCreation && base.gameObject.activeInHierarchy == true)
             {
                 // Rank display applies only to the player's own map and only when this object is
                 // active.
@@ -169,7 +169,7 @@ public class LevelCreation_Animation : MonoBehaviour
     void PlayXpAnimation()
     {
         //当本物体Show的适合才会播放动效
-        if (base.gameObject.activeInHierarchy == true && (MapController.EnumCreationType)MapController.Instance.enterCreationType == MapController.EnumCreationType.CreateSelf)
+        if (base.gameObject.activeInHierarchy == true && (MapController.EnumCreationType)MapController.Instance.enterCreationType == MapController.EnumCreationType.PlayerCreation)
         {
             StartCoroutine(AddPlayerXP());
         }
@@ -249,12 +249,12 @@ public class LevelCreation_Animation : MonoBehaviour
             }
             else
             {
-                Messenger.Broadcast(NotificationID.MSG_LEVEL_UP_VANISHED);
+                Messenger.Broadcast(MSG_DEFINE.MSG_LEVEL_UP_VANISHED);
             }
         }
         else
         {
-            Messenger.Broadcast(NotificationID.MSG_LEVEL_UP_VANISHED);
+            Messenger.Broadcast(MSG_DEFINE.MSG_LEVEL_UP_VANISHED);
         }
         StopXpProgressBar();
         SetXPAndLevel();

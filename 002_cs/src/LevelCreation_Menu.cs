@@ -234,7 +234,7 @@ public class LevelCreation_Menu : MonoBehaviour
 	/// Sets every selector active, then gives each one the inventory and newly received items so it
 	/// can update its own count, then re-lays out the grid.
 	/// </summary>
-	public void UpdateInventoryCount(Inventory inventory, Dictionary<ItemInfos, int> newItems)
+	public void UpdateInventoryCount(Inventory inventory, Dictionary<ItemInfos, int> newItems = null)
 	{
 		int index = 0;
 		

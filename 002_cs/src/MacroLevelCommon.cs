@@ -493,7 +493,7 @@ public class MacroLevelCommon : MonoBehaviour
 
 	private void OnCSSetDefenceInfoRes (uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
 	{
-		if (result == EnmStatusCode.ENM_STATUS_CODE_OK) {
+		if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC) {
 			// On success, listeners are notified first and then the cached layout is stored. On
 			// the set-defence failure code the default layout is requested, and any other status
 			// is ignored.

@@ -100,7 +100,7 @@ public class MapController
             // failure nothing loads.
             bussicnessServer.SendMsg(10615u, request, delegate(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
             {
-                if (result == EnmStatusCode.SUCCESS)
+                if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
                 {
                     var response = PackCodec.Deserialize<CSPreviewPlayerRes>(RecvMsg);
 					
@@ -119,7 +119,7 @@ public class MapController
             BussicnessServer bussicnessServer = GameKernel.Get<BussicnessServer>();
             bussicnessServer.SendMsg(10619u, request, delegate(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
             {
-                if (result == EnmStatusCode.SUCCESS)
+                if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
                 {
                     var response = PackCodec.Deserialize<CSPullBattlePreviewInfoRes>(RecvMsg);
 
@@ -153,7 +153,7 @@ public class MapController
             BussicnessServer bussicnessServer = GameKernel.Get<BussicnessServer>();
             bussicnessServer.SendMsg(10515u, request, delegate(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
             {
-                if (result == EnmStatusCode.SUCCESS)
+                if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
                 {
                     var response = PackCodec.Deserialize<CSGetCreationAreaInfoRes>(RecvMsg);
 
@@ -186,7 +186,7 @@ public class MapController
             BussicnessServer bussicnessServer = GameKernel.Get<BussicnessServer>();
             bussicnessServer.SendMsg(10615u, request, delegate(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
             {
-                if (result == EnmStatusCode.SUCCESS)
+                if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
                 {
                     var response = PackCodec.Deserialize<CSPreviewPlayerRes>(RecvMsg);
 					
@@ -218,7 +218,7 @@ public class MapController
             BussicnessServer bussicnessServer = GameKernel.Get<BussicnessServer>();
             bussicnessServer.SendMsg(10619u, request, delegate(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
             {
-                if (result == EnmStatusCode.SUCCESS)
+                if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
                 {
                     var response = PackCodec.Deserialize<CSPullBattlePreviewInfoRes>(RecvMsg);
 					

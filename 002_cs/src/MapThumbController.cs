@@ -108,7 +108,7 @@ public class MapThumbController: IInitializeable
 			// On failure nothing happens: isThumb is already true, but the view is never switched.
 			bs.SendMsg(10517u, req, (cmdId, uSeqID, result, RecvMsg, SendMsg) =>
 			{
-				if (result == EnmStatusCode.Success)
+				if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
                 {
 					CSGetDefenceInfoRes res = PackCodec.Deserialize<CSGetDefenceInfoRes>(RecvMsg);
                     // Area data is reloaded and area cost caps are updated before feedbacks start
@@ -138,7 +138,7 @@ public class MapThumbController: IInitializeable
         BussicnessServer bs = GameKernel.Get<BussicnessServer>();
         bs.SendMsg(10517u, req, (cmdId, uSeqID, result, RecvMsg, SendMsg) =>
         {
-            if (result == EnmStatusCode.Success)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
 				CSGetDefenceInfoRes res = PackCodec.Deserialize<CSGetDefenceInfoRes>(RecvMsg);
                 maxDiffcultyInfo = res.MaxDiffcultyInfo;

@@ -212,7 +212,7 @@ public class MatchBattleComLoader : MonoBehaviour
 
     private void OnLoadBattleConfig(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.rspSucceed)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             var resp = Network.PackCodec.Deserialize<cs.CSPullBattlePreviewInfoRes>(recvMsg);
 

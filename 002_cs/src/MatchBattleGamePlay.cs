@@ -165,7 +165,7 @@ public class MatchBattleGamePlay : MonoBehaviour
 
 	void OnLoadDropInfo(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
 	{
-		if (result == cs.EnmStatusCode.StatusSuccess)
+		if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
 		{
 			cs.CSStartLandRes re = Network.PackCodec.Deserialize<cs.CSStartLandRes>(recvMsg);
 
@@ -401,7 +401,7 @@ public class MatchBattleGamePlay : MonoBehaviour
 	
 	public void ReceiveDataReport(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
 	{
-		if (result == cs.EnmStatusCode.StatusSuccess)
+		if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
 		{
 			// must success
 		}
@@ -409,7 +409,7 @@ public class MatchBattleGamePlay : MonoBehaviour
 
 	void onBattleAwardReturn(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
 	{
-		if (result == cs.EnmStatusCode.StatusSuccess)
+		if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
 		{
 			// A repeated success reply must not start a second settlement, so only the first one
 			// is handled. Failed replies are ignored, and nothing retries them.
@@ -519,14 +519,14 @@ public class MatchBattleGamePlay : MonoBehaviour
 		return allCardsIds;
 	}
 	
-	private List<CSummonInfo> GetSummonData()
+	private List<SummonInfo> GetSummonData()
 	{
 		Dictionary<int, List<int>> origin = Framework.GameKernel.Get<SummonRecord>().SummonRecordTimeDic;
-		List<CSummonInfo> SummonInfoData = new List<CSummonInfo>();
+		List<SummonInfo> SummonInfoData = new List<SummonInfo>();
 		
 		foreach (int key in origin.Keys)
 		{
-			CSummonInfo sendMail = new CSummonInfo();
+			SummonInfo sendMail = new SummonInfo();
 			sendMail.SodilerId = key;
 
 			foreach (int time in origin[key])

@@ -509,7 +509,7 @@ public class MatchPlayerScene : MonoBehaviour
     {
         // On failure neither isReloading nor isReMatchSuccess is changed here, so the wait loop in
         // RematchWithoutFadeAway keeps polling while isReloading stays true.
-        if (result == EnmStatusCode.OK)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSGuidanceMatchTargetRes res = PackCodec.Deserialize<CSGuidanceMatchTargetRes>(RecvMsg);
             Dictionary<int, MatchTargetsPlayer> curPlayers = new Dictionary<int, MatchTargetsPlayer>(6);
@@ -532,7 +532,7 @@ public class MatchPlayerScene : MonoBehaviour
     {
         // On failure isReMatchSuccess is set false so RematchWithoutFadeAway re-enables the
         // buttons instead of fading in stale data.
-        if (result != EnmStatusCode.OK)
+        if (result != EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             isReloading = false;
             isReMatchSuccess = false;

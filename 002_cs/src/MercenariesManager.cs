@@ -6,13 +6,6 @@ using System;
 
 using Framework;
 
-[System.Serializable]
-public class MercenaryBehaviourInfos
-{
-    [HeaderAttribute("General Debug")]
-    public Vector3 DrawingOffset = new Vector3(0f, 0f, 0f);
-}
-
 public abstract class Mercenary : Unit
 {
     /// <summary>

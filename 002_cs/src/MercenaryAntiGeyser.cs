@@ -2,13 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-[System.Serializable]
-public class MercenaryAntiGeyserInfos : MercenaryBehaviourInfos
-{
-	[Header("AI Design")]
-	public float MineDetectionRange = 100;    //  search for mines in this radius of the boat
-}
-
 
 /// <summary>
 /// Hovering unit that spots geysers in range, stops fighting, rises, shoots one geyser per demining

@@ -17,16 +17,16 @@ public class MessageTips : MonoBehaviour {
 
         // The broadcast goes out before this tip adds its own listener. That way older tips move
         // up 80 units and this new one stays where it is.
-        Messenger.Broadcast(Predefine.MSG_POPUP_NEWTIPS_BORN);
+        Messenger.Broadcast(MSG_DEFINE.MSG_POPUP_NEWTIPS_BORN);
 
-        Messenger.AddListener(Predefine.MSG_POPUP_NEWTIPS_BORN, GoUpAnimation);
+        Messenger.AddListener(MSG_DEFINE.MSG_POPUP_NEWTIPS_BORN, GoUpAnimation);
 	}
 
     void OnDestroy()
     {
         // The listener must be removed, or later broadcasts would call GoUpAnimation on a
         // destroyed object.
-        Messenger.RemoveListener(Predefine.MSG_POPUP_NEWTIPS_BORN, GoUpAnimation);
+        Messenger.RemoveListener(MSG_DEFINE.MSG_POPUP_NEWTIPS_BORN, GoUpAnimation);
     }
 	
     public IEnumerator PlayTipsAnimation()

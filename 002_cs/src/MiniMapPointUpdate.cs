@@ -50,7 +50,7 @@ public class MiniMapPointUpdate : MonoBehaviour
 
                 // Towers with no TowerInfoMono or with any invalid side, row or direction get no
                 // minimap point and no tag.
-                if (tower == null || tower.side == SquadBehaviourType.PlayerSide.InValide || tower.row == SquadBehaviourType.PlayerRow.InValide || tower.direction == SquadBehaviourType.MoveDirection.Invalid)
+                if (tower == null || tower.side == TowerInfoMono.E_towerSide.None || tower.row == TowerInfoMono.E_towerRow.None || tower.direction == TowerInfoMono.E_towerDirection.None)
                     continue;
                 // The tag is built from side, row and direction, so two towers with the same three
                 // values would share a tag.

@@ -234,7 +234,7 @@ public class PVPComLoader : MonoBehaviour
                         {
                             break;
                         }
-                        else if (LockStepManager.Instance.State == LockStepManager.LockStepState.NONE)
+                        else if (LockStepManager.Instance.State == LockStepManager.LockStepState.Idle)
                         {
                             OnReadyFailed();
                             yield break;
@@ -337,7 +337,7 @@ public class PVPComLoader : MonoBehaviour
 
     private void OnPVPReadyAtOnlineMode(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.ENM_STATUS_SUCCEED)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             Logger.Log("OnPvP Ready succeed");
         }
@@ -354,7 +354,7 @@ public class PVPComLoader : MonoBehaviour
 
     private void OnPVPReadyAtSinglePlayerMode(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.ENM_STATUS_SUCCEED)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             Logger.Log("OnPvP Ready succeed");
 

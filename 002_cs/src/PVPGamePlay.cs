@@ -95,7 +95,7 @@ public class PVPGamePlay : MonoBehaviour
         initFoodLimit = int.Parse(b);
         // The close button is offered only in the two offline modes, and hidden when a guide
         // session exists.
-        if (BattleDataCenter.Instance.PVPMode == BattleDataCenter.EnumPVPMode.CoopOffLine
+        if (BattleDataCenter.Instance.PVPMode == BattleDataCenter.EnumPVPMode.OffLine
             || BattleDataCenter.Instance.PVPMode == BattleDataCenter.EnumPVPMode.GuideOffLine)
         {
 			if (CloseButton != null)
@@ -198,7 +198,7 @@ public class PVPGamePlay : MonoBehaviour
     {
         int factionId = unitKilledMsg.killerFactionId;
         float s = unitKilledMsg.UnitInfo.killEnergy;
-        if (unitKilledMsg.teamType == eTeamType.Monster)
+        if (unitKilledMsg.teamType == UnitTeamType.Computer)
         {
             if (factionId == BattleDataCenter.Instance.CtrledPlayerFactionId)
             {
@@ -311,7 +311,7 @@ public class PVPGamePlay : MonoBehaviour
         req.AttackTime = (int)(CountTimerMax - CoutdownTimer);
         req.Version = 111;
         attackTime = req.AttackTime;
-        if (BattleDataCenter.Instance.PVPMode == BattleDataCenter.EnumPVPMode.CoopOffLine || BattleDataCenter.Instance.PVPMode == BattleDataCenter.EnumPVPMode.GuideOffLine)
+        if (BattleDataCenter.Instance.PVPMode == BattleDataCenter.EnumPVPMode.OffLine || BattleDataCenter.Instance.PVPMode == BattleDataCenter.EnumPVPMode.GuideOffLine)
         {
             // Offline result codes: 1 win, 2 loss, 3 draw. More of your towers lost than enemy
             // towers destroyed is a loss, and equal counts are a draw.
@@ -371,7 +371,7 @@ public class PVPGamePlay : MonoBehaviour
 
     void OnPVPEnding(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.Success)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             var pvpendres = PackCodec.Deserialize<cs.CSPVPEndRes>(recvMsg);
             if (pvpendres.Status == 0)

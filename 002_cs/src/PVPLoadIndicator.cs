@@ -250,7 +250,7 @@ public class PVPLoadIndicator : MonoBehaviour
 
     private void OnUpdateLoadProgress(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.ENM_STATUS_SUCESS)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             var rsp = PackCodec.Deserialize<CSGetToPlayerLoadProcRes>(recvMsg);
             // Reads the first entry only, which assumes the response always carries at least one

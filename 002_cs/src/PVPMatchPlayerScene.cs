@@ -204,7 +204,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
     private void CancelMatchForOpenWin()
     {
         Framework.GameKernel.Get<BussicnessServer>().SendMsg(
-            (uint)cs.CSCmdID.ENM_CMDID_CANCEL_MATCH_REQ, new CSCancelMatchReq(), OnCancelMatchForOpenWin);
+            (uint)cs.EnmCmdID.CS_CANCEL_MATCH_REQ, new CSCancelMatchReq(), OnCancelMatchForOpenWin);
     }
 
     private void OnCancelMatchForOpenWin(
@@ -217,7 +217,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
     {
         // The window opens before the matching state is cleared, and it opens only when the cancel
         // succeeded. On failure the match continues.
-        if (result == EnmStatusCode.kEnmCommon_Success)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             m_openWinAct();
             PostMatchCanceled();
@@ -246,7 +246,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
 	void OnEnable()
 	{	
 		Framework.GameKernel.Get<BussicnessServer>().
-			SendMsg((uint)cs.CSCmdID.ENM_CMDID_GET_PVP_PLAYER_BASE_INFO_REQ,
+			SendMsg((uint)cs.EnmCmdID.CS_PVP_GET_PLAYER_DATA_REQ,
 			        new CSGetPvPPlayerBaseInfoReq(),
 			        OnGetPvPPlayerBaseInfo);
 		IsButtonDown = false;
@@ -486,7 +486,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
         byte[] recvMsg, 
         byte[] SendMsg)
 	{
-		if (result != EnmStatusCode.kEnmCommon_Success)
+		if (result != EnmStatusCode.ENM_STATUS_CODE_SUCC)
 			return;
 
         CSGetPvPPlayerBaseInfoRes myRes =
@@ -1059,7 +1059,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
             MessageTips.CreateWarningTips("该时段无法匹配");
 
             BussicnessServer server = Framework.GameKernel.Get<BussicnessServer>();
-            server.SendMsg((uint)cs.CSCmdID.ENM_CMDID_GET_PVP_PLAYER_BASE_INFO_REQ,
+            server.SendMsg((uint)cs.EnmCmdID.CS_PVP_GET_PLAYER_DATA_REQ,
                             new CSGetPvPPlayerBaseInfoReq(),
                             (
                                 (uint cmdId,
@@ -1068,7 +1068,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
                                 byte[] RecvMsg,
                                 byte[] SendMsg) =>
                                 {
-                                    if (result == EnmStatusCode.kEnmCommon_Success)
+                                    if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
                                     {
                                         var myRes =
                                             PackCodec.Deserialize<CSGetPvPPlayerBaseInfoRes>(RecvMsg);
@@ -1123,7 +1123,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
 			{
 				PVPMatchContainer.Instance.StartAnimation(0.5f);
 			}
-			Framework.GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.CSCmdID.ENM_CMDID_CANCEL_MATCH_REQ,
+			Framework.GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_CANCEL_MATCH_REQ,
 		        new CSCancelMatchReq(),
 		            OnCancelMatch);
 		}
@@ -1179,7 +1179,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
             // then SetIsMatchingState(true) and the polling coroutine in
             // OnUploadPlayerSelectedCards. A failure at any step cancels the match.
             Framework.GameKernel.Get<BussicnessServer>().SendMsg(
-                (uint)CSCmdID.ENM_CMDID_MATCH_PVP_REQ, req, OnStartPVPMatch);
+                (uint)cs.EnmCmdID.CS_MATCH_PVP_REQ, req, OnStartPVPMatch);
             Debug.Log("Start PvP Match");
         }
         #endregion
@@ -1195,7 +1195,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
     public void CancelMatch()
     {
         Framework.GameKernel.Get<BussicnessServer>().SendMsg(
-            (uint)CSCmdID.ENM_CMDID_CANCEL_MATCH_REQ, new CSCancelMatchReq(), OnCancelMatch);
+            (uint)cs.EnmCmdID.CS_CANCEL_MATCH_REQ, new CSCancelMatchReq(), OnCancelMatch);
     }
 
     /// <summary>
@@ -1233,7 +1233,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
         if (m_IsMatching)
         {
             Framework.GameKernel.Get<BussicnessServer>().SendMsg(
-                (uint)CSCmdID.ENM_CMDID_CANCEL_MATCH_REQ, new CSCancelMatchReq(), OnCancelMatchWhenReturn);
+                (uint)cs.EnmCmdID.CS_CANCEL_MATCH_REQ, new CSCancelMatchReq(), OnCancelMatchWhenReturn);
         }
         else
         {
@@ -1259,7 +1259,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
         if( m_IsMatching )
         {
             Framework.GameKernel.Get<BussicnessServer>().SendMsg(
-                (uint)CSCmdID.ENM_CMDID_CANCEL_MATCH_REQ, new CSCancelMatchReq(), OnCancelMatchWhenReturn);
+                (uint)cs.EnmCmdID.CS_CANCEL_MATCH_REQ, new CSCancelMatchReq(), OnCancelMatchWhenReturn);
         }
     }
 
@@ -1305,7 +1305,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
 
         cs.CSStartPVPFightReq req = new cs.CSStartPVPFightReq();
         Framework.GameKernel.Get<BussicnessServer>().SendMsg(
-            (uint)cs.CSCmdID.ENM_CMDID_START_PVP_FIGHT_REQ, req,
+            (uint)cs.EnmCmdID.CS_START_PVP_FIGHT_REQ, req,
             OnLoadPVPConfig);
         this.MatchButton.enabled = false;
 
@@ -1427,7 +1427,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
         byte[] recvMsg, 
         byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.kEnmCommon_Success)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             cs.CSStartPVPFightRes resRes =
              PackCodec.Deserialize<cs.CSStartPVPFightRes>(recvMsg);
@@ -1510,7 +1510,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
 
         // A robot opponent runs locally in SinglePlayer mode, and its AI config overrides the
         // arena values. A human opponent uses Online mode.
-        if (opponent.RobotType != RobotType.ROBOT_TYPE_NONE)
+        if (opponent.RobotType != EnmRobotType.ENM_ROBOT_TYPE_NONE)
         {
             PVPComLoader.PvpNetworkMode = PVPComLoader.NetworkMode.SinglePlayer;
             ProcessPvpAreanaConfig(PVPComLoader.PvpAreanaConfig, (int)opponent.PVPBaseInfo.AIID);
@@ -1621,12 +1621,12 @@ public class PVPMatchPlayerScene : MonoBehaviour
         byte[] recvMsg,
         byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.kEnmCommon_Success)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSReportPVPInfoReq req = new CSReportPVPInfoReq();
             req.BattleCards.AddRange(BattleDataCenter.Instance.pvpSelectedMercernaries);
             Framework.GameKernel.Get<BussicnessServer>().
-                SendMsg((uint)cs.CSCmdID.ENM_CMDID_REPORT_PVP_SOLDIERS_INFO_REQ, req,
+                SendMsg((uint)cs.EnmCmdID.CS_REPORT_PVP_INFO_REQ, req,
                 OnUploadPlayerSelectedCards);
         }
         else
@@ -1652,7 +1652,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
         byte[] recvMsg,
         byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.kEnmCommon_Success)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             SetIsMatchingState(true);
             StartCoroutine(StartPVPMatch());
@@ -1679,7 +1679,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
         byte[] recvMsg,
         byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.kEnmCommon_Success)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             //数据统计
             DSPvpSearch openPanel = new DSPvpSearch();
@@ -1709,7 +1709,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
     byte[] recvMsg,
     byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.kEnmCommon_Success)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             StartCoroutine(StartGetBack());
         }

@@ -184,7 +184,7 @@ public class PVPScoringLevel : MonoBehaviour
 
 
         // Normal and offline-guide matches use return mode 0; every other PVP mode uses 1.
-        if (BattleDataCenter.Instance.PVPMode == BattleDataCenter.EnumPVPMode.Normal || BattleDataCenter.Instance.PVPMode == BattleDataCenter.EnumPVPMode.GuideOffLine)
+        if (BattleDataCenter.Instance.PVPMode == BattleDataCenter.EnumPVPMode.OffLine || BattleDataCenter.Instance.PVPMode == BattleDataCenter.EnumPVPMode.GuideOffLine)
         {
             LevelCreation.SetReturnMode_FromPVP(0);
         }

@@ -25,13 +25,13 @@ public class PingIndicator : MonoBehaviour
 			m_timer = 0;
 			CSPingReq packet = new CSPingReq();
 			packet.ClientTm = GetTimeInMilliSec();
-			GameKernel.Get<BussicnessServer>().SendMsg((uint)CMD.CS_CMD_PING_REQ, packet, OnCheckPing);
+			GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_PING_REQ, packet, OnCheckPing);
 		}
 	}
 
 	void OnCheckPing(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
 	{
-		if (result == EnmStatusCode.SC_CODE_SUCCESS)
+		if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
 		{
 			CSPingRes res = PackCodec.Deserialize<CSPingRes>(RecvMsg);
 			uint pingTimeInMilliSec = GetTimeInMilliSec() - res.ClientTm; 

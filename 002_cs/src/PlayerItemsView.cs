@@ -53,7 +53,7 @@ public class PlayerItemsView : MonoBehaviour {
         {
             AudioController.Play("opening_new_resource");
         }
-		if(MapController.Instance.enterCreationType == MapController.EnumCreationType.ResumeFromBattlefield)
+		if(MapController.Instance.enterCreationType == MapController.EnumCreationType.PlayerCreation)
         {
             // While the selector popup is open, the cache is left untouched, so the gain still
             // animates on a later refresh.

@@ -58,7 +58,7 @@ public class PowerBuyDialog : UIDialog
     }
     void onGetPowerInfoBack(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.NONE)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSGetPowerInfoRes res = Network.PackCodec.Deserialize<CSGetPowerInfoRes>(RecvMsg);
             CSPowerInfo info = res.PowerInfo;
@@ -147,7 +147,7 @@ public class PowerBuyDialog : UIDialog
 
     private void onBuyPowerBack(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.NONE)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSBuyPowerRes res = Network.PackCodec.Deserialize<CSBuyPowerRes>(RecvMsg);
             CSPowerInfo info = res.PowerInfo;

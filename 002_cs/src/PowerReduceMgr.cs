@@ -102,7 +102,7 @@ public class PowerReduceMgr : MonoBehaviour
 
     private void onGetPowerInfoBack(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.NONE)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSGetPowerInfoRes res = Network.PackCodec.Deserialize<CSGetPowerInfoRes>(RecvMsg);
             PowerReduceMgr.powerInfo = res.PowerInfo;

@@ -37,7 +37,7 @@ public class PreChooseItem : MonoBehaviour,ICustomDraggable{
         this.soilderInfo = s;
         LvLabel.text = s.SolderLevel.ToString();
         
-        CorpsConfig copConfig = ResBinData.Instance.GetCorpsConfig(CopId, s.SolderLevel);
+        dataconfig.corpsConfig copConfig = ResBinData.Instance.GetCorpsConfig(CopId, s.SolderLevel);
 		
         Icon.spriteName = copConfig.thumbName;
         IconWhite.spriteName = copConfig.thumbName + "_white";

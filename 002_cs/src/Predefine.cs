@@ -4,10 +4,14 @@ using UnityEngine;
 public class Predefine
 {
     /// <summary>
-    /// Path for resources packed inside an Android APK, built from the data path using the jar URL
-    /// scheme.
+    /// Path for resources packed with the app: inside an Android APK, built from the data path using
+    /// the jar URL scheme; elsewhere the streaming assets folder.
     /// </summary>
+#if UNITY_ANDROID
     public static readonly string INNER_RES_URL = "jar:file://" + Application.dataPath + "!/assets/";
+#else
+    public static readonly string INNER_RES_URL = Application.streamingAssetsPath + "/";
+#endif
 
     /// <summary>
     /// The numeric values may be exchanged with other code as integers, so keep existing numbers

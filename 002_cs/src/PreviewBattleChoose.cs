@@ -147,7 +147,7 @@ public class PreviewBattleChoose : IInitializeable
 	}
 
 	public void InitData(List<cs.SoldersInfo> allSolderList, List<cs.SoldersInfo> solderList,
-						int chooseNum, Action overFunc)
+						int chooseNum, Action overFunc = null)
 	{
 		this.allSolderList = allSolderList;
 		this.solderList = solderList;

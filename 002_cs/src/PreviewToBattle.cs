@@ -111,7 +111,7 @@ public class PreviewToBattle : MonoBehaviour
 	private void OnLoadDropInfo(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
 	{
 		// On success the countdown is stopped before the battle id is stored and the drop begins.
-		if (result == EnmStatusCode.OK)
+		if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
 		{
 			CancelInvoke("UpdateTimeText");
 			TimeProgress.Destroy(ref m_timeProgress);

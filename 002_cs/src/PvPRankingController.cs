@@ -558,7 +558,7 @@ public class PvPRankingController : UIDialog
     private void PvPPointListData(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
         // Failed responses change nothing, so the previous list or empty panel stays on screen.
-        if (result == EnmStatusCode.OK)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSPullPvPPointsListRes res = PackCodec.Deserialize<CSPullPvPPointsListRes>(RecvMsg);
             // An empty or missing list shows the empty-rank panel instead of clearing the rows.
@@ -595,7 +595,7 @@ public class PvPRankingController : UIDialog
     }
     private void PvPWinPercentListData(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.OK)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSPullWinPercentListRes res = PackCodec.Deserialize<CSPullWinPercentListRes>(RecvMsg);
             if (res != null && res.PvPWinPercentInfo != null && res.PvPWinPercentInfo.Count > 0)
@@ -629,7 +629,7 @@ public class PvPRankingController : UIDialog
     }
     private void PvPWinStreakListData(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.OK)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSPullWinStreakListRes res = PackCodec.Deserialize<CSPullWinStreakListRes>(RecvMsg);
             if (res != null && res.PvPWinStreakInfo != null && res.PvPWinStreakInfo.Count > 0)

@@ -27,13 +27,13 @@ public class QaButtonControl : MonoBehaviour
     private void PullInfo()
     {
         cs.CSGetQAInfoReq req = new cs.CSGetQAInfoReq();
-		Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)cs.CMD.CS_CMD_GET_QA_INFO_REQ, req, Callback);
+		Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_GET_QA_INFO_REQ, req, Callback);
 
     }
 
     private void Callback(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.SC_CODE_SUCCESS)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             cs.CSGetQAInfoRes res = Network.PackCodec.Deserialize<cs.CSGetQAInfoRes>(RecvMsg);
 

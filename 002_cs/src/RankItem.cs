@@ -65,7 +65,7 @@ public class RankItem :LoopItemObject {
         // load.
         SearchButton.collider.enabled = false;
         RankingMgr.Instance().RankGameObject.SetActive(false);
-        Messenger.Broadcast(MessageString.MSG_VIEW_CREATIONMAP);
+        Messenger.Broadcast(MSG_DEFINE.MSG_VIEW_CREATIONMAP);
         // Opens the player's map in view-only mode.
         MapController.Instance.EnterMap(playerID, MapController.EnumCreationType.CheckOtherPlayer, 0); // 查看模式
     }

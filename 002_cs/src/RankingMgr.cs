@@ -153,7 +153,7 @@ public class RankingMgr {
 	/// </summary>
 	void OnGetSeverMyRankInfo(uint cmdId, uint uSeqID, cs.EnmStatusCode result,byte[] recvMsg,byte[] SendMsg)
 	{
-		if(result == cs.EnmStatusCode.ENM_STATUS_OK){
+		if(result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC){
 			CSPullMyRankListRes ResInfo = Network.PackCodec.Deserialize<CSPullMyRankListRes>(recvMsg);
 			if(MyWorldRankingInfo.ContainsKey(0)){
 				
@@ -185,7 +185,7 @@ public class RankingMgr {
 	}
 	void OnGetSeverWorldRankInfo(uint cmdId, uint uSeqID, cs.EnmStatusCode result,byte[] recvMsg,byte[] SendMsg)
 	{
-		if(result == cs.EnmStatusCode.ENM_STATUS_OK){
+		if(result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC){
 			CSPullTopRankListRes ResInfo = Network.PackCodec.Deserialize<CSPullTopRankListRes>(recvMsg);
 			if(MyWorldRankingInfo.ContainsKey(1)){
 				

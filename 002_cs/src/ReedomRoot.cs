@@ -79,7 +79,7 @@ public class ReedomRoot : MonoBehaviour
     /// </summary>
     public void CallBack(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.ST_Success_Result)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSReedemCodeRes res = PackCodec.Deserialize<CSReedemCodeRes>(RecvMsg);
             if (res != null)

@@ -120,7 +120,7 @@ public class ReplayManager
         var logSB = Utility.GetLogBuilder();
         logSB.AppendFormat("Upload ReplayData, battleID:{0},playerID:{1},version:{2},dataOrigLengh:{3}b,dataCompressedLengh:{4}b,compress rate:{5}%",
             BattleDataCenter.Instance.BattleId, DataCenter.Instance.player.playerID, REPLAY_VERSION, origLength, compressedLength, ((origLength - compressedLength)*100 / origLength));
-        Debug.Log(logSB.ToString(), Debug.Instance);
+        Debug.Log(logSB.ToString());
         DataUploader.UploadReplayData(BattleDataCenter.Instance.BattleId, DataCenter.Instance.player.playerID, REPLAY_VERSION, compressedBytes);
     }
 

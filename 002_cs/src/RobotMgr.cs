@@ -89,7 +89,7 @@ public class RobotMgr
     /// </summary>
     private void OnGetSeverRobotInfosRes(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.Succeed)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             // The store holds just the latest 30002 reply; Clear before Add avoids a duplicate-key
             // exception on repeat requests.
@@ -123,7 +123,7 @@ public class RobotMgr
     /// </summary>
     private void OnSetSeverRobotInfosRes(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == cs.EnmStatusCode.Succeed)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             MessageTips.CreateNormalTips("保存成功", null);
             UnityEngine.Logger.Log("Player defence layoutData Saved Succeed");

@@ -22,6 +22,11 @@ public class SceneLoaderMgr : Framework.IInitializeable
 
     }
 
+    public bool HasLoader(string strSceneName)
+    {
+        return m_loaderList.ContainsKey(strSceneName);
+    }
+
     public Coroutine Load(string strSceneName, SceneLoaderBase.LoadCallback callback)
     {
         SceneLoaderBase loader;

@@ -174,11 +174,11 @@ public class ScoringLevel : MonoBehaviour
         GameObject dyeItemContainer = DyeCount.transform.parent.gameObject;
         alloyItemContainer.SetActive(false);
         dyeItemContainer.SetActive(false);
-        if (DataCenter.Instance.GetBuilding(EnmHomelandBuilding.Mine) >= 4)
+        if (DataCenter.Instance.GetBuilding((int)BaseBuilding.Mine) >= 4)
         {
             alloyItemContainer.SetActive(true);
         }
-        if (DataCenter.Instance.GetBuilding(EnmHomelandBuilding.Mine) >= 6)
+        if (DataCenter.Instance.GetBuilding((int)BaseBuilding.Mine) >= 6)
         {
             dyeItemContainer.SetActive(true);
         }

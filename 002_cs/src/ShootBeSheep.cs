@@ -46,7 +46,7 @@ public class ShootBeSheep : MonoBehaviour {
         m_shadow = transform.FindChild("Shadow").gameObject;
         // Subscribes at Awake, so the listener is live before Initialize; DestroySelf and
         // OnDestroy both remove it.
-        Messenger.AddListener<float>(MessengerEvents.COREPLAY_LOGIC_UPDATE, LogicUpdate);
+        Messenger.AddListener<float>(MSG_DEFINE.MSG_COREPLAY_LOGIC_UPDATE, LogicUpdate);
 
     }
 
@@ -259,7 +259,7 @@ public class ShootBeSheep : MonoBehaviour {
         m_isWorking = false;
 
         Destroy(gameObject);
-        Messenger.RemoveListener<float>(MessengerEvents.COREPLAY_LOGIC_UPDATE, LogicUpdate);
+        Messenger.RemoveListener<float>(MSG_DEFINE.MSG_COREPLAY_LOGIC_UPDATE, LogicUpdate);
     }
     public bool IsWorking()
     {
@@ -268,6 +268,6 @@ public class ShootBeSheep : MonoBehaviour {
 
     void OnDestroy()
     {
-        Messenger.RemoveListener<float>(MessengerEvents.COREPLAY_LOGIC_UPDATE, LogicUpdate);
+        Messenger.RemoveListener<float>(MSG_DEFINE.MSG_COREPLAY_LOGIC_UPDATE, LogicUpdate);
     }
 }

@@ -26,7 +26,7 @@ public class ShootFireBomb : MonoBehaviour, IBullet, IPartsContainerHolder
     void Awake()
 	{
         this.PartsContainer.AddPart<PartBullet>();
-        Messenger.AddListener<float>(MessengerEvents.COREPLAY_LOGIC_UPDATE, LogicUpdate);
+        Messenger.AddListener<float>(MSG_DEFINE.MSG_COREPLAY_LOGIC_UPDATE, LogicUpdate);
     }
 
 	public void Initialize(Unit source, Unit target, int attackIndex, Vector3 direction)
@@ -98,7 +98,7 @@ public class ShootFireBomb : MonoBehaviour, IBullet, IPartsContainerHolder
     {
         m_isWorking = false;
         Destroy(gameObject);
-        Messenger.RemoveListener<float>(MessengerEvents.COREPLAY_LOGIC_UPDATE, LogicUpdate);
+        Messenger.RemoveListener<float>(MSG_DEFINE.MSG_COREPLAY_LOGIC_UPDATE, LogicUpdate);
     }
 
     public bool IsWorking()
@@ -108,7 +108,7 @@ public class ShootFireBomb : MonoBehaviour, IBullet, IPartsContainerHolder
 
     void OnDestroy()
     {
-        Messenger.RemoveListener<float>(MessengerEvents.COREPLAY_LOGIC_UPDATE, LogicUpdate);
+        Messenger.RemoveListener<float>(MSG_DEFINE.MSG_COREPLAY_LOGIC_UPDATE, LogicUpdate);
        
     }
 }

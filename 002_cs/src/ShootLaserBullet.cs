@@ -35,7 +35,7 @@ public class ShootLaserBullet : MonoBehaviour, IBullet, IPartsContainerHolder
 	public void Initialize(Unit source, Unit target, int attackIndex, Vector3 direction)
 	{
 		// The listener is added per spawn because DestroySelf despawns to the pool and removes it.
-		Messenger.AddListener<float>(MessengerEvents.COREPLAY_LOGIC_UPDATE, LogicUpdate);
+		Messenger.AddListener<float>(MSG_DEFINE.MSG_COREPLAY_LOGIC_UPDATE, LogicUpdate);
 		Bullet.Initial(transform.position, source, target, attackIndex, this);
 		Bullet.Velocity = direction.normalized;
 		transform.rotation = Quaternion.LookRotation(-Bullet.Velocity);
@@ -119,7 +119,7 @@ public class ShootLaserBullet : MonoBehaviour, IBullet, IPartsContainerHolder
 	{
 		m_isWorking = false;
 		PoolManager.Despawn(gameObject);
-		Messenger.RemoveListener<float>(MessengerEvents.COREPLAY_LOGIC_UPDATE, LogicUpdate);
+		Messenger.RemoveListener<float>(MSG_DEFINE.MSG_COREPLAY_LOGIC_UPDATE, LogicUpdate);
 	}
 
 	public bool IsWorking()
@@ -129,6 +129,6 @@ public class ShootLaserBullet : MonoBehaviour, IBullet, IPartsContainerHolder
 
 	void OnDestroy()
 	{
-		Messenger.RemoveListener<float>(MessengerEvents.COREPLAY_LOGIC_UPDATE, LogicUpdate);
+		Messenger.RemoveListener<float>(MSG_DEFINE.MSG_COREPLAY_LOGIC_UPDATE, LogicUpdate);
 	}
 }

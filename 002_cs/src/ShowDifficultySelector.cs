@@ -68,7 +68,7 @@ public class ShowDifficultySelector : MonoBehaviour
     public void OnGetDataResponse(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
 
-        if (result == cs.EnmStatusCode.CODE_SC_OK)
+        if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             cs.CSGetSingleAreaInfoRes res = Network.PackCodec.Deserialize<cs.CSGetSingleAreaInfoRes>(RecvMsg);
             // SetData runs before SetMaxDifficulty and RefreshUIByData because both depend on the

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using cs;
 using dataconfig;
 using Framework;
-using Logger = Framework.Logger;
+using Logger = UnityEngine.Logger;
 
 /// <summary>
 /// Shop logic shared by the mall dialog and other screens; the dialog copies its scene objects into
@@ -89,7 +89,7 @@ public class ShowingMallMgr :IInitializeable
 	/// Non-zero Status and transport failure are both dropped here with no message to the player.
 	/// </summary>
 	void OnGetShopBuyRes (uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg) {
-		if (result == EnmStatusCode.SUCCESS) {
+		if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC) {
 			CSShopBuyRes csShopBuyRes = Network.PackCodec.Deserialize<CSShopBuyRes>(recvMsg);
 			if(csShopBuyRes.Status == 0) {
 				// The callback is cleared after one use, so a late duplicate reply falls through
@@ -165,7 +165,7 @@ public class ShowingMallMgr :IInitializeable
 		GameObject.Destroy(m_messageValidationDlg.gameObject);
 	}
 	void OnGetShopBuyWayRes (uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg) {
-		if (result == EnmStatusCode.SUCCESS) {
+		if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC) {
 			CSShopBuyRes csShopBuyRes = Network.PackCodec.Deserialize<CSShopBuyRes>(recvMsg);
 			if(csShopBuyRes.Status == 0) {
 				Messenger.Broadcast("MSG_DEFENCE_GET");
@@ -217,7 +217,7 @@ public class ShowingMallMgr :IInitializeable
 	}
 
 	void CSSGetBuyDenfenceRes (uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg) {
-		if (result == EnmStatusCode.SUCCESS) {
+		if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC) {
 			CSSGetBuyDenfenceRes csSGetBuyDenfenceRes = Network.PackCodec.Deserialize<CSSGetBuyDenfenceRes>(recvMsg);
 			MallListItem.Clear();
 			// The list is replaced by the reply's ItemId, while the callback gets ItemTypeId
@@ -237,7 +237,7 @@ public class ShowingMallMgr :IInitializeable
 	}
 	
 	void CSGetDefenceUnitInfoRes (uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg) {
-		if (result == EnmStatusCode.SUCCESS) {
+		if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC) {
 			CSGetDefenceUnitInfoRes  csGetDefenceUnitInfoRes = Network.PackCodec.Deserialize<CSGetDefenceUnitInfoRes>(recvMsg);
 			// DefencesubType must hold an integer string before this reply, or int.Parse throws.
 			UnitList = csGetDefenceUnitInfoRes.Unit;

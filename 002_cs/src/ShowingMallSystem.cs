@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Logger = Framework.Logger;
+using Logger = UnityEngine.Logger;
 
 /// <summary>
 /// Single-instance mall dialog held in _showingMallSystem; it fills the shared ShowingMallMgr with

@@ -141,16 +141,16 @@ public class SkillTypeData : IComparable<SkillTypeData>
         else if (consumeType == EnmCurrencyType.DIAMOND)
             req.Currency = this.pvpSkillShop.currency2;
         BussicnessServer sock = Framework.GameKernel.Get<BussicnessServer>();
-        sock.SendMsg((uint)cs.EnmCommandId.CS_CMD_BUY_PVP_ITEM, req, (uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg) =>
+        sock.SendMsg((uint)cs.EnmCmdID.CS_SHOPPVP_BUY_REQ, req, (uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg) =>
         {
-            if (result == EnmStatusCode.SUCCESS)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 CSShoppvpBuyRes rsp = PackCodec.Deserialize<CSShoppvpBuyRes>(RecvMsg);
                 Possession = true;
-                Messenger.Broadcast(Events.MSG_BATTLE_SKILL_UNIT_UNLOCKED);
+                Messenger.Broadcast(MSG_DEFINE.MSG_BATTLE_SKILL_UNIT_UNLOCKED);
                 // Both the untyped and the typed broadcast are sent so that either kind of
                 // listener hears the unlock.
-                Messenger.Broadcast(Events.MSG_BATTLE_SKILL_UNIT_UNLOCKED, this.type);
+                Messenger.Broadcast(MSG_DEFINE.MSG_BATTLE_SKILL_UNIT_UNLOCKED, this.type);
             }
         });
     }
@@ -160,15 +160,15 @@ public class SkillTypeData : IComparable<SkillTypeData>
         req.Id = this.type;
         req.Flag = flag;
         BussicnessServer sock = Framework.GameKernel.Get<BussicnessServer>();
-        sock.SendMsg((uint)cs.EnmCommandId.CS_CMD_UPGRADE_PVP_SKILL, req, (uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg) =>
+        sock.SendMsg((uint)cs.EnmCmdID.CS_UPGRADE_PVP_SKILL_REQ, req, (uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg) =>
         {
-            if (result == EnmStatusCode.SUCCESS)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 CSUpgradePVPSkillRes rsp = PackCodec.Deserialize<CSUpgradePVPSkillRes>(RecvMsg);
                // The level comes from the server reply rather than a local increment.
                this.SetData(rsp.Skill.Level);
-                Messenger.Broadcast(Events.MSG_BATTLE_SKILL_UNIT_UPGRADED, this.type);
-                Messenger.Broadcast(Events.MSG_BATTLE_SKILL_UNIT_UPGRADED);
+                Messenger.Broadcast(MSG_DEFINE.MSG_BATTLE_SKILL_UNIT_UPGRADED, this.type);
+                Messenger.Broadcast(MSG_DEFINE.MSG_BATTLE_SKILL_UNIT_UPGRADED);
             }
         });
     }
@@ -183,7 +183,7 @@ public class SkillTypeData : IComparable<SkillTypeData>
     public bool IsUpgradeRes()
     {
         
-        Framework.ItemData itemData = DataCenter.Instance.itemData;
+        ItemData itemData = DataCenter.Instance.itemData;
         bool res = true;
         bool res1 = true;
         bool res2 = true;
@@ -279,7 +279,7 @@ public class SkillTypeData : IComparable<SkillTypeData>
     public bool IsUnlockRes()
     {
          
-        Framework.ItemData itemData = DataCenter.Instance.itemData;
+        ItemData itemData = DataCenter.Instance.itemData;
         bool res = false;
         bool res1 = false;
         switch (this.instituteType)

@@ -35,12 +35,12 @@ public class SkillsInstituteManager : IInitializeable
     public void InitUnitData(SkillsInstituteManager.ResFunction CallBackFunction = null)
     {
         CSGetPVPSkillInfoReq req = new CSGetPVPSkillInfoReq();
-        Framework.GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.EnmCommandId.CS_CMD_GET_PVP_SKILL_INFO, req, OnBattleUnitDataResult);
+        Framework.GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_GET_PVP_SKILL_INFO_REQ, req, OnBattleUnitDataResult);
     }
 
     private void OnBattleUnitDataResult(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.SUCCESS)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSGetPVPSkillInfoRes rsp = PackCodec.Deserialize<CSGetPVPSkillInfoRes>(RecvMsg);
             // Data is rebuilt only on success; a failed reply leaves the previous dictionary in
@@ -71,7 +71,7 @@ public class SkillsInstituteManager : IInitializeable
 							ResBinData.Instance.GetPvpSkillDataByIdLv(rsp.Info[i].Id, rsp.Info[i].Level), true);
 				}
             }
-            Messenger.Broadcast(Events.MSG_BATTLE_SKILL_DATA_COMPLETE);
+            Messenger.Broadcast(MSG_DEFINE.MSG_BATTLE_SKILL_DATA_COMPLETE);
         }
 
     }
@@ -86,7 +86,7 @@ public class SkillsInstituteManager : IInitializeable
                 _dicPvpSkillDatas.Add(item.id, new SkillTypeData(item, ResBinData.Instance.GetPvpSkillDataByIdLv(item.id, 1), true));
             index++;
         }
-        Messenger.Broadcast(Events.MSG_BATTLE_SKILL_DATA_COMPLETE);
+        Messenger.Broadcast(MSG_DEFINE.MSG_BATTLE_SKILL_DATA_COMPLETE);
     }
     /// <summary>
     /// Returns the first shop item type not in unlockIds, or the last one when all are unlocked,

@@ -58,8 +58,8 @@ public class SkillsInstituteUI : UIDialog
         UpdatePlayerRes();
         // These listeners are removed in OnClose; reopening without closing would register them
         // twice.
-        Messenger.AddListener(Events.MSG_BATTLE_SKILL_DATA_COMPLETE, this.OnBattleUnitComplete);
-        Messenger.AddListener<int, int, int>(Events.MSG_DATACENTER_ITEM_CHANGED, this.OnItemResChanged);
+        Messenger.AddListener(MSG_DEFINE.MSG_BATTLE_SKILL_DATA_COMPLETE, this.OnBattleUnitComplete);
+        Messenger.AddListener<int, int, int>(MSG_DEFINE.MSG_DATACENTER_ITEM_CHANGED, this.OnItemResChanged);
         _unitMgr = GameKernel.Get<SkillsInstituteManager>();
         base.OnCreate();
     }
@@ -162,8 +162,8 @@ public class SkillsInstituteUI : UIDialog
     public override void OnClose()
     {
         LevelCreation.Instance.CameraObject.GetComponent<Camera>().enabled = true;
-        Messenger.RemoveListener<int, int, int>(Events.MSG_DATACENTER_ITEM_CHANGED, this.OnItemResChanged);
-        Messenger.RemoveListener(Events.MSG_BATTLE_SKILL_DATA_COMPLETE, this.OnBattleUnitComplete);
+        Messenger.RemoveListener<int, int, int>(MSG_DEFINE.MSG_DATACENTER_ITEM_CHANGED, this.OnItemResChanged);
+        Messenger.RemoveListener(MSG_DEFINE.MSG_BATTLE_SKILL_DATA_COMPLETE, this.OnBattleUnitComplete);
         base.OnCloseImmediate();
     }
 

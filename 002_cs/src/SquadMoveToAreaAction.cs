@@ -37,7 +37,7 @@ public class SquadMoveToAreaAction : BehaviorNode
         }
 
         // Any non-default moving state keeps the node running.
-        return squad.CurrentlyMoving != default(ActionState) ? NodeState.Running : NodeState.Success;
+        return squad.CurrentlyMoving != 0 ? NodeState.Running : NodeState.Success;
     }
 
     public override void Reset()

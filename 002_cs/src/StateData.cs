@@ -1,5 +1,9 @@
 public enum CorePlayBattleUnitState
 {
+    /// <summary>
+    /// Not set yet: a unit starts here until its first state change.
+    /// </summary>
+    None = -1,
     Default = 0,
     State_1 = 1,
     /// <summary>

@@ -306,7 +306,7 @@ public class SuccesManager : MonoBehaviour
             // matches the server.
             GameKernel.Get<BussicnessServer>().SendMsg(10711u, req, (uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg) =>
             {
-                if (result == EnmStatusCode.NoError)
+                if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
                 {
                     CSGetAchievementListRes rsp = PackCodec.Deserialize<CSGetAchievementListRes>(RecvMsg);
                     GameKernel.Get<AchievementManager>().SetData(rsp.achievement);

@@ -28,7 +28,7 @@ public class SwfTextureModifier : MonoBehaviour
 			rim = BattleDataCenter.Instance.GetColor (BattleDataCenter.Instance.CtrledPlayerFactionId);
 			target = BattleDataCenter.Instance.GetEnemyColor (BattleDataCenter.Instance.CtrledPlayerFactionId);
 		}
-		else if (MapController.Instance.enterCreationType != CreationType.GameStart)
+		else if (MapController.Instance.enterCreationType != MapController.EnumCreationType.PlayerCreation)
 		{
 			rim = ColorTool.GetColorFromIndex (MapController.Instance.GetColorIndex ());
 			target = DataCenter.Instance.player.color;

@@ -449,7 +449,7 @@ public class TechBranchGraphic : MonoBehaviour {
 	
 	public void UpgradeTechReceive(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
 	{
-		if(result == cs.EnmStatusCode.STAT_SUCC)
+		if(result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
 		{
 			cs.CSUpgradeTechRes UpgradeRespond = Network.PackCodec.Deserialize<cs.CSUpgradeTechRes>(RecvMsg);
 			

@@ -232,9 +232,9 @@ public class TechNode{
     //刷新回執
     public void RefreshReceive(System.UInt32 cmdId, System.UInt32 uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.Success)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
-            TTechInfo res = null;
+            TechInfo res = null;
 
             if (cmdId == CmdRefreshTechInfo)
             {

@@ -144,7 +144,7 @@ public class TechTreeSystem:IInitializeable
 
     public void ReceiveTechTree(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.Success)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSGetTechTreeInfoRes data= PackCodec.Deserialize<CSGetTechTreeInfoRes>(RecvMsg);
 
@@ -154,7 +154,7 @@ public class TechTreeSystem:IInitializeable
                     // Server entries for ids that are not in the table are ignored.
                     if (m_noods.ContainsKey(data.PlayerTechInfo[i].TechKey))
                     {
-                        TTechInfo info = data.PlayerTechInfo[i];
+                        TechInfo info = data.PlayerTechInfo[i];
                         m_noods[info.TechKey].Refresh(info.TechLevel, info.RemainTime);
                     }
                    

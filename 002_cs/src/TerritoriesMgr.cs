@@ -191,7 +191,7 @@ public class TerritoriesMgr : IInitializeable, IUpdateable
 			// succeeds.
 			bs.SendMsg(10515, req, delegate(uint cmdId,uint uSeqID,cs.EnmStatusCode result,byte[] RecvMsg,byte[] SendMsg)
 			{
-				if(result == cs.EnmStatusCode.ENM_Success)
+				if(result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
 				{
 					cs.CSGetCreationAreaInfoRes res = Network.PackCodec.Deserialize<cs.CSGetCreationAreaInfoRes>(RecvMsg);
 
@@ -204,7 +204,7 @@ public class TerritoriesMgr : IInitializeable, IUpdateable
 				Network.BussicnessServer defenceServer = Framework.GameKernel.Get<Network.BussicnessServer>();
 				defenceServer.SendMsg(10517, defenceReq, delegate(uint _cmdId,uint _uSeqID,cs.EnmStatusCode _result,byte[] _RecvMsg,byte[] _SendMsg)
 				{
-					if(_result == cs.EnmStatusCode.ENM_Success)
+					if(_result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
 					{
 						cs.CSGetDefenceInfoRes res = Network.PackCodec.Deserialize<cs.CSGetDefenceInfoRes>(_RecvMsg);
 						curDefenceList = res.DefenceList;
@@ -364,7 +364,7 @@ public class TerritoriesMgr : IInitializeable, IUpdateable
 	
 	void OnSceneChanged(SceneEnum scene)
 	{
-		if (scene == SceneEnum.CreationMap && MapController.Instance.enterCreationType == MapController.EnterToCreationReason.TheRoute)
+		if (scene == SceneEnum.CreationMap && MapController.Instance.enterCreationType == MapController.EnumCreationType.PlayerCreation)
 		{//每次转场进入创造模式，都刷新一次地图，避免有解锁了经验，但地图不刷新不显示
 			RefreshUI();
 		}
@@ -372,7 +372,7 @@ public class TerritoriesMgr : IInitializeable, IUpdateable
 
 	void OnCreationMapShowed(bool bShowed)
 	{
-		if (bShowed && MapController.Instance.enterCreationType == MapController.EnterToCreationReason.TheRoute)
+		if (bShowed && MapController.Instance.enterCreationType == MapController.EnumCreationType.PlayerCreation)
 		{
 			RefreshUI();
 		}

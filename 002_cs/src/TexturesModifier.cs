@@ -285,7 +285,7 @@ public class TexturesModifier : MonoBehaviour
             }
             else
             {
-                if (MapController.Instance.enterCreationType != MapCreateType.Default)
+                if (MapController.Instance.enterCreationType != MapController.EnumCreationType.PlayerCreation)
                 {
                     selfColor = ColorTool.GetColorFromIndex(MapController.Instance.GetColorIndex());
                     theirColor = DataCenter.Instance.player.color;

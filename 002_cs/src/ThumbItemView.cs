@@ -36,10 +36,10 @@ public class ThumbItemView : MonoBehaviour
         DefenceSprite.MakePixelPerfect();
         
         int depth;
-        if (type == (int)cs.EnmCorpsType.EnmCorpsType_RisingMines ||
-            type == (int)cs.EnmCorpsType.EnmCorpsType_Plague ||
-            type == (int)cs.EnmCorpsType.EnmCorpsType_BoomMine ||
-            type == (int)cs.EnmCorpsType.EnmCorpsType_StasisTrap)
+        if (type == (int)cs.EnmCorpsType.GEYSER ||
+            type == (int)cs.EnmCorpsType.TESLA ||
+            type == (int)cs.EnmCorpsType.BOMB ||
+            type == (int)cs.EnmCorpsType.DALLE_TRAP)
         {
             depth = DEPTH_TRAP;
         }

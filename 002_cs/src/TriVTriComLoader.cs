@@ -300,7 +300,7 @@ public class TriVTriComLoader : MonoBehaviour
                     {
                         break;
                     }
-                    else if (LockStepManager.Instance.State == LockStepManager.LockStepState.Stopped)
+                    else if (LockStepManager.Instance.State == LockStepManager.LockStepState.Idle)
                     {
                         OnReadyFailed();
                         yield break;
@@ -447,7 +447,7 @@ public class TriVTriComLoader : MonoBehaviour
     /// </summary>
     private void OnPVPReady(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.ENM_STATUS_SUCCESS)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             Logger.Log("OnPvP Ready succeed", LogLevel.DEBUG);
         }

@@ -200,7 +200,7 @@ public class TriVTriGamePlay : MonoBehaviour
     }
     void OnPVPEnding(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.EnmSuccess)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
         }
         else
@@ -492,7 +492,7 @@ public class TriVTriGamePlay : MonoBehaviour
     }
 
     void onMSG_BATTLE_UNIT_KILLED(UnitKilledMsg unitkillmsg) {
-        if (unitkillmsg.UnitInfo.subType == (int)EnmCorpsSubType.PVPBoss) {
+        if (unitkillmsg.UnitInfo.subType == (int)EnmCorpsType.PVPBOSS) {
             SetBossKillReward(unitkillmsg.killerFactionId);
         }
     }

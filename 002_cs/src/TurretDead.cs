@@ -46,7 +46,7 @@ public class TurretDead : MonoBehaviour
         var squads = SoldiersManager.Instance.Squads;
         if (squads == null)
         {
-            Debug.Log("Can't find player squads", Debug.Instance);
+            Debug.Log("Can't find player squads");
             return;
         }
         for (var i = 0; i < squads.Count; i++)

@@ -54,7 +54,7 @@ public class TutoEvent : BehaviorNode
 
     private void OnCS_SET_GUIDANCEID_REQ(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result != cs.EnmStatusCode.StatusCode_OK)
+        if (result != cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
         { Debug.LogWarning("CS_SET_GUIDANCEID_REQ failed"); return; }
     }
 	

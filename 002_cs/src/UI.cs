@@ -866,7 +866,7 @@ public class UI : MonoBehaviour
     public void SetCamSize(float size)
     {
         // On 4:3 screens the view is widened by 2 and capped at 35 so it fits the narrower aspect.
-        if (GameTools.GetScreenRation() == GameTools.ScreenRatio.R4_3)
+        if (GameTools.GetScreenRation() == SCREEN_RATIO.RATIO_4_3)
         {
             size += 2f;
             size = Mathf.Min(size, 35f); 
@@ -877,7 +877,7 @@ public class UI : MonoBehaviour
 
     internal void FadeCamSize(float value)
     {
-        if (GameTools.GetScreenRation() == GameTools.ScreenRatio.R4_3)
+        if (GameTools.GetScreenRation() == SCREEN_RATIO.RATIO_4_3)
         {
             value += 2f;
             value = Mathf.Min(value, 35f);

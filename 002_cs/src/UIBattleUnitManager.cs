@@ -59,7 +59,7 @@ public class UIBattleUnitManager : IInitializeable {
 	/// 接受兵种初始数据
 	/// </summary>
 	private void OnBattleUnitDataResult(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg){
-		if(result == cs.EnmStatusCode.STATUS_CODE_SUCCESS){
+		if(result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC){
 			cs.CSGetBattleUnitInfoRes response = PackCodec.Deserialize<cs.CSGetBattleUnitInfoRes>(RecvMsg);
 						
 			SetBattleUnitData(response.info);

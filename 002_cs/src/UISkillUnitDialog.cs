@@ -62,9 +62,9 @@ public class UISkillUnitDialog : MonoBehaviour
     void Start()
     {
         // 监听单位解锁的消息
-        Messenger.AddListener<int>(GameEvent.BATTLE_SKILL_UNIT_UNLOCKED, OnUnlockUnit);
+        Messenger.AddListener<int>(MSG_DEFINE.MSG_BATTLE_SKILL_UNIT_UNLOCKED, OnUnlockUnit);
         // 监听单位升级的消息
-        Messenger.AddListener<int>(GameEvent.BATTLE_SKILL_UNIT_UPGRADED, OnUpgradeUnit);
+        Messenger.AddListener<int>(MSG_DEFINE.MSG_BATTLE_SKILL_UNIT_UPGRADED, OnUpgradeUnit);
     }
 
     // 单位解锁的消息的回调
@@ -108,8 +108,8 @@ public class UISkillUnitDialog : MonoBehaviour
     void OnDestroy()
     {
         // 注销监听的消息
-        Messenger.RemoveListener<int>(GameEvent.BATTLE_SKILL_UNIT_UNLOCKED, OnUnlockUnit);
-        Messenger.RemoveListener<int>(GameEvent.BATTLE_SKILL_UNIT_UPGRADED, OnUpgradeUnit);
+        Messenger.RemoveListener<int>(MSG_DEFINE.MSG_BATTLE_SKILL_UNIT_UNLOCKED, OnUnlockUnit);
+        Messenger.RemoveListener<int>(MSG_DEFINE.MSG_BATTLE_SKILL_UNIT_UPGRADED, OnUpgradeUnit);
     }
 
     // 跟界面绑定的信息的函数

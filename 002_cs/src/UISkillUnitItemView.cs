@@ -32,8 +32,8 @@ public class UISkillUnitItemView : MonoBehaviour
 
     void Start()
     {
-        Messenger.AddListener<int>(GameEvent.BATTLE_SKILL_UNIT_UNLOCKED, OnUpdateUnit);
-        Messenger.AddListener<int>(GameEvent.BATTLE_SKILL_UNIT_UPGRADED, OnUpdateUnit);
+        Messenger.AddListener<int>(MSG_DEFINE.MSG_BATTLE_SKILL_UNIT_UNLOCKED, OnUpdateUnit);
+        Messenger.AddListener<int>(MSG_DEFINE.MSG_BATTLE_SKILL_UNIT_UPGRADED, OnUpdateUnit);
         UIEventListener.Get(PromoteButtom).onClick = OnClickDisplayUnit;
     }
 
@@ -53,8 +53,8 @@ public class UISkillUnitItemView : MonoBehaviour
 
     void OnDestroy()
     {
-        Messenger.RemoveListener<int>(GameEvent.BATTLE_SKILL_UNIT_UNLOCKED, OnUpdateUnit);
-        Messenger.RemoveListener<int>(GameEvent.BATTLE_SKILL_UNIT_UPGRADED, OnUpdateUnit);
+        Messenger.RemoveListener<int>(MSG_DEFINE.MSG_BATTLE_SKILL_UNIT_UNLOCKED, OnUpdateUnit);
+        Messenger.RemoveListener<int>(MSG_DEFINE.MSG_BATTLE_SKILL_UNIT_UPGRADED, OnUpdateUnit);
     }
 
     public void SetView(SkillTypeData data)

@@ -3,7 +3,7 @@ using UnityEngine;
 using cs;
 using Framework;
 using dataconfig;
-using Logger = Framework.Logger;
+using Logger = UnityEngine.Logger;
 /// <summary>
 /// Each time the player arrives in the main city, asks the server whether there are new battle
 /// reports and sets the prompt flags.
@@ -26,7 +26,7 @@ public class UpdateUIStateMark : IInitializeable
     /// </summary>
     void OnUpdateUIStateMarkInfo(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.ENM_STATUS_OK)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSInfoUpdateRes res = Network.PackCodec.Deserialize<CSInfoUpdateRes>(recvMsg);
 

@@ -146,7 +146,7 @@ public class VipBuyDialog : UIDialog {
 		Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(20005u, msg, this.OnBuyVIPGiftCallback, string.Empty);
 		}
 	void OnBuyVIPGiftCallback(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg){
-		if (result == cs.EnmStatusCode.STATUS_CODE_SUCCESS) {
+		if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC) {
 						StartCoroutine(VipShowManager.Instance.SuccessAnimation());
 						VipShowManager.Instance.GetVIPInfo ();
 				}

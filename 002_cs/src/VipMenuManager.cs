@@ -75,7 +75,7 @@ public class VipMenuManager : MonoBehaviour
     {
         // On failure nothing changes, so datalist and giftInfo keep any earlier reply, or stay
         // null if there was none.
-        if (result == EnmStatusCode.SUCCESS)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             var res = PackCodec.Deserialize<CSGetVipInfoRes>(RecvMsg);
             vip_info = res;
@@ -100,7 +100,7 @@ public class VipMenuManager : MonoBehaviour
 
     private void OnGetVIPGiftCallback(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.SUCCESS)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             // The reply to a claim holds no card data. The whole panel is fetched again so the
             // claimed card reads as taken.

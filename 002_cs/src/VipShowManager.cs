@@ -102,7 +102,7 @@ public class VipShowManager : MonoBehaviour
 
     void OnGetVIPInfoCallback(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.SUCCESS)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             // The response replaces the whole cached state, so the cards always show what the
             // server last reported.
@@ -125,7 +125,7 @@ public class VipShowManager : MonoBehaviour
 
     void OnGetVIPGiftCallback(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        if (result == EnmStatusCode.SUCCESS)
+        if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             // The bump animation and the re-fetch run together; the re-fetch redraws the cards
             // with the claimed state.

@@ -19,6 +19,11 @@ public class OrderAttribute : Attribute
 	}
 }
 
+/// <summary>
+/// Builds the default object that LoadFromStringCtor starts from.
+/// </summary>
+public delegate object ctor();
+
 public class SimpleXmlSerializer
 {
 	public ctor Methode;

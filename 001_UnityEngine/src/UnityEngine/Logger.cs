@@ -9,7 +9,11 @@ namespace UnityEngine
     {
         Low,
         Normal,
-        High
+        High,
+        // The other names the game passes, joined to the three levels above.
+        Verbose = Low, Debug = Low, DEBUG = Low, Detail = Low,
+        Info = Normal, INFO = Normal, Log = Normal, Data = Normal, Architecture = Normal,
+        Warning = High, WARNING = High, Error = High, ERROR = High, Important = High
     }
 
     public static class Logger

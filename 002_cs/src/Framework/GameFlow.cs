@@ -23,7 +23,7 @@ public class GameFlow : IInitializeable {
 
         Application.targetFrameRate = 60;
         // Turns log output off for everything after this call.
-        Debug.EnableOutput(false);
+        Logger.EnableOutput(false);
         Time.timeScale = 1;
         // -1 keeps the screen from sleeping.
         Screen.sleepTimeout = -1;
@@ -33,7 +33,7 @@ public class GameFlow : IInitializeable {
         GameKernel.Get<BuglySystem>().Start();
         GameKernel.Get<TalkingDataSystem>().Start();
 
-        Debug.Log("===========================EnterApp================", LogType.NONE);
+        Logger.Log("===========================EnterApp================");
     }
 
     //-----------------------------------------------

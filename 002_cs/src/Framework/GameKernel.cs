@@ -170,7 +170,7 @@ namespace Framework
 
         void OnApplicationQuit()
         {
-            Logger.Log("game quit", "GameFlow");
+            Logger.Log("game quit", LogLevel.Normal, "GameFlow");
         }
 
         void Update()

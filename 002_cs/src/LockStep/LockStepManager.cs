@@ -52,14 +52,14 @@ namespace LockStep
         {
             Instance = this;
             ResetState();
-            Messenger.AddListener<bool>(MsgDefine.NETOWORK_UDP_LOGIN_RESULT, OnUdpServerLoginResult);
+            Messenger.AddListener<bool>(MSG_DEFINE.MSG_NETWORK_UDP_LOGIN_RESULT, OnUdpServerLoginResult);
         }
 
         public void UnInitialize()
         {
             Instance = null;
             ResetState();
-            Messenger.RemoveListener<bool>(MsgDefine.NETOWORK_UDP_LOGIN_RESULT, OnUdpServerLoginResult);
+            Messenger.RemoveListener<bool>(MSG_DEFINE.MSG_NETWORK_UDP_LOGIN_RESULT, OnUdpServerLoginResult);
         }
 
         public void Start(bool simulateServer)
@@ -83,17 +83,17 @@ namespace LockStep
                 {
                     var pvpServer = GameKernel.Get<Network.PvpServer>();
                     pvpServer.Login();
-                    pvpServer.AddBroadcastEventHander((uint)Network.CMDID.ID_CMD_LSFRAME_PUSH, OnKeyFrameReceived);
+                    pvpServer.AddBroadcastEventHander((uint)cs.EnmCmdID.CS_LSFRAME_PUSH, OnKeyFrameReceived);
                     State = LockStepState.Logining;
                 }
                 else
                 {
                     var bsServer = GameKernel.Get<BussicnessServer>();
-                    bsServer.AddBroadcastEventHander((uint)Network.CMDID.ID_CMD_LSFRAME_PUSH, OnKeyFrameReceived);
+                    bsServer.AddBroadcastEventHander((uint)cs.EnmCmdID.CS_LSFRAME_PUSH, OnKeyFrameReceived);
                     State = LockStepState.Working;
                 }
 
-                Messenger.AddListener(MsgDefine.PVP_WAIT_KEY_FRAME_TOO_LONG, OnWaitKeyFrameTooLong);
+                Messenger.AddListener(MSG_DEFINE.MSG_PVP_WAIT_KEY_FRAME_TOO_LONG, OnWaitKeyFrameTooLong);
             }
         }
 
@@ -104,16 +104,16 @@ namespace LockStep
                 if (GlobalsVariables.Debug.UseUdp)
                 {
                     var pvpServer = GameKernel.Get<Network.PvpServer>();
-                    pvpServer.RemoveBroadcastEventHander((uint)Network.CMDID.ID_CMD_LSFRAME_PUSH, OnKeyFrameReceived);
+                    pvpServer.RemoveBroadcastEventHander((uint)cs.EnmCmdID.CS_LSFRAME_PUSH, OnKeyFrameReceived);
                     pvpServer.Logout();
                 }
                 else
                 {
                     var bsServer = GameKernel.Get<BussicnessServer>();
-                    bsServer.RemoveBroadcastEventHander((uint)Network.CMDID.ID_CMD_LSFRAME_PUSH, OnKeyFrameReceived);
+                    bsServer.RemoveBroadcastEventHander((uint)cs.EnmCmdID.CS_LSFRAME_PUSH, OnKeyFrameReceived);
                 }
             }
-            Messenger.RemoveListener(MsgDefine.PVP_WAIT_KEY_FRAME_TOO_LONG, OnWaitKeyFrameTooLong);
+            Messenger.RemoveListener(MSG_DEFINE.MSG_PVP_WAIT_KEY_FRAME_TOO_LONG, OnWaitKeyFrameTooLong);
             LSServerSimulator.Stop();
             ResetState();
         }
@@ -182,18 +182,18 @@ namespace LockStep
                 m_debug_cmdResTimeDic.Add(seqId, Time.realtimeSinceStartup);
                 if(GlobalsVariables.Debug.UseUdp)
                 {
-                    GameKernel.Get<PvpServer>().SendMsg((uint)Network.CMDID.ID_CMD_CSRUNCMDDATA_REQ, m_pvpReq, OnSendCommand);
+                    GameKernel.Get<PvpServer>().SendMsg((uint)cs.EnmCmdID.CS_CMD_PVP_REQ, m_pvpReq, OnSendCommand);
                 }
                 else
                 {
-                    GameKernel.Get<BussicnessServer>().SendMsg((uint)Network.CMDID.ID_CMD_CSRUNCMDDATA_REQ, m_pvpReq, OnSendCommand);
+                    GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_CMD_PVP_REQ, m_pvpReq, OnSendCommand);
                 }
             }
         }
 
         void OnSendCommand(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
         {
-            if (result == EnmStatusCode.OK)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
             }
             else
@@ -247,7 +247,7 @@ namespace LockStep
             if (!m_firstKeyFrameRecived)
             {
                 m_firstKeyFrameRecived = true;
-                Messenger.Broadcast(MsgDefine.LOCKSTEP_FIRST_FRAME_RECIVED);
+                Messenger.Broadcast(MSG_DEFINE.MSG_LOCKSTEP_FIRST_FRAME_RECEIVED);
                 if (!IsSimulateNetwork)
                 {
                     StartWatchNetwork();
@@ -332,30 +332,30 @@ namespace LockStep
             req.EndFrameID = end;
             if (GlobalsVariables.Debug.UseUdp)
             {
-                GameKernel.Get<PvpServer>().SendMsg((uint)Network.CMDID.ID_CMD_CSGETFRAME_REQ, req, OnPullFrames);
+                GameKernel.Get<PvpServer>().SendMsg((uint)cs.EnmCmdID.CS_GET_FRAME_REQ, req, OnPullFrames);
             }
             else
             {
-                GameKernel.Get<BussicnessServer>().SendMsg((uint)Network.CMDID.ID_CMD_CSGETFRAME_REQ, req, OnPullFrames);
+                GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_GET_FRAME_REQ, req, OnPullFrames);
             }
         }
 
         // 通知此事件时表示可能已经断线了，下面启动检查逻辑，以正确进入结算或超时逻辑处理
         void OnWaitKeyFrameTooLong()
         {
-            GameKernel.Get<BussicnessServer>().SendMsg((uint)Network.CMDID.ID_CMD_CSQUERYUSERPVPSTATUS_REQ, new CSQueryPVPStatusReq(), OnCheckIsGameOver);
+            GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_QUERY_PVP_STATUS_REQ, new CSQueryPVPStatusReq(), OnCheckIsGameOver);
         }
 
         void OnCheckIsGameOver(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
         {
-            if (result == EnmStatusCode.OK)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 CSQueryPVPStatusRes res = Network.PackCodec.Deserialize<CSQueryPVPStatusRes>(RecvMsg);
                 EnmPVPStatus state = res.Status;
                 // 服务端状态为结算说明战斗已经结束了
                 if (state == EnmPVPStatus.ENM_PVP_STATUS_END || state == EnmPVPStatus.ENM_PVP_STATUS_NONE)
                 {
-                    Messenger.Broadcast(MsgDefine.PVP_FIGHT_END_IN_SERVER);
+                    Messenger.Broadcast(MSG_DEFINE.MSG_PVP_FIGHT_END_IN_SERVER);
                 }
                 else
                 {
@@ -370,7 +370,7 @@ namespace LockStep
 
         void OnPullFrames(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
         {
-            if (result == EnmStatusCode.OK)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 CSGetFrameRes res = Network.PackCodec.Deserialize<CSGetFrameRes>(RecvMsg);
                 var iter = res.Body.GetEnumerator();
@@ -410,7 +410,7 @@ namespace LockStep
             const float QUERY_DELTA_TIME = 2f;
             while (m_isQueryServerState)
             {
-                GameKernel.Get<BussicnessServer>().SendMsg((uint)Network.CMDID.ID_CMD_CSQUERYUSERPVPSTATUS_REQ, new CSQueryPVPStatusReq(), OnQueryPvpServerState);
+                GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_QUERY_PVP_STATUS_REQ, new CSQueryPVPStatusReq(), OnQueryPvpServerState);
 
                 yield return new WaitForSeconds(QUERY_DELTA_TIME);
             }
@@ -418,7 +418,7 @@ namespace LockStep
 
         void OnQueryPvpServerState(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
         {
-            if (result == EnmStatusCode.OK)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 CSQueryPVPStatusRes res = Network.PackCodec.Deserialize<CSQueryPVPStatusRes>(RecvMsg);
                 m_pvpServerState = res.Status;
@@ -445,7 +445,7 @@ namespace LockStep
             }
             float time = Time.realtimeSinceStartup - m_debug_cmdResTimeDic[cmdSeqId];
             m_debug_cmdResTimeDic.Remove(cmdSeqId);
-            Messenger.Broadcast<int>(MsgDefine.PVP_DEBUG_CMD_RES_TIME_UPDATE, Debug_GetTimeInMilliSec(time));
+            Messenger.Broadcast<int>(MSG_DEFINE.MSG_PVP_DEBUG_CMD_RES_TIME_UPDATE, Debug_GetTimeInMilliSec(time));
         }
 
         public int Debug_GetTimeInMilliSec(float time)

@@ -84,12 +84,12 @@ namespace Login
 
             req.DeviceData = deviceData;
             req.VersionResource = versionResource;
-            GameKernel.Get<BussicnessServer>().SendMsg((uint)Network.CMDID.ID_CMD_CSLOGIN_REQ, req, OnLogin);
+            GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_LOGIN_REQ, req, OnLogin);
         }
 
         void OnLogin(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
         {
-            if (result == EnmStatusCode.OK)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 TalkingDataGA.OnEvent(TalkingDataDefine.NameEnum.F_LoginSuccess.ToString(), null);
 

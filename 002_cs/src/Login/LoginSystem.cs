@@ -71,7 +71,7 @@ namespace Login {
         /// Only ENM_OK continues. Any other status stops the chain without a broadcast.
         /// </summary>
         private void OnGetBaseInfo(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg) {
-            if (result == cs.EnmStatusCode.ENM_OK) {
+            if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC) {
                 TalkingDataGA.OnEvent(TalkingDataDefine.NameEnum.F_BaseInfoSuccess.ToString(), null);
                 cs.CSGetBaseInfoRes res = Network.PackCodec.Deserialize<cs.CSGetBaseInfoRes>(RecvMsg);
                 // Base info is stored before daily tasks, achievements and skills are handed to

@@ -156,7 +156,7 @@ namespace Network
 
         void OnTCPBroken()
         {
-            Debug.Log("TCP Broken, change ip", Predefine.LOG_FILETER_TCP);
+            Logger.Log("TCP Broken, change ip", LogLevel.Normal, Predefine.LOG_FILETER_TCP);
 
             ChangeIP();
         }
@@ -242,12 +242,12 @@ namespace Network
 
         void SendHello()
         {
-            SendMsg((uint)EnmCSMsgCmdID.CSMsgCmdID_HeartBeat, m_helloReq, OnHelloRsp);
+            SendMsg((uint)cs.EnmCmdID.CS_HEARTBEAT_REQ, m_helloReq, OnHelloRsp);
         }
 
         void OnHelloRsp(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
         {
-            if (result == EnmStatusCode.EStatusCode_OK)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 CSHeartbeatRes rsp = PackCodec.Deserialize<CSHeartbeatRes>(RecvMsg);
                 // The server's TickSec replaces the heartbeat period, and it stays in force for
@@ -255,7 +255,7 @@ namespace Network
                 m_helloIntervalMax = rsp.TickSec;
             }
 
-            Debug.Log("receive hello: " + m_helloIntervalMax, Predefine.LOG_FILETER_TCP);
+            Logger.Log("receive hello: " + m_helloIntervalMax, LogLevel.Normal, Predefine.LOG_FILETER_TCP);
 
             // Runs on failure too, so a failed heartbeat is retried after a full interval rather
             // than right away.
@@ -294,19 +294,19 @@ namespace Network
             // Turned off until the reply arrives, so only one key request is ever outstanding.
             m_bEnableUpdateSecretKey = false;
 
-            SendMsg((uint)EnmCSMsgCmdID.CSMsgCmdID_UpdateSecretKey, m_secretReq, OnSecretKey);
+            SendMsg((uint)cs.EnmCmdID.CS_UPDATE_SECRET_KEY_REQ, m_secretReq, OnSecretKey);
         }
 
         void OnSecretKey(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
         {
-            if (result == EnmStatusCode.EStatusCode_OK)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
 
             {
                 CSUpdateSecretKeyRes rsp = PackCodec.Deserialize<CSUpdateSecretKeyRes>(RecvMsg);
                 SetSecretKey(rsp.SecretKey);
             }
 
-            Debug.Log("receive secret key msg", Predefine.LOG_FILETER_TCP);
+            Logger.Log("receive secret key msg", LogLevel.Normal, Predefine.LOG_FILETER_TCP);
 
             // After any reply, successful or not, the next refresh is due in
             // m_SecretKeyIntervalMax seconds, 3600 s by default.

@@ -84,7 +84,7 @@ namespace Network
 
         public void RequestIPList()
         {
-            m_netChnl.SendMsg((uint)EnmCSMsgCmdID.CSMsgCmdID_GameSvrMinLoadReq, new CSGetGameSvrMinLoadReq(), OnRequestIPList);
+            m_netChnl.SendMsg((uint)cs.EnmCmdID.CS_GET_GAME_SVR_MIN_LOAD_REQ, new CSGetGameSvrMinLoadReq(), OnRequestIPList);
         }
 
         public uint SendMsg(uint cmdID, IExtensible pbBuf, CMsgDelegate callback, string LogInfo = "")
@@ -112,7 +112,7 @@ namespace Network
                     logSb.Append("||");
                 }
 
-                Debug.Log(logSb,Predefine.LOG_FILETER_NONDEBUG,"DIR");
+                Logger.Log(logSb, LogLevel.Normal, "DIR");
 
                 // The whole list is passed on, even when it is empty, and BussicnessServer then
                 // keeps its previous address.
@@ -122,7 +122,7 @@ namespace Network
 
         void OnTCPBroken()
         {
-            Debug.Log("TCP Broken, change ip", Predefine.LOG_FILETER_TCP);
+            Logger.Log("TCP Broken, change ip", LogLevel.Normal, Predefine.LOG_FILETER_TCP);
 
             ChangeIP();
         }

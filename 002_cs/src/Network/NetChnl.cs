@@ -20,7 +20,7 @@ namespace Network
 		/// <summary>
 		/// 网络连接当前状态状态
 		/// </summary>
-		enum ConnectState
+		public enum ConnectState
 		{
 			e_disabled,			//网络已被设置为开关
 			e_closed,			//连接处于关闭状态
@@ -81,7 +81,7 @@ namespace Network
 		/// </summary>
 		public void UnInitialize()
 		{
-			Messenger.AddListener("MSG_READY_RELOGIN", onMSG_READY_RELOGIN);
+			Messenger.RemoveListener("MSG_READY_RELOGIN", onMSG_READY_RELOGIN);
 			m_Chnl.UnInitialize();
 		}
 
@@ -90,7 +90,7 @@ namespace Network
 		/// </summary>
 		public void Enable(bool b)
 		{
-			UnityEngine.Logger.Log("enable:" + b.ToString(), LOG_TAG);
+			UnityEngine.Logger.Log("enable:" + b.ToString(), UnityEngine.LogLevel.Normal, LOG_TAG);
 			m_bEnabled = b;
 			if (!m_bEnabled)
 			{
@@ -139,7 +139,7 @@ namespace Network
 		{
 			m_strIP = srv;
 			m_nPort = port;
-			UnityEngine.Logger.Log("set address: " + m_strIP + "|" + m_nPort, LOG_TAG);
+			UnityEngine.Logger.Log("set address: " + m_strIP + "|" + m_nPort, UnityEngine.LogLevel.Normal, LOG_TAG);
 			if (m_state == ConnectState.e_disabled)
 			{
 				SetState(ConnectState.e_closed);
@@ -164,7 +164,7 @@ namespace Network
 				, msginfo.uSeqId
 				, (EnmCmdID)msginfo.CmdId
 				, LogInfo);
-			UnityEngine.Logger.Log(logBuilder, LOG_TAG);
+			UnityEngine.Logger.Log(logBuilder, UnityEngine.LogLevel.Normal, LOG_TAG);
 
 			// New requests go through Push_Prior and an immediate SendPedding attempt, so a
 			// request made while connected can leave in the same frame instead of waiting for
@@ -212,7 +212,7 @@ namespace Network
 
 			if (nCount > 0)
 			{
-				UnityEngine.Logger.Log("receive package time", LOG_TAG);
+				UnityEngine.Logger.Log("receive package time", UnityEngine.LogLevel.Normal, LOG_TAG);
 				currentTime = UnityEngine.Time.realtimeSinceStartup;
 			}
 			//num 统计相关
@@ -296,7 +296,7 @@ namespace Network
 						logBuilder.AppendFormat("can't find send package by sequence received. seq_id:{0}, cmd_id:{1}",
 							uSeqId, ((EnmCmdID)uCmdId).ToString());
 
-						UnityEngine.Logger.LogError(logBuilder, LOG_TAG);
+						UnityEngine.Logger.LogError(logBuilder, UnityEngine.LogLevel.Normal, LOG_TAG);
 					}
 					// This runs for every sequenced reply, including replies whose request was
 					// already given up or cancelled.
@@ -430,7 +430,7 @@ namespace Network
 		//设置网络状态，如果断掉：如果支持重连则弹出重连框：如果是直接重连则尝试connect
 		private void SetState(ConnectState state)
 		{
-			UnityEngine.Logger.Log("SetState:" + state, LOG_TAG);
+			UnityEngine.Logger.Log("SetState:" + state, UnityEngine.LogLevel.Normal, LOG_TAG);
 			m_state = state;
 			switch (m_state)
 			{
@@ -525,7 +525,7 @@ namespace Network
 		//重新登陆后更新加密串
 		private void OnReloginCallback(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
 		{
-			if (result == EnmStatusCode.eSuccessed)
+			if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
 			{
 				CSLoginRes re = PackCodec.Deserialize<CSLoginRes>(RecvMsg);
 				if (re.ForceUpdate)
@@ -578,7 +578,7 @@ namespace Network
 		{
 			if (!m_bEnabled)
 			{
-				UnityEngine.Logger.Log(((EnmCmdID)(int)cmdID).ToString() + " send fail, network disabled", LOG_TAG);
+				UnityEngine.Logger.Log(((EnmCmdID)(int)cmdID).ToString() + " send fail, network disabled", UnityEngine.LogLevel.Normal, LOG_TAG);
 				return false;
 			}
 
@@ -586,7 +586,7 @@ namespace Network
 			{
 				if (m_PeddingCache.Contain(cmdID) || m_SendingCache.Contain(cmdID))
 				{
-					UnityEngine.Logger.Log(((EnmCmdID)(int)cmdID).ToString() + " send fail, cmd should be only one", LOG_TAG);
+					UnityEngine.Logger.Log(((EnmCmdID)(int)cmdID).ToString() + " send fail, cmd should be only one", UnityEngine.LogLevel.Normal, LOG_TAG);
 					return false;
 				}
 			}

@@ -91,7 +91,7 @@ namespace Network
 		/// </summary>
 		public void Enable(bool b)
 		{
-			UnityEngine.Logger.Log("enable:" + b.ToString(), LOG_TAG);
+			UnityEngine.Logger.Log("enable:" + b.ToString(), UnityEngine.LogLevel.Normal, LOG_TAG);
 			m_bEnabled = b;
 			if (!m_bEnabled)
 			{
@@ -145,7 +145,7 @@ namespace Network
 			m_strIP = srv;
 			m_nPort = port;
 			m_conndId = conndId;
-			UnityEngine.Logger.Log("set address: " + m_strIP + "|" + m_nPort, LOG_TAG);
+			UnityEngine.Logger.Log("set address: " + m_strIP + "|" + m_nPort, UnityEngine.LogLevel.Normal, LOG_TAG);
 			if (m_state == ConnectState.e_disabled)
 			{
 				SetState(ConnectState.e_closed);
@@ -170,7 +170,7 @@ namespace Network
 				, msginfo.uSeqId
 				, (EnmCmdID)msginfo.CmdId
 				, LogInfo);
-			UnityEngine.Logger.Log(logBuilder, LOG_TAG);
+			UnityEngine.Logger.Log(logBuilder, UnityEngine.LogLevel.Normal, LOG_TAG);
 
 			// Requests go through Push_Prior and an immediate SendPedding attempt, so they can
 			// leave in the same frame.
@@ -217,7 +217,7 @@ namespace Network
 
 			if (nCount > 0)
 			{
-				UnityEngine.Logger.Log("receive package time", LOG_TAG);
+				UnityEngine.Logger.Log("receive package time", UnityEngine.LogLevel.Normal, LOG_TAG);
 				currentTime = UnityEngine.Time.realtimeSinceStartup;
 				// Receiving any packet restarts the wait timer and hides the waiting box. After
 				// WARNNING_TIME seconds with nothing received, the box is shown.
@@ -306,7 +306,7 @@ namespace Network
 						logBuilder.AppendFormat("can't find send package by sequence received. seq_id:{0}, cmd_id:{1}",
 							uSeqId, ((EnmCmdID)uCmdId).ToString());
 
-						UnityEngine.Logger.LogError(logBuilder, LOG_TAG);
+						UnityEngine.Logger.LogError(logBuilder, UnityEngine.LogLevel.Normal, LOG_TAG);
 					}
 					GameKernel.Get<NetErrorHandler>().HandlerUDPError((EnmCmdID)uCmdId, (int)pkg.Head.RetCode, pkg.Head.ErrMessage);
 				}
@@ -418,7 +418,7 @@ namespace Network
 		//设置网络状态，如果断掉则关闭连接，如果是重连则尝试connect
 		private void SetState(ConnectState state)
 		{
-			UnityEngine.Logger.Log("SetState:" + state, LOG_TAG);
+			UnityEngine.Logger.Log("SetState:" + state, UnityEngine.LogLevel.Normal, LOG_TAG);
 			m_state = state;
 			switch (m_state)
 			{
@@ -524,7 +524,7 @@ namespace Network
 		{
 			if (!m_bEnabled)
 			{
-				UnityEngine.Logger.Log(((EnmCmdID)(int)cmdID).ToString() + " send fail, network disabled", LOG_TAG);
+				UnityEngine.Logger.Log(((EnmCmdID)(int)cmdID).ToString() + " send fail, network disabled", UnityEngine.LogLevel.Normal, LOG_TAG);
 				return false;
 			}
 
@@ -532,7 +532,7 @@ namespace Network
 			{
 				if (m_PeddingCache.Contain(cmdID) || m_SendingCache.Contain(cmdID))
 				{
-					UnityEngine.Logger.Log(((EnmCmdID)(int)cmdID).ToString() + " send fail, cmd should be only one", LOG_TAG);
+					UnityEngine.Logger.Log(((EnmCmdID)(int)cmdID).ToString() + " send fail, cmd should be only one", UnityEngine.LogLevel.Normal, LOG_TAG);
 					return false;
 				}
 			}

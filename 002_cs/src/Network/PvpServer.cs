@@ -182,7 +182,7 @@ namespace Network
 
         private void OnHelloRsp(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
         {
-            if (result == EnmStatusCode.EnmStatusCode_OK)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 UnityEngine.Logger.Log("UDP receive hello", UnityEngine.LogLevel.Normal, Predefine.LOG_FILETER_UDP);
                 // Only an OK reply counts as proof of life. Error replies still reset the
@@ -232,7 +232,7 @@ namespace Network
 
         private void OnGetUdpInfo(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
         {
-            if (result == EnmStatusCode.EnmStatusCode_OK)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 CSGetUdpInfoRes cMsg = PackCodec.Deserialize<CSGetUdpInfoRes>(RecvMsg);
                 List<KeyValuePair<string, int>> ipList = new List<KeyValuePair<string, int>>();
@@ -257,7 +257,7 @@ namespace Network
 
         private void OnCreateKcp(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
         {
-            if (result == EnmStatusCode.EnmStatusCode_OK)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 GameKernel.Get<PvpServer>().SendMsg(12005, new CSLoginUdpReq(), OnUdpLogin);
             }
@@ -270,7 +270,7 @@ namespace Network
 
         private void OnUdpLogin(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
         {
-            if (result == EnmStatusCode.EnmStatusCode_OK)
+            if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
                 OnLoginResult(true);
             }

@@ -31,7 +31,7 @@ namespace Network
         private int m_CurQueueSel = 0;
         private Queue[] m_MsgQueue = new Queue[2];
 
-        private ENetStatus m_eChnlState;
+        private NetChnl.ConnectState m_eChnlState;
 
         private DelegateOnChnlConnect m_OnChnlConnect;
         private DelegateOnChnlClose m_OnChnlClose;
@@ -81,7 +81,7 @@ namespace Network
             if (m_TcpClient == null)
                 return;
 
-            if (m_eChnlState == ENetStatus.csConnecting)
+            if (m_eChnlState == NetChnl.ConnectState.e_connecting)
             {
                 // This uses scaled Time.deltaTime, so a paused or slowed timeScale stretches the
                 // 10-second connect timeout.
@@ -104,7 +104,7 @@ namespace Network
                 }
                 return;
             }
-            else if (m_eChnlState == ENetStatus.csConnected)
+            else if (m_eChnlState == NetChnl.ConnectState.e_connected)
             {
                 if (m_TcpClient.Connected == false)
                 {
@@ -120,7 +120,7 @@ namespace Network
 
             // A second Connect during a pending attempt is refused and returns false. It does not
             // restart the attempt.
-            if (m_eChnlState == ENetStatus.csConnecting)
+            if (m_eChnlState == NetChnl.ConnectState.e_connecting)
             {
                 Logger.Log("is connectting, cancel connect", LogLevel.Normal, LOG_TAG);
                 return false;
@@ -139,7 +139,7 @@ namespace Network
 
         private bool DoConnect()
         {
-            m_eChnlState = ENetStatus.csConnecting;
+            m_eChnlState = NetChnl.ConnectState.e_connecting;
             m_TcpClient = new TcpClient();
             try
             {
@@ -158,7 +158,7 @@ namespace Network
 
             // Returns false if BeginConnect threw, because OnConnectFail has already set the state
             // to closed.
-            return m_eChnlState == ENetStatus.csConnecting;
+            return m_eChnlState == NetChnl.ConnectState.e_connecting;
         }
 
         public void Disconnect()
@@ -177,17 +177,17 @@ namespace Network
 
         public bool IsConnected()
         {
-            return m_eChnlState == ENetStatus.csConnected;
+            return m_eChnlState == NetChnl.ConnectState.e_connected;
         }
 
         public bool IsConnecting()
         {
-            return m_eChnlState == ENetStatus.csConnecting;
+            return m_eChnlState == NetChnl.ConnectState.e_connecting;
         }
 
         public bool IsClosed()
         {
-            return m_eChnlState == ENetStatus.csClosed;
+            return m_eChnlState == NetChnl.ConnectState.e_closed;
         }
 
         public bool SendData(byte[] buf, int nSize)
@@ -243,7 +243,7 @@ namespace Network
         private void OnConnectSuccess()
         {
             Logger.Log("connect success", LogLevel.Normal, LOG_TAG);
-            m_eChnlState = ENetStatus.csConnected;
+            m_eChnlState = NetChnl.ConnectState.e_connected;
 
             if (m_MsgQueue[0] != null && m_MsgQueue[1] != null)
             {
@@ -308,7 +308,7 @@ namespace Network
         /// </summary>
         private void ClearConnect()
         {
-            m_eChnlState = ENetStatus.csClosed;
+            m_eChnlState = NetChnl.ConnectState.e_closed;
 
             if (m_Sender != null)
             {

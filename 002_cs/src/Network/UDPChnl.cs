@@ -24,7 +24,7 @@ namespace Network
         private int m_CurQueueSel = 0;
         private Queue[] m_MsgQueue = new Queue[2];
 
-        private ENetStatus m_eChnlState;
+        private NetChnl.ConnectState m_eChnlState;
 
         private DelegateOnChnlConnect m_OnChnlConnect;
         private DelegateOnChnlClose m_OnChnlClose;
@@ -81,7 +81,7 @@ namespace Network
 
             m_UdpClient.Update();
 
-            if (m_eChnlState == ENetStatus.csConnecting)
+            if (m_eChnlState == NetChnl.ConnectState.e_connecting)
             {
                 // Unscaled time keeps the 10-second timeout the same regardless of Time.timeScale.
                 m_udpConnectTimeout -= Time.unscaledDeltaTime;
@@ -96,7 +96,7 @@ namespace Network
                 }
                 return;
             }
-            else if (m_eChnlState == ENetStatus.csConnected)
+            else if (m_eChnlState == NetChnl.ConnectState.e_connected)
             {
                 if (!m_UdpClient.IsConnected)
                 {
@@ -110,7 +110,7 @@ namespace Network
         {
             Logger.Log("connect", LogLevel.Normal, LOG_TAG);
 
-            if (m_eChnlState == ENetStatus.csConnecting)
+            if (m_eChnlState == NetChnl.ConnectState.e_connecting)
             {
                 Logger.Log("is connectting, cancel connect", LogLevel.Normal, LOG_TAG);
                 return false;
@@ -118,7 +118,7 @@ namespace Network
 
             // An existing session is closed first, so Disconnect fires OnChnlClose before the new
             // attempt starts.
-            if (m_eChnlState == ENetStatus.csConnected)
+            if (m_eChnlState == NetChnl.ConnectState.e_connected)
             {
                 Disconnect();
             }
@@ -132,13 +132,13 @@ namespace Network
 
         private bool DoConnect()
         {
-            m_eChnlState = ENetStatus.csConnecting;
+            m_eChnlState = NetChnl.ConnectState.e_connecting;
             m_udpConnectTimeout = 10f;
             // The port is cast to ushort, so values above 65535 wrap. The conndId is passed to the
             // KCP session as a uint.
             m_UdpClient.Connect(m_strIP, (ushort)m_nPort, (uint)m_conndId);
 
-            return m_eChnlState == ENetStatus.csConnecting;
+            return m_eChnlState == NetChnl.ConnectState.e_connecting;
         }
 
         public void Disconnect()
@@ -156,17 +156,17 @@ namespace Network
 
         public bool IsConnected()
         {
-            return m_eChnlState == ENetStatus.csConnected;
+            return m_eChnlState == NetChnl.ConnectState.e_connected;
         }
 
         public bool IsConnecting()
         {
-            return m_eChnlState == ENetStatus.csConnecting;
+            return m_eChnlState == NetChnl.ConnectState.e_connecting;
         }
 
         public bool IsClosed()
         {
-            return m_eChnlState == ENetStatus.csClosed;
+            return m_eChnlState == NetChnl.ConnectState.e_closed;
         }
 
         public bool SendData(byte[] buf, int nSize)
@@ -216,7 +216,7 @@ namespace Network
         private void OnConnectSuccess()
         {
             Logger.Log("connect success", LogLevel.Normal, LOG_TAG);
-            m_eChnlState = ENetStatus.csConnected;
+            m_eChnlState = NetChnl.ConnectState.e_connected;
 
             if (m_MsgQueue[0] != null && m_MsgQueue[1] != null)
             {
@@ -269,7 +269,7 @@ namespace Network
         /// </summary>
         private void ClearConnect()
         {
-            m_eChnlState = ENetStatus.csClosed;
+            m_eChnlState = NetChnl.ConnectState.e_closed;
 
             m_strIP = string.Empty;
             m_nPort = 0;

@@ -28,6 +28,13 @@ namespace cs {
 			get { return _TechLevel; }
 			set { _TechLevel = value; }
 		}
+		private int _RemainTime;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"RemainTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int RemainTime {
+			get { return _RemainTime; }
+			set { _RemainTime = value; }
+		}
 		private ProtoBuf.IExtension extensionObject;
 		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -212,12 +212,13 @@ namespace cs {
 		BOSS = 601
 	}
 	/// <summary>
-	/// These values start at 101, and none is 0. A currency field that is never set therefore reads
-	/// as 0, which names no currency.
+	/// The currencies start at 101. A currency field that is never set reads as NONE (0).
 	/// </summary>
 	[global::ProtoBuf.ProtoContract(Name=@"EnmCurrencyType")]
 	public enum EnmCurrencyType
 	{
+		[global::ProtoBuf.ProtoEnum(Name=@"NONE", Value=0)]
+		NONE = 0,
 		[global::ProtoBuf.ProtoEnum(Name=@"GOLD", Value=101)]
 		GOLD = 101,
 		[global::ProtoBuf.ProtoEnum(Name=@"DIAMOND", Value=102)]

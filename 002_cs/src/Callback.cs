@@ -1,0 +1,7 @@
+/// <summary>
+/// Listener signatures of the Messenger, by number of event arguments.
+/// </summary>
+public delegate void Callback();
+public delegate void Callback<T>(T arg1);
+public delegate void Callback<T, U>(T arg1, U arg2);
+public delegate void Callback<T, U, V>(T arg1, U arg2, V arg3);

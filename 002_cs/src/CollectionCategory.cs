@@ -1,0 +1,7 @@
+public enum CollectionCategory
+{
+    None,
+    Attack,
+    Defense,
+    Fame,
+}

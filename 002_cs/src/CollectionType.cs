@@ -1,0 +1,8 @@
+public enum CollectionType
+{
+    Mercenary,
+    Potion,
+    GradeMedal,
+    Boss,
+    Title,
+}

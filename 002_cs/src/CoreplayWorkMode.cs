@@ -1,0 +1,8 @@
+/// <summary>
+/// Where CorePlayManager takes its lockstep frames from: the live LockStepManager or a replay.
+/// </summary>
+public enum CoreplayWorkMode
+{
+    Normal,
+    Replay,
+}

@@ -1,0 +1,8 @@
+namespace HttpServiceJSONCall
+{
+	public enum ConnectionStateStatus
+	{
+		Error,
+		Success
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Result of a behavior node update, returned to its parent.
+/// </summary>
+public enum NodeState
+{
+    Success,
+    Running,
+    Fail,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Side of the PVP map a player starts on.
+/// </summary>
+public enum PlayerSide
+{
+    InValide,
+    Left,
+    Right,
+}

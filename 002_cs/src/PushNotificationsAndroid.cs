@@ -1,0 +1,6 @@
+/// <summary>
+/// Android push-notification client of DevicePushManager.
+/// </summary>
+public class PushNotificationsAndroid
+{
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Colour for GameTools.DrawStringColor.
+/// </summary>
+public enum STRING_COLOR
+{
+    WHITE,
+    RED,
+    GREEN,
+    Grey,
+}

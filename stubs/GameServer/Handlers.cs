@@ -1,0 +1,200 @@
+// Stand-in for the game's servers: the player records and the replies that read or change them.
+using System;
+using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
+using cs;
+using Network;
+
+namespace GameServer
+{
+	/// <summary>What the server remembers of one account while it runs.</summary>
+	class Player
+	{
+		public int Id;
+		public string Account;
+		/// <summary>0 until the account is finalized with a name and colour (10103).</summary>
+		public int RoleState;
+		public BaseInfoType Base = new BaseInfoType();
+		public SortedDictionary<int, BuildingInfo> Buildings = new SortedDictionary<int, BuildingInfo>();
+		public Dictionary<int, LevelDefenseLayout> Defence = new Dictionary<int, LevelDefenseLayout>();
+		public int GuidanceId;
+		/// <summary>The business (TCP) channel, and the PvP (UDP) one once it logs in.</summary>
+		public Peer Session, Udp;
+		// PvP
+		public EnmPVPStatus PvpStatus = EnmPVPStatus.ENM_PVP_STATUS_NONE;
+		public Room Room;
+		public bool Ready;
+		public int LoadProc;
+		public List<CSBattleCard> BattleCards = new List<CSBattleCard>();
+	}
+
+	public partial class Server
+	{
+		readonly Dictionary<string, Player> m_players = new Dictionary<string, Player>();
+		int m_nextPlayerId = 10001;
+
+		void On<TReq>(uint cmd, Func<Peer, TReq, object> handler)
+		{
+			m_handlers[cmd] = (s, body) => handler(s, PackCodec.Deserialize<TReq>(body));
+		}
+
+		void RegisterHandlers()
+		{
+			On<CSGetGameSvrMinLoadReq>(3, (s, req) =>
+			{
+				CSGetGameSvrMinLoadRes res = new CSGetGameSvrMinLoadRes();
+				res.Hosts.Add(new GameSvrHost { Ip = Host, Port = Port });
+				return res;
+			});
+			On<CSHeartbeatReq>(5, (s, req) => new CSHeartbeatRes { TickSec = 60 });
+			m_handlers[1] = Php;
+			On<CSLoginReq>(10101, (s, req) => Login(s, req.PlayerAccount));
+			On<CSReloginReq>(10105, (s, req) => Login(s, req.PlayerAccount));
+			On<CSFinalizeaccountReq>(10103, (s, req) =>
+			{
+				Player p = s.Player;
+				p.Base.Name = req.FinalName;
+				p.Base.PlayerColor = req.FinalColor;
+				p.RoleState = 1;
+				return new CSFinalizeaccountRes { Name = req.FinalName, Status = 0 };
+			});
+			On<CSGetBaseInfoReq>(10201, (s, req) =>
+			{
+				CSGetBaseInfoRes res = (CSGetBaseInfoRes)NewReply(10202);
+				res.BaseInfo = s.Player.Base;
+				return res;
+			});
+			On<CSSetGuidanceIdReq>(20105, (s, req) =>
+			{
+				s.Player.GuidanceId = req.GuidanceId;
+				return new CSSetGuidanceIdRes();
+			});
+
+			// Buildings: an upgrade is done at once; later lists and status replies show the new level.
+			On<CSGetBuildingsInfoReq>(10401, (s, req) =>
+			{
+				CSGetBuildingsInfoRes res = new CSGetBuildingsInfoRes();
+				res.Buildings.AddRange(s.Player.Buildings.Values);
+				return res;
+			});
+			On<CSGetBuildingStatusReq>(10405, (s, req) =>
+			{
+				CSGetBuildingStatusRes res = new CSGetBuildingStatusRes();
+				res.Buildings.Add(Building(s.Player, req.BuildingId));
+				return res;
+			});
+			On<CSBuildingUpgradeReq>(10407, (s, req) =>
+			{
+				BuildingInfo b = Building(s.Player, req.BuildingId);
+				b.Level += 1;
+				b.Status = 0;
+				b.UpgradeRemainTime = 0;
+				CSBuildingUpgradeRes res = new CSBuildingUpgradeRes();
+				res.Buildings.Add(b);
+				return res;
+			});
+			On<CSBuildingBoostReq>(10409, (s, req) =>
+			{
+				CSBuildingBoostRes res = new CSBuildingBoostRes();
+				res.Buildings.Add(Building(s.Player, req.BuildingId));
+				return res;
+			});
+			On<CSCollectReq>(10403, (s, req) =>
+			{
+				CSCollectRes res = new CSCollectRes();
+				res.Buildings.Add(Building(s.Player, req.BuildingId));
+				return res;
+			});
+
+			// Defence layouts: what 11201 sets, 10515 and 10517 show.
+			On<CSSetDefenceInfoReq>(11201, (s, req) =>
+			{
+				if (req.DefenceSet != null) s.Player.Defence[req.DefenceSet.TerritoryId] = req.DefenceSet;
+				return new CSSetDefenceInfoRes { DefenceInfo = req.DefenceSet };
+			});
+			On<CSGetDefenceInfoReq>(10517, (s, req) =>
+			{
+				CSGetDefenceInfoRes res = new CSGetDefenceInfoRes();
+				res.DefenceList.AddRange(s.Player.Defence.Values);
+				return res;
+			});
+			On<CSGetCreationAreaInfoReq>(10515, (s, req) =>
+			{
+				CSGetCreationAreaInfoRes res = new CSGetCreationAreaInfoRes();
+				res.DefenceList.AddRange(s.Player.Defence.Values);
+				return res;
+			});
+
+			RegisterPvp();
+		}
+
+		static BuildingInfo Building(Player p, int id)
+		{
+			BuildingInfo b;
+			if (!p.Buildings.TryGetValue(id, out b))
+			{
+				b = new BuildingInfo { BuildingId = id, Level = 0 };
+				p.Buildings[id] = b;
+			}
+			return b;
+		}
+
+		/// <summary>Login and relogin: an unknown account becomes a new player with no role yet.</summary>
+		object Login(Peer s, string account)
+		{
+			Player p;
+			if (!m_players.TryGetValue(account ?? "", out p))
+			{
+				p = new Player { Id = m_nextPlayerId++, Account = account ?? "" };
+				p.Base.PlayerID = p.Id;
+				p.Base.Name = "";
+				p.Base.PlayerLevel = 1;
+				p.Base.PlayerElo = 1000;
+				p.Base.PlayerMoney = 1000;
+				p.Base.PlayerStone = 1000;
+				p.Base.PlayerSteel = 1000;
+				p.Base.PlayerHardCurrency = 100;
+				m_players[p.Account] = p;
+				Log("new player " + p.Id + " for account '" + p.Account + "'");
+			}
+			p.Session = s;
+			s.Player = p;
+			byte[] key = new byte[16];
+			RandomNumberGenerator.Fill(key);
+			s.PendingKey = key;
+			CSLoginRes res = new CSLoginRes();
+			res.ServerTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			res.PlayerId = p.Id;
+			res.Name = p.Base.Name;
+			res.RoleState = p.RoleState;
+			res.SecretKey = key;
+			return res;
+		}
+
+		/// <summary>
+		/// The named JSON calls (HttpToTcp, cmd 1): "boot" gives the version config with nothing to
+		/// download; the others answer an empty success object.
+		/// </summary>
+		object Php(Peer s, byte[] body)
+		{
+			CSPhpReq req = PackCodec.Deserialize<CSPhpReq>(body);
+			string json = "{}";
+			switch (req.Api)
+			{
+				case "boot":
+					json = "{\"LogURL\":\"\",\"featureSwitch\":{\"module\":[]},\"resourceHotdate\":[],\"isPopNotice\":false," +
+						"\"resource_version\":\"0\",\"shopImageUrl\":\"\",\"BattleRecordURL\":\"\"}";
+					break;
+				case "downloadurl":
+					json = "{\"url\":\"\"}";
+					break;
+				case "verifycode":
+					// The activation code names the account it opens.
+					json = "{\"account_name\":\"" + SimpleJSON.JSON.Parse(req.Params)["code"].Value.Replace("\\", "").Replace("\"", "") + "\"}";
+					break;
+			}
+			return new CSPhpRes { Body = json };
+		}
+	}
+}

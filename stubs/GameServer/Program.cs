@@ -1,0 +1,24 @@
+// Stand-in for the game's servers: the console program; port from the first argument or GAME_SERVER_PORT.
+using System;
+using System.Threading;
+
+namespace GameServer
+{
+	static class Program
+	{
+		static int Main(string[] args)
+		{
+			int port = Server.DefaultPort;
+			string arg = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
+			if (!string.IsNullOrEmpty(arg) && !int.TryParse(arg, out port))
+			{
+				Console.Error.WriteLine("usage: GameServer [port]");
+				return 2;
+			}
+			Server server = new Server(port);
+			server.Start();
+			Thread.Sleep(Timeout.Infinite);
+			return 0;
+		}
+	}
+}

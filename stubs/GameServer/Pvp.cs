@@ -1,0 +1,178 @@
+// Stand-in for the game's servers: PvP matching and the 20 Hz lockstep relay (push 20619 from the commands of 20609).
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using cs;
+using Network;
+
+namespace GameServer
+{
+	/// <summary>A match of two players; frames count from 0, one every 50 ms while they fight.</summary>
+	class Room
+	{
+		public ulong Id;
+		public List<Player> Players = new List<Player>();
+		public bool Fighting;
+		public List<byte[]> Frames = new List<byte[]>();
+		public List<byte[]> Pending = new List<byte[]>();
+	}
+
+	public partial class Server
+	{
+		const int FrameMs = 50;
+		readonly List<Player> m_matchQueue = new List<Player>();
+		readonly List<Room> m_rooms = new List<Room>();
+		ulong m_nextRoomId = 1;
+		Timer m_relay;
+
+		void StartPvp()
+		{
+			m_relay = new Timer(_ => Relay(), null, FrameMs, FrameMs);
+		}
+
+		void StopPvp()
+		{
+			if (m_relay != null) m_relay.Dispose();
+		}
+
+		void RegisterPvp()
+		{
+			On<CSReportPVPInfoReq>(20691, (s, req) =>
+			{
+				s.Player.BattleCards = req.BattleCards;
+				return new CSReportPVPInfoRes();
+			});
+			On<CSMatchPVPReq>(20601, (s, req) =>
+			{
+				Player p = s.Player;
+				if (!m_matchQueue.Contains(p)) m_matchQueue.Add(p);
+				p.PvpStatus = EnmPVPStatus.ENM_PVP_STATUS_MATCH;
+				if (m_matchQueue.Count >= 2)
+				{
+					Room r = new Room { Id = m_nextRoomId++ };
+					r.Players.AddRange(m_matchQueue.GetRange(0, 2));
+					m_matchQueue.RemoveRange(0, 2);
+					foreach (Player q in r.Players)
+					{
+						q.Room = r;
+						q.Ready = false;
+						q.LoadProc = 0;
+						q.PvpStatus = EnmPVPStatus.ENM_PVP_STATUS_WAIT_READY;
+					}
+					m_rooms.Add(r);
+				}
+				return new CSMatchPVPRes();
+			});
+			On<CSCancelMatchReq>(20615, (s, req) =>
+			{
+				m_matchQueue.Remove(s.Player);
+				if (s.Player.Room == null) s.Player.PvpStatus = EnmPVPStatus.ENM_PVP_STATUS_NONE;
+				return new CSCancelMatchRes();
+			});
+			On<CSQueryPVPStatusReq>(20607, (s, req) => new CSQueryPVPStatusRes { Status = s.Player.PvpStatus });
+			On<CSStartPVPFightReq>(20603, (s, req) =>
+			{
+				CSStartPVPFightRes res = new CSStartPVPFightRes();
+				Room r = s.Player.Room;
+				if (r == null) return res;
+				res.RoomID = r.Id;
+				for (int i = 0; i < r.Players.Count; i++)
+				{
+					Player q = r.Players[i];
+					PVPBaseInfoType info = new PVPBaseInfoType();
+					info.PlayerID = q.Id;
+					info.Name = q.Base.Name;
+					info.PlayerColor = q.Base.PlayerColor;
+					info.PlayerLevel = q.Base.PlayerLevel;
+					info.PlayerXp = q.Base.PlayerXp;
+					CSFighterInfo f = new CSFighterInfo();
+					f.PVPBaseInfo = info;
+					f.TeamID = i == 0 ? EnmPVPTeam.ENM_PVP_TEAM_RED : EnmPVPTeam.ENM_PVP_TEAM_BLUE;
+					f.RobotType = EnmRobotType.ENM_ROBOT_TYPE_NONE;
+					f.BattleCards.AddRange(q.BattleCards);
+					res.FighterList.Add(f);
+				}
+				return res;
+			});
+			On<CSReadyPVPReq>(20605, (s, req) =>
+			{
+				Room r = s.Player.Room;
+				s.Player.Ready = true;
+				if (r != null && r.Players.TrueForAll(q => q.Ready))
+				{
+					r.Fighting = true;
+					foreach (Player q in r.Players) q.PvpStatus = EnmPVPStatus.ENM_PVP_STATUS_FIGHT;
+				}
+				return new CSReadyPVPRes();
+			});
+			On<CSGetToPlayerLoadProcReq>(20633, (s, req) =>
+			{
+				s.Player.LoadProc = req.LoadProc;
+				CSGetToPlayerLoadProcRes res = new CSGetToPlayerLoadProcRes();
+				if (s.Player.Room != null)
+				{
+					foreach (Player q in s.Player.Room.Players)
+						if (q != s.Player) res.ToLoadProc.Add(new CSPlayerLoadProc { PlayerID = q.Id, LoadProc = q.LoadProc });
+				}
+				return res;
+			});
+			On<CSGetFrameReq>(20613, (s, req) =>
+			{
+				CSGetFrameRes res = new CSGetFrameRes();
+				Room r = s.Player.Room;
+				if (r == null) return res;
+				int end = req.EndFrameID < 0 ? r.Frames.Count - 1 : Math.Min(req.EndFrameID, r.Frames.Count - 1);
+				for (int i = Math.Max(0, req.BegFrameID); i <= end; i++) res.Body.Add(r.Frames[i]);
+				return res;
+			});
+			On<CSPVPEndReq>(20611, (s, req) =>
+			{
+				Player p = s.Player;
+				p.PvpStatus = EnmPVPStatus.ENM_PVP_STATUS_END;
+				Room r = p.Room;
+				if (r != null && r.Players.TrueForAll(q => q.PvpStatus == EnmPVPStatus.ENM_PVP_STATUS_END))
+				{
+					r.Fighting = false;
+					m_rooms.Remove(r);
+				}
+				CSPVPEndRes res = new CSPVPEndRes();
+				res.IsWin = req.DestroyID.Count > req.LoseID.Count ? 1 : req.DestroyID.Count < req.LoseID.Count ? 2 : 3;
+				res.Status = 0;
+				return res;
+			});
+		}
+
+		/// <summary>20609: the command joins the next frame of the sender's room.</summary>
+		void PvpCommand(Peer s, byte[] body)
+		{
+			CSCmdPVPReq req = PackCodec.Deserialize<CSCmdPVPReq>(body);
+			Room r = s.Player != null ? s.Player.Room : null;
+			if (r != null && r.Fighting && req.Cmd != null) r.Pending.Add(req.Cmd);
+		}
+
+		void Relay()
+		{
+			List<KeyValuePair<Player, byte[]>> pushes = new List<KeyValuePair<Player, byte[]>>();
+			lock (Lock)
+			{
+				foreach (Room r in m_rooms)
+				{
+					if (!r.Fighting) continue;
+					LSFrame frame = new LSFrame();
+					frame.KeyFrameId = r.Frames.Count;
+					frame.Cmds.AddRange(r.Pending);
+					r.Pending.Clear();
+					byte[] bytes = PackCodec.Serialize(frame);
+					r.Frames.Add(bytes);
+					byte[] push = PackCodec.Serialize(new CSLSFramePush { Body = bytes });
+					foreach (Player p in r.Players) pushes.Add(new KeyValuePair<Player, byte[]>(p, push));
+				}
+			}
+			foreach (var kv in pushes)
+			{
+				Peer s = kv.Key.Udp ?? kv.Key.Session;
+				if (s != null) s.Send(20619, 0, kv.Value);
+			}
+		}
+	}
+}
