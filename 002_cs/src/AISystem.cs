@@ -5,8 +5,7 @@ using dataconfig;
 
 /// <summary>
 /// The PVP robot opponent: picks a robot (PVPAIConfig row) for the player's match type and honor,
-/// deals its cards, and at battle start gives its faction a brain, an AIValidater running the
-/// behaviour tree named by the robot's PVPAIParam.ai_name.
+/// deals its cards, and at battle start gives its faction a brain (see CreatePVPAI).
 /// </summary>
 public class AISystem
 {
@@ -83,7 +82,10 @@ public class AISystem
     }
 
     /// <summary>
-    /// Gives the faction its robot brain and starts its behaviour tree, playing against opponentFactionId.
+    /// Gives the faction its robot brain and starts it, playing against opponentFactionId. The brain
+    /// is the prefab Prefab/PVPAI/&lt;ai_name&gt; (an AIValidater whose ScriptBehaviors start on its
+    /// first logic step); a prefab without script runs the script asset of that name. The robot's
+    /// params tune the brain's fields of the same name.
     /// </summary>
     public void CreatePVPAI(int factionId, int opponentFactionId, int aiId)
     {
@@ -91,19 +93,36 @@ public class AISystem
         dataCenter.OpponentFactionId = opponentFactionId;
         dataCenter.Config = ResBinData.Instance.GetPvpAIConfig(aiId);
         dataCenter.Param = dataCenter.Config != null ? ResBinData.Instance.GetPvpAIParam(dataCenter.Config.param_id) : null;
+        string aiName = dataCenter.Param != null ? dataCenter.Param.ai_name : string.Empty;
 
-        GameObject go = new GameObject("AIValidater_" + factionId);
-        dataCenter.AIValidator = go.AddComponent<AIValidater>();
-        dataCenter.AIValidator.Enabled = true;
+        GameObject go = string.IsNullOrEmpty(aiName)
+            ? new GameObject("PVPAI")
+            : GameObjectExtension.Instantiate("Prefab/PVPAI/" + aiName, Vector3.zero, Quaternion.identity);
+        AIValidater validator = go.GetComponent<AIValidater>();
+        if (validator == null)
+            validator = go.AddComponent<AIValidater>();
+        validator.Enabled = true;
+        dataCenter.AIValidator = validator;
 
-        if (dataCenter.Param == null || string.IsNullOrEmpty(dataCenter.Param.ai_name))
+        if (dataCenter.Param != null)
+        {
+            foreach (PVPAIParam.InternalType_param param in dataCenter.Param.param)
+            {
+                if (param.name == "SkillRange")
+                    validator.SkillRange = param.value;
+                else if (param.name == "PlayerSoldierCount")
+                    validator.PlayerSoldierCount = (int)param.value;
+            }
+        }
+
+        if (string.IsNullOrEmpty(aiName) || go.GetComponent<ScriptBehavior>() != null)
             return;
 
-        ScriptAsset script = ScriptAssetsManager.GetScript(dataCenter.Param.ai_name);
+        ScriptAsset script = ScriptAssetsManager.GetScript(aiName);
         if (script == null)
             return;
 
-        dataCenter.Tree = new BehaviorTree(dataCenter.AIValidator, 0.2f);
+        dataCenter.Tree = new BehaviorTree(validator, 0.2f);
         foreach (BehaviorNode node in script.Actions)
             dataCenter.Tree.AddChild(node.Copy());
         foreach (RootSequence root in script.RootSequences)

@@ -81,13 +81,3 @@ public enum AchievementOption
     APN019, //升级BOMB
     APN020, //升级蛋炮
 }
-
-/// <summary>
-/// Locked is 0, so default(AchievementStatus) is Locked.
-/// </summary>
-public enum AchievementStatus 
-{
-    Locked,
-    Unlocked,
-    Completed,
-}

@@ -75,6 +75,7 @@ public enum BattleConditionType
 	ButtonClicked,
 	KillSomeEnemy,
 	IsPVPSkillSelectRepeat, //pvp 数据重复判断
+	DialogPause,
 }
 
 public enum BattleType

@@ -31,9 +31,9 @@ public class Boss : Unit
                                                                 factionsId,
                                                                 UnitTeamType.Computer,
                                                                 spawnPoint.transform.position,
-                                                                squadIndex: 0,
-                                                                isSoldierCountSythProperty: true,
-                                                                NameOverride: string.Empty);
+                                                                alternativeIndex: 0,
+                                                                addLeader: true,
+                                                                nameLeader: string.Empty);
 
         squad.DisableShoot            = true;
         squad.FirstUnit.AreaToDefend = spawnPoint.transform.position;
@@ -57,7 +57,7 @@ public class Boss : Unit
 
         m_bossMonoBehavior = GameObject.GetComponent<BossMonoBehavior>();
 
-        Animations.Add(new TankVibration(time: 0.1f));
+        Animations.Add(new TankVibration(sizeMax: 0.1f));
 
         SetMaterialColor();
 

@@ -113,7 +113,7 @@ public class BulletAntiTriangle : MonoBehaviour
                 if (distance.sqrMagnitude < AOERange*AOERange)
                 {
                     Logger.LogError("Sth is wrong here");
-                    unit.Hit(Damage, null);
+                    unit.Hit(Damage, null, AttackerStamp.Normal);
                 }
             }
         }

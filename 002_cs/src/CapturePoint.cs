@@ -314,7 +314,7 @@ public class CapturePoint : TriggerBehavior
         // The colour starts at white and the lerp animates from there to the owner colour over 0.2
         // seconds.
         m_lineCurrent.material.color = new Color(1,1,1,1);
-        m_lineCurrent.vectorObject.AddAnimation(new AnimationLerpColor(currentColor, .2f));
+        Animable.AddAnimation(m_lineCurrent.vectorObject, new AnimationLerpColor(currentColor, .2f));
 
         m_lineAttacker.material.color = attackerColor;
         
@@ -323,7 +323,7 @@ public class CapturePoint : TriggerBehavior
         if (capturingTeam == BattleDataCenter.Instance.CtrledPlayerFactionId)
         {
             base_build.renderer.material.color = new Color(1, 1, 1, 1);
-            base_build.AddAnimation(new AnimationLerpColor(BattleDataCenter.Instance.GetColor(BattleDataCenter.Instance.CtrledPlayerFactionId), .2f));
+            Animable.AddAnimation(base_build, new AnimationLerpColor(BattleDataCenter.Instance.GetColor(BattleDataCenter.Instance.CtrledPlayerFactionId), .2f));
             // Execute runs the attached ScriptBehavior. Because ManualExecute is true, the trigger
             // stays enabled.
             Execute();
@@ -335,7 +335,7 @@ public class CapturePoint : TriggerBehavior
 			if(Application.loadedLevelName != "scene_tuto_micro")
 			{
 				base_build.renderer.material.color = new Color(1,1,1,1);
-				base_build.AddAnimation(new AnimationLerpColor(BattleDataCenter.Instance.GetEnemyColor(BattleDataCenter.Instance.CtrledPlayerFactionId), .2f));
+				Animable.AddAnimation(base_build, new AnimationLerpColor(BattleDataCenter.Instance.GetEnemyColor(BattleDataCenter.Instance.CtrledPlayerFactionId), .2f));
 				UI.Instance.CameraForcedPosition = transform.position; //摄像机跳转位置
 
 				// Destroy is deferred to the end of the frame, so the broadcast below still runs
@@ -409,7 +409,7 @@ public class CapturePoint : TriggerBehavior
 
         AudioController.Stop("Gui_CaptureCamp_Reverse_Lp");
         AudioController.Stop("Gui_CaptureCamp_Lp");
-        m_lineCurrent.vectorObject.AddAnimation(new AnimationLerpColor(new Color(1, 1, 1, 0), .8f));
+        Animable.AddAnimation(m_lineCurrent.vectorObject, new AnimationLerpColor(new Color(1, 1, 1, 0), .8f));
         TweenScale tween = TweenScale.Begin(m_lineCurrent.vectorObject, .8f, m_lineCurrent.vectorObject.transform.localScale * 1.3f);
         tween.animationCurve.AddKey(.3f, .5f);
         tween.animationCurve.AddKey(.8f, .9f);

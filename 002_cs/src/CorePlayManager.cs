@@ -55,6 +55,11 @@ public class CorePlayManager : MonoBehaviour
     public ShootManager ShootMgr{get { return m_shootMgr; }}
     public BuffDebuffManager BuffDebuffMgr { get { return m_bfMgr; } }
     public LSCommandHelper CmdHelper {get { return m_cmdHelper; }}
+
+    /// <summary>
+    /// The team whose squads set off scene triggers: the player's.
+    /// </summary>
+    public const UnitTeamType ReactiveTeamType = UnitTeamType.Player;
     public float LogicTime { get; private set; }
     
     /// <summary>

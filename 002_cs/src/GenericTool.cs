@@ -39,7 +39,7 @@ public static class GenericTool
     /// <summary>
     /// Height is ignored, so this measures distance on the ground plane. The result is squared.
     /// </summary>
-    public static float GetDistanceWithoutYSq(Vector3 one, Vector3 two)
+    public static float GetDistanceWithoutYSq(this Vector3 one, Vector3 two)
     {
         return (one.x - two.x) * (one.x - two.x) + (one.z - two.z) * (one.z - two.z);
     }
@@ -402,7 +402,7 @@ public static class GenericTool
         return components;
     }
 
-    public static Transform FindInChildren(Transform parent, string name)
+    public static Transform FindInChildren(this Transform parent, string name)
     {
         // A null or empty name returns parent itself.
         if (string.IsNullOrEmpty(name))

@@ -73,7 +73,7 @@ public class PVPBoss : Unit
     {
         // The squad is created at the origin with shooting disabled, then its first unit is moved
         // to the given position.
-        var squad = SoldiersManager.Instance.CreateASquadOfVer2(unitInfoId, factionsId, UnitTeamType.Computer, Vector3.zero, null, 0, true, string.Empty, false, isHighFalutinMercenary: true);
+        var squad = SoldiersManager.Instance.CreateASquadOfVer2(unitInfoId, factionsId, UnitTeamType.Computer, Vector3.zero, null, 0, true, string.Empty, false, noSquadCollider: true);
         squad.DisableShoot = true;
         squad.FirstUnit.InitializePosition(position);
 

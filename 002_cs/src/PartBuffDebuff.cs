@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 public class PartBuffDebuff : Part
 {
@@ -60,7 +61,7 @@ public class PartBuffDebuff : Part
     /// 清除所有Buff/Debuff
     /// </summary>
     /// <param name="ExcepTypes">排除类型</param>
-    public void ClearAllBuffDeBuff(List<BuffDebuffType> ExcepTypes)
+    public void ClearAllBuffDeBuff(List<BuffDebuffType> ExcepTypes = null)
     {
         for (int i = 0; i < m_bfList.Count; i++)
         {

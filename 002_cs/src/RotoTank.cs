@@ -71,7 +71,7 @@ public class RotoTank : Unit
 		{
 			Logger.LogError($"defense {(cs.EnmCorpsType)itemType},level {itemUpgrade} create error!!!");
 		}
-		return SoldiersManager.Instance.CreateASquadOfVer2(corpsConfig.unitId, factionsId, UnitTeamType.Computer, position, null, 0, updateToShow: true, string.Empty, isLocalPlayer: false, isRobot: false, isInsureEquip: true);
+		return SoldiersManager.Instance.CreateASquadOfVer2(corpsConfig.unitId, factionsId, UnitTeamType.Computer, position, null, 0, addLeader: true, string.Empty, latePresenceBuild: false, noSquadCollider: false, displayCross: true);
 	}
 
 	private void InitRender(RotoTankMonoBehavior obj)

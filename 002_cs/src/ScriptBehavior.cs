@@ -82,7 +82,7 @@ public class ScriptBehavior : MonoBehaviour
         }
     }
 
-    public BehaviorTree Execute(IScriptOwner owner)
+    public BehaviorTree Execute(IScriptOwner owner = null)
     {
         // A paused owner is only flagged to resume. No tree is registered and null is returned.
         if (owner != null && owner.Paused)

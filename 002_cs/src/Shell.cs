@@ -18,6 +18,16 @@ public class Shell : MonoBehaviour, IBullet, IPartsContainerHolder
         Shockwave,
     }
 
+    /// <summary>
+    /// What a shot is aimed at; the value is the attack index it uses.
+    /// </summary>
+    public enum ShellHitType
+    {
+        Ground,
+        GroundMecha,
+        Plane,
+    }
+
     public ShellBombType ShellType;
 
     private bool m_isWorking;
@@ -105,7 +115,7 @@ public class Shell : MonoBehaviour, IBullet, IPartsContainerHolder
     }
 
     // 攻击时传入攻击点下标
-    public void Initialize(Unit source, Unit target, int attackIndex)
+    public void Initialize(Unit source, Unit target = null, int attackIndex = 0)
     {
         m_isWorking = true;
         // Keeps the full flight time as the divisor that turns elapsed time into Bezier progress

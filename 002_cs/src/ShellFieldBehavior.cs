@@ -82,7 +82,7 @@ public class ShellFieldBehavior : MonoBehaviour, IBullet, IPartsContainerHolder
         Bullet.Position = transform.position;
     }
 
-    public void Initial(Unit source, Unit target)
+    public void Initial(Unit source, Unit target = null)
     {
         Bullet.Initial(transform.position, source, target, 0, this);
     }

@@ -242,7 +242,7 @@ public class SiegeEngine : Unit
                 // RotateTowards takes the shorter way back toward identity.
                 if (Mathf.Abs(angle.y) > 5)
                 {
-                    m_siegeMonoBehavior.Turret.transform.localRotation = Quaternion.RotateTowards(m_siegeMonoBehavior.Turret.transform.localRotation, Quaternion.identity, dt * rotationSpeed);
+                    m_siegeMonoBehavior.Turret.transform.localRotation = Quaternion.RotateTowards(m_siegeMonoBehavior.Turret.transform.localRotation, Quaternion.identity, dt * rotationSpeed.FloatValue);
                 }
 
             }
@@ -265,7 +265,7 @@ public class SiegeEngine : Unit
                     Vector3 angle = q.eulerAngles;
                     if (Mathf.Abs(angle.y) > 5)
                     {
-                        m_siegeMonoBehavior.Turret.transform.localRotation = Quaternion.RotateTowards(m_siegeMonoBehavior.Turret.transform.localRotation, Quaternion.identity, dt * rotationSpeed);
+                        m_siegeMonoBehavior.Turret.transform.localRotation = Quaternion.RotateTowards(m_siegeMonoBehavior.Turret.transform.localRotation, Quaternion.identity, dt * rotationSpeed.FloatValue);
                     }
 
                     Vector3 forward = this.GameObject.transform.rotation * Vector3.forward;
@@ -312,7 +312,7 @@ public class SiegeEngine : Unit
                         // over a distance of 2 gives 0.2 of the direction.
                         FInt percent = distanceToTravel / distanceNeeded;
                         // Y is forced to 0, so the logic moves on the ground plane only.
-                        this.Position = new Vector3(this.Position.x + percent * direction.x, 0, this.Position.z + percent * direction.z);
+                        this.Position = new Vector3(this.Position.x + percent.FloatValue * direction.x, 0, this.Position.z + percent.FloatValue * direction.z);
                     }
                     else
                     {
@@ -378,14 +378,14 @@ public class SiegeEngine : Unit
         Vector3 angle = q.eulerAngles;
         if (Mathf.Abs(angle.y) > 5)
         {
-            m_siegeMonoBehavior.Turret.transform.localRotation = Quaternion.RotateTowards(m_siegeMonoBehavior.Turret.transform.localRotation, Quaternion.identity, dt * rotationSpeed);
+            m_siegeMonoBehavior.Turret.transform.localRotation = Quaternion.RotateTowards(m_siegeMonoBehavior.Turret.transform.localRotation, Quaternion.identity, dt * rotationSpeed.FloatValue);
         }
 
         float angleDifference = Mathf.Abs(GenericTool.AngleSigned(direction, this.GameObject.transform.rotation * Vector3.forward, Vector3.up));
 
         if (angleDifference > 5)
         {
-            this.GameObject.transform.rotation = Quaternion.RotateTowards(this.GameObject.transform.rotation, Quaternion.LookRotation(direction), dt * rotationSpeed);
+            this.GameObject.transform.rotation = Quaternion.RotateTowards(this.GameObject.transform.rotation, Quaternion.LookRotation(direction), dt * rotationSpeed.FloatValue);
         }
         else
         {

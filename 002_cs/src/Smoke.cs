@@ -8,7 +8,7 @@ internal class Smoke
     public float Size;
     private float m_totalLifeTime;
     private Transform m_transform;
-    private GarneRex.SpritePartAnimable m_animation;
+    private SpritePartAnimable m_animation;
     private float m_lifeTime;
     private Vector3 m_currentPosition;
     private Color m_currentColor;

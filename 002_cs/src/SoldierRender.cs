@@ -252,7 +252,7 @@ public class SoldierRender : UnitRender
     private void InitFlag()
     {
         
-        GameObject go = Instantiate(Resources.Load("Soldiers/flag"), Vector3.zero, Quaternion.Euler(30, 45, 0)) as GameObject;
+        GameObject go = GameObject.Instantiate(Resources.Load("Soldiers/flag"), Vector3.zero, Quaternion.Euler(30, 45, 0)) as GameObject;
         go.transform.parent = SoldiersManager.Instance.transform;
         Flag = go.GetComponent<SoldierFlag>();
         m_flagTweenScale = Flag.GetComponent<TweenScale>();
@@ -812,11 +812,11 @@ public class SoldierRender : UnitRender
 
         if (m_hpPro != null)
         {
-            Destroy(m_hpPro.gameObject);
+            GameObject.Destroy(m_hpPro.gameObject);
         }
         if (m_feekGiddy != null)
         {
-            Destroy(m_feekGiddy);
+            GameObject.Destroy(m_feekGiddy);
         }
         if (m_team == UnitTeamType.Manual)
         {
@@ -850,7 +850,7 @@ public class SoldierRender : UnitRender
         m_sprite.manager.RemoveSprite(m_sprite);
         m_sprite = null;
         if (Flag != null)
-            Destroy(Flag);
+            GameObject.Destroy(Flag);
     }
 
     public enum State

@@ -472,7 +472,7 @@ public class SoldiersManager : MonoBehaviour, IStateHash
         return resultSquad;
     }
 
-    public Squad CreateASquadOfVer2(int unitId, int factionsId, UnitTeamType team, Vector3 position, List<Vector3> formation, int alternativeIndex = 0, bool addLeader = true, string nameLeader = "", bool latePresenceBuild = false, bool noSquadCollider = false, bool displayCross = true)
+    public Squad CreateASquadOfVer2(int unitId, int factionsId, UnitTeamType team, Vector3 position = default(Vector3), List<Vector3> formation = null, int alternativeIndex = 0, bool addLeader = true, string nameLeader = "", bool latePresenceBuild = false, bool noSquadCollider = false, bool displayCross = true)
     {
         // A null formation means a single unit placed exactly at position.
         if (formation == null)

@@ -139,7 +139,7 @@ public class SpritePartAnimable
 		}
 	}
 	
-	public float GetCurveEvaluation( float timer, SpritePartCurve curve, float localScale)
+	public float GetCurveEvaluation( float timer, SpritePartCurve curve, float localScale = 1f)
 	{
 		// Example: scale -2, amplitude 5, curve 0.4 gives -2.
 		return Mathf.Sign(localScale) * curve.Amplitude * curve.Curve.Evaluate(timer);

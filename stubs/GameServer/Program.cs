@@ -15,6 +15,8 @@ namespace GameServer
 				Console.Error.WriteLine("usage: GameServer [port]");
 				return 2;
 			}
+			// The codec logs every packet; the relay alone sends twenty a second.
+			UnityEngine.Logger.EnableOutput(false);
 			Server server = new Server(port);
 			server.Start();
 			Thread.Sleep(Timeout.Infinite);

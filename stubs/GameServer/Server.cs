@@ -103,7 +103,13 @@ namespace GameServer
 			Func<Peer, byte[], object> handler;
 			lock (Lock)
 			{
-				reply = m_handlers.TryGetValue(cmd, out handler) ? handler(s, body) : NewReply(cmd + 1);
+				try { reply = m_handlers.TryGetValue(cmd, out handler) ? handler(s, body) : NewReply(cmd + 1); }
+				catch (Exception e)
+				{
+					// E.g. a player's request on a channel that has not logged in: the plain reply goes back.
+					Log("request " + cmd + " failed: " + e.Message);
+					reply = NewReply(cmd + 1);
+				}
 			}
 			s.Send(cmd + 1, seq, reply as byte[] ?? Serialize(reply));
 			lock (m_answered)

@@ -1,6 +1,5 @@
 // Stand-in for the Unity player: opens the first scene, runs the frame loop, and opens each scene the game loads by name.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -135,15 +134,8 @@ namespace Player
 			{
 				foreach (Component c in go.GetComponents<Component>()) SetReferences(c, objects);
 			}
-			if (root != null)
-			{
-				foreach (GameObject go in objects) go.SetActive(true);
-				root.SetActive(true);
-			}
-			else
-			{
-				foreach (GameObject go in objects) go.SetActive(true);
-			}
+			foreach (GameObject go in objects) go.SetActive(true);
+			if (root != null) root.SetActive(true);
 		}
 
 		/// <summary>

@@ -433,7 +433,7 @@ namespace UnityEngine
 		public bool Raycast(Ray ray, out float enter)
 		{
 			float vdot = Vector3.Dot(ray.direction, m_Normal), ndot = -Vector3.Dot(ray.origin, m_Normal) - m_Distance;
-			if (Mathf.Approximately(vdot, 0f)) { enter = 0f; return false; }
+			if (Mathf.Abs(vdot) < 1E-06f) { enter = 0f; return false; }
 			enter = ndot / vdot;
 			return enter > 0f;
 		}

@@ -133,7 +133,6 @@ namespace UnityEngine
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { Resize(width, height); this.format = format; }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap, bool linear) : this(width, height, format, mipmap) { }
 		internal Texture2D() : this(2, 2) { }
-		static Color[] Fill(int n, Color c) { Color[] r = new Color[n]; for (int i = 0; i < n; i++) r[i] = c; return r; }
 		public bool Resize(int w, int h) { m_Width = Math.Max(w, 1); m_Height = Math.Max(h, 1); m_Pixels = new Color[m_Width * m_Height]; return true; }
 		public bool Resize(int w, int h, TextureFormat f, bool hasMipMap) { format = f; return Resize(w, h); }
 		int Index(int x, int y) { x = Mathf.Clamp(x, 0, m_Width - 1); y = Mathf.Clamp(y, 0, m_Height - 1); return y * m_Width + x; }
@@ -275,34 +274,23 @@ namespace UnityEngine
 	public class AnimationState
 	{
 		public string name;
-		public AnimationClip clip;
 		public float time;
 		public float speed = 1f;
-		public float weight = 1f;
-		public bool enabled;
-		public int layer;
-		public WrapMode wrapMode;
-		public float length { get { return clip == null ? 0f : clip.length; } }
 	}
 
-	public class Animation : Behaviour, IEnumerable
+	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
 		string m_Playing;
+		public AnimationState this[string name] { get { AnimationState s; if (!m_States.TryGetValue(name, out s)) m_States[name] = s = new AnimationState { name = name }; return s; } }
 		public AnimationClip clip;
 		public bool playAutomatically = true;
 		public WrapMode wrapMode;
 		public bool isPlaying { get { return m_Playing != null; } }
-		public AnimationState this[string name] { get { AnimationState s; return m_States.TryGetValue(name, out s) ? s : null; } }
 		public bool Play() { m_Playing = clip != null ? clip.name : ""; return true; }
-		public bool Play(string animation) { m_Playing = animation; return m_States.ContainsKey(animation); }
-		public void Blend(string animation) { }
-		public void Blend(string animation, float targetWeight) { }
-		public void Blend(string animation, float targetWeight, float fadeLength) { }
+		public bool Play(string animation) { m_Playing = animation; return true; }
 		public void Stop() { m_Playing = null; }
 		public void Stop(string name) { if (m_Playing == name) m_Playing = null; }
-		public void Sample() { }
-		public IEnumerator GetEnumerator() { return new List<AnimationState>(m_States.Values).GetEnumerator(); }
 	}
 
 	public class Animator : Behaviour

@@ -249,7 +249,6 @@ namespace UnityEngine
 	{
 		GameObject m_Main;
 		public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return new AssetBundle(); }
-		public static AssetBundle LoadFromFile(string path) { return CreateFromFile(path); }
 		public Object mainAsset { get { if (m_Main == null) m_Main = GameObject.CreateAsset(name); return m_Main; } }
 		public bool Contains(string n) { return false; }
 		public Object Load(string n) { return GameObject.CreateAsset(n); }

@@ -1,47 +1,36 @@
-using System.Collections;
 using System.Collections.Generic;
 
 namespace LockStep
 {
     /// <summary>
-    /// Coroutines run on logic time, so every lockstep peer steps them alike: RunCoroutine runs the
-    /// routine to its first yield, and each LogicUpdate(dt) resumes the routines whose wait is over.
-    /// A routine may yield null (next logic step), WaitForSeconds(s) (s seconds of logic time) or
-    /// another IEnumerator (run to its end first).
+    /// Coroutines run on logic time, so every lockstep peer steps them alike. A routine yields the
+    /// logic time at which it resumes: WaitForSeconds(s) gives now + s, and 0 resumes on the next
+    /// LogicUpdate. RunCoroutine runs the routine to its first yield at once.
     /// </summary>
     public class LSCoroutine
     {
-        public class LSWaitForSeconds
-        {
-            public float time;
-
-            public LSWaitForSeconds(float seconds)
-            {
-                time = seconds;
-            }
-        }
-
         private class Routine
         {
-            public Stack<IEnumerator> stack = new Stack<IEnumerator>();
-            public float wait;
+            public IEnumerator<float> routine;
+            public float resumeTime;
         }
 
         private List<Routine> m_routines = new List<Routine>();
+        private float m_time;
 
-        public LSWaitForSeconds WaitForSeconds(float seconds)
+        public float WaitForSeconds(float seconds)
         {
-            return new LSWaitForSeconds(seconds);
+            return m_time + seconds;
         }
 
-        public void RunCoroutine(IEnumerator routine)
+        public void RunCoroutine(IEnumerator<float> routine)
         {
             if (routine == null)
             {
                 return;
             }
             Routine r = new Routine();
-            r.stack.Push(routine);
+            r.routine = routine;
             if (Step(r))
             {
                 m_routines.Add(r);
@@ -50,20 +39,13 @@ namespace LockStep
 
         public void LogicUpdate(float dt)
         {
+            m_time += dt;
             // Routines started during this step begin with the next one.
             int count = m_routines.Count;
             for (int i = 0; i < count; i++)
             {
                 Routine r = m_routines[i];
-                if (r.wait > 0f)
-                {
-                    r.wait -= dt;
-                    if (r.wait > 0f)
-                    {
-                        continue;
-                    }
-                }
-                if (!Step(r))
+                if (r.resumeTime <= m_time && !Step(r))
                 {
                     m_routines[i] = null;
                 }
@@ -71,29 +53,15 @@ namespace LockStep
             m_routines.RemoveAll(r => r == null);
         }
 
-        // Resumes the routine to its next wait; false when it has ended.
+        // Resumes the routine to its next yield; false when it has ended.
         private bool Step(Routine r)
         {
-            while (r.stack.Count > 0)
+            if (!r.routine.MoveNext())
             {
-                IEnumerator top = r.stack.Peek();
-                if (!top.MoveNext())
-                {
-                    r.stack.Pop();
-                    continue;
-                }
-                object current = top.Current;
-                IEnumerator nested = current as IEnumerator;
-                if (nested != null)
-                {
-                    r.stack.Push(nested);
-                    continue;
-                }
-                LSWaitForSeconds wait = current as LSWaitForSeconds;
-                r.wait = wait != null ? wait.time : 0f;
-                return true;
+                return false;
             }
-            return false;
+            r.resumeTime = r.routine.Current;
+            return true;
         }
     }
 }

@@ -31,6 +31,7 @@ public class AudioController : SingletonMonoBehaviour<AudioController>
 	bool mPersistent;
 	readonly List<AudioObject> mPlaying = new List<AudioObject>();
 	readonly List<KeyValuePair<float, string>> mFuture = new List<KeyValuePair<float, string>>();
+	readonly HashSet<string> mMissing = new HashSet<string>();
 
 	/// Kept across scene loads when set.
 	public bool Persistent { get { return mPersistent; } set { mPersistent = value; if (value) DontDestroyOnLoad(gameObject); } }
@@ -70,7 +71,7 @@ public class AudioController : SingletonMonoBehaviour<AudioController>
 	{
 		if (DisableAudio) return null;
 		AudioItem item = FindItem(audioID);
-		if (item == null) { Debug.LogWarning("Audio item not found: " + audioID); return null; }
+		if (item == null) { if (mMissing.Add(audioID ?? "")) Debug.LogWarning("Audio item not found: " + audioID); return null; }
 		GameObject go = new GameObject("AudioObject " + audioID);
 		go.transform.parent = transform;
 		AudioObject ao = go.AddComponent<AudioObject>();

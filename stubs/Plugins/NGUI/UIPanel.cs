@@ -11,5 +11,6 @@ public class UIPanel : MonoBehaviour
 	public Vector4 clipRange { get { return mClipRange; } set { mClipRange = value; } }
 	public Transform cachedTransform { get { return transform; } }
 
-	public void MarkMaterialAsChanged() { }
+	/// Asks for the draw calls using mat (all when null) to be rebuilt; nothing is drawn here.
+	public void MarkMaterialAsChanged(Material mat, bool sort) { }
 }

@@ -11,7 +11,7 @@ public abstract class UITweener : MonoBehaviour
 
 	public Style style = Style.Once;
 	public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
-	/// When set, the tween runs on real time and goes on while the game is paused.
+	/// When set, the tween runs on unscaled time and goes on while the game is paused.
 	public bool ignoreTimeScale = true;
 	public float delay;
 	public float duration = 1f;
@@ -20,8 +20,7 @@ public abstract class UITweener : MonoBehaviour
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	bool mStarted;
-	float mStartTime;
-	float mLastReal;
+	float mDelayLeft;
 	float mDuration;
 	float mAmountPerDelta = 1000f;
 	float mFactor;
@@ -42,22 +41,25 @@ public abstract class UITweener : MonoBehaviour
 	/// How far the tween is, from 0 (from) to 1 (to).
 	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
 
-	protected virtual void Start() { Update(); }
-
 	protected virtual void Update()
 	{
-		float real = Time.realtimeSinceStartup;
-		float delta = ignoreTimeScale ? (mStarted ? real - mLastReal : 0f) : Time.deltaTime;
-		float time = ignoreTimeScale ? real : Time.time;
-		mLastReal = real;
+		float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
 		if (!mStarted)
 		{
 			mStarted = true;
-			mStartTime = time + delay;
+			mDelayLeft = delay;
+			delta = 0f;
 		}
-		if (time < mStartTime) return;
+		if (mDelayLeft > 0f)
+		{
+			mDelayLeft -= delta;
+			if (mDelayLeft > 0f) return;
+			delta = -mDelayLeft;
+			mDelayLeft = 0f;
+		}
 
-		mFactor += amountPerDelta * delta;
+		if (duration <= 0f) mFactor = amountPerDelta > 0f ? 1f : 0f;
+		else mFactor += amountPerDelta * delta;
 		bool finished = false;
 		if (style == Style.Loop)
 		{
@@ -78,7 +80,7 @@ public abstract class UITweener : MonoBehaviour
 				if (style == Style.PingPongOnce) { mFactor = 0f; finished = true; }
 			}
 		}
-		else if (duration <= 0f || mFactor > 1f || mFactor < 0f)
+		else if (mAmountPerDelta > 0f ? mFactor >= 1f : mFactor <= 0f)
 		{
 			mFactor = Mathf.Clamp01(mFactor);
 			finished = true;
@@ -105,7 +107,6 @@ public abstract class UITweener : MonoBehaviour
 		mAmountPerDelta = Mathf.Abs(amountPerDelta);
 		if (!forward) mAmountPerDelta = -mAmountPerDelta;
 		enabled = true;
-		Update();
 	}
 
 	/// Back to the start of the current direction; the delay counts again.

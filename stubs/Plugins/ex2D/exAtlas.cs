@@ -9,6 +9,8 @@ public class exAtlas : ScriptableObject
 		public string name;
 		/// UV rectangle of the sprite in the texture.
 		public Rect coords;
+		/// Part of the source texture kept after trimming, in pixels.
+		public Rect trimRect;
 	}
 
 	public Element[] elements = new Element[0];

@@ -80,7 +80,6 @@ namespace pumpkin.swf
 		public void gotoAndPlay(string label) { int f; if (labels.TryGetValue(label, out f)) mFrame = f; mPlaying = true; }
 		public void gotoAndStop(int frame) { mFrame = Math.Max(1, Math.Min(frame, mTotal)); mPlaying = false; }
 		public void stop() { mPlaying = false; }
-		public void play() { mPlaying = true; }
 
 		/// Moves on one frame (holding on the last) and sends ENTER_FRAME.
 		public void enterFrame()

@@ -1,6 +1,0 @@
-/// <summary>
-/// Android push-notification client of DevicePushManager.
-/// </summary>
-public class PushNotificationsAndroid
-{
-}

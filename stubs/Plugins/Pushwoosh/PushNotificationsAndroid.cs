@@ -1,0 +1,4 @@
+// Stand-in for the Android push-notification plugin (Pushwoosh): no device, nothing is registered.
+public class PushNotificationsAndroid
+{
+}
