@@ -10,10 +10,10 @@ public class SpringPanel : MonoBehaviour
 
 	void Update()
 	{
+		if (strength <= 0f) { enabled = false; return; }
 		if (mPanel == null) mPanel = GetComponent<UIPanel>();
 		Vector3 before = transform.localPosition;
 		Vector3 after = Vector3.Lerp(before, target, 1f - Mathf.Exp(-strength * Time.deltaTime));
-		if (strength <= 0f) { enabled = false; return; }
 		if ((after - target).magnitude < 0.01f) { after = target; enabled = false; }
 		transform.localPosition = after;
 		if (mPanel != null)
