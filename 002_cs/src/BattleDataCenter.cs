@@ -789,8 +789,6 @@ public class BattleDataCenter
         PlayerVRobot,
         GuideOffLine,
         None,
-        Normal,
         GuideTest,
-        CoopOffLine,
     }
 }

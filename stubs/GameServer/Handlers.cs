@@ -127,6 +127,9 @@ namespace GameServer
 			});
 
 			RegisterPvp();
+			RegisterBattle();
+			RegisterSocial();
+			RegisterArmy();
 		}
 
 		static BuildingInfo Building(Player p, int id)
@@ -173,8 +176,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The named JSON calls (HttpToTcp, cmd 1): "boot" gives the version config with nothing to
-		/// download; the others answer an empty success object.
+		/// The named JSON calls (HttpToTcp, cmd 1): "boot" gives the version config with nothing
+		/// newer to download; the others answer an empty success object.
 		/// </summary>
 		object Php(Peer s, byte[] body)
 		{
@@ -184,7 +187,7 @@ namespace GameServer
 			{
 				case "boot":
 					json = "{\"LogURL\":\"\",\"featureSwitch\":{\"module\":[]},\"resourceHotdate\":[],\"isPopNotice\":false," +
-						"\"resource_version\":\"0\",\"shopImageUrl\":\"\",\"BattleRecordURL\":\"\"}";
+						"\"resource_version\":\"" + ResourceVersion + "\",\"shopImageUrl\":\"\",\"BattleRecordURL\":\"\"}";
 					break;
 				case "downloadurl":
 					json = "{\"url\":\"\"}";

@@ -17,7 +17,7 @@ namespace GameServer
 			}
 			// The codec logs every packet; the relay alone sends twenty a second.
 			UnityEngine.Logger.EnableOutput(false);
-			Server server = new Server(port);
+			Server server = new Server(port) { Verbose = true };
 			server.Start();
 			Thread.Sleep(Timeout.Infinite);
 			return 0;

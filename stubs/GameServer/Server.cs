@@ -31,6 +31,10 @@ namespace GameServer
 		internal readonly object Lock = new object();
 
 		public int Port { get; private set; }
+		/// <summary>Resource version the boot call publishes: that of the files shipped with the game (no newer ones).</summary>
+		public int ResourceVersion = ShippedResourceVersion();
+		/// <summary>Logs each request it answers.</summary>
+		public bool Verbose;
 
 		public Server(int port)
 		{
@@ -112,12 +116,20 @@ namespace GameServer
 				}
 			}
 			s.Send(cmd + 1, seq, reply as byte[] ?? Serialize(reply));
+			if (Verbose) Log((cs.EnmCmdID)cmd + " answered" + (s.Player != null ? " for player " + s.Player.Id : ""));
 			lock (m_answered)
 			{
 				int n;
 				m_answered.TryGetValue(cmd, out n);
 				m_answered[cmd] = n + 1;
 			}
+		}
+
+		static int ShippedResourceVersion()
+		{
+			string f = Path.Combine(AppContext.BaseDirectory, "ResVersion");
+			int v;
+			return File.Exists(f) && int.TryParse(File.ReadAllText(f).Trim(), out v) ? v : 0;
 		}
 
 		internal static void Log(string msg)

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -23,16 +24,22 @@ namespace Player
 		/// <summary>
 		/// The scenes' entry scripts (scene files are engine assets and are not rebuilt). A name ending
 		/// in '_' stands for every scene that starts with it. The first scene is the one the player opens.
+		/// An object whose name starts with '/' sits at the top, outside the scene's root (one that
+		/// outlives its scene).
 		/// </summary>
 		public static readonly List<KeyValuePair<string, Entry[]>> Scenes = new List<KeyValuePair<string, Entry[]>>
 		{
 			S("Splash", E("GameAppInstaller", typeof(GameAppInstaller)), E("SplashScene", typeof(SplashScene)),
 				E("DebugPanel", typeof(DebugComponient), typeof(DebugPanelInSpash))),
 			S("IntroAnim", E("IntroAnimScene", typeof(IntroAnimScene), typeof(SceneManager)),
-				E("LoginWindow", typeof(UIPanel), typeof(LoginWindow)), E("TextureModifier", typeof(TexturesModifier))),
+				E("LoginWindow", typeof(UIPanel), typeof(LoginWindow)), E("TextureModifier", typeof(TexturesModifier)),
+				E("/SuccesManager", typeof(SuccesManager))),
 			S("Video", E("VideoManager", typeof(VideoManager))),
 			S("Login", E("LoginSceneController", typeof(LoginSceneController)), E("CreateNewProfilButton", typeof(CreateNewProfilButton))),
-			S("CreationMap", E("LevelCreation", typeof(LevelCreation))),
+			S("CreationMap", E("LevelCreation", typeof(LevelCreation), typeof(CreationCameraUpdater)), E("MusicsManager", typeof(MusicsManager))),
+			S("MacroCommon", E("ButtonHistory", typeof(UIButton))),
+			S("TechTree"),
+			S("ShopScene"),
 			S("LevelAttack", E("LevelAttack", typeof(LevelAttack))),
 			S("scene_tuto_micro", E("GuideBattleComLoader", typeof(GuideBattleComLoader))),
 			S("GuideGatlin", E("GuideBattleComLoader", typeof(GuideBattleComLoader))),
@@ -48,7 +55,11 @@ namespace Player
 
 		static KeyValuePair<string, Entry[]> S(string scene, params Entry[] entries) { return new KeyValuePair<string, Entry[]>(scene, entries); }
 
-		/// <summary>Usage: Player [frames | &lt;seconds&gt;s] ; GAME_SERVER=host:port names the directory server.</summary>
+		/// <summary>
+		/// Usage: Player [frames | &lt;seconds&gt;s] [Object.Method ...]; each Object.Method is a click,
+		/// sent to that object once it is active (e.g. DebugPanel.OnStartButtonClick). GAME_SERVER=host:port
+		/// names the directory server (default 127.0.0.1:11584).
+		/// </summary>
 		public static int Main(string[] args)
 		{
 			int frames = -1;
@@ -60,22 +71,46 @@ namespace Player
 					: int.TryParse(a, out frames);
 				if (!ok)
 				{
-					Console.Error.WriteLine("usage: Player [frames | <seconds>s]");
+					Console.Error.WriteLine("usage: Player [frames | <seconds>s] [Object.Method ...]");
 					return 2;
 				}
 			}
+			List<string> clicks = args.Skip(1).ToList();
 			string server = Environment.GetEnvironmentVariable("GAME_SERVER");
 			SplashScene.DirServerAddress = new List<KeyValuePair<string, int>> { ParseAddress(string.IsNullOrEmpty(server) ? "127.0.0.1:11584" : server) };
 
+			Install(Path.Combine(AppContext.BaseDirectory, "Data", "StreamingAssets"));
 			PlayerLoop.Paced = true;
 			Start();
 			DateTime end = seconds >= 0 ? DateTime.UtcNow.AddSeconds(seconds) : DateTime.MaxValue;
 			for (int i = 0; (frames < 0 || i < frames) && DateTime.UtcNow < end && !PlayerLoop.QuitRequested; i++)
 			{
 				PlayerLoop.Step();
+				clicks.RemoveAll(Click);
 			}
 			if (!PlayerLoop.QuitRequested) PlayerLoop.Quit();
 			return 0;
+		}
+
+		/// <summary>The files shipped with the game (StreamingAssets), in the data folder as a build has them.</summary>
+		public static void Install(string shipped)
+		{
+			if (!Directory.Exists(shipped)) return;
+			foreach (string f in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+			{
+				string dst = Path.Combine(Application.streamingAssetsPath, Path.GetRelativePath(shipped, f));
+				Directory.CreateDirectory(Path.GetDirectoryName(dst));
+				if (!File.Exists(dst)) File.Copy(f, dst);
+			}
+		}
+
+		static bool Click(string click)
+		{
+			int i = click.LastIndexOf('.');
+			GameObject go = i > 0 ? GameObject.Find(click.Substring(0, i)) : null;
+			if (go == null) return false;
+			go.SendMessage(click.Substring(i + 1));
+			return true;
 		}
 
 		public static KeyValuePair<string, int> ParseAddress(string hostPort)
@@ -109,6 +144,7 @@ namespace Player
 		static void OpenScene(string scene, bool additive)
 		{
 			Entry[] entries = Find(scene);
+			Console.WriteLine("[Player] " + (additive ? "adding scene " : "opening scene ") + scene);
 			if (entries == null)
 			{
 				Debug.LogWarning("[Player] scene not in the table: " + scene);
@@ -124,15 +160,15 @@ namespace Player
 			List<GameObject> objects = new List<GameObject>();
 			foreach (Entry e in entries)
 			{
-				GameObject go = new GameObject(e.Name);
+				GameObject go = new GameObject(e.Name.TrimStart('/'));
 				go.SetActive(false);
-				if (root != null) go.transform.parent = root.transform;
+				if (root != null && !e.Name.StartsWith("/")) go.transform.parent = root.transform;
 				foreach (Type t in e.Scripts) go.AddComponent(t);
 				objects.Add(go);
 			}
-			foreach (GameObject go in objects)
+			for (int i = 0; i < objects.Count; i++)
 			{
-				foreach (Component c in go.GetComponents<Component>()) SetReferences(c, objects);
+				foreach (Component c in objects[i].GetComponents<Component>()) SetReferences(c, objects);
 			}
 			foreach (GameObject go in objects) go.SetActive(true);
 			if (root != null) root.SetActive(true);
@@ -140,46 +176,65 @@ namespace Player
 
 		/// <summary>
 		/// A scene stores each script's serialized fields: references to the scene's objects (here the
-		/// entry object of that type or name, else a blank object in its place), and empty strings and
-		/// collections.
+		/// scene's object of that type or name, else a blank object in its place, whose own fields are
+		/// set in turn), and empty strings and collections.
 		/// </summary>
 		static void SetReferences(Component c, List<GameObject> scene)
 		{
-			if (!(c is MonoBehaviour)) return;
-			for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+			if (c is MonoBehaviour) SetFields(c, c.gameObject, scene, 0);
+		}
+
+		static void SetFields(object o, GameObject owner, List<GameObject> scene, int depth)
+		{
+			for (Type t = o.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || f.IsInitOnly || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
-					if (f.GetValue(c) != null) continue;
-					object v = Serialized(f, c.gameObject, scene);
-					if (v != null) f.SetValue(c, v);
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
+					if (f.GetValue(o) != null) continue;
+					object v = Serialized(f, owner, scene, depth);
+					if (v != null) f.SetValue(o, v);
 				}
 			}
 		}
 
-		static object Serialized(FieldInfo f, GameObject owner, List<GameObject> scene)
+		static object Serialized(FieldInfo f, GameObject owner, List<GameObject> scene, int depth)
 		{
 			Type t = f.FieldType;
 			if (t == typeof(string)) return "";
 			if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(t);
+			if (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(UnityEngine.Object).IsAssignableFrom(t)
+				&& t.GetConstructor(Type.EmptyTypes) != null && depth < 5)
+			{
+				object o = Activator.CreateInstance(t);
+				SetFields(o, owner, scene, depth + 1);
+				return o;
+			}
 			if (t == typeof(GameObject))
 			{
 				string name = f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name;
 				GameObject found = scene.FirstOrDefault(g => string.Equals(g.name, name, StringComparison.OrdinalIgnoreCase));
 				return found ?? Child(owner, f.Name);
 			}
-			if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)
+			if (t.IsAbstract || !typeof(UnityEngine.Object).IsAssignableFrom(t)) return null;
+			if (typeof(Component).IsAssignableFrom(t))
 			{
 				foreach (GameObject g in scene)
 				{
 					Component found = g.GetComponent(t);
 					if (found != null) return found;
 				}
-				return Child(owner, f.Name).AddComponent(t);
+				GameObject blank = Child(owner, f.Name);
+				scene.Add(blank);
+				return blank.AddComponent(t);
 			}
-			return null;
+			// An asset (material, texture, shader, clip...): a blank one.
+			ConstructorInfo c = t.GetConstructors().OrderBy(x => x.GetParameters().Length).FirstOrDefault();
+			if (c == null) return null;
+			object asset = c.Invoke(c.GetParameters().Select(p => p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null).ToArray());
+			((UnityEngine.Object)asset).name = f.Name;
+			return asset;
 		}
 
 		static GameObject Child(GameObject owner, string name)

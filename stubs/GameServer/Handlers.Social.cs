@@ -1,0 +1,409 @@
+// Stand-in for the game's servers: chat channels, alliances, rankings, activity rewards, daily quests and achievements.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using cs;
+using dataconfig;
+
+namespace GameServer
+{
+	public partial class Server
+	{
+		/// <summary>One alliance: its card, members (player id -> EnmAllianceMember), log and applications (player id -> time).</summary>
+		class Alliance
+		{
+			public AllianceInfoType Info;
+			public SortedDictionary<int, int> Members = new SortedDictionary<int, int>();
+			public List<AllianceLog> Log = new List<AllianceLog>();
+			public Dictionary<int, uint> Applies = new Dictionary<int, uint>();
+		}
+
+		const int AllianceMemMax = 50;
+		readonly List<ChatInfoType> m_worldChat = new List<ChatInfoType>();
+		readonly Dictionary<int, List<ChatInfoType>> m_allianceChat = new Dictionary<int, List<ChatInfoType>>();
+		readonly Dictionary<int, Alliance> m_alliances = new Dictionary<int, Alliance>();
+		int m_nextAllianceId = 1;
+		/// <summary>Activity progress and claims by player id, then activity id.</summary>
+		readonly Dictionary<int, Dictionary<string, ActivityInfo>> m_activities = new Dictionary<int, Dictionary<string, ActivityInfo>>();
+
+		/// <summary>Daily quests and achievements by player id, then quest / achievement id.</summary>
+		readonly Dictionary<int, Dictionary<string, QuestInfo>> m_quests = new Dictionary<int, Dictionary<string, QuestInfo>>();
+		readonly Dictionary<int, Dictionary<string, AchievementData>> m_achievements = new Dictionary<int, Dictionary<string, AchievementData>>();
+
+		/// <summary>A config table as the game ships it (HotResource/dataconfig_name.bytes); empty when missing.</summary>
+		static TArray Table<TArray>(string name) where TArray : new()
+		{
+			string path = Path.Combine(UnityEngine.Application.streamingAssetsPath, "HotResource", "dataconfig_" + name + ".bytes");
+			byte[] data = File.Exists(path) ? File.ReadAllBytes(path) : null;
+			return data != null && data.Length > 0 ? ProtobufDataConfig.ProtobufDataConfigMgr.ReadOneDataConfig<TArray>(data) : new TArray();
+		}
+
+		/// <summary>The player's quests: every QuestList row, new ones starting at 0.</summary>
+		Dictionary<string, QuestInfo> Quests(Player p)
+		{
+			Dictionary<string, QuestInfo> qs;
+			if (!m_quests.TryGetValue(p.Id, out qs)) m_quests[p.Id] = qs = new Dictionary<string, QuestInfo>();
+			foreach (QuestList q in Table<QuestListArray>("QuestList").items)
+			{
+				if (!qs.ContainsKey(q.quest_id)) qs[q.quest_id] = new QuestInfo { QuestId = q.quest_id, State = 0, Value = 0, TaskLv = 1 };
+			}
+			return qs;
+		}
+
+		/// <summary>Seconds until the quests renew (next UTC midnight).</summary>
+		static int QuestTimeLeft()
+		{
+			DateTime now = DateTime.UtcNow;
+			return (int)(now.Date.AddDays(1) - now).TotalSeconds;
+		}
+
+		static AchievementConfig AchievementRow(List<AchievementConfig> rows, string id, int index)
+		{
+			return rows.Find(r => r.id == id && r.index == index);
+		}
+
+		/// <summary>The player's achievements: each one of AchievementConfig at its first step.</summary>
+		Dictionary<string, AchievementData> Achievements(Player p)
+		{
+			Dictionary<string, AchievementData> all;
+			if (!m_achievements.TryGetValue(p.Id, out all)) m_achievements[p.Id] = all = new Dictionary<string, AchievementData>();
+			foreach (AchievementConfig c in Table<AchievementConfigArray>("AchievementConfig").items)
+			{
+				if (c.index == 1 && !all.ContainsKey(c.id)) all[c.id] = new AchievementData { Id = c.id, Index = 1, Status = 0, Store = 0 };
+			}
+			return all;
+		}
+
+		static uint Now() { return (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+
+		Player PlayerById(int id) { return m_players.Values.FirstOrDefault(p => p.Id == id); }
+
+		static void Push(Player p, uint cmd, object msg)
+		{
+			if (p != null && p.Session != null) p.Session.Send(cmd, 0, Serialize(msg));
+		}
+
+		/// <summary>A channel's messages: the world's, or those of the player's alliance (null when he has none).</summary>
+		List<ChatInfoType> Channel(Player p, EnmChatChannel ch)
+		{
+			if (ch == EnmChatChannel.ENM_CHAT_CHANNEL_WORLD) return m_worldChat;
+			int id = p.Base.AllianceId;
+			if (id == 0) return null;
+			List<ChatInfoType> list;
+			if (!m_allianceChat.TryGetValue(id, out list)) m_allianceChat[id] = list = new List<ChatInfoType>();
+			return list;
+		}
+
+		Alliance AllianceOf(Player p)
+		{
+			Alliance a;
+			return m_alliances.TryGetValue(p.Base.AllianceId, out a) ? a : null;
+		}
+
+		void AllianceLogAdd(Alliance a, string text)
+		{
+			a.Log.Add(new AllianceLog { Ts = Now(), Body = text });
+		}
+
+		void AllianceJoin(Alliance a, Player p, EnmAllianceMember type)
+		{
+			a.Members[p.Id] = (int)type;
+			a.Applies.Remove(p.Id);
+			a.Info.AllianceMemNum = a.Members.Count;
+			p.Base.AllianceId = a.Info.AllianceId;
+			p.Base.AllianceSignet = a.Info.AllianceSignet;
+			p.Base.AllianceMemType = (int)type;
+			AllianceLogAdd(a, p.Base.Name + " joined");
+			Push(p, (uint)EnmCmdID.CS_ALLIANCE_UPDATE_PUSH, new CSAlliancePushInfo { AllianceID = (uint)a.Info.AllianceId, AllianceName = a.Info.AllianceName, AllianceSignet = a.Info.AllianceSignet });
+		}
+
+		/// <summary>Quit or kick; the last member out closes the alliance.</summary>
+		void AllianceLeave(Alliance a, Player p, uint pushCmd)
+		{
+			if (!a.Members.Remove(p.Id)) return;
+			a.Info.AllianceMemNum = a.Members.Count;
+			p.Base.AllianceId = 0;
+			p.Base.AllianceMemType = 0;
+			AllianceLogAdd(a, p.Base.Name + " left");
+			Push(p, pushCmd, new CSAlliancePushInfo { AllianceID = 0 });
+			if (a.Members.Count == 0) m_alliances.Remove(a.Info.AllianceId);
+		}
+
+		PlayerBaseInfoType BaseInfoOf(Player p)
+		{
+			return new PlayerBaseInfoType { PlayerID = p.Id, PlayerName = p.Base.Name, PlayerLevel = p.Base.PlayerLevel, PlayerElo = p.Base.PlayerElo, PlayerColor = p.Base.PlayerColor };
+		}
+
+		/// <summary>Players with a profile, best Elo first, ranked from 1.</summary>
+		List<PlayerRankInfo> Ranking()
+		{
+			return m_players.Values.Where(p => p.RoleState != 0).OrderByDescending(p => p.Base.PlayerElo).ThenBy(p => p.Id)
+				.Select((p, i) => new PlayerRankInfo { PlayerID = p.Id, Name = p.Base.Name, PlayerElo = p.Base.PlayerElo, PlayerColor = p.Base.PlayerColor, Rank = i + 1 }).ToList();
+		}
+
+		ActivityInfo Activity(Player p, string id)
+		{
+			Dictionary<string, ActivityInfo> acts;
+			if (!m_activities.TryGetValue(p.Id, out acts)) m_activities[p.Id] = acts = new Dictionary<string, ActivityInfo>();
+			ActivityInfo info;
+			if (!acts.TryGetValue(id, out info)) acts[id] = info = new ActivityInfo { id = id, value = 0, state = 0 };
+			return info;
+		}
+
+		void RegisterSocial()
+		{
+			// Chat: a message is kept in its channel and announced to the channel's other players; a pull
+			// returns the messages after the reader's position and the channel's count.
+			On<CSChatReq>(20303, (s, req) =>
+			{
+				List<ChatInfoType> list = Channel(s.Player, req.ChannelID);
+				if (list != null)
+				{
+					list.Add(new ChatInfoType { Msg = req.Msg, Body = req.Body, RecvTS = Now(), ChatSeqID = (uint)list.Count + 1 });
+					CSChatStatusPush push = new CSChatStatusPush { ChatCount = 1 };
+					push.ChannelID.Add(req.ChannelID);
+					foreach (Player p in m_players.Values)
+					{
+						if (p != s.Player && Channel(p, req.ChannelID) == list) Push(p, (uint)EnmCmdID.CS_CHAT_STATUS_PUSH, push);
+					}
+				}
+				return new CSChatRes { Msg = req.Msg };
+			});
+			On<CSPullChatReq>(20305, (s, req) =>
+			{
+				List<ChatInfoType> list = Channel(s.Player, req.ChannelID) ?? new List<ChatInfoType>();
+				CSPullChatRes res = new CSPullChatRes { ChatNum = (uint)list.Count };
+				for (int i = (int)Math.Min(req.ChatNum, (uint)list.Count); i < list.Count; i++) res.Body.Add(Serialize(list[i]));
+				return res;
+			});
+
+			// Alliances.
+			On<CSAllianceCreateReq>(10903, (s, req) =>
+			{
+				Alliance old = AllianceOf(s.Player);
+				if (old != null) AllianceLeave(old, s.Player, (uint)EnmCmdID.CS_ALLIANCE_UPDATE_PUSH);
+				Alliance a = new Alliance { Info = req.AllianceInfo ?? new AllianceInfoType() };
+				a.Info.AllianceId = m_nextAllianceId++;
+				a.Info.AllianceElo = s.Player.Base.PlayerElo;
+				m_alliances[a.Info.AllianceId] = a;
+				AllianceJoin(a, s.Player, EnmAllianceMember.ENM_ALLIANCE_MEMBER_PRESIDENT);
+				return new CSAllianceCreateRes { AllianceID = a.Info.AllianceId };
+			});
+			On<CSAllianceSearchByNameReq>(10905, (s, req) =>
+			{
+				CSAllianceSearchByNameRes res = new CSAllianceSearchByNameRes();
+				string name = req.AllianceName ?? "";
+				res.AllianceInfo.AddRange(m_alliances.Values.Where(a => (a.Info.AllianceName ?? "").IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0).Select(a => a.Info));
+				return res;
+			});
+			On<CSAllianceRecommendReq>(10915, (s, req) =>
+			{
+				CSAllianceRecommendRes res = new CSAllianceRecommendRes();
+				res.AllianceInfo.AddRange(m_alliances.Values.Where(a => a.Info.AllianceId != s.Player.Base.AllianceId && a.Members.Count < AllianceMemMax &&
+					a.Info.AllianceJoinCond != EnmAllianceJoinCond.ENM_ALLIANCE_JOIN_COND_FORBID).Take(10).Select(a => a.Info));
+				return res;
+			});
+			On<CSAllianceJoinReq>(10907, (s, req) =>
+			{
+				Alliance a;
+				CSAllianceJoinRes res = new CSAllianceJoinRes { AllianceID = req.AllianceID };
+				if (s.Player.Base.AllianceId != 0 || !m_alliances.TryGetValue(req.AllianceID, out a) || a.Members.Count >= AllianceMemMax) return res;
+				if (a.Info.AllianceJoinCond == EnmAllianceJoinCond.ENM_ALLIANCE_JOIN_COND_CAN)
+				{
+					AllianceJoin(a, s.Player, EnmAllianceMember.ENM_ALLIANCE_MEMBER_ORDINARY);
+					res.JoinReply = EnmAllianceJoinReply.ENM_ALLIANCE_JOIN_REPLY_SUCCESS;
+				}
+				else if (a.Info.AllianceJoinCond == EnmAllianceJoinCond.ENM_ALLIANCE_JOIN_COND_APPLY)
+				{
+					a.Applies[s.Player.Id] = Now();
+					res.JoinReply = EnmAllianceJoinReply.ENM_ALLIANCE_JOIN_REPLY_APPLY;
+					CSPlayerAllianceApplyPush apply = new CSPlayerAllianceApplyPush { ApplyTS = Now(), PlayerBaseInfo = BaseInfoOf(s.Player) };
+					foreach (var m in a.Members.Where(m => m.Value != (int)EnmAllianceMember.ENM_ALLIANCE_MEMBER_ORDINARY))
+						Push(PlayerById(m.Key), (uint)EnmCmdID.CS_ALLIANCE_APPLY_PUSH, apply);
+				}
+				return res;
+			});
+			On<CSGetAllianceInfoReq>(10917, (s, req) =>
+			{
+				CSGetAllianceInfoRes res = (CSGetAllianceInfoRes)NewReply(10918);
+				Alliance a = AllianceOf(s.Player);
+				res.AllianceMemMax = AllianceMemMax;
+				if (a == null) return res;
+				res.AllianceInfo = a.Info;
+				foreach (var m in a.Members)
+				{
+					Player p = PlayerById(m.Key);
+					if (p != null) res.AllianceMem.Add(new AllianceMemInfoType { PlayerBaseInfo = BaseInfoOf(p), MemType = m.Value });
+				}
+				res.AllianceLogInfo.AddRange(a.Log);
+				foreach (var ap in a.Applies)
+				{
+					Player p = PlayerById(ap.Key);
+					if (p != null) res.AllianceApplyInfo.Add(new CSPlayerAllianceApplyPush { ApplyTS = ap.Value, PlayerBaseInfo = BaseInfoOf(p) });
+				}
+				return res;
+			});
+			On<CSAllianceQuitReq>(10909, (s, req) =>
+			{
+				Alliance a = AllianceOf(s.Player);
+				if (a != null) AllianceLeave(a, s.Player, (uint)EnmCmdID.CS_ALLIANCE_UPDATE_PUSH);
+				return NewReply(10910);
+			});
+			On<CSAllianceKickReq>(10911, (s, req) =>
+			{
+				Alliance a = AllianceOf(s.Player);
+				Player p = PlayerById(req.PlayerId);
+				int type;
+				if (a != null && p != null && p != s.Player && a.Members.TryGetValue(s.Player.Id, out type) && type != (int)EnmAllianceMember.ENM_ALLIANCE_MEMBER_ORDINARY)
+					AllianceLeave(a, p, (uint)EnmCmdID.CS_ALLIANCE_KICK_PUSH);
+				return NewReply(10912);
+			});
+			On<CSAllianceChgMemberReq>(10913, (s, req) =>
+			{
+				Alliance a = AllianceOf(s.Player);
+				Player p = PlayerById(req.PlayerId);
+				int type;
+				if (a != null && p != null && a.Members.ContainsKey(p.Id) && a.Members.TryGetValue(s.Player.Id, out type) && type == (int)EnmAllianceMember.ENM_ALLIANCE_MEMBER_PRESIDENT)
+				{
+					a.Members[p.Id] = (int)req.Type;
+					p.Base.AllianceMemType = (int)req.Type;
+				}
+				return NewReply(10914);
+			});
+			On<CSAllianceHandleApplyReq>(10919, (s, req) =>
+			{
+				Alliance a = AllianceOf(s.Player);
+				Player p = PlayerById(req.PlayerID);
+				if (a != null && p != null && a.Applies.Remove(p.Id) && req.Action == (int)EnmHandleAllianceApplyType.ENM_HANDLE_ALLIANCE_APPLY_ALLOW && p.Base.AllianceId == 0)
+					AllianceJoin(a, p, EnmAllianceMember.ENM_ALLIANCE_MEMBER_ORDINARY);
+				return NewReply(10920);
+			});
+			On<CSAllianceChgInfoReq>(10921, (s, req) =>
+			{
+				Alliance a = AllianceOf(s.Player);
+				if (a != null)
+				{
+					if (req.AllianceJoinCondSpecified) a.Info.AllianceJoinCond = (EnmAllianceJoinCond)req.AllianceJoinCond;
+					if (req.AllianceIntroSpecified) a.Info.AllianceIntro = req.AllianceIntro;
+					if (req.AllianceSignetSpecified) a.Info.AllianceSignet = req.AllianceSignet;
+				}
+				return NewReply(10922);
+			});
+
+			// Rankings by Elo.
+			On<CSPullTopRankListReq>(10303, (s, req) =>
+			{
+				List<PlayerRankInfo> all = Ranking();
+				CSPullTopRankListRes res = new CSPullTopRankListRes { PlayerRank = all.FirstOrDefault(r => r.PlayerID == s.Player.Id) ?? new PlayerRankInfo() };
+				res.RankList.AddRange(all.Take(100));
+				return res;
+			});
+			On<CSPullMyRankListReq>(10301, (s, req) =>
+			{
+				List<PlayerRankInfo> all = Ranking();
+				int i = all.FindIndex(r => r.PlayerID == s.Player.Id);
+				CSPullMyRankListRes res = new CSPullMyRankListRes { RankDesc = new RankInfo { Section = s.Player.Base.RankSection, SubSection = s.Player.Base.RankSubsection } };
+				res.PlayerRank = i >= 0 ? all[i] : new PlayerRankInfo();
+				res.RankList.AddRange(all.Skip(Math.Max(0, i - 10)).Take(21));
+				return res;
+			});
+
+			// Activities: the player's progress and claims; a claim is remembered.
+			On<CSGetActivityInfoReq>(19003, (s, req) =>
+			{
+				CSGetActivityInfoRes res = new CSGetActivityInfoRes();
+				Dictionary<string, ActivityInfo> acts;
+				if (m_activities.TryGetValue(s.Player.Id, out acts)) res.activities.AddRange(acts.Values);
+				return res;
+			});
+			On<CSGetActivityAwardReq>(19005, (s, req) =>
+			{
+				ActivityInfo info = Activity(s.Player, req.id ?? "");
+				info.state = 1;
+				return new CSGetActivityAwardRes { activity = info };
+			});
+
+			// Daily quests: progress pushed by the client finishes a quest at its quantity (state 1); its
+			// reward can then be taken once (state 2, status 0).
+			On<CSGetQuestListReq>(10705, (s, req) =>
+			{
+				CSGetQuestListRes res = new CSGetQuestListRes { Time = QuestTimeLeft() };
+				res.Quest.AddRange(Quests(s.Player).Values);
+				return res;
+			});
+			On<CSPushQuestDataReq>(10707, (s, req) =>
+			{
+				Dictionary<string, QuestInfo> qs = Quests(s.Player);
+				List<QuestList> rows = Table<QuestListArray>("QuestList").items;
+				foreach (PushInfo push in req.Push)
+				{
+					QuestInfo q;
+					QuestList row = rows.Find(r => r.quest_id == push.QuestId);
+					if (!qs.TryGetValue(push.QuestId ?? "", out q) || row == null || q.State != 0) continue;
+					q.Value = Math.Min(push.Number, row.quantity);
+					if (q.Value >= row.quantity) q.State = 1;
+				}
+				CSPushQuestDataRes res = new CSPushQuestDataRes { Status = 0, Time = QuestTimeLeft() };
+				res.Quest.AddRange(qs.Values);
+				return res;
+			});
+			On<CSGetQuestRewardReq>(10709, (s, req) =>
+			{
+				Dictionary<string, QuestInfo> qs = Quests(s.Player);
+				QuestInfo q;
+				bool ok = qs.TryGetValue(req.QuestId ?? "", out q) && q.State == 1;
+				if (ok) q.State = 2;
+				CSGetQuestRewardRes res = new CSGetQuestRewardRes { Status = ok ? 0 : 1, Time = QuestTimeLeft() };
+				res.Quest.AddRange(qs.Values);
+				return res;
+			});
+
+			// Achievements: pushed progress unlocks a step at its needValue (status 1); claiming moves to the
+			// next step, or completes the last one (status 2).
+			On<CSGetAchievementListReq>(10711, (s, req) =>
+			{
+				CSGetAchievementListRes res = new CSGetAchievementListRes();
+				res.achievement.AddRange(Achievements(s.Player).Values);
+				return res;
+			});
+			On<CSPushAchievementReq>(10701, (s, req) =>
+			{
+				Dictionary<string, AchievementData> all = Achievements(s.Player);
+				List<AchievementConfig> rows = Table<AchievementConfigArray>("AchievementConfig").items;
+				CSPushAchievementRes res = new CSPushAchievementRes();
+				foreach (AchievementInfo info in req.pushInfos)
+				{
+					AchievementData a;
+					if (!all.TryGetValue(info.Id ?? "", out a)) continue;
+					AchievementConfig row = AchievementRow(rows, a.Id, a.Index);
+					if (a.Status == 0)
+					{
+						a.Store = info.Store;
+						if (row != null && a.Store >= row.needValue) a.Status = 1;
+					}
+					res.achievement.Add(a);
+				}
+				return res;
+			});
+			On<CSCompletetAchievementReq>(10703, (s, req) =>
+			{
+				AchievementData a;
+				CSCompletetAchievementRes res = new CSCompletetAchievementRes();
+				if (!Achievements(s.Player).TryGetValue(req.Id ?? "", out a)) return res;
+				if (a.Status == 1 && a.Index == req.Index)
+				{
+					AchievementConfig next = AchievementRow(Table<AchievementConfigArray>("AchievementConfig").items, a.Id, a.Index + 1);
+					if (next == null) a.Status = 2;
+					else
+					{
+						a.Index = next.index;
+						a.Status = a.Store >= next.needValue ? 1 : 0;
+					}
+				}
+				res.achievement = a;
+				return res;
+			});
+		}
+	}
+}

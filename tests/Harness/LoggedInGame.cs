@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// One game for the "Game" collection: a server stand-in on a free loopback port, the game booted through
+/// Player.Program.Start() as StartTests does, a new account logged in, its profile finalized and the main
+/// map's first requests answered. Frames stay paced (real time, so replies arrive in few frames); tests
+/// drive PlayerLoop themselves.
+/// </summary>
+public class LoggedInGame : IDisposable
+{
+	public GameServer.Server Server { get; private set; }
+	public int PlayerId { get; private set; }
+
+	static string ShippedData([CallerFilePath] string here = "")
+	{
+		return Path.Combine(Path.GetDirectoryName(here), "..", "..", "002_cs", "Data", "StreamingAssets");
+	}
+
+	public LoggedInGame()
+	{
+		if (Framework.GameKernel.Instance != null) Framework.GameKernel.Destroy();
+		PlayerLoop.Reset();
+		Application.DataRoot = Path.Combine(Path.GetTempPath(), "game_" + Guid.NewGuid().ToString("N"));
+		Player.Program.Install(ShippedData());
+		Server = new GameServer.Server(0);
+		Server.Start();
+		try
+		{
+			SplashScene.DirServerAddress = new List<KeyValuePair<string, int>> { new KeyValuePair<string, int>(GameServer.Server.Host, Server.Port) };
+			PlayerLoop.Paced = true;
+			Player.Program.Start();
+			PlayerLoop.RunFrames(2);
+			DebugPanelInSpash panel = UnityEngine.Object.FindObjectOfType<DebugPanelInSpash>();
+			if (panel != null) panel.OnStartButtonClick();
+			Check(PlayerLoop.RunUntil(() => NetworkReady.IsNetworkReady() && IntroAnimScene.Instance != null, 900), "splash");
+			GlobalsVariables.Debug.IsSkipTuto = true;
+			Framework.GameKernel.Get<Login.LoginSystem>().StartLogin("tester_1", "secret");
+			int id = 0;
+			Check(PlayerLoop.RunUntil(() => (id = DataCenter.Instance.player.playerID) != 0 && MapController.Instance.playerID == id, 900), "login");
+			PlayerId = id;
+			new GameObject("newLabelPseudo").AddComponent<UILabel>().text = "Tester";
+			new GameObject("CreateNewProfil").AddComponent<CreateNewProfilButton>().FinalizeAccount("Tester", 1);
+			Check(PlayerLoop.RunUntil(() => Server.Answered(10515) > 0 && Server.Answered(10401) > 0, 1800), "main map");
+		}
+		catch
+		{
+			Dispose();
+			throw;
+		}
+	}
+
+	static void Check(bool ok, string stage)
+	{
+		if (!ok) throw new InvalidOperationException("LoggedInGame: the game did not reach the " + stage);
+	}
+
+	public void Dispose()
+	{
+		Server.Stop();
+		PlayerLoop.Reset();
+	}
+}
+
+[CollectionDefinition("Game")]
+public class GameCollection : ICollectionFixture<LoggedInGame>
+{
+}
