@@ -2,54 +2,20 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
 using Framework;
 using SimpleJSON;
 using UnityEngine;
 using Xunit;
 
+[Collection("Kernel")]
 public class ConfigTableTests
 {
-	static IEnumerator Then(IEnumerator routine, Action done)
-	{
-		yield return GameKernel.StartMonoCoroutine(routine);
-		done();
-	}
-
-	static void Run(IEnumerator routine)
-	{
-		bool done = false;
-		GameKernel.StartMonoCoroutine(Then(routine, () => done = true));
-		Assert.True(PlayerLoop.RunUntil(() => done, 600));
-	}
-
-	static string ShippedData([CallerFilePath] string here = "")
-	{
-		return Path.Combine(Path.GetDirectoryName(here), "..", "002_cs", "Data", "StreamingAssets");
-	}
-
-	// Starts the kernel as the game does, on a copy of the shipped data folder.
-	static void StartKernel()
-	{
-		if (GameKernel.Instance != null) return;
-		Application.DataRoot = Path.Combine(Path.GetTempPath(), "h6cfg_" + Guid.NewGuid().ToString("N"));
-		string src = ShippedData();
-		foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
-		{
-			string dst = Predefine.INNER_RES_URL + Path.GetRelativePath(src, f);
-			Directory.CreateDirectory(Path.GetDirectoryName(dst));
-			if (!File.Exists(dst)) File.Copy(f, dst);
-		}
-		GameKernel.Create();
-		// GetFile waits for the local version files to be read.
-		Run(GameKernel.Get<ResManager>().GetFile("none", new ResManager.DataPackage()));
-	}
+	static void Run(IEnumerator routine) { KernelOnly.Run(routine); }
 
 	// Start-up reads all 58 shipped tables; the rows the main map looks up are there.
 	[Fact]
 	public void ShippedTablesLoadAtStart()
 	{
-		StartKernel();
 		Run(ResBinData.Instance.LoadAllFiles());
 		Assert.False(PlayerLoop.QuitRequested);
 		ResBinData data = ResBinData.Instance;
@@ -68,7 +34,6 @@ public class ConfigTableTests
 	[Fact]
 	public void HotUpdatedTableIsReadAndLookedUpByKey()
 	{
-		StartKernel();
 		dataconfig.AreaAiConfigArray table = new dataconfig.AreaAiConfigArray();
 		table.items.Add(new dataconfig.AreaAiConfig { areaId = 3, areaLv = 2, aiId = 1, levelId = 3021 });
 		table.items.Add(new dataconfig.AreaAiConfig { areaId = 3, areaLv = 2, aiId = 2, levelId = 3022 });

@@ -1,62 +1,19 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.IO;
-using System.Runtime.CompilerServices;
 using Framework;
 using UnityEngine;
 using Xunit;
 
-[CollectionDefinition("Features", DisableParallelization = true)]
-public class FeaturesCollection { }
-
-// Shares the kernel and the player loop with the other tests: runs alone, after them.
-[Collection("Features")]
+[Collection("Kernel")]
 public class FeatureTests
 {
-	static IEnumerator Then(IEnumerator routine, Action done)
-	{
-		yield return GameKernel.StartMonoCoroutine(routine);
-		done();
-	}
-
-	static void Run(IEnumerator routine)
-	{
-		bool done = false;
-		GameKernel.StartMonoCoroutine(Then(routine, () => done = true));
-		Assert.True(PlayerLoop.RunUntil(() => done, 600));
-	}
-
-	static string ShippedData([CallerFilePath] string here = "")
-	{
-		return Path.Combine(Path.GetDirectoryName(here), "..", "002_cs", "Data", "StreamingAssets");
-	}
-
-	// Starts the kernel as the game does, on a copy of the shipped data folder, with its tables.
-	static void StartKernel()
-	{
-		if (GameKernel.Instance == null)
-		{
-			Application.DataRoot = Path.Combine(Path.GetTempPath(), "h7feat_" + Guid.NewGuid().ToString("N"));
-			string src = ShippedData();
-			foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
-			{
-				string dst = Predefine.INNER_RES_URL + Path.GetRelativePath(src, f);
-				Directory.CreateDirectory(Path.GetDirectoryName(dst));
-				if (!File.Exists(dst)) File.Copy(f, dst);
-			}
-			GameKernel.Create();
-			Run(GameKernel.Get<ResManager>().GetFile("none", new ResManager.DataPackage()));
-		}
-		Run(ResBinData.Instance.LoadAllFiles());
-	}
+	static void LoadTables() { KernelOnly.Run(ResBinData.Instance.LoadAllFiles()); }
 
 	// A downloaded replay (zlib-compressed PVEBattleRaplayData) opens its level's battle scene in
 	// replay mode, with its key frames and soldiers.
 	[Fact]
 	public void DownloadedReplayOpensItsBattleInReplayMode()
 	{
-		StartKernel();
+		LoadTables();
 		cs.PVEBattleRaplayData replay = new cs.PVEBattleRaplayData();
 		replay.LevelId = 1;
 		replay.BattleConfig = new cs.CSPullBattlePreviewInfoRes();
@@ -84,7 +41,7 @@ public class FeatureTests
 	[Fact]
 	public void AreaUnlockNeedsItsCost()
 	{
-		StartKernel();
+		LoadTables();
 		TerritoryUIRootMgr territories = GameKernel.Get<TerritoryUIRootMgr>();
 		List<string> conditions = new List<string> { "1_2_500" };
 		string tips, resource;

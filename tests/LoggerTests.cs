@@ -8,6 +8,8 @@ public class LoggerTests
 	[Fact]
 	public void SwitchedOffCategoryIsDroppedOthersReachDebugLogAndListenersHearBoth()
 	{
+		// The library's own behaviour, whatever a game run before switched off.
+		UnityEngine.Logger.EnableOutput(true);
 		List<string> logged = new List<string>();
 		List<string> heard = new List<string>();
 		Application.LogCallback onLog = (condition, stackTrace, type) => { lock (logged) logged.Add(condition); };

@@ -44,7 +44,7 @@ public class AccelerateFormule
 
                 // ##9999.99转9999
                 int amountLength = Mathf.Abs(toRealCount).ToString().Length - 2;
-                powerTen = Mathf.Pow(10, amountLength);
+                powerTen = System.Math.Pow(10, amountLength);
                 diamond = (int)(((int)(toRealCount / powerTen + 0.000001)) * powerTen);
 
                 return (diamond);

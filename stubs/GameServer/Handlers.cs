@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
-using System.Text;
 using cs;
 using Network;
 
@@ -130,6 +129,7 @@ namespace GameServer
 			RegisterBattle();
 			RegisterSocial();
 			RegisterArmy();
+			RegisterEconomy();
 		}
 
 		static BuildingInfo Building(Player p, int id)

@@ -36,7 +36,8 @@ namespace Player
 				E("/SuccesManager", typeof(SuccesManager))),
 			S("Video", E("VideoManager", typeof(VideoManager))),
 			S("Login", E("LoginSceneController", typeof(LoginSceneController)), E("CreateNewProfilButton", typeof(CreateNewProfilButton))),
-			S("CreationMap", E("LevelCreation", typeof(LevelCreation), typeof(CreationCameraUpdater)), E("MusicsManager", typeof(MusicsManager))),
+			S("CreationMap", E("LevelCreation", typeof(LevelCreation), typeof(CreationCameraUpdater)), E("MusicsManager", typeof(MusicsManager)),
+				E("PlayerProgression", typeof(PlayerProgression))),
 			S("MacroCommon", E("ButtonHistory", typeof(UIButton))),
 			S("TechTree"),
 			S("ShopScene"),
@@ -56,8 +57,9 @@ namespace Player
 		static KeyValuePair<string, Entry[]> S(string scene, params Entry[] entries) { return new KeyValuePair<string, Entry[]>(scene, entries); }
 
 		/// <summary>
-		/// Usage: Player [frames | &lt;seconds&gt;s] [Object.Method ...]; each Object.Method is a click,
-		/// sent to that object once it is active (e.g. DebugPanel.OnStartButtonClick). GAME_SERVER=host:port
+		/// Usage: Player [frames | &lt;seconds&gt;s] [Object.Method | Object.field=text ...]; each Object.Method
+		/// is a click, sent to that object once it is active (e.g. DebugPanel.OnStartButtonClick), each
+		/// Object.field=text types into a label or input or chooses in a list, in the order given. GAME_SERVER=host:port
 		/// names the directory server (default 127.0.0.1:11584).
 		/// </summary>
 		public static int Main(string[] args)
@@ -71,7 +73,7 @@ namespace Player
 					: int.TryParse(a, out frames);
 				if (!ok)
 				{
-					Console.Error.WriteLine("usage: Player [frames | <seconds>s] [Object.Method ...]");
+					Console.Error.WriteLine("usage: Player [frames | <seconds>s] [Object.Method | Object.field=text ...]");
 					return 2;
 				}
 			}
@@ -86,7 +88,7 @@ namespace Player
 			for (int i = 0; (frames < 0 || i < frames) && DateTime.UtcNow < end && !PlayerLoop.QuitRequested; i++)
 			{
 				PlayerLoop.Step();
-				clicks.RemoveAll(Click);
+				while (clicks.Count > 0 && Click(clicks[0])) clicks.RemoveAt(0);
 			}
 			if (!PlayerLoop.QuitRequested) PlayerLoop.Quit();
 			return 0;
@@ -106,10 +108,27 @@ namespace Player
 
 		static bool Click(string click)
 		{
+			int eq = click.IndexOf('=');
+			if (eq > 0) return TypeInto(click.Substring(0, eq), click.Substring(eq + 1));
 			int i = click.LastIndexOf('.');
 			GameObject go = i > 0 ? GameObject.Find(click.Substring(0, i)) : null;
 			if (go == null) return false;
 			go.SendMessage(click.Substring(i + 1));
+			return true;
+		}
+
+		/// <summary>Typing or choosing: "Object.field=text" sets the label, input or popup list that field holds.</summary>
+		static bool TypeInto(string target, string text)
+		{
+			int i = target.LastIndexOf('.');
+			GameObject go = i > 0 ? GameObject.Find(target.Substring(0, i)) : null;
+			if (go == null) return false;
+			object widget = go.GetComponents<MonoBehaviour>().Select(c => c.GetType().GetField(target.Substring(i + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				.Where(f => f != null).Select(f => f.GetValue(go.GetComponent(f.DeclaringType))).FirstOrDefault();
+			if (widget is UIInput) ((UIInput)widget).text = text;
+			else if (widget is UILabel) ((UILabel)widget).text = text;
+			else if (widget is UIPopupList) ((UIPopupList)widget).value = text;
+			else return false;
 			return true;
 		}
 

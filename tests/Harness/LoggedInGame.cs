@@ -9,7 +9,7 @@ using Xunit;
 
 /// <summary>
 /// One game for the "Game" collection: a server stand-in on a free loopback port, the game booted through
-/// Player.Program.Start() as StartTests does, a new account logged in, its profile finalized and the main
+/// Player.Program.Start() (the start job StartTests checks), a new account logged in, its profile finalized and the main
 /// map's first requests answered. Frames stay paced (real time, so replies arrive in few frames); tests
 /// drive PlayerLoop themselves.
 /// </summary>
@@ -17,6 +17,8 @@ public class LoggedInGame : IDisposable
 {
 	public GameServer.Server Server { get; private set; }
 	public int PlayerId { get; private set; }
+	/// <summary>Whether the account had a profile when it logged in (a new one has none until the name screen).</summary>
+	public bool HadProfileAtLogin { get; private set; }
 
 	static string ShippedData([CallerFilePath] string here = "")
 	{
@@ -45,6 +47,7 @@ public class LoggedInGame : IDisposable
 			int id = 0;
 			Check(PlayerLoop.RunUntil(() => (id = DataCenter.Instance.player.playerID) != 0 && MapController.Instance.playerID == id, 900), "login");
 			PlayerId = id;
+			HadProfileAtLogin = DataCenter.Instance.player.IsPlayerInfoExist();
 			new GameObject("newLabelPseudo").AddComponent<UILabel>().text = "Tester";
 			new GameObject("CreateNewProfil").AddComponent<CreateNewProfilButton>().FinalizeAccount("Tester", 1);
 			Check(PlayerLoop.RunUntil(() => Server.Answered(10515) > 0 && Server.Answered(10401) > 0, 1800), "main map");
@@ -65,6 +68,11 @@ public class LoggedInGame : IDisposable
 	{
 		Server.Stop();
 		PlayerLoop.Reset();
+		PlayerLoop.Paced = false;
+		SplashScene.DirServerAddress = null;
+		GlobalsVariables.Debug.IsSkipTuto = false;
+		// GameFlow turned the log off.
+		UnityEngine.Logger.EnableOutput(true);
 	}
 }
 

@@ -75,6 +75,7 @@ public class GameFlow : IInitializeable {
     private void onMSG_LOGIN_COMPLETE() {
         TechTreeSystem techSystem = GameKernel.Get<TechTreeSystem>();
         techSystem.InitTechStructure();
+        techSystem.CallTechTreeInfo();
 
         ActivitySystem activitySystem = GameKernel.Get<ActivitySystem>(); 
         activitySystem.InitActivitySys();

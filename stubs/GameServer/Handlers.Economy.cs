@@ -1,0 +1,190 @@
+// Stand-in for the game's servers: timed building upgrades, speed-ups, production and collection, and the tech tree.
+using System;
+using System.Collections.Generic;
+using cs;
+using dataconfig;
+using Network;
+
+namespace GameServer
+{
+	public partial class Server
+	{
+		/// <summary>Moves the economy's clock on (upgrades, research and production), as time passing would.</summary>
+		public TimeSpan EconomyClockShift;
+		DateTime EconomyNow { get { return DateTime.UtcNow + EconomyClockShift; } }
+
+		/// <summary>By player id, then building id: when its upgrade ends, and since when it produces.</summary>
+		readonly Dictionary<int, Dictionary<int, DateTime>> m_upgradeEnds = new Dictionary<int, Dictionary<int, DateTime>>();
+		readonly Dictionary<int, Dictionary<int, DateTime>> m_producingSince = new Dictionary<int, Dictionary<int, DateTime>>();
+		/// <summary>By player id, then tech id: its level, and when its research ends.</summary>
+		readonly Dictionary<int, Dictionary<int, int>> m_techLevels = new Dictionary<int, Dictionary<int, int>>();
+		readonly Dictionary<int, Dictionary<int, DateTime>> m_techEnds = new Dictionary<int, Dictionary<int, DateTime>>();
+
+		static Dictionary<int, T> Of<T>(Dictionary<int, Dictionary<int, T>> all, Player p)
+		{
+			Dictionary<int, T> d;
+			if (!all.TryGetValue(p.Id, out d)) all[p.Id] = d = new Dictionary<int, T>();
+			return d;
+		}
+
+		void RegisterEconomy()
+		{
+			// The building list and status replies (Handlers.cs) show the buildings as of now.
+			Func<Peer, byte[], object> list = m_handlers[10401], status = m_handlers[10405];
+			m_handlers[10401] = (s, body) => { Settle(s.Player); return list(s, body); };
+			m_handlers[10405] = (s, body) => { Settle(s.Player); return status(s, body); };
+
+			// An upgrade takes the level's upNeedTime and costs its resources (CostFlag 1) or diamonds.
+			On<CSBuildingUpgradeReq>(10407, (s, req) =>
+			{
+				Player p = s.Player;
+				Settle(p);
+				BuildingInfo b = Building(p, req.BuildingId);
+				BuildConfig c = Config(b.BuildingId, Math.Max(b.Level, 1));
+				bool paid = req.CostFlag != 1 || (p.Base.PlayerMoney >= c.upNeedMoney && p.Base.PlayerStone >= c.upNeedStone && p.Base.PlayerSteel >= c.upNeedSteel);
+				if (b.Status != (int)BuildingStatus.Upgrade && paid && Config(b.BuildingId, b.Level + 1) != null)
+				{
+					if (req.CostFlag == 1)
+					{
+						p.Base.PlayerMoney -= c.upNeedMoney;
+						p.Base.PlayerStone -= c.upNeedStone;
+						p.Base.PlayerSteel -= c.upNeedSteel;
+					}
+					Of(m_upgradeEnds, p)[b.BuildingId] = EconomyNow.AddSeconds(c.upNeedTime);
+					Settle(p);
+				}
+				CSBuildingUpgradeRes res = new CSBuildingUpgradeRes();
+				res.Buildings.Add(b);
+				return res;
+			});
+			// Boost 1 finishes the upgrade at once.
+			On<CSBuildingBoostReq>(10409, (s, req) =>
+			{
+				Player p = s.Player;
+				if (req.BoostType == 1 && Of(m_upgradeEnds, p).ContainsKey(req.BuildingId)) Of(m_upgradeEnds, p)[req.BuildingId] = EconomyNow;
+				Settle(p);
+				CSBuildingBoostRes res = new CSBuildingBoostRes();
+				res.Buildings.Add(Building(p, req.BuildingId));
+				return res;
+			});
+			// Collecting moves the store into the player's resources and starts production again.
+			On<CSCollectReq>(10403, (s, req) =>
+			{
+				Player p = s.Player;
+				Settle(p);
+				BuildingInfo b = Building(p, req.BuildingId);
+				p.Base.PlayerMoney += (int)b.MoneyStore;
+				p.Base.PlayerStone += (int)b.StoneStore;
+				p.Base.PlayerSteel += (int)b.SteelStore;
+				Of(m_producingSince, p)[b.BuildingId] = EconomyNow;
+				Settle(p);
+				CSCollectRes res = new CSCollectRes();
+				res.Buildings.Add(b);
+				return res;
+			});
+
+			// Tech: research takes the next level's study_time; 10503 and 10507 settle or finish it.
+			On<CSGetTechTreeInfoReq>(10501, (s, req) =>
+			{
+				CSGetTechTreeInfoRes res = new CSGetTechTreeInfoRes();
+				foreach (int id in new List<int>(Of(m_techLevels, s.Player).Keys)) res.PlayerTechInfo.Add(Tech(s.Player, id));
+				return res;
+			});
+			On<CSUpgradeTechReq>(10505, (s, req) =>
+			{
+				Player p = s.Player;
+				int id = int.Parse(req.TechKey);
+				TechInfo t = Tech(p, id);
+				BaseTechTree next = TechRow(id, t.TechLevel + 1);
+				if (t.RemainTime <= 0 && next != null && p.Base.PlayerMoney >= next.use_coin)
+				{
+					p.Base.PlayerMoney -= next.use_coin;
+					Of(m_techEnds, p)[id] = EconomyNow.AddSeconds(next.study_time);
+					t = Tech(p, id);
+				}
+				return new CSUpgradeTechRes { PlayerTechInfo = t };
+			});
+			On<CSRefreshTechInfoReq>(10503, (s, req) => new CSRefreshTechInfoRes { PlayerTechInfo = Tech(s.Player, int.Parse(req.TechKey)) });
+			On<CSRapidupGradeTechReq>(10507, (s, req) =>
+			{
+				int id = int.Parse(req.TechKey);
+				if (Of(m_techEnds, s.Player).ContainsKey(id)) Of(m_techEnds, s.Player)[id] = EconomyNow;
+				return new CSRapidupGradeTechRes { PlayerTechInfo = Tech(s.Player, id) };
+			});
+		}
+
+		static BuildConfig Config(int buildingId, int level)
+		{
+			dataconfig.Building row = Table<BuildingArray>("Building").items.Find(r => r.id == buildingId);
+			return row == null ? null : Table<BuildConfigArray>("BuildConfig").items.Find(r => r.type == row.type && r.level == level);
+		}
+
+		static BaseTechTree TechRow(int techId, int level)
+		{
+			return Table<BaseTechTreeArray>("BaseTechTree").items.Find(r => r.tech_id == techId && r.level == level);
+		}
+
+		/// <summary>
+		/// Brings the player's buildings to now: a new base gets every building of the table at level 1,
+		/// ended upgrades add their level, and producing buildings fill their store up to its cap.
+		/// </summary>
+		void Settle(Player p)
+		{
+			DateTime now = EconomyNow;
+			Dictionary<int, DateTime> ends = Of(m_upgradeEnds, p), since = Of(m_producingSince, p);
+			if (p.Buildings.Count == 0)
+			{
+				foreach (dataconfig.Building row in Table<BuildingArray>("Building").items)
+				{
+					Building(p, row.id).Level = 1;
+					since[row.id] = now;
+				}
+			}
+			foreach (BuildingInfo b in p.Buildings.Values)
+			{
+				DateTime end;
+				bool upgrading = ends.TryGetValue(b.BuildingId, out end);
+				if (upgrading && end <= now)
+				{
+					b.Level += 1;
+					ends.Remove(b.BuildingId);
+					upgrading = false;
+				}
+				b.Status = (int)(upgrading ? BuildingStatus.Upgrade : BuildingStatus.Idle);
+				b.UpgradeRemainTime = upgrading ? (int)Math.Ceiling((end - now).TotalSeconds) : 0;
+				BuildConfig c = Config(b.BuildingId, b.Level);
+				if (c == null || c.proPerNeedTime <= 0) continue;
+				DateTime from;
+				if (!since.TryGetValue(b.BuildingId, out from)) since[b.BuildingId] = from = now;
+				int cycles = (int)((now - from).TotalSeconds / c.proPerNeedTime);
+				b.MoneyStore = Math.Min(c.maxMoneyUnit, cycles * c.numPerUnit);
+				b.StoneStore = Math.Min(c.maxStoneUnit, cycles * c.numPerUnit);
+				b.SteelStore = Math.Min(c.maxSteelUnit, cycles * c.numPerUnit);
+				int room = (int)Math.Max(c.maxMoneyUnit - b.MoneyStore, Math.Max(c.maxStoneUnit - b.StoneStore, c.maxSteelUnit - b.SteelStore));
+				b.ProductRemainTime = (room + c.numPerUnit - 1) / c.numPerUnit * c.proPerNeedTime;
+			}
+		}
+
+		/// <summary>The player's tech as of now: an ended research adds its level.</summary>
+		TechInfo Tech(Player p, int id)
+		{
+			Dictionary<int, int> levels = Of(m_techLevels, p);
+			Dictionary<int, DateTime> ends = Of(m_techEnds, p);
+			int level;
+			levels.TryGetValue(id, out level);
+			DateTime end;
+			int remain = 0;
+			if (ends.TryGetValue(id, out end))
+			{
+				if (end <= EconomyNow)
+				{
+					level += 1;
+					ends.Remove(id);
+				}
+				else remain = (int)Math.Ceiling((end - EconomyNow).TotalSeconds);
+			}
+			levels[id] = level;
+			return new TechInfo { TechKey = id, TechLevel = level, RemainTime = remain };
+		}
+	}
+}
