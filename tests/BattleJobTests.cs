@@ -79,9 +79,9 @@ public class BattleJobTests
 
 			TerritoriesMgr territories = GameKernel.Get<TerritoriesMgr>();
 			territories.curDefenceList = null;
-			DataCenter.Instance.SetBaseInfo(new BaseInfoType { UnlockedTerritoryMaxID = 1 });
+			DataCenter.Instance.SetBaseInfo(new BaseInfoType { PlayerID = m_game.PlayerId, UnlockedTerritoryMaxID = 1 });
 			int n = m_game.Server.Answered(10517);
-			DataCenter.Instance.SetBaseInfo(new BaseInfoType { UnlockedTerritoryMaxID = 2 });
+			DataCenter.Instance.SetBaseInfo(new BaseInfoType { PlayerID = m_game.PlayerId, UnlockedTerritoryMaxID = 2 });
 			Assert.True(PlayerLoop.RunUntil(() => territories.curDefenceList != null, 300));
 			Assert.Equal(n + 1, m_game.Server.Answered(10517));
 			DefensePoint p = territories.curDefenceList.Single(l => l.TerritoryId == 2).DefensePoint.Single();

@@ -19,9 +19,9 @@ public class StartTests
 	[Fact]
 	public void StartLogsANewPlayerInAndOpensTheMainMap()
 	{
-		// MSG_LOGIN_COMPLETE made GameFlow hand the player's id to the map controller.
+		// MSG_LOGIN_COMPLETE made GameFlow hand the player's id (the fixture read it from DataCenter at
+		// login) to the map controller.
 		Assert.NotEqual(0, m_game.PlayerId);
-		Assert.Equal(m_game.PlayerId, DataCenter.Instance.player.playerID);
 		Assert.Equal(m_game.PlayerId, MapController.Instance.playerID);
 		Assert.Equal(1, m_game.Server.Answered(10201));
 		Assert.False(m_game.HadProfileAtLogin);

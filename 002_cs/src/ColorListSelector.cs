@@ -1,14 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// List of colour choices that sets either the player's own colour or the enemy colour.
+/// List of colour choices. Its buttons say whether they target the player's own colour or the enemy
+/// colour; the choices (ColorSelector) always set the player's own colour.
 /// </summary>
 public class ColorListSelector : MonoBehaviour
 {
-    private bool m_enemyTarget = false;
-
     public void ChangeColorTarget(bool setEnemy)
     {
-        m_enemyTarget = setEnemy;
     }
 }

@@ -183,7 +183,7 @@ public class PVPScoringLevel : MonoBehaviour
         GameObject.Destroy(openShopCurrencyPackGhostGO);
 
 
-        // Normal and offline-guide matches use return mode 0; every other PVP mode uses 1.
+        // Offline and offline-guide matches use return mode 0; every other PVP mode uses 1.
         if (BattleDataCenter.Instance.PVPMode == BattleDataCenter.EnumPVPMode.OffLine || BattleDataCenter.Instance.PVPMode == BattleDataCenter.EnumPVPMode.GuideOffLine)
         {
             LevelCreation.SetReturnMode_FromPVP(0);

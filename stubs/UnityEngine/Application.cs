@@ -24,7 +24,6 @@ namespace UnityEngine
 		// Scene names in build order, for loads by index.
 		public static List<string> LevelNames = new List<string>();
 		internal static string s_LoadedLevelName = "";
-		internal static int s_LoadedLevel;
 		static LogCallback s_Registered;
 
 		public static event LogCallback logMessageReceived;
@@ -50,10 +49,7 @@ namespace UnityEngine
 		public static int targetFrameRate = -1;
 		public static ThreadPriority backgroundLoadingPriority = ThreadPriority.Normal;
 		public static string version = "1.0";
-		public static string unityVersion = "4.7.2f1";
-		public static int levelCount { get { return LevelNames.Count; } }
 		public static string loadedLevelName { get { return s_LoadedLevelName; } }
-		public static int loadedLevel { get { return s_LoadedLevel; } }
 
 		static int IndexOf(string name) { return LevelNames.IndexOf(name); }
 		static string NameOf(int index) { return index >= 0 && index < LevelNames.Count ? LevelNames[index] : index.ToString(); }
@@ -81,7 +77,6 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool isDebugBuild = true;
 		static readonly object s_Lock = new object();
 
 		static void Write(LogType type, object message, string stack)
@@ -96,7 +91,6 @@ namespace UnityEngine
 		}
 		public static void Log(object message) { Write(LogType.Log, message, null); }
 		public static void Log(object message, Object context) { Write(LogType.Log, message, null); }
-		public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args), null); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message, null); }
 		public static void LogWarning(object message, Object context) { Write(LogType.Warning, message, null); }
 		public static void LogError(object message) { Write(LogType.Error, message, null); }

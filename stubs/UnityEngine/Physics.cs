@@ -19,7 +19,6 @@ namespace UnityEngine
 	{
 		bool m_Enabled = true;
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-		public bool isTrigger;
 		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
@@ -36,14 +35,9 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public float mass = 1f;
 		public float drag;
-		public bool useGravity = true;
-		public bool isKinematic;
 		public Vector3 centerOfMass;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void AddForce(Vector3 force) { }
-		public void AddForce(float x, float y, float z) { }
 		public void Sleep() { }
 	}
 
@@ -51,7 +45,6 @@ namespace UnityEngine
 	{
 		bool m_Enabled = true;
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-		public bool isTrigger;
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
 
@@ -74,17 +67,6 @@ namespace UnityEngine
 				s_Names.Add(layerName);
 				return s_Names.Count - 1;
 			}
-		}
-		public static string LayerToName(int layer) { lock (s_Names) return layer >= 0 && layer < s_Names.Count ? s_Names[layer] : ""; }
-		public static int GetMask(params string[] layerNames)
-		{
-			int m = 0;
-			foreach (string n in layerNames)
-			{
-				int l = NameToLayer(n);
-				if (l >= 0) m |= 1 << l;
-			}
-			return m;
 		}
 	}
 

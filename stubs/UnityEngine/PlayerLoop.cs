@@ -117,7 +117,6 @@ namespace UnityEngine
 		}
 
 		public static void Pause(bool paused) { SendToAll("OnApplicationPause", paused); }
-		public static void Focus(bool focused) { SendToAll("OnApplicationFocus", focused); }
 		static bool s_QuitSent;
 		// Ends the run: OnApplicationQuit once to every behaviour.
 		public static void Quit()
@@ -352,7 +351,6 @@ namespace UnityEngine
 						if (!go.m_Destroyed && go.transform.parent == null && !go.m_DontDestroy) go.DestroyNow();
 					}
 					Application.s_LoadedLevelName = name;
-					Application.s_LoadedLevel = index;
 					s_LevelLoadTime = s_Time;
 				}
 				if (Application.SceneLoader != null) Application.SceneLoader(name, additive);
@@ -507,15 +505,10 @@ namespace UnityEngine
 	{
 		public static float time { get { return PlayerLoop.s_InFixed ? PlayerLoop.s_FixedTime : PlayerLoop.s_Time; } }
 		public static float deltaTime { get { return PlayerLoop.s_InFixed ? PlayerLoop.s_FixedDelta : PlayerLoop.s_Delta; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float unscaledDeltaTime { get { return PlayerLoop.s_UnscaledDelta; } }
-		public static float unscaledTime { get { return PlayerLoop.s_Unscaled; } }
-		public static float fixedTime { get { return PlayerLoop.s_FixedTime; } }
 		public static float fixedDeltaTime { get { return PlayerLoop.s_FixedDelta; } set { PlayerLoop.s_FixedDelta = value; } }
-		public static float maximumDeltaTime = 0.3333333f;
 		public static float timeScale { get { return PlayerLoop.s_TimeScale; } set { PlayerLoop.s_TimeScale = value; } }
 		public static int frameCount { get { return PlayerLoop.s_Frame; } }
-		public static int captureFramerate;
 		public static float timeSinceLevelLoad { get { return PlayerLoop.s_Time - PlayerLoop.s_LevelLoadTime; } }
 		// Real time, never behind the frames the loop has run.
 		public static float realtimeSinceStartup { get { return Math.Max((float)PlayerLoop.s_Clock.Elapsed.TotalSeconds, PlayerLoop.s_Unscaled); } }

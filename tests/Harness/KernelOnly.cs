@@ -1,36 +1,21 @@
 using System;
 using System.Collections;
-using System.IO;
-using System.Runtime.CompilerServices;
 using Framework;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The kernel alone, started as the game does on a copy of the shipped data folder (no server, no login),
-/// for the "Kernel" collection. Dispose takes it all down again, so the next class starts clean.
+/// The kernel alone, started as the game does on the shipped data (TestProcessData), with no server and no
+/// login, for the "Kernel" collection. Dispose takes it all down again, so the next class starts clean.
 /// </summary>
 public class KernelOnly : IDisposable
 {
-	readonly string m_dataRoot = Application.DataRoot;
-
-	static string ShippedData([CallerFilePath] string here = "")
-	{
-		return Path.Combine(Path.GetDirectoryName(here), "..", "..", "002_cs", "Data", "StreamingAssets");
-	}
-
 	public KernelOnly()
 	{
 		if (GameKernel.Instance != null) GameKernel.Destroy();
 		PlayerLoop.Reset();
-		Application.DataRoot = Path.Combine(Path.GetTempPath(), "kernel_" + Guid.NewGuid().ToString("N"));
-		string src = ShippedData();
-		foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
-		{
-			string dst = Predefine.INNER_RES_URL + Path.GetRelativePath(src, f);
-			Directory.CreateDirectory(Path.GetDirectoryName(dst));
-			if (!File.Exists(dst)) File.Copy(f, dst);
-		}
+		// A fresh install: no prefs of an earlier game.
+		PlayerPrefs.DeleteAll();
 		GameKernel.Create();
 		// GetFile waits for the local version files to be read.
 		Run(GameKernel.Get<ResManager>().GetFile("none", new ResManager.DataPackage()));
@@ -54,9 +39,8 @@ public class KernelOnly : IDisposable
 	{
 		GameKernel.Destroy();
 		PlayerLoop.Reset();
-		// The prefs (a hot update raises the resource version) go with the data folder they were kept in.
+		// A hot update raised the resource version: the next start finds none and drops the downloaded files.
 		PlayerPrefs.DeleteAll();
-		Application.DataRoot = m_dataRoot;
 		// GameFlow turns the log off.
 		UnityEngine.Logger.EnableOutput(true);
 	}

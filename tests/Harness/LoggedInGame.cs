@@ -29,7 +29,6 @@ public class LoggedInGame : IDisposable
 	{
 		if (Framework.GameKernel.Instance != null) Framework.GameKernel.Destroy();
 		PlayerLoop.Reset();
-		Application.DataRoot = Path.Combine(Path.GetTempPath(), "game_" + Guid.NewGuid().ToString("N"));
 		Player.Program.Install(ShippedData());
 		Server = new GameServer.Server(0);
 		Server.Start();

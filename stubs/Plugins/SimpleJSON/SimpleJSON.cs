@@ -37,11 +37,8 @@ namespace SimpleJSON
 			}
 		}
 		public double AsDouble { get { double d; return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : 0.0; } }
-		public float AsFloat { get { return (float)AsDouble; } }
-		public long AsLong { get { long l; return long.TryParse(Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out l) ? l : (long)AsDouble; } }
 		public bool AsBool { get { bool b; return bool.TryParse(Value, out b) ? b : AsDouble != 0.0; } }
 		public JSONArray AsArray { get { return this as JSONArray; } }
-		public JSONClass AsObject { get { return this as JSONClass; } }
 
 		protected virtual bool IsNull { get { return false; } }
 		public static implicit operator string(JSONNode d) { return d == null ? null : d.Value; }

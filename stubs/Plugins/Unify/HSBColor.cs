@@ -1,4 +1,4 @@
-// Stand-in for HSBColor: a hue/saturation/brightness colour (all 0..1) and its conversion to and from RGB.
+// Stand-in for HSBColor: a hue/saturation/brightness colour (all 0..1) and its conversion to RGB.
 using UnityEngine;
 
 [System.Serializable]
@@ -8,25 +8,6 @@ public struct HSBColor
 	public float s;
 	public float b;
 	public float a;
-
-	public HSBColor(float h, float s, float b, float a) { this.h = h; this.s = s; this.b = b; this.a = a; }
-	public HSBColor(float h, float s, float b) : this(h, s, b, 1f) { }
-
-	public HSBColor(Color col)
-	{
-		float max = Mathf.Max(col.r, Mathf.Max(col.g, col.b)), min = Mathf.Min(col.r, Mathf.Min(col.g, col.b)), d = max - min;
-		float hue = 0f;
-		if (d > 0f)
-		{
-			if (max == col.r) hue = (col.g - col.b) / d;
-			else if (max == col.g) hue = (col.b - col.r) / d + 2f;
-			else hue = (col.r - col.g) / d + 4f;
-			hue = Mathf.Repeat(hue / 6f, 1f);
-		}
-		h = hue; s = max > 0f ? d / max : 0f; b = max; a = col.a;
-	}
-
-	public static HSBColor FromColor(Color color) { return new HSBColor(color); }
 
 	public Color ToColor()
 	{

@@ -5,8 +5,6 @@ public static class DebugConsole
 {
 	static readonly Dictionary<string, WatchVarBase> s_WatchVars = new Dictionary<string, WatchVarBase>();
 
-	public static IEnumerable<WatchVarBase> WatchVars { get { return s_WatchVars.Values; } }
-
 	public static void RegisterWatchVar(WatchVarBase watchVar) { s_WatchVars[watchVar.Name] = watchVar; }
 
 	public static void UnRegisterWatchVar(string name) { s_WatchVars.Remove(name); }
