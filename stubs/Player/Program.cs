@@ -36,8 +36,9 @@ namespace Player
 				E("/SuccesManager", typeof(SuccesManager))),
 			S("Video", E("VideoManager", typeof(VideoManager))),
 			S("Login", E("LoginSceneController", typeof(LoginSceneController)), E("CreateNewProfilButton", typeof(CreateNewProfilButton))),
-			S("CreationMap", E("LevelCreation", typeof(LevelCreation), typeof(CreationCameraUpdater)), E("MusicsManager", typeof(MusicsManager)),
-				E("PlayerProgression", typeof(PlayerProgression))),
+			S("CreationMap", E("Code", typeof(LevelCreation), typeof(CreationCameraUpdater)), E("MusicsManager", typeof(MusicsManager)),
+				E("PlayerProgression", typeof(PlayerProgression)), E("LabelPseudo", typeof(UILabel)),
+				E("MinCameraEnd"), E("MaxCameraEnd")),
 			S("MacroCommon", E("ButtonHistory", typeof(UIButton))),
 			S("TechTree"),
 			S("ShopScene"),
@@ -57,8 +58,19 @@ namespace Player
 		static KeyValuePair<string, Entry[]> S(string scene, params Entry[] entries) { return new KeyValuePair<string, Entry[]>(scene, entries); }
 
 		/// <summary>
+		/// The prefabs a scene's script holds in a field of that name, with their objects' scripts (the name
+		/// screen that IntroAnimScene instantiates for a new player).
+		/// </summary>
+		public static readonly List<KeyValuePair<string, Entry[]>> Prefabs = new List<KeyValuePair<string, Entry[]>>
+		{
+			S("LoginPrefab", E("newLabelPseudo", typeof(UILabel)), E("LoginSceneController", typeof(LoginSceneController)),
+				E("LabelError", typeof(UILabel)),
+				E("CreateNewProfilButton", typeof(UIButton), typeof(CreateNewProfilButton)), E("ColorSelector", typeof(ColorSelector))),
+		};
+
+		/// <summary>
 		/// Usage: Player [frames | &lt;seconds&gt;s] [Object.Method | Object.field=text ...]; each Object.Method
-		/// is a click, sent to that object once it is active (e.g. DebugPanel.OnStartButtonClick), each
+		/// is a click, sent to that object in the frame after it is first active (e.g. DebugPanel.OnStartButtonClick), each
 		/// Object.field=text types into a label or input or chooses in a list, in the order given. GAME_SERVER=host:port
 		/// names the directory server (default 127.0.0.1:11584).
 		/// </summary>
@@ -85,10 +97,17 @@ namespace Player
 			PlayerLoop.Paced = true;
 			Start();
 			DateTime end = seconds >= 0 ? DateTime.UtcNow.AddSeconds(seconds) : DateTime.MaxValue;
+			int shown = 0;
 			for (int i = 0; (frames < 0 || i < frames) && DateTime.UtcNow < end && !PlayerLoop.QuitRequested; i++)
 			{
 				PlayerLoop.Step();
-				while (clicks.Count > 0 && Click(clicks[0])) clicks.RemoveAt(0);
+				// One click a frame, once its object has been on screen a frame (its scripts have started).
+				shown = clicks.Count > 0 && Target(clicks[0]) != null ? shown + 1 : 0;
+				if (shown > 1 && Click(clicks[0]))
+				{
+					clicks.RemoveAt(0);
+					shown = 0;
+				}
 			}
 			if (!PlayerLoop.QuitRequested) PlayerLoop.Quit();
 			return 0;
@@ -106,14 +125,21 @@ namespace Player
 			}
 		}
 
+		static GameObject Target(string click)
+		{
+			int eq = click.IndexOf('=');
+			string target = eq > 0 ? click.Substring(0, eq) : click;
+			int i = target.LastIndexOf('.');
+			return i > 0 ? GameObject.Find(target.Substring(0, i)) : null;
+		}
+
 		static bool Click(string click)
 		{
 			int eq = click.IndexOf('=');
 			if (eq > 0) return TypeInto(click.Substring(0, eq), click.Substring(eq + 1));
-			int i = click.LastIndexOf('.');
-			GameObject go = i > 0 ? GameObject.Find(click.Substring(0, i)) : null;
+			GameObject go = Target(click);
 			if (go == null) return false;
-			go.SendMessage(click.Substring(i + 1));
+			go.SendMessage(click.Substring(click.LastIndexOf('.') + 1));
 			return true;
 		}
 
@@ -187,7 +213,7 @@ namespace Player
 			}
 			for (int i = 0; i < objects.Count; i++)
 			{
-				foreach (Component c in objects[i].GetComponents<Component>()) SetReferences(c, objects);
+				foreach (Component c in objects[i].GetComponents<Component>()) SetReferences(c, objects, entries.Length);
 			}
 			foreach (GameObject go in objects) go.SetActive(true);
 			if (root != null) root.SetActive(true);
@@ -195,15 +221,15 @@ namespace Player
 
 		/// <summary>
 		/// A scene stores each script's serialized fields: references to the scene's objects (here the
-		/// scene's object of that type or name, else a blank object in its place, whose own fields are
+		/// scene's object of that name or type, else a blank object in its place, whose own fields are
 		/// set in turn), and empty strings and collections.
 		/// </summary>
-		static void SetReferences(Component c, List<GameObject> scene)
+		static void SetReferences(Component c, List<GameObject> scene, int entries)
 		{
-			if (c is MonoBehaviour) SetFields(c, c.gameObject, scene, 0);
+			if (c is MonoBehaviour) SetFields(c, c.gameObject, scene, entries, 0);
 		}
 
-		static void SetFields(object o, GameObject owner, List<GameObject> scene, int depth)
+		static void SetFields(object o, GameObject owner, List<GameObject> scene, int entries, int depth)
 		{
 			for (Type t = o.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
 			{
@@ -211,13 +237,13 @@ namespace Player
 				{
 					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
 					if (f.GetValue(o) != null) continue;
-					object v = Serialized(f, owner, scene, depth);
+					object v = Serialized(f, owner, scene, entries, depth);
 					if (v != null) f.SetValue(o, v);
 				}
 			}
 		}
 
-		static object Serialized(FieldInfo f, GameObject owner, List<GameObject> scene, int depth)
+		static object Serialized(FieldInfo f, GameObject owner, List<GameObject> scene, int entries, int depth)
 		{
 			Type t = f.FieldType;
 			if (t == typeof(string)) return "";
@@ -227,23 +253,22 @@ namespace Player
 				&& t.GetConstructor(Type.EmptyTypes) != null && depth < 5)
 			{
 				object o = Activator.CreateInstance(t);
-				SetFields(o, owner, scene, depth + 1);
+				SetFields(o, owner, scene, entries, depth + 1);
 				return o;
 			}
+			string name = f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name;
 			if (t == typeof(GameObject))
 			{
-				string name = f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name;
 				GameObject found = scene.FirstOrDefault(g => string.Equals(g.name, name, StringComparison.OrdinalIgnoreCase));
-				return found ?? Child(owner, f.Name);
+				return found ?? Prefab(f.Name) ?? Child(owner, f.Name);
 			}
 			if (t.IsAbstract || !typeof(UnityEngine.Object).IsAssignableFrom(t)) return null;
 			if (typeof(Component).IsAssignableFrom(t))
 			{
-				foreach (GameObject g in scene)
-				{
-					Component found = g.GetComponent(t);
-					if (found != null) return found;
-				}
+				// The object of that name, else the first of the table's objects with that script, else a blank of its own.
+				GameObject found = scene.FirstOrDefault(g => string.Equals(g.name, name, StringComparison.OrdinalIgnoreCase) && g.GetComponent(t) != null)
+					?? scene.Take(entries).FirstOrDefault(g => g.GetComponent(t) != null);
+				if (found != null) return found.GetComponent(t);
 				GameObject blank = Child(owner, f.Name);
 				scene.Add(blank);
 				return blank.AddComponent(t);
@@ -254,6 +279,31 @@ namespace Player
 			object asset = c.Invoke(c.GetParameters().Select(p => p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null).ToArray());
 			((UnityEngine.Object)asset).name = f.Name;
 			return asset;
+		}
+
+		/// <summary>
+		/// A prefab from the table: its objects under a root kept in an inactive holder, so they never run
+		/// themselves; Instantiate copies the root with its objects and their references.
+		/// </summary>
+		static GameObject Prefab(string name)
+		{
+			Entry[] entries = Prefabs.Where(p => p.Key == name).Select(p => p.Value).FirstOrDefault();
+			if (entries == null) return null;
+			GameObject holder = new GameObject(name + " (prefab)");
+			holder.SetActive(false);
+			GameObject root = Child(holder, name);
+			List<GameObject> objects = new List<GameObject>();
+			foreach (Entry e in entries)
+			{
+				GameObject go = Child(root, e.Name);
+				foreach (Type t in e.Scripts) go.AddComponent(t);
+				objects.Add(go);
+			}
+			for (int i = 0; i < objects.Count; i++)
+			{
+				foreach (Component c in objects[i].GetComponents<Component>()) SetReferences(c, objects, entries.Length);
+			}
+			return root;
 		}
 
 		static GameObject Child(GameObject owner, string name)

@@ -47,8 +47,13 @@ public class LoggedInGame : IDisposable
 			Check(PlayerLoop.RunUntil(() => (id = DataCenter.Instance.player.playerID) != 0 && MapController.Instance.playerID == id, 900), "login");
 			PlayerId = id;
 			HadProfileAtLogin = DataCenter.Instance.player.IsPlayerInfoExist();
-			new GameObject("newLabelPseudo").AddComponent<UILabel>().text = "Tester";
-			new GameObject("CreateNewProfil").AddComponent<CreateNewProfilButton>().FinalizeAccount("Tester", 1);
+			// The name screen IntroAnimScene shows a new player: type the name, pick a colour, create.
+			Check(PlayerLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<LoginSceneController>() != null, 60), "name screen");
+			PlayerLoop.RunFrames(2);
+			UnityEngine.Object.FindObjectOfType<LoginSceneController>().LoginInput.text = "Tester";
+			PlayerLoop.RunFrames(1);
+			UnityEngine.Object.FindObjectOfType<ColorSelector>().SendMessage("OnClick");
+			UnityEngine.Object.FindObjectOfType<CreateNewProfilButton>().OnClickButton();
 			Check(PlayerLoop.RunUntil(() => Server.Answered(10515) > 0 && Server.Answered(10401) > 0, 1800), "main map");
 		}
 		catch
