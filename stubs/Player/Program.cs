@@ -147,7 +147,7 @@ namespace Player
 		static bool TypeInto(string target, string text)
 		{
 			int i = target.LastIndexOf('.');
-			GameObject go = i > 0 ? GameObject.Find(target.Substring(0, i)) : null;
+			GameObject go = Target(target);
 			if (go == null) return false;
 			object widget = go.GetComponents<MonoBehaviour>().Select(c => c.GetType().GetField(target.Substring(i + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				.Where(f => f != null).Select(f => f.GetValue(go.GetComponent(f.DeclaringType))).FirstOrDefault();
@@ -202,12 +202,22 @@ namespace Player
 				root.SetActive(false);
 				root.AddComponent<SceneRoot>();
 			}
+			Create(entries, root);
+			if (root != null) root.SetActive(true);
+		}
+
+		/// <summary>
+		/// The entries' objects under parent (or at the top), with their serialized references set, then
+		/// activated in table order (they wake once parent is active).
+		/// </summary>
+		static void Create(Entry[] entries, GameObject parent)
+		{
 			List<GameObject> objects = new List<GameObject>();
 			foreach (Entry e in entries)
 			{
 				GameObject go = new GameObject(e.Name.TrimStart('/'));
 				go.SetActive(false);
-				if (root != null && !e.Name.StartsWith("/")) go.transform.parent = root.transform;
+				if (parent != null && !e.Name.StartsWith("/")) go.transform.parent = parent.transform;
 				foreach (Type t in e.Scripts) go.AddComponent(t);
 				objects.Add(go);
 			}
@@ -216,7 +226,6 @@ namespace Player
 				foreach (Component c in objects[i].GetComponents<Component>()) SetReferences(c, objects, entries.Length);
 			}
 			foreach (GameObject go in objects) go.SetActive(true);
-			if (root != null) root.SetActive(true);
 		}
 
 		/// <summary>
@@ -292,17 +301,7 @@ namespace Player
 			GameObject holder = new GameObject(name + " (prefab)");
 			holder.SetActive(false);
 			GameObject root = Child(holder, name);
-			List<GameObject> objects = new List<GameObject>();
-			foreach (Entry e in entries)
-			{
-				GameObject go = Child(root, e.Name);
-				foreach (Type t in e.Scripts) go.AddComponent(t);
-				objects.Add(go);
-			}
-			for (int i = 0; i < objects.Count; i++)
-			{
-				foreach (Component c in objects[i].GetComponents<Component>()) SetReferences(c, objects, entries.Length);
-			}
+			Create(entries, root);
 			return root;
 		}
 
