@@ -104,8 +104,10 @@ namespace GameServer
 			}
 			object reply;
 			Func<Peer, byte[], object> handler;
+			cs.CSPKGBody_S2C_Common common = null;
 			lock (Lock)
 			{
+				byte[] before = s.Player != null ? Serialize(s.Player.Base) : null;
 				try { reply = m_handlers.TryGetValue(cmd, out handler) ? handler(s, body) : NewReply(cmd + 1); }
 				catch (Exception e)
 				{
@@ -113,8 +115,11 @@ namespace GameServer
 					Log("request " + cmd + " failed: " + e.Message);
 					reply = NewReply(cmd + 1);
 				}
+				// The player's base info (currencies, level...) rides along with the reply that changed it.
+				if (before != null && s.Player != null && !System.Linq.Enumerable.SequenceEqual(before, Serialize(s.Player.Base)))
+					common = new cs.CSPKGBody_S2C_Common { baseInfo = s.Player.Base };
 			}
-			s.Send(cmd + 1, seq, reply as byte[] ?? Serialize(reply));
+			s.Send(cmd + 1, seq, reply as byte[] ?? Serialize(reply), common);
 			if (Verbose) Log((cs.EnmCmdID)cmd + " answered" + (s.Player != null ? " for player " + s.Player.Id : ""));
 			lock (m_answered)
 			{
@@ -218,10 +223,11 @@ namespace GameServer
 		public byte[] PendingKey;
 
 		/// <summary>Sends a reply (seq = request's) or a push (seq 0) of the message bytes.</summary>
-		public void Send(uint cmd, uint seq, byte[] msg)
+		public void Send(uint cmd, uint seq, byte[] msg, cs.CSPKGBody_S2C_Common common = null)
 		{
 			cs.CSPKGBody_S2C body = new cs.CSPKGBody_S2C();
 			body.Body = msg ?? new byte[0];
+			body.CommonData = common;
 			lock (m_codec)
 			{
 				Write(m_codec.PackData(new CmdPack(cmd, seq, PackCodec.Serialize(body)), string.Empty).ToBytes());

@@ -9,7 +9,7 @@ using UnityEngine;
 
 namespace Player
 {
-	public static class Program
+	public static partial class Program
 	{
 		/// <summary>One object of a scene and the scripts it carries.</summary>
 		public class Entry
@@ -57,9 +57,21 @@ namespace Player
 
 		static KeyValuePair<string, Entry[]> S(string scene, params Entry[] entries) { return new KeyValuePair<string, Entry[]>(scene, entries); }
 
+		/// <summary>The tables above with each part's (Tables.*.cs): a scene's entries are those of every part that lists it.</summary>
+		static List<KeyValuePair<string, Entry[]>> s_AllScenes, s_AllPrefabs;
+		static List<KeyValuePair<string, Entry[]>> AllScenes
+		{
+			get { return s_AllScenes ?? (s_AllScenes = Scenes.Concat(ViewScenes).Concat(MainMapScenes).Concat(BattleScenes).Concat(PvpScenes).Concat(SocialScenes).ToList()); }
+		}
+		static List<KeyValuePair<string, Entry[]>> AllPrefabs
+		{
+			get { return s_AllPrefabs ?? (s_AllPrefabs = Prefabs.Concat(ViewPrefabs).Concat(MainMapPrefabs).Concat(BattlePrefabs).Concat(PvpPrefabs).Concat(SocialPrefabs).ToList()); }
+		}
+
 		/// <summary>
-		/// The prefabs a scene's script holds in a field of that name, with their objects' scripts (the name
-		/// screen that IntroAnimScene instantiates for a new player).
+		/// The prefabs a scene's script holds in a field of that name, or that the code loads by path
+		/// (Resources.Load), with their objects' scripts. An entry named as the prefab itself (the path's last
+		/// part) is its root; the others sit under it, "a/b" as child b of a.
 		/// </summary>
 		public static readonly List<KeyValuePair<string, Entry[]>> Prefabs = new List<KeyValuePair<string, Entry[]>>
 		{
@@ -167,18 +179,16 @@ namespace Player
 		/// <summary>What the player does at launch: learn the scene list, then open the first scene.</summary>
 		public static void Start()
 		{
-			Application.LevelNames = Scenes.Select(s => s.Key).ToList();
+			Application.LevelNames = AllScenes.Select(s => s.Key).Distinct().ToList();
 			Application.SceneLoader = OpenScene;
+			Resources.PrefabLoader = Prefab;
 			Application.LoadLevel(Scenes[0].Key);
 		}
 
 		static Entry[] Find(string scene)
 		{
-			foreach (var s in Scenes)
-			{
-				if (s.Key == scene || (s.Key.EndsWith("_") && scene.StartsWith(s.Key))) return s.Value;
-			}
-			return null;
+			List<Entry[]> found = AllScenes.Where(s => s.Key == scene || (s.Key.EndsWith("_") && scene.StartsWith(s.Key))).Select(s => s.Value).ToList();
+			return found.Count == 0 ? null : found.SelectMany(e => e).ToArray();
 		}
 
 		/// <summary>
@@ -215,9 +225,7 @@ namespace Player
 			List<GameObject> objects = new List<GameObject>();
 			foreach (Entry e in entries)
 			{
-				GameObject go = new GameObject(e.Name.TrimStart('/'));
-				go.SetActive(false);
-				if (parent != null && !e.Name.StartsWith("/")) go.transform.parent = parent.transform;
+				GameObject go = parent != null && e.Name == parent.name ? parent : Place(e.Name, parent);
 				foreach (Type t in e.Scripts) go.AddComponent(t);
 				objects.Add(go);
 			}
@@ -226,6 +234,28 @@ namespace Player
 				foreach (Component c in objects[i].GetComponents<Component>()) SetReferences(c, objects, entries.Length);
 			}
 			foreach (GameObject go in objects) go.SetActive(true);
+		}
+
+		/// <summary>The (inactive) object at path "a/b/c" under parent, or at the top for "/a"; missing parents are made.</summary>
+		static GameObject Place(string path, GameObject parent)
+		{
+			Transform at = path.StartsWith("/") ? null : parent == null ? null : parent.transform;
+			string[] parts = path.TrimStart('/').Split('/');
+			for (int i = 0; i < parts.Length - 1; i++)
+			{
+				Transform next = at != null ? at.Find(parts[i]) : null;
+				if (next == null)
+				{
+					GameObject mid = new GameObject(parts[i]);
+					if (at != null) mid.transform.parent = at;
+					next = mid.transform;
+				}
+				at = next;
+			}
+			GameObject go = new GameObject(parts[parts.Length - 1]);
+			go.SetActive(false);
+			if (at != null) go.transform.parent = at;
+			return go;
 		}
 
 		/// <summary>
@@ -296,11 +326,11 @@ namespace Player
 		/// </summary>
 		static GameObject Prefab(string name)
 		{
-			Entry[] entries = Prefabs.Where(p => p.Key == name).Select(p => p.Value).FirstOrDefault();
+			Entry[] entries = AllPrefabs.Where(p => p.Key == name).Select(p => p.Value).FirstOrDefault();
 			if (entries == null) return null;
 			GameObject holder = new GameObject(name + " (prefab)");
 			holder.SetActive(false);
-			GameObject root = Child(holder, name);
+			GameObject root = Child(holder, name.Substring(name.LastIndexOf('/') + 1));
 			Create(entries, root);
 			return root;
 		}

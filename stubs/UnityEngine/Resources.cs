@@ -46,9 +46,12 @@ namespace UnityEngine
 	}
 
 	// Assets under DataRoot (default Application.dataPath/Resources, or $UNITY_RESOURCES_ROOT): a file path.ext is a
-	// TextAsset; anything else is a blank asset of the asked type (a prefab is an empty GameObject named as the asset).
+	// TextAsset; a prefab the host knows (PrefabLoader) is the host's; anything else is a blank asset of the asked type
+	// (a prefab is an empty GameObject named as the asset).
 	public static class Resources
 	{
+		/// <summary>The host's prefabs, as Application.SceneLoader is its scenes: the prefab at this path, or null.</summary>
+		public static Func<string, GameObject> PrefabLoader;
 		static string s_Root = Environment.GetEnvironmentVariable("UNITY_RESOURCES_ROOT");
 		public static string DataRoot { get { return s_Root ?? Path.Combine(Application.dataPath, "Resources"); } set { s_Root = value; } }
 		static readonly string[] s_TextExtensions = { ".txt", ".bytes", ".xml", ".json", ".csv", ".html", ".htm", ".yaml", ".fnt", ".tsv", "" };
@@ -89,6 +92,9 @@ namespace UnityEngine
 		{
 			string file = FindFile(path);
 			if (file != null && type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(AssetName(path), File.ReadAllBytes(file));
+			GameObject prefab = PrefabLoader != null && (type.IsAssignableFrom(typeof(GameObject)) || typeof(Component).IsAssignableFrom(type)) ? PrefabLoader(path) : null;
+			if (prefab != null && type.IsAssignableFrom(typeof(GameObject))) return prefab;
+			if (prefab != null && prefab.GetComponent(type) != null) return prefab.GetComponent(type);
 			if (type.IsAssignableFrom(typeof(GameObject))) return GameObject.CreateAsset(AssetName(path));
 			if (typeof(Component).IsAssignableFrom(type))
 			{
