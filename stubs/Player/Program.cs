@@ -113,6 +113,7 @@ namespace Player
 			for (int i = 0; (frames < 0 || i < frames) && DateTime.UtcNow < end && !PlayerLoop.QuitRequested; i++)
 			{
 				PlayerLoop.Step();
+				Show();
 				// One click a frame, once its object has been on screen a frame (its scripts have started).
 				shown = clicks.Count > 0 && Target(clicks[0]) != null ? shown + 1 : 0;
 				if (shown > 1 && Click(clicks[0]))
@@ -123,6 +124,22 @@ namespace Player
 			}
 			if (!PlayerLoop.QuitRequested) PlayerLoop.Quit();
 			return 0;
+		}
+
+		static readonly Dictionary<UILabel, string> s_Shown = new Dictionary<UILabel, string>(ReferenceEqualityComparer.Instance);
+
+		/// <summary>What the screen shows, as text: each active label's text when it first shows or changes.</summary>
+		static void Show()
+		{
+			foreach (UILabel l in UnityEngine.Object.FindObjectsOfType<UILabel>())
+			{
+				string was;
+				if (string.IsNullOrEmpty(l.text) || (s_Shown.TryGetValue(l, out was) && was == l.text)) continue;
+				s_Shown[l] = l.text;
+				string path = l.name;
+				for (Transform t = l.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
+				Console.WriteLine("[Player] shows " + path + ": " + l.text);
+			}
 		}
 
 		/// <summary>The files shipped with the game (StreamingAssets), in the data folder as a build has them.</summary>
@@ -296,17 +313,19 @@ namespace Player
 				return o;
 			}
 			string name = f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name;
+			// The object of that name, else one whose name ends with it if it has two words or more (m_anchorCenter: "ComAnchorCenter").
+			bool words = name.Skip(1).Any(char.IsUpper);
+			Func<Func<GameObject, bool>, GameObject> named = ok => scene.FirstOrDefault(g => string.Equals(g.name, name, StringComparison.OrdinalIgnoreCase) && ok(g))
+				?? (words ? scene.FirstOrDefault(g => g.name.EndsWith(name, StringComparison.OrdinalIgnoreCase) && char.IsUpper(g.name[g.name.Length - name.Length]) && ok(g)) : null);
 			if (t == typeof(GameObject))
 			{
-				GameObject found = scene.FirstOrDefault(g => string.Equals(g.name, name, StringComparison.OrdinalIgnoreCase));
-				return found ?? Prefab(f.Name) ?? Child(owner, f.Name);
+				return named(g => true) ?? Prefab(f.Name) ?? Child(owner, f.Name);
 			}
 			if (t.IsAbstract || !typeof(UnityEngine.Object).IsAssignableFrom(t)) return null;
 			if (typeof(Component).IsAssignableFrom(t))
 			{
 				// The object of that name, else the first of the table's objects with that script, else a blank of its own.
-				GameObject found = scene.FirstOrDefault(g => string.Equals(g.name, name, StringComparison.OrdinalIgnoreCase) && g.GetComponent(t) != null)
-					?? scene.Take(entries).FirstOrDefault(g => g.GetComponent(t) != null);
+				GameObject found = named(g => g.GetComponent(t) != null) ?? scene.Take(entries).FirstOrDefault(g => g.GetComponent(t) != null);
 				if (found != null) return found.GetComponent(t);
 				GameObject blank = Child(owner, f.Name);
 				scene.Add(blank);
