@@ -130,7 +130,19 @@ namespace GameServer
 			RegisterSocial();
 			RegisterArmy();
 			RegisterEconomy();
+			// Each part's later handlers (Handlers.<part>.cs), which may wrap those above.
+			RegisterView();
+			RegisterMainMap();
+			RegisterBattles();
+			RegisterReports();
+			RegisterShops();
 		}
+
+		partial void RegisterView();
+		partial void RegisterMainMap();
+		partial void RegisterBattles();
+		partial void RegisterReports();
+		partial void RegisterShops();
 
 		static BuildingInfo Building(Player p, int id)
 		{
