@@ -1,5 +1,9 @@
-// Stand-in for the Unity player: the scene objects and prefabs of the main map: territories, buildings, tech tree, troops, skills, defence layout.
+// Stand-in for the Unity player: the scene objects and prefabs of the main map: territories, buildings, tech tree, troops, skills, defence layout, and the mall.
+using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 namespace Player
@@ -12,6 +16,12 @@ namespace Player
 			{
 				return new List<KeyValuePair<string, Entry[]>>
 				{
+					S("CreationMap", E("Code/MallSystemDialogField", typeof(MallSystemDialogField)), E("CameraObject", typeof(Camera)), E("ELOLabel", typeof(UILabel)), E("LabelTitle", typeof(UILabel)),
+						E("League", typeof(UISprite)), E("League/LeagueLogo", typeof(UISprite)), E("League/logo", typeof(UISprite)),
+						E("Star_0", typeof(UISprite)), E("Star_1", typeof(UISprite)), E("Star_2", typeof(UISprite)),
+						E("Menu", typeof(Inactive), typeof(LevelCreation_Menu)), E("Menu/ChooseItemGrid", typeof(UIGrid)),
+						E("Root_Gameplay", typeof(UIRoot)), E("Root_Front", typeof(UIRoot))),
+					S("MacroCommon", E("MacroLevelCommon", typeof(DefenceItemSlots), typeof(MacroLevelCommon)), E("LevelCreationDefense", typeof(LevelCreationDefense))),
 				};
 			}
 		}
@@ -22,8 +32,104 @@ namespace Player
 			{
 				return new List<KeyValuePair<string, Entry[]>>
 				{
+					// The mall: its first menu (six category buttons a row), the goods of a category (SecondShowMenu) and a defence or troop line (ThridShowMenu).
+					S("Prefab/Dialog/MallSystemDialog", E("MallSystemDialog", typeof(ShowingMallSystem)), E("UI Root (2D)/Camera/TopLabel", typeof(UILabel)),
+						E("UI Root (2D)/Camera/GoldSurrency", typeof(UILabel)), E("UI Root (2D)/Camera/DiamondSurrency", typeof(UILabel)),
+						E("UI Root (2D)/Camera/StoneSurrency", typeof(UILabel)), E("UI Root (2D)/Camera/SkeelSurrency", typeof(UILabel)),
+						E("UI Root (2D)/Camera/AnchorLeft"), E("UI Root (2D)/Camera/AnchorRight"),
+						E("UI Root (2D)/Camera/FirstShowMenu"), E("UI Root (2D)/Camera/FirstShowMenu/ParentOneMenuGrid", typeof(UIGrid)),
+						E("UI Root (2D)/Camera/SecondShowMenu", typeof(UIPanel)), E("UI Root (2D)/Camera/SecondShowMenu/ParentSecondMenuOneGrid", typeof(UIGrid)),
+						E("UI Root (2D)/Camera/ThridShowMenu", typeof(UIPanel)), E("UI Root (2D)/Camera/ThridShowMenu/ParentSecondMenuTwoGrid", typeof(UIGrid)),
+						E("UI Root (2D)/Camera/EffectMallItem", typeof(UIUnlockEffect)), E("UI Root (2D)/Camera/EffectMallItem/lbTitle", typeof(UILabel)), E("UI Root (2D)/Camera/EffectMallItem/lbName", typeof(UILabel)),
+						E("UI Root (2D)/Camera/EffectMallItem/thumbSprite", typeof(UISprite))),
+					S("PerfabTopNemu", new[] { E("PerfabTopNemu", typeof(OwnChildren), typeof(MallOneMenuAge)) }.Concat(Enumerable.Range(0, 6)
+						.SelectMany(i => new[] { E("MallOneOj_" + i, typeof(OwnChildren), typeof(MallBaseType), typeof(BoxCollider)),
+						E("MallOneOj_" + i + "/MallTypePic", typeof(UISprite)), E("MallOneOj_" + i + "/MallTypeItemName", typeof(UILabel)) })).ToArray()),
+					S("SecondTypeOnePrefab", MallItem("SecondTypeOnePrefab")),
+					S("SecondTypeSecondPrefab", MallItem("SecondTypeSecondPrefab")),
 				};
 			}
+		}
+
+		/// <summary>A mall cell: its labels and sprites are its own (blanks), the promotion's display takes clicks.</summary>
+		static Entry[] MallItem(string name)
+		{
+			return new[] { E(name, typeof(MallItem), typeof(BoxCollider)), E("PromoteDisplayGameObject", typeof(BoxCollider)) };
+		}
+	}
+
+	/// <summary>
+	/// Stands in for what a scene or prefab stores that the tables can't say, for the other scripts of its object (wake it
+	/// first): a field gets its object's own child of that name (where the tables would give each copy of a repeated
+	/// part the first one's), and a list or array of objects gets the children named after the field and an index
+	/// (MallOneMenuAge.MallOneOj: MallOneOj_0, MallOneOj_1...).
+	/// </summary>
+	public class OwnChildren : MonoBehaviour
+	{
+		void Awake()
+		{
+			foreach (MonoBehaviour mb in GetComponents<MonoBehaviour>())
+			{
+				foreach (FieldInfo f in mb.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+				{
+					Type t = f.FieldType;
+					Type e = t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
+					if (e == null)
+					{
+						Transform own = transform.Find(f.Name);
+						if (own != null && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)))
+							f.SetValue(mb, t == typeof(GameObject) ? own.gameObject : (object)own.GetComponent(t));
+						continue;
+					}
+					if (!typeof(UnityEngine.Object).IsAssignableFrom(e)) continue;
+					ArrayList items = new ArrayList();
+					for (Transform c; (c = transform.Find(f.Name + "_" + items.Count)) != null; )
+						items.Add(e == typeof(GameObject) ? c.gameObject : (object)c.GetComponent(e));
+					if (items.Count == 0) continue;
+					IList list = t.IsArray ? Array.CreateInstance(e, items.Count) : (IList)Activator.CreateInstance(t);
+					for (int i = 0; i < items.Count; i++)
+					{
+						if (t.IsArray) list[i] = items[i];
+						else list.Add(items[i]);
+					}
+					f.SetValue(mb, list);
+				}
+			}
+		}
+	}
+
+	/// <summary>Stands in for an object the scene stores inactive (the tables activate each object): wake it first.</summary>
+	public class Inactive : MonoBehaviour
+	{
+		void Awake()
+		{
+			gameObject.SetActive(false);
+		}
+	}
+
+	/// <summary>
+	/// Stands in for the inspector's slots of MacroLevelCommon.Items (the tables leave the list empty): one slot a row of
+	/// the DefenceItems table, which MacroLevelCommon fills from that row when it wakes.
+	/// </summary>
+	public class DefenceItemSlots : MonoBehaviour
+	{
+		void Awake()
+		{
+			GetComponent<MacroLevelCommon>().Items = ResBinData.Instance.GetDefenceItemsArray().items.Select(_ => new ItemInfos()).ToList();
+		}
+	}
+
+	/// <summary>
+	/// Stands in for LevelCreation._showingMallSystem as the scene stores it: the mall prefab (Prefab/Dialog/MallSystemDialog),
+	/// where the tables would give a blank of its own. Wakes before that blank, which it removes.
+	/// </summary>
+	public class MallSystemDialogField : MonoBehaviour
+	{
+		void Awake()
+		{
+			LevelCreation code = transform.parent.GetComponent<LevelCreation>();
+			if (code._showingMallSystem != null && code._showingMallSystem.transform.parent == transform.parent) DestroyImmediate(code._showingMallSystem.gameObject);
+			code._showingMallSystem = ((GameObject)Resources.Load("Prefab/Dialog/MallSystemDialog")).GetComponent<ShowingMallSystem>();
 		}
 	}
 }

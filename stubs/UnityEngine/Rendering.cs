@@ -85,7 +85,7 @@ namespace UnityEngine
 		readonly Dictionary<string, object> m_Props = new Dictionary<string, object>();
 		public Shader shader;
 		public int renderQueue = 2000;
-		public Material(Shader shader) { this.shader = shader; }
+		public Material(Shader shader) { this.shader = shader ?? new Shader(); }
 		public Material(Material source) { shader = source.shader; m_Props = new Dictionary<string, object>(source.m_Props); name = source.name; }
 		public Material(string contents) { shader = new Shader(); }
 		internal Material() { shader = new Shader(); }
