@@ -34,34 +34,50 @@ namespace GameServer
 			m_handlers[10401] = (s, body) => { Settle(s.Player); return list(s, body); };
 			m_handlers[10405] = (s, body) => { Settle(s.Player); return status(s, body); };
 
-			// An upgrade takes the level's upNeedTime and costs its resources (CostFlag 1) or diamonds.
+			// An upgrade takes the level's upNeedTime and costs its resources (CostFlag 1), or what the player has of them and
+			// diamonds for the rest (CostFlag 2, at resourcePriceConvert's rates for the HQ's level).
 			On<CSBuildingUpgradeReq>(10407, (s, req) =>
 			{
 				Player p = s.Player;
 				Settle(p);
 				BuildingInfo b = Building(p, req.BuildingId);
 				BuildConfig c = Config(b.BuildingId, Math.Max(b.Level, 1));
-				bool paid = req.CostFlag != 1 || (p.Base.PlayerMoney >= c.upNeedMoney && p.Base.PlayerStone >= c.upNeedStone && p.Base.PlayerSteel >= c.upNeedSteel);
-				if (b.Status != (int)BuildingStatus.Upgrade && paid && Config(b.BuildingId, b.Level + 1) != null)
+				if (c == null) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_BUILDING_NOT_FOUND);
+				if (b.Status == (int)BuildingStatus.Upgrade) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_BUILDING_UPGRADE);
+				if (Config(b.BuildingId, b.Level + 1) == null) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_BUILDING_MAX_LEVEL);
+				int lackMoney = Math.Max(0, c.upNeedMoney - p.Base.PlayerMoney), lackStone = Math.Max(0, c.upNeedStone - p.Base.PlayerStone),
+					lackSteel = Math.Max(0, c.upNeedSteel - p.Base.PlayerSteel);
+				int diamonds = 0;
+				if (lackMoney + lackStone + lackSteel > 0)
 				{
-					if (req.CostFlag == 1)
-					{
-						p.Base.PlayerMoney -= c.upNeedMoney;
-						p.Base.PlayerStone -= c.upNeedStone;
-						p.Base.PlayerSteel -= c.upNeedSteel;
-					}
-					Of(m_upgradeEnds, p)[b.BuildingId] = EconomyNow.AddSeconds(c.upNeedTime);
-					Settle(p);
+					if (req.CostFlag == 1) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_ASSETS_LESS);
+					diamonds = ResourceDiamonds(p, lackMoney, lackStone, lackSteel);
+					if (p.Base.PlayerHardCurrency < diamonds) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_ASSETS_LESS);
 				}
+				p.Base.PlayerMoney -= c.upNeedMoney - lackMoney;
+				p.Base.PlayerStone -= c.upNeedStone - lackStone;
+				p.Base.PlayerSteel -= c.upNeedSteel - lackSteel;
+				p.Base.PlayerHardCurrency -= diamonds;
+				Of(m_upgradeEnds, p)[b.BuildingId] = EconomyNow.AddSeconds(c.upNeedTime);
+				Settle(p);
 				CSBuildingUpgradeRes res = new CSBuildingUpgradeRes();
 				res.Buildings.Add(b);
 				return res;
 			});
-			// Boost 1 finishes the upgrade at once.
+			// Boost 1 finishes the upgrade at once, for the diamonds BoostInstantlyDone prices its remaining time at.
 			On<CSBuildingBoostReq>(10409, (s, req) =>
 			{
 				Player p = s.Player;
-				if (req.BoostType == 1 && Of(m_upgradeEnds, p).ContainsKey(req.BuildingId)) Of(m_upgradeEnds, p)[req.BuildingId] = EconomyNow;
+				Settle(p);
+				if (req.BoostType == 1)
+				{
+					BuildingInfo b = Building(p, req.BuildingId);
+					if (b.Status != (int)BuildingStatus.Upgrade) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_BUILDING_BOOST_CONDITION);
+					int diamonds = InstantPrice(1, b.UpgradeRemainTime);
+					if (p.Base.PlayerHardCurrency < diamonds) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_ASSETS_LESS);
+					p.Base.PlayerHardCurrency -= diamonds;
+					Of(m_upgradeEnds, p)[req.BuildingId] = EconomyNow;
+				}
 				Settle(p);
 				CSBuildingBoostRes res = new CSBuildingBoostRes();
 				res.Buildings.Add(Building(p, req.BuildingId));
@@ -117,6 +133,25 @@ namespace GameServer
 		{
 			dataconfig.Building row = Table<BuildingArray>("Building").items.Find(r => r.id == buildingId);
 			return row == null ? null : Table<BuildConfigArray>("BuildConfig").items.Find(r => r.type == row.type && r.level == level);
+		}
+
+		/// <summary>The diamonds that finish a timed job (BoostInstantlyDone type 1 building, 2 tech) with this many seconds left: (A*t+B)^C, cut to its two leading digits.</summary>
+		static int InstantPrice(int type, int seconds)
+		{
+			BoostInstantlyDone f = Table<BoostInstantlyDoneArray>("BoostInstantlyDone").items.Find(r => r.type == type);
+			if (f == null) return 0;
+			int count = (int)(float)Math.Pow(Math.Max(f.consumeVarA * seconds + f.consumeVarB, 0f), f.consumeVarC);
+			double ten = Math.Pow(10, Math.Abs(count).ToString().Length - 2);
+			return (int)((int)(count / ten + 0.000001) * ten);
+		}
+
+		/// <summary>The diamonds for missing resources at resourcePriceConvert's rates for the HQ's level (rounded up, at least 1 for any).</summary>
+		static int ResourceDiamonds(Player p, int money, int stone, int steel)
+		{
+			resourcePriceConvert r = Table<resourcePriceConvertArray>("resourcePriceConvert").items.Find(x => x.hqLevel == Building(p, 1).Level);
+			if (r == null) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_ASSETS_LESS);
+			return (int)Math.Ceiling(money * r.goldA / 100000f * r.goldB / 100000f + stone * r.alloyA / 100000f * r.alloyB / 100000f
+				+ steel * r.dyeA / 100000f * r.dyeB / 100000f);
 		}
 
 		static BaseTechTree TechRow(int techId, int level)

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using pumpkin.swf;
 using UnityEngine;
 
 namespace Player
@@ -16,11 +17,14 @@ namespace Player
 			{
 				return new List<KeyValuePair<string, Entry[]>>
 				{
-					S("CreationMap", E("Code/MallSystemDialogField", typeof(MallSystemDialogField)), E("CameraObject", typeof(Camera)), E("ELOLabel", typeof(UILabel)), E("LabelTitle", typeof(UILabel)),
+					S("CreationMap", new[] { E("Code/MallSystemDialogField", typeof(MallSystemDialogField)), E("CameraObject", typeof(Camera)), E("ELOLabel", typeof(UILabel)), E("LabelTitle", typeof(UILabel)),
 						E("League", typeof(UISprite)), E("League/LeagueLogo", typeof(UISprite)), E("League/logo", typeof(UISprite)),
 						E("Star_0", typeof(UISprite)), E("Star_1", typeof(UISprite)), E("Star_2", typeof(UISprite)),
 						E("Menu", typeof(Inactive), typeof(LevelCreation_Menu)), E("Menu/ChooseItemGrid", typeof(UIGrid)),
-						E("Root_Gameplay", typeof(UIRoot)), E("Root_Front", typeof(UIRoot))),
+						E("Root_Gameplay", typeof(UIRoot)), E("Root_Front", typeof(UIRoot)), E("UICameraObject", typeof(Camera)), E("AnchorCenter"),
+						E("BackgroundGrey", typeof(UISprite), typeof(BoxCollider)) }
+						.Concat(new[] { 1, 2, 3, 4, 5, 14 }.SelectMany(id => Part("Root_Gameplay/Anchor/Panel_building/Building_" + id, new[] { typeof(Inactive), typeof(BuildingBehavior), typeof(BoxCollider) },
+							E("effectSprite", typeof(UISprite)), E("animParent"), E("progressParent"), E("heapParent"), E("anchoParent")))).ToArray()),
 					S("MacroCommon", E("MacroLevelCommon", typeof(DefenceItemSlots), typeof(MacroLevelCommon)), E("LevelCreationDefense", typeof(LevelCreationDefense))),
 				};
 			}
@@ -45,10 +49,42 @@ namespace Player
 					S("PerfabTopNemu", new[] { E("PerfabTopNemu", typeof(OwnChildren), typeof(MallOneMenuAge)) }.Concat(Enumerable.Range(0, 6)
 						.SelectMany(i => new[] { E("MallOneOj_" + i, typeof(OwnChildren), typeof(MallBaseType), typeof(BoxCollider)),
 						E("MallOneOj_" + i + "/MallTypePic", typeof(UISprite)), E("MallOneOj_" + i + "/MallTypeItemName", typeof(UILabel)) })).ToArray()),
+					// Buildings: the menu over a building, its dialog, and what a building shows (a full store's pile, an upgrade's bar and animation, tips).
+					S("Prefab/Dialog/BuildingMenu", new[] { E("BuildingMenu", typeof(OwnChildren), typeof(BuildingMenu)), E("background", typeof(UISprite)), E("lbName", typeof(UILabel)),
+						E("spriteIcon", typeof(UISprite)), E("spriteFree", typeof(UISprite)), E("btnContainer") }.Concat(Enumerable.Range(0, 6)
+						.SelectMany(i => new[] { E("btnContainer/lstBtnItems_" + i, typeof(UISprite)), E("btnContainer/lstBtnItems_" + i + "/Label", typeof(UILabel)) })).ToArray()),
+					S("Prefab/Dialog/BuildingDialog", new[] { E("BuildingDialog", typeof(UIPanel), typeof(BuildingDialog)), E("lbTitle", typeof(UILabel)), E("lbLevel", typeof(UILabel)),
+						E("thumbSprite", typeof(UISprite)), E("objInformation"), E("objInformation/lbInformation", typeof(UILabel)),
+						E("objUpgradeFactor"), E("objUpgradeFactor/lbUpgradeFactor", typeof(UILabel)), E("lbSpecialDesc", typeof(UILabel)),
+						E("objUpgradeBtn", typeof(UIButton)), E("objUpgradeBtn/Cost", typeof(UILayoutGroup)), E("objUpgradeBtn/consumeBackSprite", typeof(UISprite)),
+						E("objUpgradeBtn/Cost/objUpgradeGold"), E("objUpgradeBtn/Cost/objUpgradeGold/lbUpgradeGoldValue", typeof(UILabel)),
+						E("objUpgradeBtn/Cost/objUpgradeStone"), E("objUpgradeBtn/Cost/objUpgradeStone/lbUpgradeStoneValue", typeof(UILabel)),
+						E("objUpgradeBtn/Cost/objUpgradeSteel"), E("objUpgradeBtn/Cost/objUpgradeSteel/lbUpgradeSteelValue", typeof(UILabel)),
+						E("objUpgradeBtn/Time/lbBtnUpgradeTime", typeof(UILabel)),
+						E("objAccProduct"), E("objAccProduct/Cost", typeof(UILayoutGroup), typeof(UISprite)), E("objAccProduct/Cost/Value/lbAccProduc", typeof(UILabel)),
+						E("objAccProduct/Time/lbAccProductMaxTime", typeof(UILabel)), E("objAccProductTime"), E("objAccProductTime/lbAccProductTime", typeof(UILabel)),
+						E("attrLayout", typeof(UILayoutGroup)) }.Concat(new[] { "attrGoldBar", "attrStoneBar", "attrSteelBar", "attrSpeedBar" }
+						.SelectMany(bar => Part("attrLayout/" + bar, new[] { typeof(AttrBaseBar) }, E("iconSprite", typeof(UISprite)), E("lbTitle", typeof(UILabel)),
+							E("lbTextValue", typeof(UILabel)), E("lbVip", typeof(UILabel)), E("progressBar", typeof(UISlider)), E("progressFore", typeof(UISprite)),
+							E("progressSprite", typeof(UISprite))))).ToArray()),
+					S("Macro3/BuildingHeap", E("BuildingHeap", typeof(BuildingHeap), typeof(BoxCollider)), E("full/fullSprite", typeof(UISprite))),
+					S("Macro3/BuildingProgressBar", E("BuildingProgressBar", typeof(BuildingProgressBar)), E("sliderBar", typeof(UISlider)), E("lbTime", typeof(UILabel)),
+						E("upgradeIcon", typeof(UISprite)), E("techIcon", typeof(UISprite))),
+					S("Macro3/BuildingTips", E("BuildingTips", typeof(BuildingTips)), E("soldierAndSkillTips"), E("buildingUpgradeTips")),
+					S("Swf/BuildingUpgrade/BuildingUpgrade", E("BuildingUpgrade", typeof(MovieClipBehaviour), typeof(BuildingUpgradeAnim))),
 					S("SecondTypeOnePrefab", MallItem("SecondTypeOnePrefab")),
 					S("SecondTypeSecondPrefab", MallItem("SecondTypeSecondPrefab")),
 				};
 			}
+		}
+
+		/// <summary>
+		/// A part the view repeats (a building, a bar): its object with OwnChildren and the scripts, and its children (paths
+		/// under it), which its fields take.
+		/// </summary>
+		static Entry[] Part(string path, Type[] scripts, params Entry[] children)
+		{
+			return new[] { E(path, new[] { typeof(OwnChildren) }.Concat(scripts).ToArray()) }.Concat(children.Select(c => E(path + "/" + c.Name, c.Scripts))).ToArray();
 		}
 
 		/// <summary>A mall cell: its labels and sprites are its own (blanks), the promotion's display takes clicks.</summary>
@@ -83,7 +119,7 @@ namespace Player
 					}
 					if (!typeof(UnityEngine.Object).IsAssignableFrom(e)) continue;
 					ArrayList items = new ArrayList();
-					for (Transform c; (c = transform.Find(f.Name + "_" + items.Count)) != null; )
+					for (Transform c; (c = Descendant(transform, f.Name + "_" + items.Count)) != null; )
 						items.Add(e == typeof(GameObject) ? c.gameObject : (object)c.GetComponent(e));
 					if (items.Count == 0) continue;
 					IList list = t.IsArray ? Array.CreateInstance(e, items.Count) : (IList)Activator.CreateInstance(t);
@@ -95,6 +131,16 @@ namespace Player
 					f.SetValue(mb, list);
 				}
 			}
+		}
+
+		static Transform Descendant(Transform t, string name)
+		{
+			foreach (Transform c in t)
+			{
+				Transform found = c.name == name ? c : Descendant(c, name);
+				if (found != null) return found;
+			}
+			return null;
 		}
 	}
 
