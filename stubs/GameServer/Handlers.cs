@@ -199,7 +199,7 @@ namespace GameServer
 			{
 				case "boot":
 					json = "{\"LogURL\":\"\",\"featureSwitch\":{\"module\":[]},\"resourceHotdate\":[],\"isPopNotice\":false," +
-						"\"resource_version\":\"" + ResourceVersion + "\",\"shopImageUrl\":\"\",\"BattleRecordURL\":\"\"}";
+						"\"resource_version\":\"" + ResourceVersion + "\",\"shopImageUrl\":\"\",\"BattleRecordURL\":\"" + ReplayUrl + "\"}";
 					break;
 				case "downloadurl":
 					json = "{\"url\":\"\"}";

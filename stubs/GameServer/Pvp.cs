@@ -21,18 +21,22 @@ namespace GameServer
 	{
 		const int FrameMs = 50;
 		readonly List<Player> m_matchQueue = new List<Player>();
+		/// <summary>Each waiting player's team size (20601's PVPNum): a room takes twice that many who asked alike.</summary>
+		readonly Dictionary<Player, int> m_matchSize = new Dictionary<Player, int>();
 		readonly List<Room> m_rooms = new List<Room>();
 		ulong m_nextRoomId = 1;
 		Timer m_relay;
 
 		void StartPvp()
 		{
+			StartReplays();
 			m_relay = new Timer(_ => Relay(), null, FrameMs, FrameMs);
 		}
 
 		void StopPvp()
 		{
 			if (m_relay != null) m_relay.Dispose();
+			StopReplays();
 		}
 
 		void RegisterPvp()
@@ -46,14 +50,17 @@ namespace GameServer
 			{
 				Player p = s.Player;
 				if (!m_matchQueue.Contains(p)) m_matchQueue.Add(p);
+				int size = req.PVPNum == 0 ? 1 : (int)req.PVPNum;
+				m_matchSize[p] = size;
 				p.PvpStatus = EnmPVPStatus.ENM_PVP_STATUS_MATCH;
-				if (m_matchQueue.Count >= 2)
+				List<Player> alike = m_matchQueue.FindAll(q => m_matchSize[q] == size);
+				if (alike.Count >= 2 * size)
 				{
 					Room r = new Room { Id = m_nextRoomId++ };
-					r.Players.AddRange(m_matchQueue.GetRange(0, 2));
-					m_matchQueue.RemoveRange(0, 2);
+					r.Players.AddRange(alike.GetRange(0, 2 * size));
 					foreach (Player q in r.Players)
 					{
+						m_matchQueue.Remove(q);
 						q.Room = r;
 						q.Ready = false;
 						q.LoadProc = 0;
@@ -85,9 +92,10 @@ namespace GameServer
 					info.PlayerColor = q.Base.PlayerColor;
 					info.PlayerLevel = q.Base.PlayerLevel;
 					info.PlayerXp = q.Base.PlayerXp;
+					info.Points = (uint)Pvp(q).Points;
 					CSFighterInfo f = new CSFighterInfo();
 					f.PVPBaseInfo = info;
-					f.TeamID = i == 0 ? EnmPVPTeam.ENM_PVP_TEAM_RED : EnmPVPTeam.ENM_PVP_TEAM_BLUE;
+					f.TeamID = i < r.Players.Count / 2 ? EnmPVPTeam.ENM_PVP_TEAM_RED : EnmPVPTeam.ENM_PVP_TEAM_BLUE;
 					f.RobotType = EnmRobotType.ENM_ROBOT_TYPE_NONE;
 					f.BattleCards.AddRange(q.BattleCards);
 					res.FighterList.Add(f);
