@@ -268,6 +268,8 @@ public class BattleJobTests
 			Run(rival, () => false, 10);
 			rival.Disconnect();
 			rival.UnInitialize();
+			// The rival's settled record (base info) lands in this process's one DataCenter: ours goes back.
+			DataCenter.Instance.player.playerID = m_game.PlayerId;
 		}
 	}
 

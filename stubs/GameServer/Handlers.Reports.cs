@@ -62,7 +62,7 @@ namespace GameServer
 		partial void RegisterReports()
 		{
 			// The landing (10621) opens a battle against the defender; its award (10607) ends it.
-			Func<Peer, byte[], object> land = Handler(10621), award = Handler(10607), dataReport = Handler(10613), pvpEnd = Handler(20611);
+			Func<Peer, byte[], object> land = Handler(10621), award = Handler(10607), pvpEnd = Handler(20611), buy = Handler(11107);
 			m_handlers[10621] = (s, body) =>
 			{
 				CSStartLandRes res = (CSStartLandRes)land(s, body);
@@ -98,7 +98,6 @@ namespace GameServer
 				}
 				return res;
 			};
-			m_handlers[10613] = (s, body) => dataReport(s, body);
 			m_handlers[20611] = (s, body) =>
 			{
 				Room room = s.Player.Room;
@@ -166,12 +165,12 @@ namespace GameServer
 			});
 
 			On<CSGetPvPPlayerBaseInfoReq>(20625, (s, req) => PvpInfo(s.Player));
-			// The PvP points shop: the row's price in diamonds (HD) or honour, then what it sells.
+			// The PvP points shop: the row's price in diamonds (HD) or honour, then what it sells; goods the shipped table lacks go to the older handler.
 			On<CSShoppvpBuyReq>(11107, (s, req) =>
 			{
 				BaseInfoType b = s.Player.Base;
 				shopPvp row = Table<shopPvpArray>("shopPvp").items.Find(r => r.goodsId == req.GoodsId);
-				if (row == null) return new CSShoppvpBuyRes { Status = 1 };
+				if (row == null) return buy(s, PackCodec.Serialize(req));
 				bool diamonds = row.currency == "HD";
 				if ((diamonds ? b.PlayerHardCurrency : b.PlayerHo) < row.price) return new CSShoppvpBuyRes { Status = 2 };
 				if (row.identify == "SKILL" && Army(s.Player).Skills.ContainsKey(row.itemId)) return new CSShoppvpBuyRes { Status = 3 };

@@ -1,5 +1,9 @@
 // Stand-in for the Unity player: the scene objects and prefabs of PvP 1v1 and 3v3, combat reports, replays and revenge.
+using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 namespace Player
@@ -12,6 +16,9 @@ namespace Player
 			{
 				return new List<KeyValuePair<string, Entry[]>>
 				{
+					S("CreationMap", E("ButtonPVP", typeof(ButtonLaunchPVPWar), typeof(TweenScale)), E("BackgroundGrey", typeof(UISprite), typeof(BoxCollider))),
+					S("Level_PVP", E("PVPComLoader", typeof(PVPComLoader))),
+					S("Level_TriVTri", E("TriVTriComLoader", typeof(TriVTriComLoader))),
 				};
 			}
 		}
@@ -22,7 +29,141 @@ namespace Player
 			{
 				return new List<KeyValuePair<string, Entry[]>>
 				{
+					// The match screen: its counters, the match and offline buttons, the card types, the rank and its effects.
+					S("Prefab/Dialog/PVPMatchPlayerRoot", E("PVPMatchPlayerRoot", typeof(PrefabValues), typeof(PVPMatchPlayerScene)),
+						E("UI Root (2D)/Camera", typeof(Camera)), E("PVPMatchPlayerPanel"),
+						E("WinPoints", typeof(UILabel)), E("WinNum", typeof(UILabel)), E("WinChance", typeof(UILabel)), E("Wincombo", typeof(UILabel)),
+						E("LeftChance", typeof(UILabel)), E("IntegralCount", typeof(UILabel)), E("OpenTimeOne", typeof(UILabel)), E("OpenTimeTwo", typeof(UILabel)),
+						E("RankLabel", typeof(UILabel)), E("rankSpr", typeof(UISprite)), E("starRanks/1"), E("starRanks/2"), E("starRanks/3"),
+						E("ButtonsContainer"), E("ButtonsContainer/MatchButton", typeof(UIButton)), E("ButtonsContainer/MatchButton/MatchLabel", typeof(UILabel)),
+						E("ButtonsContainer/ModePoplist", typeof(UIPopupList)), E("ButtonsContainer/OfflineStartBtn"), E("ButtonsContainer/PVPIntegralButton"),
+						E("ButtonsContainer/PVPMercenaryButton", typeof(BoxCollider)), E("ButtonsContainer/PvpRankButton"), E("ButtonsContainer/PVPDescriptButton"),
+						E("TimeContainer"), E("TimeContainer/WaitTime", typeof(UILabel)), E("FindOppo", typeof(UILabel)),
+						E("cardTypes/OffLine", typeof(PVPTypeCardItem)), E("cardTypes/OneVOne", typeof(PVPTypeCardItem)), E("cardTypes/OneVOne/OpenTime", typeof(UILabel)),
+						E("matchingEffect"), E("matchingEffect/pian", typeof(MeshRenderer)), E("particles", typeof(ParticleSystem), typeof(MeshRenderer)),
+						E("netsprite", typeof(UISprite)), E("netlabel", typeof(UILabel))),
+					// The points shop: a grid of one item a shopPvp row, made from the ItemPrefab template.
+					S("Prefab/Dialog/IntegralMallDialog", E("IntegralMallDialog", typeof(IntegralMallDlg)), E("BtnBack"), E("Grid", typeof(UIGrid)),
+						E("UnlockEffect"), E("UnlockName", typeof(UILabel)), E("UnlockIcon", typeof(UISprite)),
+						E("Templates/ItemPrefab", typeof(SlotName), typeof(IntegralMallItem)), E("Templates/ItemPrefab/title", typeof(UILabel)),
+						E("Templates/ItemPrefab/priceText", typeof(UILabel)), E("Templates/ItemPrefab/titleBar"), E("Templates/ItemPrefab/titleBar/titleLabel", typeof(UILabel)),
+						E("Templates/ItemPrefab/titleBar/titleIcon", typeof(UISprite)), E("Templates/ItemPrefab/shopImage", typeof(UISprite)),
+						E("Templates/ItemPrefab/skillImage", typeof(UISprite))),
+					// The combat reports: the defence and attack tabs, each a list of DebriefItem rows.
+					S("Prefab/Dialog/DebriefTweenDialog", new[] { E("DebriefTweenDialog", typeof(PrefabValues), typeof(CombatReportController)), E("chgt/PanelDiaryDefense", typeof(UIPanel)),
+						E("CloseButton"), E("Mask"), E("CombatType/Defense", typeof(UISprite), typeof(CombatReportType)), E("CombatType/Attack", typeof(UISprite), typeof(CombatReportType)),
+						E("BorderIcon", typeof(UISprite)), E("ProgrocessSprite", typeof(UISprite)), E("TabNameLabel", typeof(UILabel)),
+						E("GridContext/1"), E("GridContext/2"), E("BgCombatReport"),
+						E("ScrollView", typeof(UIPanel), typeof(UIDraggablePanel)), E("ScrollView/itemParent"), E("LoopScrollViewCollection", typeof(LoopScrollView)),
+						E("Templates/ItemPrefab", typeof(SlotName), typeof(DebriefItem), typeof(UISprite)), E("Templates/ItemPrefab/Widget", typeof(UISprite)), E("Templates/ItemPrefab/LabelPseudo", typeof(UILabel)),
+						E("Templates/ItemPrefab/ButtonShowReplay"), E("Templates/ItemPrefab/ButtonRevenge"), E("Templates/ItemPrefab/ButtonShowReplay1"),
+						E("Templates/ItemPrefab/Stars/1", typeof(UISprite)), E("Templates/ItemPrefab/Stars/2", typeof(UISprite)), E("Templates/ItemPrefab/Stars/3", typeof(UISprite)),
+						E("Templates/ItemPrefab/SpritesPlayer/1", typeof(UISprite)), E("Templates/ItemPrefab/ForwardBg", typeof(UISprite)), E("Templates/ItemPrefab/BackBg", typeof(UISprite)),
+						E("Templates/ItemPrefab/TopSources/1", typeof(DebriefItemSources)), E("Templates/ItemPrefab/TopSources/2", typeof(DebriefItemSources)),
+						E("Templates/ItemPrefab/TopSources/3", typeof(DebriefItemSources)), E("Templates/ItemPrefab/TopSources/4", typeof(DebriefItemSources)),
+						E("Templates/ItemPrefab/Circle/1", typeof(UISprite)), E("Templates/ItemPrefab/Circle/2", typeof(UISprite)), E("Templates/ItemPrefab/Circle/3", typeof(UISprite)),
+						E("Templates/ItemPrefab/Circle/4", typeof(UISprite)), E("Templates/ItemPrefab/FaultCircle/1"), E("Templates/ItemPrefab/FaultCircle/2"),
+						E("Templates/ItemPrefab/FaultCircle/3"), E("Templates/ItemPrefab/FaultCircle/4"), E("Templates/ItemPrefab/LinePath/1"), E("Templates/ItemPrefab/LinePath/2"),
+						E("Templates/ItemPrefab/LinePath/3"), E("Templates/ItemPrefab/LinePath/4"), E("Templates/ItemPrefab/Flag/1", typeof(UISprite)),
+						E("Templates/ItemPrefab/Flag/2", typeof(UISprite)), E("Templates/ItemPrefab/Flag/3", typeof(UISprite)), E("Templates/ItemPrefab/Flag/4", typeof(UISprite)),
+						E("Templates/ItemPrefab/RevengeSuccess", typeof(UISprite)) }.Concat(Sources()).ToArray()),
 				};
+			}
+		}
+
+		/// <summary>A report row's four reward layouts, each of four icons and counts.</summary>
+		static IEnumerable<Entry> Sources()
+		{
+			for (int i = 1; i <= 4; i++)
+				for (int j = 1; j <= 4; j++)
+				{
+					yield return E("Templates/ItemPrefab/TopSources/" + i + "/SourcesSprite/" + j, typeof(UISprite));
+					yield return E("Templates/ItemPrefab/TopSources/" + i + "/SourcesLabel/" + j, typeof(UILabel));
+				}
+		}
+
+		/// <summary>What a prefab holds beyond references: numbers, and the members of its lists (the children of the object named as the list).</summary>
+		static readonly Dictionary<string, object> s_PvpValues = new Dictionary<string, object>
+		{
+			{ "Defense.ButtonIndex", 1 }, { "Attack.ButtonIndex", 2 },
+		};
+
+		/// <summary>
+		/// On a prefab's root, first of its scripts: fills the empty lists and arrays of its objects' scripts with the
+		/// children of the object named as the field (objects or their scripts of the element type), its fields of an abstract
+		/// script kind with the object of that name, and the numbers above,
+		/// before the others wake. (The tables give references, strings and empty lists only.)
+		/// </summary>
+		public class PrefabValues : MonoBehaviour
+		{
+			void Awake()
+			{
+				Transform[] all = GetComponentsInChildren<Transform>(true);
+				foreach (Transform t in all)
+				{
+					foreach (MonoBehaviour c in t.GetComponents<MonoBehaviour>())
+					{
+						for (Type ty = c.GetType(); ty != null && ty != typeof(MonoBehaviour); ty = ty.BaseType)
+						{
+							foreach (FieldInfo f in ty.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+							{
+								object v;
+								if (s_PvpValues.TryGetValue(t.name + "." + f.Name, out v)) f.SetValue(c, v);
+								else Fill(c, f, c.GetComponentsInChildren<Transform>(true).Concat(all).ToArray());
+							}
+						}
+					}
+				}
+			}
+
+			static void Fill(object c, FieldInfo f, Transform[] all)
+			{
+				// A script of an abstract kind (the tables leave it empty): the object of the field's name that has one.
+				if (f.FieldType.IsAbstract && typeof(Component).IsAssignableFrom(f.FieldType) && f.GetValue(c) == null)
+				{
+					Transform named = all.FirstOrDefault(t => string.Equals(t.name, f.Name, StringComparison.OrdinalIgnoreCase) && t.GetComponent(f.FieldType) != null);
+					if (named != null) f.SetValue(c, named.GetComponent(f.FieldType));
+					return;
+				}
+				Type el = f.FieldType.IsArray ? f.FieldType.GetElementType()
+					: f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) ? f.FieldType.GetGenericArguments()[0] : null;
+				IList now = f.GetValue(c) as IList;
+				if (el == null || (now != null && now.Count > 0) || !typeof(UnityEngine.Object).IsAssignableFrom(el)) return;
+				string name = f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name;
+				Transform holder = all.FirstOrDefault(t => string.Equals(t.name, name, StringComparison.OrdinalIgnoreCase) && t.childCount > 0);
+				if (holder == null) return;
+				List<object> items = new List<object>();
+				for (int i = 0; i < holder.childCount; i++)
+				{
+					GameObject go = holder.GetChild(i).gameObject;
+					object item = el == typeof(GameObject) ? go : (object)go.GetComponent(el);
+					if (item != null) items.Add(item);
+				}
+				if (f.FieldType.IsArray)
+				{
+					Array a = Array.CreateInstance(el, items.Count);
+					for (int i = 0; i < items.Count; i++) a.SetValue(items[i], i);
+					f.SetValue(c, a);
+				}
+				else
+				{
+					IList l = (IList)Activator.CreateInstance(f.FieldType);
+					foreach (object o in items) l.Add(o);
+					f.SetValue(c, l);
+				}
+			}
+		}
+
+		/// <summary>A list row made from a template is named after its place ("Item1", "Item2"...), so a click can name it.</summary>
+		public class SlotName : MonoBehaviour
+		{
+			void Start()
+			{
+				if (transform.parent == null || transform.parent.name == "Templates") return;
+				int n = 0;
+				for (int i = 0; i < transform.parent.childCount && transform.parent.GetChild(i) != transform; i++)
+					if (transform.parent.GetChild(i).GetComponent<SlotName>() != null) n++;
+				name = "Item" + (n + 1);
 			}
 		}
 	}

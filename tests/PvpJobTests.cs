@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using cs;
+using Framework;
+using Network;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs of the PvP group: the match screen, the points shop, combat reports with their replays, revenge.</summary>
+[Collection("Game")]
+public class PvpJobTests
+{
+	readonly LoggedInGame m_game;
+
+	public PvpJobTests(LoggedInGame game)
+	{
+		m_game = game;
+		NetworkTipsUI.EnableWaitingUI(false);
+	}
+
+	static bool Run(Func<bool> done, int frames = 300)
+	{
+		return PlayerLoop.RunUntil(done, frames);
+	}
+
+	static bool Shows(string text)
+	{
+		return UnityEngine.Object.FindObjectsOfType<UILabel>().Any(l => l.text == text);
+	}
+
+	/// <summary>The match screen of the PvP button (level 3 and up; below, its lock tip), with the record and open period of 20625.</summary>
+	PVPMatchPlayerScene OpenMatchScreen()
+	{
+		ButtonLaunchPVPWar button = GameObject.Find("ButtonPVP").GetComponent<ButtonLaunchPVPWar>();
+		if (PVPMatchPlayerScene.Instance == null)
+		{
+			DataCenter.Instance.player.level = 1;
+			button.StartTransition();
+			Assert.True(Run(() => Shows("BtnPvp_lock_Tip")), "lock tip");
+			Assert.Null(ButtonLaunchPVPWar.cachedPVPMatchScene);
+		}
+		DataCenter.Instance.player.level = 3;
+		button.StartTransition();
+		PVPMatchPlayerScene scene = PVPMatchPlayerScene.Instance;
+		Assert.True(Run(() => scene.OpenTimeOne.text == "00:00-24:00"), "20625");
+		return scene;
+	}
+
+	/// <summary>PvP 1v1: the PvP button opens the match screen showing the record (20625).</summary>
+	[Fact]
+	public void ThePvpButtonOpensTheMatchScreenWithTheRecord()
+	{
+		PVPMatchPlayerScene scene = OpenMatchScreen();
+		Assert.Equal("0", scene.WinNum.text);
+		Assert.Equal("00:00", scene.WaitTime.text);
+		Assert.Equal("无段位", scene.RankLabel.text);
+	}
+
+	/// <summary>The PvP points shop: an item priced in diamonds is bought and charged; one priced above the points held shows its tip and asks nothing.</summary>
+	[Fact]
+	public void PointsShopBuysAnItemAndTooFewPointsShowItsTip()
+	{
+		PVPMatchPlayerScene scene = OpenMatchScreen();
+		if (DataCenter.Instance.GetBuilding(1) == 0) DataCenter.Instance.SetBuilding(1, 1);
+		scene.PVPIntegralButton.SendMessage("OnClick");
+		List<dataconfig.shopPvp> rows = ResBinData.Instance.GetShopPvpArray().items;
+		Func<int, GameObject> item = goods => GameObject.Find("Grid/Item" + (rows.FindIndex(r => r.goodsId == goods) + 1));
+		Assert.True(Run(() => GameObject.Find("Grid/Item" + rows.Count) != null), "shop items");
+		int diamonds = DataCenter.Instance.itemData.Diamond, honour = DataCenter.Instance.itemData.Honor;
+		item(1).GetComponent<IntegralMallItem>().ButtonClick();
+		Assert.True(Run(() => DataCenter.Instance.itemData.Honor == honour + 50), "bought");
+		Assert.Equal(diamonds - 50, DataCenter.Instance.itemData.Diamond);
+
+		int asked = m_game.Server.Answered(11107);
+		item(2).GetComponent<IntegralMallItem>().ButtonClick();
+		Assert.True(Run(() => Shows("inteMall_limit_2")), "too few points");
+		Assert.Equal(asked, m_game.Server.Answered(11107));
+	}
+
+	/// <summary>A second account on its own business channel (its replies' base info lands in this process's one DataCenter: Close puts ours back).</summary>
+	BussicnessServer Rival(out int id)
+	{
+		BussicnessServer rival = new BussicnessServer();
+		rival.Initialize();
+		rival.Enable(true);
+		rival.SetIPList(new List<KeyValuePair<string, int>> { new KeyValuePair<string, int>(GameServer.Server.Host, m_game.Server.Port) });
+		int got = 0;
+		rival.SendMsg(10101u, new CSLoginReq { PlayerAccount = "pvp_rival_" + Guid.NewGuid().ToString("N") }, (c, q, r, recv, sent) =>
+		{
+			CSLoginRes res = PackCodec.Deserialize<CSLoginRes>(recv);
+			rival.SetSecretKey(res.SecretKey);
+			got = res.PlayerId;
+		});
+		Assert.True(Run(() => { rival.Update(); return got != 0; }), "rival login");
+		id = got;
+		NetworkTipsUI.EnableWaitingUI(false);
+		return rival;
+	}
+
+	void Close(BussicnessServer rival)
+	{
+		rival.Disconnect();
+		rival.UnInitialize();
+		DataCenter.Instance.player.playerID = m_game.PlayerId;
+	}
+
+	/// <summary>A battle as the battle scene reports it: the landing on the defender (10621), then its award (10607).</summary>
+	static string Fight(BussicnessServer from, int defender, Action<BussicnessServer> pump)
+	{
+		string battle = null;
+		bool ended = false;
+		from.SendMsg(10621u, new CSStartLandReq { DefenderPlayerID = defender }, (c, q, r, recv, sent) => battle = PackCodec.Deserialize<CSStartLandRes>(recv).BattleId);
+		Assert.True(Run(() => { pump(from); return battle != null; }), "landing");
+		from.SendMsg(10607u, new CSBattleAwardReq { BattleId = battle, BRSD = new CSBattleReportSourceData { UnlockLevel = 1, HqPosition = 1, FinalPosition = 1 } },
+			(c, q, r, recv, sent) => ended = true);
+		Assert.True(Run(() => { pump(from); return ended; }), "award");
+		return battle;
+	}
+
+	/// <summary>
+	/// Combat reports and replay: a fought battle shows in the report dialog's attack tab; its uploaded recording is
+	/// offered by 19009 and downloads from the server's loopback address; a battle without one is offered at version 0.
+	/// </summary>
+	[Fact]
+	public void AFoughtBattleIsReportedAndItsReplayDownloads()
+	{
+		int rivalId;
+		BussicnessServer rival = Rival(out rivalId);
+		try
+		{
+			BussicnessServer me = GameKernel.Get<BussicnessServer>();
+			string battle = Fight(me, rivalId, c => { });
+			string unrecorded = Fight(me, rivalId, c => { });
+			byte[] recording = { 1, 2, 3 };
+			DataUploader.UploadReplayData(battle, m_game.PlayerId, ReplayManager.REPLAY_VERSION, recording);
+
+			CombatReportMgr.Instance().ClearCombatDefense();
+			LevelCreation.Instance.ShowWarDiary();
+			CombatReportType attack = null;
+			Assert.True(Run(() => (attack = UnityEngine.Object.FindObjectsOfType<CombatReportType>().FirstOrDefault(t => t.ButtonIndex == 2)) != null
+				&& attack.GetComponent<UIEventListener>() != null), "report dialog");
+			attack.gameObject.SendMessage("OnClick");
+			Assert.True(Run(() => UnityEngine.Object.FindObjectsOfType<DebriefItem>().Any(d => d.RevengeId == battle && d.PlayerID == rivalId)), "report");
+
+			CSBattleCheckDownloadRes offered = null, none = null;
+			me.SendMsg(19009u, new CSBattleCheckDownloadReq { BattleId = battle }, (c, q, r, recv, sent) => offered = PackCodec.Deserialize<CSBattleCheckDownloadRes>(recv));
+			Assert.True(Run(() => offered != null), "19009");
+			me.SendMsg(19009u, new CSBattleCheckDownloadReq { BattleId = unrecorded }, (c, q, r, recv, sent) => none = PackCodec.Deserialize<CSBattleCheckDownloadRes>(recv));
+			Assert.True(Run(() => none != null), "19009 again");
+			Assert.Equal(ReplayManager.REPLAY_VERSION, offered.BattleVersion);
+			Assert.Equal(0, none.BattleVersion);
+			Assert.False(none.BattleUrlSpecified);
+			WWW www = new WWW(offered.BattleUrl);
+			Assert.True(Run(() => www.isDone), "download");
+			Assert.Equal(recording, www.bytes);
+		}
+		finally
+		{
+			Close(rival);
+		}
+	}
+
+	/// <summary>Revenge (10617) is granted on a player whose attack stands in the defence reports, with its territory's level; not on another.</summary>
+	[Fact]
+	public void RevengeIsGrantedOnlyOnTheAttackerOfADefenceReport()
+	{
+		int rivalId, strangerId;
+		BussicnessServer rival = Rival(out rivalId), stranger = Rival(out strangerId);
+		try
+		{
+			Fight(rival, m_game.PlayerId, c => c.Update());
+			BussicnessServer me = GameKernel.Get<BussicnessServer>();
+			CSBatteRevengeRes granted = null, refused = null;
+			me.SendMsg(10617u, new CSBatteRevengeReq { PlayerID = rivalId }, (c, q, r, recv, sent) => granted = PackCodec.Deserialize<CSBatteRevengeRes>(recv));
+			Assert.True(Run(() => granted != null), "10617");
+			me.SendMsg(10617u, new CSBatteRevengeReq { PlayerID = strangerId }, (c, q, r, recv, sent) => refused = PackCodec.Deserialize<CSBatteRevengeRes>(recv));
+			Assert.True(Run(() => refused != null), "10617 again");
+			Assert.Equal(1, granted.Flag);
+			Assert.NotNull(ResBinData.Instance.GetAreaAIConfig(granted.UnlockedMaxTerritoryID, granted.AreaDifficulty, granted.AreaAI));
+			Assert.Equal(0, refused.Flag);
+		}
+		finally
+		{
+			Close(rival);
+			Close(stranger);
+		}
+	}
+}
