@@ -188,8 +188,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The named JSON calls (HttpToTcp, cmd 1): "boot" gives the version config with nothing
-		/// newer to download; the others answer an empty success object.
+		/// The named JSON calls (HttpToTcp, cmd 1): "boot" gives the version config with the files of
+		/// the published resource version and the notices (Handlers.View.cs); the others answer an empty success object.
 		/// </summary>
 		object Php(Peer s, byte[] body)
 		{
@@ -198,8 +198,8 @@ namespace GameServer
 			switch (req.Api)
 			{
 				case "boot":
-					json = "{\"LogURL\":\"\",\"featureSwitch\":{\"module\":[]},\"resourceHotdate\":[],\"isPopNotice\":false," +
-						"\"resource_version\":\"" + ResourceVersion + "\",\"shopImageUrl\":\"\",\"BattleRecordURL\":\"\"}";
+					json = "{\"LogURL\":\"\",\"featureSwitch\":{\"module\":[]},\"resourceHotdate\":" + HotUpdateFiles() + "," + NoticeFields() + "," +
+						"\"resource_version\":\"" + PublishedVersion() + "\",\"shopImageUrl\":\"\",\"BattleRecordURL\":\"\"}";
 					break;
 				case "downloadurl":
 					json = "{\"url\":\"\"}";

@@ -119,8 +119,9 @@ namespace GameServer
 				if (before != null && s.Player != null && !System.Linq.Enumerable.SequenceEqual(before, Serialize(s.Player.Base)))
 					common = new cs.CSPKGBody_S2C_Common { baseInfo = s.Player.Base };
 			}
-			s.Send(cmd + 1, seq, reply as byte[] ?? Serialize(reply), common);
-			if (Verbose) Log((cs.EnmCmdID)cmd + " answered" + (s.Player != null ? " for player " + s.Player.Id : ""));
+			Refused refused = reply as Refused;
+			s.Send(cmd + 1, seq, refused != null ? null : reply as byte[] ?? Serialize(reply), common, refused);
+			if (Verbose) Log((cs.EnmCmdID)cmd + (refused != null ? " refused (" + refused.Code + ")" : " answered") + (s.Player != null ? " for player " + s.Player.Id : ""));
 			lock (m_answered)
 			{
 				int n;
@@ -222,15 +223,16 @@ namespace GameServer
 		/// <summary>Installed once the login reply (sent under the default key) is out.</summary>
 		public byte[] PendingKey;
 
-		/// <summary>Sends a reply (seq = request's) or a push (seq 0) of the message bytes.</summary>
-		public void Send(uint cmd, uint seq, byte[] msg, cs.CSPKGBody_S2C_Common common = null)
+		/// <summary>Sends a reply (seq = request's) or a push (seq 0) of the message bytes; a refused one with its status.</summary>
+		public void Send(uint cmd, uint seq, byte[] msg, cs.CSPKGBody_S2C_Common common = null, Refused refused = null)
 		{
 			cs.CSPKGBody_S2C body = new cs.CSPKGBody_S2C();
 			body.Body = msg ?? new byte[0];
 			body.CommonData = common;
 			lock (m_codec)
 			{
-				Write(m_codec.PackData(new CmdPack(cmd, seq, PackCodec.Serialize(body)), string.Empty).ToBytes());
+				byte[] frame = m_codec.PackData(new CmdPack(cmd, seq, PackCodec.Serialize(body)), string.Empty).ToBytes();
+				Write(refused != null ? refused.Into(frame) : frame);
 				if (PendingKey != null)
 				{
 					m_codec.SetSecretKey(PendingKey);

@@ -12,6 +12,10 @@ namespace Player
 			{
 				return new List<KeyValuePair<string, Entry[]>>
 				{
+					S("IntroAnim", E("ActivateWindow", typeof(UIPanel), typeof(ActivateWindow))),
+					// The grey layer behind the main map's dialogs takes input through its collider while a dialog shows.
+					S("CreationMap", E("BackgroundGrey", typeof(UISprite), typeof(BoxCollider)), E("CheatButton", typeof(CheatButton)),
+						E("CheatPanel", typeof(CheatPanel)), E("CheatPanel/RootParent"), E("NoticeButton", typeof(UIButton), typeof(NoticeButtonControl))),
 				};
 			}
 		}
@@ -27,6 +31,21 @@ namespace Player
 					S("Prefab/MessageDlg/MessageTips", E("MessageTips", typeof(MessageTips)), E("BoardSprte", typeof(UISprite)), E("BoardSprte/ContentLabel", typeof(UILabel))),
 					S("Prefab/MessageDlg/MessageValidationDlg", ValidationDlg("MessageValidationDlg")),
 					S("Prefab/MessageDlg/MessageValidationDlgTypeOne", ValidationDlg("MessageValidationDlgTypeOne")),
+					S("Prefab/MessageDlg/MessageNetErrorDlg", E("MessageNetErrorDlg", typeof(MessageNetErrorDlg)), E("GlobalWindow"),
+						E("GlobalWindow/Description", typeof(UILabel)), E("GlobalWindow/NoButton"), E("GlobalWindow/YesButton"),
+						E("GlobalWindow/YesButton/YesLabel", typeof(UILabel)), E("GlobalWindow/OKButton"), E("GlobalWindow/OKButton/OKLabel", typeof(UILabel))),
+					S("UI/Common/NetworkTipsUI", E("NetworkTipsUI", typeof(NetworkTipsUI), typeof(TweenAlpha), typeof(TweenScale)), E("Win_timeout"),
+						E("Win_waiting"), E("Win_mask")),
+					S("UI/NewsRoot", E("NewsRoot", typeof(NewsPopup), typeof(UIPanel)), E("LabelTitle", typeof(UILabel)), E("LabelContent", typeof(UILabel)),
+						E("TextureNews", typeof(UITexture))),
+					S("UI/ReedomRoot", E("ReedomRoot", typeof(ReedomRoot), typeof(UIPanel)), E("ReedomInput", typeof(UIInput)), E("ReedomInput/Label", typeof(UILabel))),
+					// The three switches share one coloured fill; each has its own thumb.
+					S("Prefab/Dialog/OptionDialog", E("OptionDialog", typeof(OptionMenu)), E("SoundFXObject"), E("SoundFXObject/Switch", typeof(ToogleButtonVisual)),
+						E("MusicObject"), E("MusicObject/Switch", typeof(ToogleButtonVisual)), E("NotificationObject"),
+						E("NotificationObject/Switch", typeof(ToogleButtonVisual)), E("ColoredBG", typeof(UISprite))),
+					// The cheat panel's GM console (CheatPanel.SetGMPrefabs): typed commands go through GmInput into InputGm.
+					S("SetGMPrefabs", E("SetGMPrefabs", typeof(GmController)), E("GmInput", typeof(UIInput)), E("GmInput/InputGm", typeof(UILabel)),
+						E("textt", typeof(UILabel)), E("GmTrueEnter"), E("GmTrueBack"), E("RobotTypePoplist", typeof(UIPopupList))),
 				};
 			}
 		}

@@ -545,6 +545,11 @@ namespace Network
 					}
 				}
 			}
+			else
+			{
+				// The server no longer takes this session: only a new login gets back in.
+				Messenger.Broadcast("MSG_NEED_RELOGIN");
+			}
 		}
 
 

@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Network
 {
     /// <summary>
-    /// Called for every sequenced reply. A non-zero status is logged and shown as a warning tip,
+    /// Called for every sequenced reply. A non-zero status is logged and shown in the net-error dialog,
     /// except for replies whose callers handle the status themselves (ProcessManualCmdIDList).
     /// </summary>
     public class NetErrorHandler
@@ -38,7 +38,7 @@ namespace Network
             }
             string text = string.IsNullOrEmpty(errMsg) ? ((EnmStatusCode)retCode).ToString() : errMsg;
             Logger.LogError(string.Format("[{0}] error {1}: {2}", cmdId, retCode, text), LogLevel.Normal, logTag);
-            MessageTips.CreateWarningTips(text);
+            MessageNetErrorDlg.CreateYesValidation(text);
         }
     }
 }

@@ -10,7 +10,7 @@ public abstract class UIWidget : MonoBehaviour
 	[SerializeField] protected int mDepth;
 	[SerializeField] protected int mWidth = 100;
 	[SerializeField] protected int mHeight = 100;
-	protected Material mMat;
+	[SerializeField] protected Material mMat;
 	protected Texture mTex;
 
 	public Color color { get { return mColor; } set { mColor = value; } }

@@ -1,0 +1,174 @@
+// Stand-in for the game's servers: ping, the GM console, logins that take an account over, notices and the files of a newer resource version.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Threading;
+using cs;
+using Network;
+using SimpleJSON;
+
+namespace GameServer
+{
+	/// <summary>A refused request: its reply carries this status and message in the head, and no body.</summary>
+	class Refused
+	{
+		public readonly EnmStatusCode Code;
+		public readonly string Message;
+
+		public Refused(EnmStatusCode code, string message)
+		{
+			Code = code;
+			Message = message;
+		}
+
+		/// <summary>The reply's frame (length, then CSPKG) with this status in its head.</summary>
+		public byte[] Into(byte[] frame)
+		{
+			CSPKG pkg = PackCodec.Deserialize<CSPKG>(frame.AsSpan(4).ToArray());
+			pkg.Head.RetCode = (uint)Code;
+			pkg.Head.ErrMessage = Message;
+			ByteBuffer buf = new ByteBuffer();
+			buf.WriteNetBytes(PackCodec.Serialize(pkg));
+			return buf.ToBytes();
+		}
+	}
+
+	public partial class Server
+	{
+		/// <summary>The boot call's notices (GAME_SERVER_NOTICE): "at login|on the map"; none when empty.</summary>
+		public string Notice = Environment.GetEnvironmentVariable("GAME_SERVER_NOTICE");
+
+		/// <summary>
+		/// A newer resource version to publish (GAME_SERVER_RES): a folder with its ResVersion and the tables of that
+		/// version, which this server serves on loopback HTTP. Without one it publishes the shipped version.
+		/// </summary>
+		public string ResourceDir = Environment.GetEnvironmentVariable("GAME_SERVER_RES");
+		HttpListener m_http;
+		string m_httpRoot;
+
+		/// <summary>By account, the device token of its latest login.</summary>
+		readonly Dictionary<string, string> m_loginTokens = new Dictionary<string, string>();
+
+		partial void RegisterView()
+		{
+			On<CSPingReq>(11, (s, req) => new CSPingRes { ClientTm = req.ClientTm });
+
+			// A login takes the account over: the connection it had is dropped, and a relogin from another device refused.
+			Func<Peer, byte[], object> login = m_handlers[10101], relogin = m_handlers[10105];
+			m_handlers[10101] = (s, body) =>
+			{
+				CSLoginReq req = PackCodec.Deserialize<CSLoginReq>(body);
+				Player p;
+				if (m_players.TryGetValue(req.PlayerAccount ?? "", out p) && p.Session != s && p.Session is Session)
+					((Session)p.Session).Close();
+				m_loginTokens[req.PlayerAccount ?? ""] = req.Token;
+				return login(s, body);
+			};
+			m_handlers[10105] = (s, body) =>
+			{
+				CSReloginReq req = PackCodec.Deserialize<CSReloginReq>(body);
+				string token;
+				if (m_loginTokens.TryGetValue(req.PlayerAccount ?? "", out token) && token != req.Token)
+					return new Refused(EnmStatusCode.ENM_STATUS_CODE_WRONG_SESSION, "Account logged in on another device");
+				return relogin(s, body);
+			};
+
+			// GM console: "addmoney n" and "addhard n" change the player's gold and diamonds (not below 0).
+			On<GmDebugReq>(30007, (s, req) =>
+			{
+				int n;
+				string action = (req.Action ?? "").ToLowerInvariant();
+				if (action != "addmoney" && action != "addhard")
+					return new Refused(EnmStatusCode.ENM_STATUS_CODE_NOT_FOUND, "GM action not carried out: " + req.Action);
+				if (!int.TryParse(req.Attr, out n))
+					return new Refused(EnmStatusCode.ENM_STATUS_CODE_PARAM_ERROR, "GM " + action + " takes a number");
+				BaseInfoType b = s.Player.Base;
+				if (action == "addmoney") b.PlayerMoney = Math.Max(0, b.PlayerMoney + n);
+				else b.PlayerHardCurrency = Math.Max(0, b.PlayerHardCurrency + n);
+				return new GmDebugRes { Type = action };
+			});
+		}
+
+		/// <summary>The resource version the boot call publishes: ResourceDir's, else the shipped one.</summary>
+		int PublishedVersion()
+		{
+			string f = string.IsNullOrEmpty(ResourceDir) ? null : Path.Combine(ResourceDir, "ResVersion");
+			int v;
+			return f != null && File.Exists(f) && int.TryParse(File.ReadAllText(f).Trim(), out v) ? v : ResourceVersion;
+		}
+
+		/// <summary>The boot call's "resourceHotdate": each file of the published version, with its md5 and address.</summary>
+		string HotUpdateFiles()
+		{
+			JSONArray files = new JSONArray();
+			if (string.IsNullOrEmpty(ResourceDir) || !Directory.Exists(ResourceDir)) return files.ToString();
+			string root = ServeResources();
+			foreach (string f in Directory.GetFiles(ResourceDir))
+			{
+				string name = Path.GetFileName(f);
+				if (name == "ResVersion" || name == "version") continue;
+				JSONClass file = new JSONClass();
+				file.Add("filename", new JSONData(name));
+				file.Add("md5", new JSONData(Convert.ToHexString(MD5.HashData(File.ReadAllBytes(f))).ToLowerInvariant()));
+				file.Add("download_url", new JSONData(root + Uri.EscapeDataString(name)));
+				files.Add(file);
+			}
+			return files.ToString();
+		}
+
+		/// <summary>The boot call's notice fields: the login notice and the map's.</summary>
+		string NoticeFields()
+		{
+			if (string.IsNullOrEmpty(Notice)) return "\"isPopNotice\":false";
+			string[] parts = Notice.Split('|');
+			JSONArray notices = new JSONArray();
+			for (int i = 0; i < 2; i++)
+			{
+				JSONClass n = new JSONClass();
+				n.Add("content", new JSONData(i < parts.Length ? parts[i] : ""));
+				notices.Add(n);
+			}
+			return "\"isPopNotice\":true,\"noticeContent\":" + notices.ToString();
+		}
+
+		/// <summary>Serves ResourceDir's files over HTTP on a free loopback port; the address they sit under.</summary>
+		string ServeResources()
+		{
+			if (m_http != null) return m_httpRoot;
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			m_httpRoot = "http://" + Host + ":" + port + "/HotResource/";
+			m_http = new HttpListener();
+			m_http.Prefixes.Add(m_httpRoot);
+			m_http.Start();
+			new Thread(ServeFiles) { IsBackground = true, Name = "GameServer.Http" }.Start();
+			return m_httpRoot;
+		}
+
+		void ServeFiles()
+		{
+			while (m_http.IsListening)
+			{
+				HttpListenerContext c;
+				try { c = m_http.GetContext(); }
+				catch (Exception) { break; }
+				string name = Path.GetFileName(Uri.UnescapeDataString(c.Request.Url.AbsolutePath));
+				string file = Path.Combine(ResourceDir, name);
+				if (name.Length > 0 && File.Exists(file))
+				{
+					byte[] data = File.ReadAllBytes(file);
+					c.Response.ContentLength64 = data.Length;
+					c.Response.OutputStream.Write(data, 0, data.Length);
+					Log("served " + name);
+				}
+				else c.Response.StatusCode = 404;
+				c.Response.Close();
+			}
+		}
+	}
+}
