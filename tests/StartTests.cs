@@ -1,3 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Framework;
+using UnityEngine;
 using Xunit;
 
 [Collection("Game")]
@@ -29,5 +35,119 @@ public class StartTests
 		// After the name screen.
 		Assert.True(m_game.Server.Answered(10515) > 0 && m_game.Server.Answered(10401) > 0, "main map");
 		Assert.Equal("Tester", DataCenter.Instance.player.playerName);
+	}
+
+	static bool Frames(Func<bool> done, int max = 300) { return PlayerLoop.RunUntil(done, max); }
+
+	/// <summary>A screen's objects as the Player builds them for a scene (Player.Program.Create), under a root of their own.</summary>
+	static GameObject Build(params Player.Program.Entry[] entries)
+	{
+		GameObject root = new GameObject("ScreenRoot");
+		root.SetActive(false);
+		typeof(Player.Program).GetMethod("Create", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { entries, root });
+		root.SetActive(true);
+		PlayerLoop.RunFrames(2);
+		return root;
+	}
+
+	static string Shown(string path)
+	{
+		GameObject go = GameObject.Find("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/" + path);
+		return go != null ? go.GetComponent<UILabel>().text : null;
+	}
+
+	/// <summary>The version config as the login asks for it (boot), to its callback.</summary>
+	static bool Boot()
+	{
+		bool? ok = null;
+		new VersionConfig().GetVersionConfig(b => ok = b);
+		Assert.True(Frames(() => ok != null, 600), "boot");
+		return ok.Value;
+	}
+
+	/// <summary>Log in: a password under two characters shows its tip and sends no login.</summary>
+	[Fact]
+	public void LoginWithAShortPasswordShowsItsTip()
+	{
+		GameObject screen = Build(new Player.Program.Entry("LoginWindow", typeof(UIPanel), typeof(LoginWindow)));
+		int logins = m_game.Server.Answered(10101);
+		screen.transform.Find("LoginWindow/m_passwordInput").GetComponent<UIInput>().text = "a";
+		screen.GetComponentInChildren<LoginWindow>().OnLoginButtonClick();
+		Assert.Equal("密码长度不能少于2个字符", Shown("MessageTips(Clone)/BoardSprte/ContentLabel"));
+		PlayerLoop.RunFrames(10);
+		Assert.Equal(logins, m_game.Server.Answered(10101));
+		UnityEngine.Object.Destroy(screen);
+	}
+
+	/// <summary>Activation: a blank code shows its dialog and asks the server nothing.</summary>
+	[Fact]
+	public void ActivationWithABlankCodeShowsItsDialog()
+	{
+		GameObject screen = Build(new Player.Program.Entry("ActivateWindow", typeof(UIPanel), typeof(ActivateWindow)));
+		int calls = m_game.Server.Answered(1);
+		screen.GetComponentInChildren<ActivateWindow>().OnActivateClick();
+		Assert.Equal("Activate_2", Shown("MessageValidationDlg(Clone)/GlobalWindow/Description"));
+		PlayerLoop.RunFrames(10);
+		Assert.Equal(calls, m_game.Server.Answered(1));
+		UnityEngine.Object.Destroy(screen);
+		UnityEngine.Object.Destroy(GameObject.Find("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/MessageValidationDlg(Clone)"));
+	}
+
+	/// <summary>Notices: the boot call brings the login and map notices; the map's notice button shows its own.</summary>
+	[Fact]
+	public void NoticesComeWithTheBootCallAndShowOnTheMap()
+	{
+		m_game.Server.Notice = "Maintenance at two|Double gold this weekend";
+		Assert.True(Boot());
+		m_game.Server.Notice = null;
+		NoticeSystem notices = GameKernel.Get<NoticeSystem>();
+		Assert.True(notices.IsAvaliable());
+		Assert.Equal("Maintenance at two", notices.m_loginContent);
+
+		UnityEngine.Object.FindObjectOfType<NoticeButtonControl>().OpenNoticeButton();
+		Assert.Equal("Double gold this weekend", Shown("NewsRoot(Clone)/LabelContent"));
+		PlayerLoop.RunFrames(20);
+		notices.m_noticeUI.Close();
+		Assert.False(notices.m_noticeUI.gameObject.activeSelf);
+	}
+
+	/// <summary>
+	/// Hot update: the server publishes a newer resource version with a changed table; the login's
+	/// boot call downloads it from the server over HTTP and the game reads the new row.
+	/// </summary>
+	[Fact]
+	public void ANewerResourceVersionIsDownloadedAndRead()
+	{
+		int version = GamePref.ResVersion;
+		string dir = Path.Combine(Application.temporaryCachePath, "NewerResources");
+		Directory.CreateDirectory(dir);
+		dataconfig.languageArray language;
+		using (FileStream f = File.OpenRead(Path.Combine(ResManager.ResPathRoot, "dataconfig_language.bytes")))
+			language = ProtoBuf.Serializer.Deserialize<dataconfig.languageArray>(f);
+		language.items.Add(new dataconfig.language { id = "Hot_Update_Test", text = "from the newer version" });
+		using (FileStream f = File.Create(Path.Combine(dir, "dataconfig_language.bytes")))
+			ProtoBuf.Serializer.Serialize(f, language);
+		File.WriteAllText(Path.Combine(dir, "ResVersion"), (version + 1).ToString());
+
+		m_game.Server.ResourceDir = dir;
+		try
+		{
+			Assert.True(Boot());
+			Assert.Equal("from the newer version", ResBinData.Instance.GetLanguage("Hot_Update_Test"));
+			Assert.Equal(version + 1, GamePref.ResVersion);
+			Assert.True(File.Exists(ResManager.DOWNLOAD_RES_URL + "dataconfig_language.bytes"));
+
+			// A server behind the client's version: the update is refused with its dialog.
+			File.WriteAllText(Path.Combine(dir, "ResVersion"), version.ToString());
+			Assert.False(Boot());
+			Assert.Equal("Wrong! Resource version in client is larger than the version in server", Shown("MessageValidationDlg(Clone)/GlobalWindow/Description"));
+			Assert.Equal(version + 1, GamePref.ResVersion);
+			UnityEngine.Object.Destroy(GameObject.Find("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/MessageValidationDlg(Clone)"));
+		}
+		finally
+		{
+			m_game.Server.ResourceDir = null;
+			GamePref.ResVersion = version;
+		}
 	}
 }
