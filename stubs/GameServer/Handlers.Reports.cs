@@ -41,11 +41,10 @@ namespace GameServer
 		readonly Dictionary<int, PvpRecord> m_pvp = new Dictionary<int, PvpRecord>();
 		/// <summary>When each player last fetched its reports (19011 tells of newer ones).</summary>
 		readonly Dictionary<int, DateTime> m_reportsSeen = new Dictionary<int, DateTime>();
-		HttpListener m_http;
 		int m_nextBattle = 1;
 
 		/// <summary>Where clients upload recordings (the boot reply's BattleRecordURL) and download them from.</summary>
-		public string ReplayUrl { get; private set; }
+		public string ReplayUrl { get { return HttpRoot + "/replay"; } }
 
 		PvpRecord Pvp(Player p)
 		{
@@ -256,55 +255,27 @@ namespace GameServer
 		// Recordings: POST <ReplayUrl>?bid=&pid=&hash=&version= keeps the bytes of the player's battle when the hash
 		// (SHA-1 of "bid&pid&version") holds; GET <ReplayUrl>/<bid> gives them back.
 
-		void StartReplays()
+		/// <summary>A request under /replay/ of the server's loopback HTTP (Server.cs).</summary>
+		void ServeReplay(HttpListenerContext c)
 		{
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			m_http = new HttpListener();
-			m_http.Prefixes.Add("http://" + Host + ":" + port + "/replay/");
-			m_http.Start();
-			ReplayUrl = "http://" + Host + ":" + port + "/replay";
-			new Thread(ReplayLoop) { IsBackground = true, Name = "GameServer.Replays" }.Start();
-		}
-
-		void StopReplays()
-		{
-			if (m_http != null) m_http.Close();
-		}
-
-		void ReplayLoop()
-		{
-			while (m_http.IsListening)
+			int status = 404;
+			byte[] body = new byte[0];
+			lock (Lock)
 			{
-				HttpListenerContext c;
-				try { c = m_http.GetContext(); }
-				catch (Exception) { break; }
-				int status = 404;
-				byte[] body = new byte[0];
-				try
+				if (c.Request.HttpMethod == "POST") status = KeepReplay(c.Request);
+				else
 				{
-					lock (Lock)
+					Report r = FindReport(Uri.UnescapeDataString(c.Request.Url.AbsolutePath.Substring("/replay/".Length)));
+					if (r != null && r.Replay != null)
 					{
-						if (c.Request.HttpMethod == "POST") status = KeepReplay(c.Request);
-						else
-						{
-							Report r = FindReport(Uri.UnescapeDataString(c.Request.Url.AbsolutePath.Substring("/replay/".Length)));
-							if (r != null && r.Replay != null)
-							{
-								status = 200;
-								body = r.Replay;
-							}
-						}
+						status = 200;
+						body = r.Replay;
 					}
-					Log("replay " + c.Request.HttpMethod + " " + c.Request.Url.PathAndQuery + ": " + status);
-					c.Response.StatusCode = status;
-					c.Response.OutputStream.Write(body, 0, body.Length);
-					c.Response.Close();
 				}
-				catch (Exception e) { Log("replay error: " + e.Message); }
 			}
+			Log("replay " + c.Request.HttpMethod + " " + c.Request.Url.PathAndQuery + ": " + status);
+			c.Response.StatusCode = status;
+			c.Response.OutputStream.Write(body, 0, body.Length);
 		}
 
 		int KeepReplay(HttpListenerRequest q)

@@ -188,8 +188,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The named JSON calls (HttpToTcp, cmd 1): "boot" gives the version config with nothing
-		/// newer to download; the others answer an empty success object.
+		/// The named JSON calls (HttpToTcp, cmd 1): "boot" gives the version config with the files of
+		/// the published resource version and the notices (Handlers.View.cs); the others answer an empty success object.
 		/// </summary>
 		object Php(Peer s, byte[] body)
 		{
@@ -198,16 +198,15 @@ namespace GameServer
 			switch (req.Api)
 			{
 				case "boot":
-					json = "{\"LogURL\":\"\",\"featureSwitch\":{\"module\":[]},\"resourceHotdate\":[],\"isPopNotice\":false," +
-						"\"resource_version\":\"" + ResourceVersion + "\",\"shopImageUrl\":\"\",\"BattleRecordURL\":\"" + ReplayUrl + "\"}";
+					json = "{\"LogURL\":\"\",\"featureSwitch\":{\"module\":[]},\"resourceHotdate\":" + HotUpdateFiles() + "," + NoticeFields() + "," +
+						"\"resource_version\":\"" + PublishedVersion() + "\",\"shopImageUrl\":\"\",\"BattleRecordURL\":\"" + ReplayUrl + "\"}";
 					break;
 				case "downloadurl":
 					json = "{\"url\":\"\"}";
 					break;
 				case "verifycode":
-					// The activation code names the account it opens.
-					json = "{\"account_name\":\"" + SimpleJSON.JSON.Parse(req.Params)["code"].Value.Replace("\\", "").Replace("\"", "") + "\"}";
-					break;
+					// Account activation is a licence gate: this stand-in has no codes and refuses every one.
+					throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_PARAM_ERROR, "activation code not accepted");
 			}
 			return new CSPhpRes { Body = json };
 		}

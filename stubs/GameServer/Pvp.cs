@@ -29,14 +29,12 @@ namespace GameServer
 
 		void StartPvp()
 		{
-			StartReplays();
 			m_relay = new Timer(_ => Relay(), null, FrameMs, FrameMs);
 		}
 
 		void StopPvp()
 		{
 			if (m_relay != null) m_relay.Dispose();
-			StopReplays();
 		}
 
 		void RegisterPvp()

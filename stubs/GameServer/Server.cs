@@ -48,6 +48,7 @@ namespace GameServer
 			Port = ((IPEndPoint)m_listener.LocalEndpoint).Port;
 			m_running = true;
 			StartUdp();
+			StartHttp();
 			new Thread(AcceptLoop) { IsBackground = true, Name = "GameServer.Accept" }.Start();
 			StartPvp();
 			Log("listening on " + Host + ":" + Port);
@@ -58,6 +59,7 @@ namespace GameServer
 			m_running = false;
 			m_listener.Stop();
 			if (m_udp != null) m_udp.Close();
+			m_http.Close();
 			StopPvp();
 			lock (m_sessions)
 			{
@@ -73,6 +75,41 @@ namespace GameServer
 			{
 				int n;
 				return m_answered.TryGetValue(cmdId, out n) ? n : 0;
+			}
+		}
+
+		HttpListener m_http;
+		/// <summary>The loopback HTTP address of the files the server hands out: recordings (/replay) and resources (/HotResource/).</summary>
+		public string HttpRoot { get; private set; }
+
+		void StartHttp()
+		{
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			HttpRoot = "http://" + Host + ":" + port;
+			m_http = new HttpListener();
+			m_http.Prefixes.Add(HttpRoot + "/");
+			m_http.Start();
+			new Thread(HttpLoop) { IsBackground = true, Name = "GameServer.Http" }.Start();
+		}
+
+		void HttpLoop()
+		{
+			while (m_http.IsListening)
+			{
+				HttpListenerContext c;
+				try { c = m_http.GetContext(); }
+				catch (Exception) { break; }
+				try
+				{
+					if (c.Request.Url.AbsolutePath.StartsWith("/replay")) ServeReplay(c);
+					else if (c.Request.Url.AbsolutePath.StartsWith("/HotResource/")) ServeResource(c);
+					else c.Response.StatusCode = 404;
+					c.Response.Close();
+				}
+				catch (Exception e) { Log("http error: " + e.Message); }
 			}
 		}
 
@@ -105,7 +142,7 @@ namespace GameServer
 			object reply;
 			Func<Peer, byte[], object> handler;
 			cs.CSPKGBody_S2C_Common common = null;
-			uint status = 0;
+			Refusal refusal = null;
 			lock (Lock)
 			{
 				byte[] before = s.Player != null ? Serialize(s.Player.Base) : null;
@@ -113,9 +150,8 @@ namespace GameServer
 				catch (Refusal r)
 				{
 					// The player can't have it (too few resources, locked...): the plain reply under the status the client checks.
-					Log("request " + cmd + " refused: " + r.Status);
 					reply = NewReply(cmd + 1);
-					status = (uint)r.Status;
+					refusal = r;
 				}
 				catch (Exception e)
 				{
@@ -127,8 +163,8 @@ namespace GameServer
 				if (before != null && s.Player != null && !System.Linq.Enumerable.SequenceEqual(before, Serialize(s.Player.Base)))
 					common = new cs.CSPKGBody_S2C_Common { baseInfo = s.Player.Base };
 			}
-			s.Send(cmd + 1, seq, reply as byte[] ?? Serialize(reply), common, status);
-			if (Verbose) Log((cs.EnmCmdID)cmd + " answered" + (s.Player != null ? " for player " + s.Player.Id : ""));
+			s.Send(cmd + 1, seq, reply as byte[] ?? Serialize(reply), common, refusal);
+			if (Verbose) Log((cs.EnmCmdID)cmd + (refusal != null ? " refused (" + refusal.Status + ")" : " answered") + (s.Player != null ? " for player " + s.Player.Id : ""));
 			lock (m_answered)
 			{
 				int n;
@@ -222,11 +258,22 @@ namespace GameServer
 		}
 	}
 
-	/// <summary>Thrown by a handler that refuses a request: the reply goes back under this status.</summary>
+	/// <summary>Thrown by a handler that refuses a request: the reply goes back under this status and message.</summary>
 	class Refusal : Exception
 	{
 		public readonly cs.EnmStatusCode Status;
-		public Refusal(cs.EnmStatusCode status) : base(status.ToString()) { Status = status; }
+		public Refusal(cs.EnmStatusCode status, string message = null) : base(message ?? "") { Status = status; }
+
+		/// <summary>The reply's frame (length, then CSPKG) with this status and message in its head.</summary>
+		public byte[] Into(byte[] frame)
+		{
+			cs.CSPKG pkg = PackCodec.Deserialize<cs.CSPKG>(frame.AsSpan(4).ToArray());
+			pkg.Head.RetCode = (uint)Status;
+			pkg.Head.ErrMessage = Message;
+			ByteBuffer buf = new ByteBuffer();
+			buf.WriteNetBytes(PackCodec.Serialize(pkg));
+			return buf.ToBytes();
+		}
 	}
 
 	/// <summary>A client channel: it takes requests through the client's own PackCodec and sends replies and pushes.</summary>
@@ -237,8 +284,8 @@ namespace GameServer
 		/// <summary>Installed once the login reply (sent under the default key) is out.</summary>
 		public byte[] PendingKey;
 
-		/// <summary>Sends a reply (seq = request's) or a push (seq 0) of the message bytes.</summary>
-		public void Send(uint cmd, uint seq, byte[] msg, cs.CSPKGBody_S2C_Common common = null, uint status = 0)
+		/// <summary>Sends a reply (seq = request's) or a push (seq 0) of the message bytes; a refused one with its status.</summary>
+		public void Send(uint cmd, uint seq, byte[] msg, cs.CSPKGBody_S2C_Common common = null, Refusal refusal = null)
 		{
 			cs.CSPKGBody_S2C body = new cs.CSPKGBody_S2C();
 			body.Body = msg ?? new byte[0];
@@ -246,16 +293,7 @@ namespace GameServer
 			lock (m_codec)
 			{
 				byte[] frame = m_codec.PackData(new CmdPack(cmd, seq, PackCodec.Serialize(body)), string.Empty).ToBytes();
-				if (status != 0)
-				{
-					// The codec's head has no status of its own: it goes into the packed head.
-					cs.CSPKG pkg = PackCodec.Deserialize<cs.CSPKG>(frame.AsSpan(4).ToArray());
-					pkg.Head.RetCode = status;
-					ByteBuffer b = new ByteBuffer();
-					b.WriteNetBytes(PackCodec.Serialize(pkg));
-					frame = b.ToBytes();
-				}
-				Write(frame);
+				Write(refusal != null ? refusal.Into(frame) : frame);
 				if (PendingKey != null)
 				{
 					m_codec.SetSecretKey(PendingKey);
