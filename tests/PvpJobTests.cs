@@ -65,8 +65,9 @@ public class PvpJobTests
 		if (DataCenter.Instance.GetBuilding(1) == 0) DataCenter.Instance.SetBuilding(1, 1);
 		scene.PVPIntegralButton.SendMessage("OnClick");
 		List<dataconfig.shopPvp> rows = ResBinData.Instance.GetShopPvpArray().items;
-		Func<int, GameObject> item = goods => GameObject.Find("Grid/Item" + (rows.FindIndex(r => r.goodsId == goods) + 1));
-		Assert.True(Run(() => GameObject.Find("Grid/Item" + rows.Count) != null), "shop items");
+		Func<IntegralMallItem[]> items = () => GameObject.Find("Grid") == null ? new IntegralMallItem[0] : GameObject.Find("Grid").GetComponentsInChildren<IntegralMallItem>();
+		Func<int, GameObject> item = goods => items()[rows.FindIndex(r => r.goodsId == goods)].gameObject;
+		Assert.True(Run(() => items().Length == rows.Count), "shop items");
 		int diamonds = DataCenter.Instance.itemData.Diamond, honour = DataCenter.Instance.itemData.Honor;
 		item(1).GetComponent<IntegralMallItem>().ButtonClick();
 		Assert.True(Run(() => DataCenter.Instance.itemData.Honor == honour + 50), "bought");

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using Framework;
 using UnityEngine;
 using Xunit;
@@ -44,7 +43,7 @@ public class StartTests
 	{
 		GameObject root = new GameObject("ScreenRoot");
 		root.SetActive(false);
-		typeof(Player.Program).GetMethod("Create", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { entries, root });
+		Player.Program.Create(entries, root);
 		root.SetActive(true);
 		PlayerLoop.RunFrames(2);
 		return root;

@@ -96,8 +96,6 @@ public class ViewJobTests
 	public void GmConsoleAddsMoneyAndRefusesACommandWithoutHash()
 	{
 		CheatPanel panel = UnityEngine.Object.FindObjectOfType<CheatPanel>();
-		// The scene leaves the console unset until the first press (the Player gives every public field an object).
-		panel.m_currrentSetGM = null;
 		panel.OnPressedGM();
 		PlayerLoop.RunFrames(2);
 		GmController gm = panel.m_currrentSetGM.GetComponent<GmController>();

@@ -1,5 +1,6 @@
 // Stand-in for the Unity player: opens the first scene, runs the frame loop, and opens each scene the game loads by name.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -16,7 +17,10 @@ namespace Player
 		{
 			public string Name;
 			public Type[] Scripts;
+			/// <summary>Fields the scene sets otherwise (With): a value, the name of the object a reference points at, or null for none.</summary>
+			public Dictionary<string, object> Fields = new Dictionary<string, object>();
 			public Entry(string name, params Type[] scripts) { Name = name; Scripts = scripts; }
+			public Entry With(string field, object value) { Fields[field] = value; return this; }
 		}
 
 		static Entry E(string name, params Type[] scripts) { return new Entry(name, scripts); }
@@ -77,13 +81,14 @@ namespace Player
 		{
 			S("LoginPrefab", E("newLabelPseudo", typeof(UILabel)), E("LoginSceneController", typeof(LoginSceneController)),
 				E("LabelError", typeof(UILabel)),
-				E("CreateNewProfilButton", typeof(UIButton), typeof(CreateNewProfilButton)), E("ColorSelector", typeof(ColorSelector))),
+				E("CreateNewProfilButton", typeof(UIButton), typeof(CreateNewProfilButton)).With("Listener", "LoginSceneController"), E("ColorSelector", typeof(ColorSelector))),
 		};
 
 		/// <summary>
-		/// Usage: Player [frames | &lt;seconds&gt;s] [Object.Method | Object.field=text ...]; each Object.Method
+		/// Usage: Player [frames | &lt;seconds&gt;s] [Object.Method | Object.field=text | &lt;seconds&gt;s ...]; each Object.Method
 		/// is a click, sent to that object in the frame after it is first active (e.g. DebugPanel.OnStartButtonClick), each
-		/// Object.field=text types into a label or input or chooses in a list, in the order given. GAME_SERVER=host:port
+		/// Object.field=text types into a label or input or chooses in a list, each &lt;seconds&gt;s waits, in the order given.
+		/// Object is a name, a path "a/b", or "Name#n", the n-th active object of that name. GAME_SERVER=host:port
 		/// names the directory server (default 127.0.0.1:11584).
 		/// </summary>
 		public static int Main(string[] args)
@@ -110,10 +115,19 @@ namespace Player
 			Start();
 			DateTime end = seconds >= 0 ? DateTime.UtcNow.AddSeconds(seconds) : DateTime.MaxValue;
 			int shown = 0;
+			DateTime waitUntil = DateTime.MinValue;
 			for (int i = 0; (frames < 0 || i < frames) && DateTime.UtcNow < end && !PlayerLoop.QuitRequested; i++)
 			{
 				PlayerLoop.Step();
 				Show();
+				// "<N>s" among the clicks waits that long before the next one.
+				double wait;
+				if (clicks.Count > 0 && clicks[0].EndsWith("s") && double.TryParse(clicks[0].TrimEnd('s'), NumberStyles.Float, CultureInfo.InvariantCulture, out wait))
+				{
+					waitUntil = DateTime.UtcNow.AddSeconds(wait);
+					clicks.RemoveAt(0);
+				}
+				if (DateTime.UtcNow < waitUntil) continue;
 				// One click a frame, once its object has been on screen a frame (its scripts have started).
 				shown = clicks.Count > 0 && Target(clicks[0]) != null ? shown + 1 : 0;
 				if (shown > 1 && Click(clicks[0]))
@@ -154,12 +168,19 @@ namespace Player
 			}
 		}
 
+		/// <summary>The object a click names: "Name" (or a path "a/b"), or "Name#n" for the n-th active object of that name.</summary>
 		static GameObject Target(string click)
 		{
 			int eq = click.IndexOf('=');
 			string target = eq > 0 ? click.Substring(0, eq) : click;
 			int i = target.LastIndexOf('.');
-			return i > 0 ? GameObject.Find(target.Substring(0, i)) : null;
+			if (i <= 0) return null;
+			string name = target.Substring(0, i);
+			int hash = name.LastIndexOf('#');
+			int n;
+			if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out n)) return GameObject.Find(name);
+			string plain = name.Substring(0, hash);
+			return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == plain).Skip(n - 1).FirstOrDefault();
 		}
 
 		static bool Click(string click)
@@ -237,7 +258,7 @@ namespace Player
 		/// The entries' objects under parent (or at the top), with their serialized references set, then
 		/// activated in table order (they wake once parent is active).
 		/// </summary>
-		static void Create(Entry[] entries, GameObject parent)
+		public static void Create(Entry[] entries, GameObject parent)
 		{
 			List<GameObject> objects = new List<GameObject>();
 			foreach (Entry e in entries)
@@ -248,7 +269,7 @@ namespace Player
 			}
 			for (int i = 0; i < objects.Count; i++)
 			{
-				foreach (Component c in objects[i].GetComponents<Component>()) SetReferences(c, objects, entries.Length);
+				foreach (Component c in objects[i].GetComponents<Component>()) SetReferences(c, i < entries.Length ? entries[i] : null, objects, entries.Length);
 			}
 			foreach (GameObject go in objects) go.SetActive(true);
 		}
@@ -280,46 +301,88 @@ namespace Player
 		/// scene's object of that name or type, else a blank object in its place, whose own fields are
 		/// set in turn), and empty strings and collections.
 		/// </summary>
-		static void SetReferences(Component c, List<GameObject> scene, int entries)
+		static void SetReferences(Component c, Entry entry, List<GameObject> scene, int entries)
 		{
-			if (c is MonoBehaviour) SetFields(c, c.gameObject, scene, entries, 0);
+			if (c is MonoBehaviour) SetFields(c, entry, c.gameObject, scene, entries, 0);
 		}
 
-		static void SetFields(object o, GameObject owner, List<GameObject> scene, int entries, int depth)
+		static void SetFields(object o, Entry entry, GameObject owner, List<GameObject> scene, int entries, int depth)
 		{
 			for (Type t = o.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
-					if (f.GetValue(o) != null) continue;
+					object set;
+					if (entry != null && entry.Fields.TryGetValue(f.Name, out set))
+					{
+						f.SetValue(o, Given(f.FieldType, set, scene));
+						continue;
+					}
+					if (f.GetValue(o) != null && !(f.GetValue(o) is IList && ((IList)f.GetValue(o)).Count == 0)) continue;
 					object v = Serialized(f, owner, scene, entries, depth);
 					if (v != null) f.SetValue(o, v);
 				}
 			}
 		}
 
+		/// <summary>The table's objects, then the parents that their paths made.</summary>
+		static IEnumerable<GameObject> WithParents(List<GameObject> scene)
+		{
+			return scene.Concat(scene.SelectMany(g => g.GetComponentsInParent<Transform>(true).Skip(1).Select(t => t.gameObject))).Distinct();
+		}
+
+		/// <summary>A field's value as the table gives it: a reference by its object's name, or the value itself.</summary>
+		static object Given(Type t, object value, List<GameObject> scene)
+		{
+			if (value == null || !typeof(UnityEngine.Object).IsAssignableFrom(t) || !(value is string)) return value == null || t.IsInstanceOfType(value) ? value : t.IsEnum ? Enum.ToObject(t, value) : Convert.ChangeType(value, t);
+			GameObject go = scene.FirstOrDefault(g => g.name == (string)value);
+			return go == null ? null : t == typeof(GameObject) ? go : (object)go.GetComponent(t);
+		}
+
 		static object Serialized(FieldInfo f, GameObject owner, List<GameObject> scene, int entries, int depth)
 		{
 			Type t = f.FieldType;
+			string name = f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name;
 			if (t == typeof(string)) return "";
-			if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
-			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(t);
+			Type el = t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
+			if (el != null)
+			{
+				// A list of objects: the children of the object named as the list, that have its script.
+				GameObject holder = typeof(UnityEngine.Object).IsAssignableFrom(el) ? WithParents(scene).FirstOrDefault(g => string.Equals(g.name, name, StringComparison.OrdinalIgnoreCase) && g.transform.childCount > 0) : null;
+				List<object> items = new List<object>();
+				if (holder != null)
+				{
+					foreach (Transform child in holder.transform) items.Add(el == typeof(GameObject) ? child.gameObject : (object)child.GetComponent(el));
+				}
+				items.RemoveAll(x => x == null || x.Equals(null));
+				IList list = t.IsArray ? (IList)Array.CreateInstance(el, items.Count) : (IList)Activator.CreateInstance(t);
+				for (int i = 0; i < items.Count; i++)
+				{
+					if (t.IsArray) list[i] = items[i]; else list.Add(items[i]);
+				}
+				return list;
+			}
 			if (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(UnityEngine.Object).IsAssignableFrom(t)
 				&& t.GetConstructor(Type.EmptyTypes) != null && depth < 5)
 			{
 				object o = Activator.CreateInstance(t);
-				SetFields(o, owner, scene, entries, depth + 1);
+				SetFields(o, null, owner, scene, entries, depth + 1);
 				return o;
 			}
-			string name = f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name;
 			// The object of that name, else one whose name ends with it if it has two words or more (m_anchorCenter: "ComAnchorCenter").
 			bool words = name.Skip(1).Any(char.IsUpper);
-			Func<Func<GameObject, bool>, GameObject> named = ok => scene.FirstOrDefault(g => string.Equals(g.name, name, StringComparison.OrdinalIgnoreCase) && ok(g))
+			Func<Func<GameObject, bool>, GameObject> named = ok => WithParents(scene).FirstOrDefault(g => string.Equals(g.name, name, StringComparison.OrdinalIgnoreCase) && ok(g))
 				?? (words ? scene.FirstOrDefault(g => g.name.EndsWith(name, StringComparison.OrdinalIgnoreCase) && char.IsUpper(g.name[g.name.Length - name.Length]) && ok(g)) : null);
 			if (t == typeof(GameObject))
 			{
 				return named(g => true) ?? Prefab(f.Name) ?? Child(owner, f.Name);
+			}
+			if (t.IsAbstract && typeof(Component).IsAssignableFrom(t))
+			{
+				// A script of an abstract kind: the object of that name that has one.
+				GameObject found = named(g => g.GetComponent(t) != null);
+				return found != null ? found.GetComponent(t) : null;
 			}
 			if (t.IsAbstract || !typeof(UnityEngine.Object).IsAssignableFrom(t)) return null;
 			if (typeof(Component).IsAssignableFrom(t))

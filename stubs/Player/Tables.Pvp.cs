@@ -16,7 +16,7 @@ namespace Player
 			{
 				return new List<KeyValuePair<string, Entry[]>>
 				{
-					S("CreationMap", E("ButtonPVP", typeof(ButtonLaunchPVPWar), typeof(TweenScale)), E("BackgroundGrey", typeof(UISprite), typeof(BoxCollider))),
+					S("CreationMap", E("ButtonPVP", typeof(ButtonLaunchPVPWar), typeof(TweenScale))),
 					S("Level_PVP", E("PVPComLoader", typeof(PVPComLoader))),
 					S("Level_TriVTri", E("TriVTriComLoader", typeof(TriVTriComLoader))),
 				};
@@ -30,7 +30,7 @@ namespace Player
 				return new List<KeyValuePair<string, Entry[]>>
 				{
 					// The match screen: its counters, the match and offline buttons, the card types, the rank and its effects.
-					S("Prefab/Dialog/PVPMatchPlayerRoot", E("PVPMatchPlayerRoot", typeof(PrefabValues), typeof(PVPMatchPlayerScene)),
+					S("Prefab/Dialog/PVPMatchPlayerRoot", E("PVPMatchPlayerRoot", typeof(PVPMatchPlayerScene)),
 						E("UI Root (2D)/Camera", typeof(Camera)), E("PVPMatchPlayerPanel"),
 						E("WinPoints", typeof(UILabel)), E("WinNum", typeof(UILabel)), E("WinChance", typeof(UILabel)), E("Wincombo", typeof(UILabel)),
 						E("LeftChance", typeof(UILabel)), E("IntegralCount", typeof(UILabel)), E("OpenTimeOne", typeof(UILabel)), E("OpenTimeTwo", typeof(UILabel)),
@@ -45,17 +45,17 @@ namespace Player
 					// The points shop: a grid of one item a shopPvp row, made from the ItemPrefab template.
 					S("Prefab/Dialog/IntegralMallDialog", E("IntegralMallDialog", typeof(IntegralMallDlg)), E("BtnBack"), E("Grid", typeof(UIGrid)),
 						E("UnlockEffect"), E("UnlockName", typeof(UILabel)), E("UnlockIcon", typeof(UISprite)),
-						E("Templates/ItemPrefab", typeof(SlotName), typeof(IntegralMallItem)), E("Templates/ItemPrefab/title", typeof(UILabel)),
+						E("Templates/ItemPrefab", typeof(IntegralMallItem)), E("Templates/ItemPrefab/title", typeof(UILabel)),
 						E("Templates/ItemPrefab/priceText", typeof(UILabel)), E("Templates/ItemPrefab/titleBar"), E("Templates/ItemPrefab/titleBar/titleLabel", typeof(UILabel)),
 						E("Templates/ItemPrefab/titleBar/titleIcon", typeof(UISprite)), E("Templates/ItemPrefab/shopImage", typeof(UISprite)),
 						E("Templates/ItemPrefab/skillImage", typeof(UISprite))),
 					// The combat reports: the defence and attack tabs, each a list of DebriefItem rows.
-					S("Prefab/Dialog/DebriefTweenDialog", new[] { E("DebriefTweenDialog", typeof(PrefabValues), typeof(CombatReportController)), E("chgt/PanelDiaryDefense", typeof(UIPanel)),
-						E("CloseButton"), E("Mask"), E("CombatType/Defense", typeof(UISprite), typeof(CombatReportType)), E("CombatType/Attack", typeof(UISprite), typeof(CombatReportType)),
+					S("Prefab/Dialog/DebriefTweenDialog", new[] { E("DebriefTweenDialog", typeof(CombatReportController)), E("chgt/PanelDiaryDefense", typeof(UIPanel)),
+						E("CloseButton"), E("Mask"), E("CombatType/Defense", typeof(UISprite), typeof(CombatReportType)).With("ButtonIndex", 1), E("CombatType/Attack", typeof(UISprite), typeof(CombatReportType)).With("ButtonIndex", 2),
 						E("BorderIcon", typeof(UISprite)), E("ProgrocessSprite", typeof(UISprite)), E("TabNameLabel", typeof(UILabel)),
 						E("GridContext/1"), E("GridContext/2"), E("BgCombatReport"),
 						E("ScrollView", typeof(UIPanel), typeof(UIDraggablePanel)), E("ScrollView/itemParent"), E("LoopScrollViewCollection", typeof(LoopScrollView)),
-						E("Templates/ItemPrefab", typeof(SlotName), typeof(DebriefItem), typeof(UISprite)), E("Templates/ItemPrefab/Widget", typeof(UISprite)), E("Templates/ItemPrefab/LabelPseudo", typeof(UILabel)),
+						E("Templates/ItemPrefab", typeof(DebriefItem), typeof(UISprite)), E("Templates/ItemPrefab/Widget", typeof(UISprite)), E("Templates/ItemPrefab/LabelPseudo", typeof(UILabel)),
 						E("Templates/ItemPrefab/ButtonShowReplay"), E("Templates/ItemPrefab/ButtonRevenge"), E("Templates/ItemPrefab/ButtonShowReplay1"),
 						E("Templates/ItemPrefab/Stars/1", typeof(UISprite)), E("Templates/ItemPrefab/Stars/2", typeof(UISprite)), E("Templates/ItemPrefab/Stars/3", typeof(UISprite)),
 						E("Templates/ItemPrefab/SpritesPlayer/1", typeof(UISprite)), E("Templates/ItemPrefab/ForwardBg", typeof(UISprite)), E("Templates/ItemPrefab/BackBg", typeof(UISprite)),
@@ -80,91 +80,6 @@ namespace Player
 					yield return E("Templates/ItemPrefab/TopSources/" + i + "/SourcesSprite/" + j, typeof(UISprite));
 					yield return E("Templates/ItemPrefab/TopSources/" + i + "/SourcesLabel/" + j, typeof(UILabel));
 				}
-		}
-
-		/// <summary>What a prefab holds beyond references: numbers, and the members of its lists (the children of the object named as the list).</summary>
-		static readonly Dictionary<string, object> s_PvpValues = new Dictionary<string, object>
-		{
-			{ "Defense.ButtonIndex", 1 }, { "Attack.ButtonIndex", 2 },
-		};
-
-		/// <summary>
-		/// On a prefab's root, first of its scripts: fills the empty lists and arrays of its objects' scripts with the
-		/// children of the object named as the field (objects or their scripts of the element type), its fields of an abstract
-		/// script kind with the object of that name, and the numbers above,
-		/// before the others wake. (The tables give references, strings and empty lists only.)
-		/// </summary>
-		public class PrefabValues : MonoBehaviour
-		{
-			void Awake()
-			{
-				Transform[] all = GetComponentsInChildren<Transform>(true);
-				foreach (Transform t in all)
-				{
-					foreach (MonoBehaviour c in t.GetComponents<MonoBehaviour>())
-					{
-						for (Type ty = c.GetType(); ty != null && ty != typeof(MonoBehaviour); ty = ty.BaseType)
-						{
-							foreach (FieldInfo f in ty.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-							{
-								object v;
-								if (s_PvpValues.TryGetValue(t.name + "." + f.Name, out v)) f.SetValue(c, v);
-								else Fill(c, f, c.GetComponentsInChildren<Transform>(true).Concat(all).ToArray());
-							}
-						}
-					}
-				}
-			}
-
-			static void Fill(object c, FieldInfo f, Transform[] all)
-			{
-				// A script of an abstract kind (the tables leave it empty): the object of the field's name that has one.
-				if (f.FieldType.IsAbstract && typeof(Component).IsAssignableFrom(f.FieldType) && f.GetValue(c) == null)
-				{
-					Transform named = all.FirstOrDefault(t => string.Equals(t.name, f.Name, StringComparison.OrdinalIgnoreCase) && t.GetComponent(f.FieldType) != null);
-					if (named != null) f.SetValue(c, named.GetComponent(f.FieldType));
-					return;
-				}
-				Type el = f.FieldType.IsArray ? f.FieldType.GetElementType()
-					: f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) ? f.FieldType.GetGenericArguments()[0] : null;
-				IList now = f.GetValue(c) as IList;
-				if (el == null || (now != null && now.Count > 0) || !typeof(UnityEngine.Object).IsAssignableFrom(el)) return;
-				string name = f.Name.StartsWith("m_") ? f.Name.Substring(2) : f.Name;
-				Transform holder = all.FirstOrDefault(t => string.Equals(t.name, name, StringComparison.OrdinalIgnoreCase) && t.childCount > 0);
-				if (holder == null) return;
-				List<object> items = new List<object>();
-				for (int i = 0; i < holder.childCount; i++)
-				{
-					GameObject go = holder.GetChild(i).gameObject;
-					object item = el == typeof(GameObject) ? go : (object)go.GetComponent(el);
-					if (item != null) items.Add(item);
-				}
-				if (f.FieldType.IsArray)
-				{
-					Array a = Array.CreateInstance(el, items.Count);
-					for (int i = 0; i < items.Count; i++) a.SetValue(items[i], i);
-					f.SetValue(c, a);
-				}
-				else
-				{
-					IList l = (IList)Activator.CreateInstance(f.FieldType);
-					foreach (object o in items) l.Add(o);
-					f.SetValue(c, l);
-				}
-			}
-		}
-
-		/// <summary>A list row made from a template is named after its place ("Item1", "Item2"...), so a click can name it.</summary>
-		public class SlotName : MonoBehaviour
-		{
-			void Start()
-			{
-				if (transform.parent == null || transform.parent.name == "Templates") return;
-				int n = 0;
-				for (int i = 0; i < transform.parent.childCount && transform.parent.GetChild(i) != transform; i++)
-					if (transform.parent.GetChild(i).GetComponent<SlotName>() != null) n++;
-				name = "Item" + (n + 1);
-			}
 		}
 	}
 }

@@ -14,8 +14,8 @@ namespace Player
 				{
 					S("IntroAnim", E("ActivateWindow", typeof(UIPanel), typeof(ActivateWindow))),
 					// The grey layer behind the main map's dialogs takes input through its collider while a dialog shows.
-					S("CreationMap", E("BackgroundGrey", typeof(UISprite), typeof(BoxCollider)), E("CheatButton", typeof(CheatButton)),
-						E("CheatPanel", typeof(CheatPanel)), E("CheatPanel/RootParent"), E("NoticeButton", typeof(UIButton), typeof(NoticeButtonControl))),
+					S("CreationMap", E("CheatButton", typeof(CheatButton)),
+						E("CheatPanel", typeof(CheatPanel)).With("m_currrentSetGM", null), E("CheatPanel/RootParent"), E("NoticeButton", typeof(UIButton), typeof(NoticeButtonControl))),
 				};
 			}
 		}
