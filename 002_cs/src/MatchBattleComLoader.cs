@@ -294,6 +294,8 @@ public class MatchBattleComLoader : MonoBehaviour
         m_defenderSoldierInfo = res.DefenderAttackSoldersInfo;
         LoadDefenceLayout(res.PlayerDefenseLayout);
         LoadLevelAI(res.DefenderBaseInfo);
+        // The level's triggers (its buildings' capture points) wake once both sides are known.
+        BattleDataCenter.Instance.InitPVEBuildingState();
 
         PreviewUIView.DefenderInfo = res.DefenderBaseInfo;
         PreviewUIView.PlayerInfo = res.PlayerBaseInfo;

@@ -8,6 +8,7 @@ using UnityEngine;
 [CategorizeClass("Common")]
 public class WaitVariableAction : BehaviorNode
 {
+    [System.Xml.Serialization.XmlType("WaitVariableCompareType")]
     public enum CompareType
     {
         Equal,

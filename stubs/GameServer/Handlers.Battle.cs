@@ -1,4 +1,5 @@
-// Stand-in for the game's servers: territory difficulties and AI levels (unlock, choose) that the area and defence replies show.
+// Stand-in for the game's servers: territory difficulties and AI levels (unlock, choose) that the area and defence replies show;
+// battles: the opponent search, the preview, the landing, the award and the data report.
 using System;
 using System.Collections.Generic;
 using cs;
@@ -16,6 +17,15 @@ namespace GameServer
 		{
 			get { return Unlocked.Find(d => d.DifficultId == Difficulty); }
 		}
+	}
+
+	/// <summary>A battle from its landing (10621) to its award (10607).</summary>
+	class Battle
+	{
+		public string Id;
+		public Player Attacker, Defender;
+		public int AreaId, LevelId, PillageMoney, PillageStone, PillageSteel;
+		public bool Awarded;
 	}
 
 	public partial class Server
@@ -117,6 +127,95 @@ namespace GameServer
 				LevelDefenseLayout layout;
 				s.Player.Defence.TryGetValue(a.Id, out layout);
 				return new CSChangeAreaRes { EnableArea = Choice(a), defenceInfo = layout };
+			});
+		}
+
+		readonly Dictionary<string, Battle> m_battles = new Dictionary<string, Battle>();
+		/// <summary>Each player's last preview (10619): the defender and area that its landing (10621) attacks.</summary>
+		readonly Dictionary<int, Battle> m_previews = new Dictionary<int, Battle>();
+		int m_nextBattleId = 1;
+
+		/// <summary>What an attack may take of each of the defender's currencies: a tenth.</summary>
+		static int Pillage(int amount)
+		{
+			return Math.Max(amount, 0) / 10;
+		}
+
+		partial void RegisterBattles()
+		{
+			// The preview of a battle: both players, the defender's layout of that area with its chosen difficulty and AI, what can be taken.
+			On<CSPullBattlePreviewInfoReq>(10619, (s, req) =>
+			{
+				Player defender = PlayerById(req.DefenderPlayerID) ?? s.Player;
+				Area area = Area(defender, req.DefenderAreaId > 0 ? req.DefenderAreaId : 1);
+				LevelDefenseLayout layout;
+				if (!defender.Defence.TryGetValue(area.Id, out layout)) layout = new LevelDefenseLayout { TerritoryId = area.Id };
+				CSPullBattlePreviewInfoRes res = new CSPullBattlePreviewInfoRes
+				{
+					PlayerBaseInfo = s.Player.Base, DefenderBaseInfo = defender.Base, PlayerDefenseLayout = layout,
+					AreaDifficulty = area.Difficulty, AreaAI = area.Ai
+				};
+				if (defender != s.Player)
+				{
+					res.PillageMaxMoney = Pillage(defender.Base.PlayerMoney);
+					res.PillageMaxAlloy = Pillage(defender.Base.PlayerStone);
+					res.PillageMaxDye = Pillage(defender.Base.PlayerSteel);
+				}
+				m_previews[s.Player.Id] = new Battle { Attacker = s.Player, Defender = defender, AreaId = area.Id,
+					PillageMoney = res.PillageMaxMoney, PillageStone = res.PillageMaxAlloy, PillageSteel = res.PillageMaxDye };
+				return res;
+			});
+			// The landing opens the battle of the last preview against that defender.
+			On<CSStartLandReq>(10621, (s, req) =>
+			{
+				Battle b;
+				if (!m_previews.TryGetValue(s.Player.Id, out b) || b.Defender.Id != req.DefenderPlayerID)
+					b = new Battle { Attacker = s.Player, Defender = PlayerById(req.DefenderPlayerID) ?? s.Player };
+				m_previews.Remove(s.Player.Id);
+				b.Id = s.Player.Id + "-" + m_nextBattleId++;
+				b.LevelId = req.SceneId;
+				m_battles[b.Id] = b;
+				Log("battle " + b.Id + ": player " + s.Player.Id + " lands on player " + b.Defender.Id + "'s area " + b.AreaId + " (level " + b.LevelId + ")");
+				return new CSStartLandRes { ServerTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), BattleId = b.Id };
+			});
+			// The award, from what the battle sent: the headquarters (building 1) taken wins; each building taken brings a quarter
+			// of what the preview said could be taken, Elo and experience. Training on one's own territory brings nothing.
+			On<CSBattleAwardReq>(10607, (s, req) =>
+			{
+				Battle b;
+				if (!m_battles.TryGetValue(req.BattleId ?? "", out b) || b.Attacker != s.Player || b.Awarded)
+					throw new ArgumentException("no open battle " + req.BattleId);
+				b.Awarded = true;
+				int taken = req.BRSD != null ? Math.Min(req.BRSD.UnlockLevel, 4) : 0;
+				bool win = req.BuildingInfo.Exists(i => i.BuildingId == 1 && i.BuildingStatus == 1);
+				CSBattleAwardRes res = new CSBattleAwardRes { IsWin = win, BattleRank = "DCBAS".Substring(taken, 1), SubRankInfo = new SubRank() };
+				if (b.Defender != s.Player)
+				{
+					int[] loot = { b.PillageMoney * taken / 4, b.PillageStone * taken / 4, b.PillageSteel * taken / 4 };
+					s.Player.Base.PlayerMoney += loot[0];
+					s.Player.Base.PlayerStone += loot[1];
+					s.Player.Base.PlayerSteel += loot[2];
+					b.Defender.Base.PlayerMoney -= loot[0];
+					b.Defender.Base.PlayerStone -= loot[1];
+					b.Defender.Base.PlayerSteel -= loot[2];
+					res.ResourceAward.Add(new Resource { ResType = EnmCurrencyType.GOLD, Num = loot[0] });
+					res.ResourceAward.Add(new Resource { ResType = EnmCurrencyType.STONE, Num = loot[1] });
+					res.ResourceAward.Add(new Resource { ResType = EnmCurrencyType.STEEL, Num = loot[2] });
+					res.AwardElo = win ? 10 : -5;
+					res.AwardExp = 10 * taken;
+					s.Player.Base.PlayerElo += res.AwardElo;
+					s.Player.Base.PlayerXp += res.AwardExp;
+				}
+				Log("battle " + b.Id + " award: " + (win ? "won" : "lost") + ", rank " + res.BattleRank + ", " + taken + " buildings taken, max hit " + req.MaxHit
+					+ ", energy " + req.ObtainedEnergy + " got, " + req.LossEnergy + " lost");
+				return res;
+			});
+			// The battle's statistics: kept with the battle and logged.
+			On<CSBattleDataReportReq>(10613, (s, req) =>
+			{
+				Log("battle " + req.BattleId + " data: " + req.UserZdxwData.Count + " summons, " + req.SkillData.Count + " skills, energy "
+					+ (req.IZhandouIdData != null ? req.IZhandouIdData.IAddPower + " got, " + req.IZhandouIdData.IPower + " spent" : "none"));
+				return new CSBattleDataReportRes();
 			});
 		}
 	}

@@ -285,7 +285,8 @@ namespace UnityEngine
 			{
 				if (after)
 				{
-					if (mb.m_Destroyed) continue;
+					// One turned off again by an earlier script's Awake stays asleep.
+					if (mb.m_Destroyed || !mb.gameObject.activeInHierarchy) continue;
 					if (!mb.m_Awoken) Wake(mb);
 					else if (mb.m_Enabled) Call(mb, "OnEnable", null, false);
 				}

@@ -267,13 +267,20 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
 		string m_Playing;
+		float m_End;
 		public AnimationState this[string name] { get { AnimationState s; if (!m_States.TryGetValue(name, out s)) m_States[name] = s = new AnimationState { name = name }; return s; } }
 		public AnimationClip clip;
 		public bool playAutomatically = true;
 		public WrapMode wrapMode;
-		public bool isPlaying { get { return m_Playing != null; } }
-		public bool Play() { m_Playing = clip != null ? clip.name : ""; return true; }
-		public bool Play(string animation) { m_Playing = animation; return true; }
+		// The clip plays for its length (a looping one until stopped); a name with no clip plays nothing, as in Unity.
+		public bool isPlaying { get { return m_Playing != null && (clip.wrapMode == WrapMode.Loop || Time.time < m_End); } }
+		public bool Play() { return clip != null && Play(clip.name); }
+		public bool Play(string animation)
+		{
+			m_Playing = clip != null && clip.name == animation ? animation : null;
+			if (m_Playing != null) m_End = Time.time + clip.length;
+			return m_Playing != null;
+		}
 		public void Stop() { m_Playing = null; }
 		public void Stop(string name) { if (m_Playing == name) m_Playing = null; }
 	}

@@ -46,7 +46,7 @@ namespace UnityEngine
 	}
 
 	// Assets under DataRoot (default Application.dataPath/Resources, or $UNITY_RESOURCES_ROOT): a file path.ext is a
-	// TextAsset; a prefab the host knows (PrefabLoader) is the host's; anything else is a blank asset of the asked type
+	// TextAsset (null if no file); a prefab the host knows (PrefabLoader) is the host's; anything else is a blank asset of the asked type
 	// (a prefab is an empty GameObject named as the asset).
 	public static class Resources
 	{
@@ -92,6 +92,8 @@ namespace UnityEngine
 		{
 			string file = FindFile(path);
 			if (file != null && type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(AssetName(path), File.ReadAllBytes(file));
+			// As in Unity, text that isn't there is null.
+			if (type == typeof(TextAsset)) return null;
 			GameObject prefab = PrefabLoader != null && (type.IsAssignableFrom(typeof(GameObject)) || typeof(Component).IsAssignableFrom(type)) ? PrefabLoader(path) : null;
 			if (prefab != null && type.IsAssignableFrom(typeof(GameObject))) return prefab;
 			if (prefab != null && prefab.GetComponent(type) != null) return prefab.GetComponent(type);
