@@ -24,8 +24,10 @@ namespace GameServer
 		readonly Dictionary<int, List<ChatInfoType>> m_allianceChat = new Dictionary<int, List<ChatInfoType>>();
 		readonly Dictionary<int, Alliance> m_alliances = new Dictionary<int, Alliance>();
 		int m_nextAllianceId = 1;
-		/// <summary>Activity progress and claims by player id, then activity id.</summary>
+		/// <summary>Activity claims by player id, then activity id.</summary>
 		readonly Dictionary<int, Dictionary<string, ActivityInfo>> m_activities = new Dictionary<int, Dictionary<string, ActivityInfo>>();
+		/// <summary>The days (UTC) each player has logged in on, by player id.</summary>
+		readonly Dictionary<int, HashSet<DateTime>> m_loginDays = new Dictionary<int, HashSet<DateTime>>();
 
 		/// <summary>Daily quests and achievements by player id, then quest / achievement id.</summary>
 		readonly Dictionary<int, Dictionary<string, QuestInfo>> m_quests = new Dictionary<int, Dictionary<string, QuestInfo>>();
@@ -56,6 +58,21 @@ namespace GameServer
 		{
 			DateTime now = DateTime.UtcNow;
 			return (int)(now.Date.AddDays(1) - now).TotalSeconds;
+		}
+
+		/// <summary>The player-level factor of a quest reward (none: 1).</summary>
+		static float QuestPara(QuestPlayerList para, int type, int key)
+		{
+			if (para == null) return 1f;
+			if (type == 1003) return para.player_exp_para;
+			switch ((EnmCurrencyType)key)
+			{
+				case EnmCurrencyType.GOLD: return para.player_gold_para;
+				case EnmCurrencyType.DIAMOND: return para.player_diamond_para;
+				case EnmCurrencyType.STONE: return para.player_alloy_para;
+				case EnmCurrencyType.STEEL: return para.player_dye_para;
+			}
+			return 1f;
 		}
 
 		static AchievementConfig AchievementRow(List<AchievementConfig> rows, string id, int index)
@@ -142,17 +159,66 @@ namespace GameServer
 				.Select((p, i) => new PlayerRankInfo { PlayerID = p.Id, Name = p.Base.Name, PlayerElo = p.Base.PlayerElo, PlayerColor = p.Base.PlayerColor, Rank = i + 1 }).ToList();
 		}
 
-		ActivityInfo Activity(Player p, string id)
+		/// <summary>An activity's progress (type 1: days logged in; 2: wins, which this server doesn't count) and claim.</summary>
+		ActivityInfo Activity(Player p, activityConfig row)
 		{
 			Dictionary<string, ActivityInfo> acts;
 			if (!m_activities.TryGetValue(p.Id, out acts)) m_activities[p.Id] = acts = new Dictionary<string, ActivityInfo>();
 			ActivityInfo info;
-			if (!acts.TryGetValue(id, out info)) acts[id] = info = new ActivityInfo { id = id, value = 0, state = 0 };
+			if (!acts.TryGetValue(row.act_id, out info)) acts[row.act_id] = info = new ActivityInfo { id = row.act_id, state = 0 };
+			HashSet<DateTime> days;
+			info.value = row.act_type == (int)EnmActConType.CS_ToTalLogin && m_loginDays.TryGetValue(p.Id, out days) ? days.Count : 0;
 			return info;
+		}
+
+		/// <summary>A reward of the quest and activity tables: 1001 a currency (EnmCurrencyType), 1003 experience.</summary>
+		void Credit(Player p, int type, int key, int count)
+		{
+			if (type == 1003)
+			{
+				p.Base.PlayerXp += count;
+				p.Base.PlayerLevel = Table<playerlvArray>("playerlv").items.Where(l => l.xp <= p.Base.PlayerXp).Select(l => l.lv).DefaultIfEmpty(p.Base.PlayerLevel).Max();
+			}
+			else if (type == 1001 && key == (int)EnmCurrencyType.GOLD) p.Base.PlayerMoney += count;
+			else if (type == 1001 && key == (int)EnmCurrencyType.DIAMOND) p.Base.PlayerHardCurrency += count;
+			else if (type == 1001 && key == (int)EnmCurrencyType.STONE) p.Base.PlayerStone += count;
+			else if (type == 1001 && key == (int)EnmCurrencyType.STEEL) p.Base.PlayerSteel += count;
+		}
+
+		/// <summary>An achievement step's rewards (EnmRewardType Resource: gold or oil, the strong currency; Exp).</summary>
+		void CreditAchievement(Player p, AchievementConfig row)
+		{
+			for (int i = 0; i < row.rewardTypes.Count; i++)
+			{
+				if (row.rewardTypes[i] == (int)EnmRewardType.Exp) Credit(p, 1003, 99, row.rewardCount[i]);
+				else if (row.rewardTypes[i] == (int)EnmRewardType.Resource)
+					Credit(p, 1001, row.rewardKeys[i] == (int)EnmResourceType.EnmResourceType_Gold ? (int)EnmCurrencyType.GOLD : (int)EnmCurrencyType.DIAMOND, row.rewardCount[i]);
+			}
 		}
 
 		void RegisterSocial()
 		{
+			// The base info carries the achievements, which the client keeps from login on.
+			Func<Peer, byte[], object> baseInfo = m_handlers[10201];
+			m_handlers[10201] = (s, body) =>
+			{
+				CSGetBaseInfoRes res = (CSGetBaseInfoRes)baseInfo(s, body);
+				res.Achieves.AddRange(Achievements(s.Player).Values);
+				return res;
+			};
+			foreach (uint login in new uint[] { 10101, 10105 })
+			{
+				Func<Peer, byte[], object> old = m_handlers[login];
+				m_handlers[login] = (s, body) =>
+				{
+					object res = old(s, body);
+					HashSet<DateTime> days;
+					if (!m_loginDays.TryGetValue(s.Player.Id, out days)) m_loginDays[s.Player.Id] = days = new HashSet<DateTime>();
+					days.Add(DateTime.UtcNow.Date);
+					return res;
+				};
+			}
+
 			// Chat: a message is kept in its channel and announced to the channel's other players; a pull
 			// returns the messages after the reader's position and the channel's count.
 			On<CSChatReq>(20303, (s, req) =>
@@ -179,8 +245,17 @@ namespace GameServer
 			});
 
 			// Alliances.
+			// Creating charges AllianceConfig's price in gold.
 			On<CSAllianceCreateReq>(10903, (s, req) =>
 			{
+				AllianceConfig config = Table<AllianceConfigArray>("AllianceConfig").items.FirstOrDefault();
+				int price = config != null ? config.creat_money : 0;
+				if (s.Player.Base.PlayerMoney < price)
+				{
+					Log("alliance creation refused for player " + s.Player.Id + ": " + s.Player.Base.PlayerMoney + " gold of " + price);
+					return new CSAllianceCreateRes();
+				}
+				s.Player.Base.PlayerMoney -= price;
 				Alliance old = AllianceOf(s.Player);
 				if (old != null) AllianceLeave(old, s.Player, (uint)EnmCmdID.CS_ALLIANCE_UPDATE_PUSH);
 				Alliance a = new Alliance { Info = req.AllianceInfo ?? new AllianceInfoType() };
@@ -309,18 +384,25 @@ namespace GameServer
 				return res;
 			});
 
-			// Activities: the player's progress and claims; a claim is remembered.
+			// Activities: the player's progress on each activityConfig row; a reached one can be claimed once, for its rewards.
 			On<CSGetActivityInfoReq>(19003, (s, req) =>
 			{
 				CSGetActivityInfoRes res = new CSGetActivityInfoRes();
-				Dictionary<string, ActivityInfo> acts;
-				if (m_activities.TryGetValue(s.Player.Id, out acts)) res.activities.AddRange(acts.Values);
+				res.activities.AddRange(Table<activityConfigArray>("activityConfig").items.Select(r => Activity(s.Player, r)));
 				return res;
 			});
 			On<CSGetActivityAwardReq>(19005, (s, req) =>
 			{
-				ActivityInfo info = Activity(s.Player, req.id ?? "");
+				activityConfig row = Table<activityConfigArray>("activityConfig").items.Find(r => r.act_id == req.id);
+				if (row == null) return new CSGetActivityAwardRes();
+				ActivityInfo info = Activity(s.Player, row);
+				if (info.state == 1 || info.value < row.con_value)
+				{
+					Log("activity " + row.act_id + " refused for player " + s.Player.Id + ": " + (info.state == 1 ? "already claimed" : "at " + info.value + " of " + row.con_value));
+					return new CSGetActivityAwardRes { activity = info };
+				}
 				info.state = 1;
+				for (int i = 0; i < row.reward_type.Count; i++) Credit(s.Player, row.reward_type[i], row.reward_key[i], row.reward_count[i]);
 				return new CSGetActivityAwardRes { activity = info };
 			});
 
@@ -353,7 +435,15 @@ namespace GameServer
 				Dictionary<string, QuestInfo> qs = Quests(s.Player);
 				QuestInfo q;
 				bool ok = qs.TryGetValue(req.QuestId ?? "", out q) && q.State == 1;
-				if (ok) q.State = 2;
+				if (ok)
+				{
+					q.State = 2;
+					QuestList row = Table<QuestListArray>("QuestList").items.Find(r => r.quest_id == q.QuestId);
+					QuestPlayerList para = Table<QuestPlayerListArray>("QuestPlayerList").items.Find(r => r.player_level == q.TaskLv);
+					for (int i = 0; row != null && i < row.reward_type.Count; i++)
+						Credit(s.Player, row.reward_type[i], row.reward_key[i], (int)(row.reward_count[i] * QuestPara(para, row.reward_type[i], row.reward_key[i])));
+				}
+				else Log("quest " + req.QuestId + " refused for player " + s.Player.Id + ": " + (q == null ? "unknown" : q.State == 2 ? "already claimed" : "not done"));
 				CSGetQuestRewardRes res = new CSGetQuestRewardRes { Status = ok ? 0 : 1, Time = QuestTimeLeft() };
 				res.Quest.AddRange(qs.Values);
 				return res;
@@ -391,9 +481,13 @@ namespace GameServer
 				AchievementData a;
 				CSCompletetAchievementRes res = new CSCompletetAchievementRes();
 				if (!Achievements(s.Player).TryGetValue(req.Id ?? "", out a)) return res;
-				if (a.Status == 1 && a.Index == req.Index)
+				if (a.Status != 1 || a.Index != req.Index)
+					Log("achievement " + a.Id + " step " + req.Index + " refused for player " + s.Player.Id + ": " + (a.Status == 2 || a.Index > req.Index ? "already claimed" : "not reached"));
+				else
 				{
-					AchievementConfig next = AchievementRow(Table<AchievementConfigArray>("AchievementConfig").items, a.Id, a.Index + 1);
+					List<AchievementConfig> rows = Table<AchievementConfigArray>("AchievementConfig").items;
+					CreditAchievement(s.Player, AchievementRow(rows, a.Id, a.Index));
+					AchievementConfig next = AchievementRow(rows, a.Id, a.Index + 1);
 					if (next == null) a.Status = 2;
 					else
 					{
