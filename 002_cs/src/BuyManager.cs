@@ -17,11 +17,12 @@ public class BuyManager {
 		NetworkWrapper.Instance.Buy(items, BuyReceived);
 	}
 
+	/// <summary>
+	/// The purse already holds the server's answer, so the shop shows the new balances and checks its
+	/// packs' prices again, which also unlocks the grid after a failed purchase.
+	/// </summary>
 	public void BuyReceived(HttpServiceJSONCall.ConnectionState connectionState, JSONNode jsonNode)
 	{
-		// A successful purchase response has no handling here.
-		if (Util.IsNetworkPHPSuccess(connectionState))
-		{
-		}
+		Messenger.Broadcast("MSG_SHOP_CHECK_PRICES");
 	}
 }

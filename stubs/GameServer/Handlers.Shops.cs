@@ -43,14 +43,11 @@ namespace GameServer
 				Army a = Army(s.Player);
 				List<Power> rows = Table<PowerArray>("Power").items;
 				Power row = a.PowerBuys < rows.Count ? rows[a.PowerBuys] : null;
-				if (row == null || s.Player.Base.PlayerHardCurrency < row.diamond)
-					Log("stamina buy refused for player " + s.Player.Id + ": " + (row == null ? "no buys left" : s.Player.Base.PlayerHardCurrency + " diamonds of " + row.diamond));
-				else
-				{
-					a.PowerBuys++;
-					s.Player.Base.PlayerHardCurrency -= row.diamond;
-					s.Player.Base.PlayerPower += row.power;
-				}
+				if (row == null) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_VALIDATION);
+				if (s.Player.Base.PlayerHardCurrency < row.diamond) throw new Refusal(EnmStatusCode.ENM_STATUS_LACK_HARD_CURRENCY);
+				a.PowerBuys++;
+				s.Player.Base.PlayerHardCurrency -= row.diamond;
+				s.Player.Base.PlayerPower += row.power;
 				return new CSBuyPowerRes { PowerInfo = Stamina(s.Player) };
 			});
 
@@ -61,28 +58,21 @@ namespace GameServer
 				VIPConfig vip = Vip(s.Player);
 				bool[] taken = Army(s.Player).VipAwards;
 				int i = req.AwardType - 1;
-				if (vip == null || i < 0 || i > 1 || taken[i])
-					Log("VIP award " + req.AwardType + " refused for player " + s.Player.Id + ": " + (vip == null ? "not a member" : i < 0 || i > 1 ? "no such award" : "already taken"));
-				else
-				{
-					taken[i] = true;
-					AwardInfo award = VipRewards(s.Player).AwardData[i];
-					Credit(s.Player, 1001, (int)award.CurrencyType, award.AwardNum);
-				}
+				if (vip == null || i < 0 || i > 1 || taken[i]) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_VALIDATION);
+				taken[i] = true;
+				AwardInfo award = VipRewards(s.Player).AwardData[i];
+				Credit(s.Player, 1001, (int)award.CurrencyType, award.AwardNum);
 				return NewReply(20004);
 			});
 			On<CSBuyVipGiftbagReq>(20005, (s, req) =>
 			{
 				VIPConfig vip = Vip(s.Player);
 				Army a = Army(s.Player);
-				if (vip == null || a.VipGift || s.Player.Base.PlayerHardCurrency < vip.giftBagPrice)
-					Log("VIP gift bag refused for player " + s.Player.Id + ": " + (vip == null ? "not a member" : a.VipGift ? "already bought" : s.Player.Base.PlayerHardCurrency + " diamonds of " + vip.giftBagPrice));
-				else
-				{
-					a.VipGift = true;
-					s.Player.Base.PlayerHardCurrency -= vip.giftBagPrice;
-					foreach (VIPConfig.InternalType_gift g in vip.gift) Credit(s.Player, 1001, g.resourceType, g.@base + g.rate * s.Player.Base.PlayerLevel);
-				}
+				if (vip == null || a.VipGift) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_VALIDATION);
+				if (s.Player.Base.PlayerHardCurrency < vip.giftBagPrice) throw new Refusal(EnmStatusCode.ENM_STATUS_LACK_HARD_CURRENCY);
+				a.VipGift = true;
+				s.Player.Base.PlayerHardCurrency -= vip.giftBagPrice;
+				foreach (VIPConfig.InternalType_gift g in vip.gift) Credit(s.Player, 1001, g.resourceType, g.@base + g.rate * s.Player.Base.PlayerLevel);
 				return NewReply(20006);
 			});
 
@@ -90,7 +80,7 @@ namespace GameServer
 			On<CSReedemCodeReq>(10107, (s, req) =>
 			{
 				string refused = Redeem(s.Player, req.Code ?? "");
-				if (refused != null) Log("gift code refused for player " + s.Player.Id + ": " + refused);
+				if (refused != null) throw new Refusal(GiftCodes.ContainsKey(req.Code ?? "") ? EnmStatusCode.ENM_STATUS_CODE_USED_ERR : EnmStatusCode.ENM_STATUS_CODE_GET_GIFTCODE);
 				return new CSReedemCodeRes();
 			});
 

@@ -250,11 +250,7 @@ namespace GameServer
 			{
 				AllianceConfig config = Table<AllianceConfigArray>("AllianceConfig").items.FirstOrDefault();
 				int price = config != null ? config.creat_money : 0;
-				if (s.Player.Base.PlayerMoney < price)
-				{
-					Log("alliance creation refused for player " + s.Player.Id + ": " + s.Player.Base.PlayerMoney + " gold of " + price);
-					return new CSAllianceCreateRes();
-				}
+				if (s.Player.Base.PlayerMoney < price) throw new Refusal(EnmStatusCode.ENM_STATUS_LACK_MONEY);
 				s.Player.Base.PlayerMoney -= price;
 				Alliance old = AllianceOf(s.Player);
 				if (old != null) AllianceLeave(old, s.Player, (uint)EnmCmdID.CS_ALLIANCE_UPDATE_PUSH);
@@ -396,11 +392,7 @@ namespace GameServer
 				activityConfig row = Table<activityConfigArray>("activityConfig").items.Find(r => r.act_id == req.id);
 				if (row == null) return new CSGetActivityAwardRes();
 				ActivityInfo info = Activity(s.Player, row);
-				if (info.state == 1 || info.value < row.con_value)
-				{
-					Log("activity " + row.act_id + " refused for player " + s.Player.Id + ": " + (info.state == 1 ? "already claimed" : "at " + info.value + " of " + row.con_value));
-					return new CSGetActivityAwardRes { activity = info };
-				}
+				if (info.state == 1 || info.value < row.con_value) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_VALIDATION);
 				info.state = 1;
 				for (int i = 0; i < row.reward_type.Count; i++) Credit(s.Player, row.reward_type[i], row.reward_key[i], row.reward_count[i]);
 				return new CSGetActivityAwardRes { activity = info };
@@ -481,19 +473,15 @@ namespace GameServer
 				AchievementData a;
 				CSCompletetAchievementRes res = new CSCompletetAchievementRes();
 				if (!Achievements(s.Player).TryGetValue(req.Id ?? "", out a)) return res;
-				if (a.Status != 1 || a.Index != req.Index)
-					Log("achievement " + a.Id + " step " + req.Index + " refused for player " + s.Player.Id + ": " + (a.Status == 2 || a.Index > req.Index ? "already claimed" : "not reached"));
+				if (a.Status != 1 || a.Index != req.Index) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_ACHIEVEMENT_ERR);
+				List<AchievementConfig> rows = Table<AchievementConfigArray>("AchievementConfig").items;
+				CreditAchievement(s.Player, AchievementRow(rows, a.Id, a.Index));
+				AchievementConfig next = AchievementRow(rows, a.Id, a.Index + 1);
+				if (next == null) a.Status = 2;
 				else
 				{
-					List<AchievementConfig> rows = Table<AchievementConfigArray>("AchievementConfig").items;
-					CreditAchievement(s.Player, AchievementRow(rows, a.Id, a.Index));
-					AchievementConfig next = AchievementRow(rows, a.Id, a.Index + 1);
-					if (next == null) a.Status = 2;
-					else
-					{
-						a.Index = next.index;
-						a.Status = a.Store >= next.needValue ? 1 : 0;
-					}
+					a.Index = next.index;
+					a.Status = a.Store >= next.needValue ? 1 : 0;
 				}
 				res.achievement = a;
 				return res;

@@ -105,10 +105,18 @@ namespace GameServer
 			object reply;
 			Func<Peer, byte[], object> handler;
 			cs.CSPKGBody_S2C_Common common = null;
+			uint status = 0;
 			lock (Lock)
 			{
 				byte[] before = s.Player != null ? Serialize(s.Player.Base) : null;
 				try { reply = m_handlers.TryGetValue(cmd, out handler) ? handler(s, body) : NewReply(cmd + 1); }
+				catch (Refusal r)
+				{
+					// The player can't have it (too few resources, locked...): the plain reply under the status the client checks.
+					Log("request " + cmd + " refused: " + r.Status);
+					reply = NewReply(cmd + 1);
+					status = (uint)r.Status;
+				}
 				catch (Exception e)
 				{
 					// E.g. a player's request on a channel that has not logged in: the plain reply goes back.
@@ -119,7 +127,7 @@ namespace GameServer
 				if (before != null && s.Player != null && !System.Linq.Enumerable.SequenceEqual(before, Serialize(s.Player.Base)))
 					common = new cs.CSPKGBody_S2C_Common { baseInfo = s.Player.Base };
 			}
-			s.Send(cmd + 1, seq, reply as byte[] ?? Serialize(reply), common);
+			s.Send(cmd + 1, seq, reply as byte[] ?? Serialize(reply), common, status);
 			if (Verbose) Log((cs.EnmCmdID)cmd + " answered" + (s.Player != null ? " for player " + s.Player.Id : ""));
 			lock (m_answered)
 			{
@@ -214,6 +222,13 @@ namespace GameServer
 		}
 	}
 
+	/// <summary>Thrown by a handler that refuses a request: the reply goes back under this status.</summary>
+	class Refusal : Exception
+	{
+		public readonly cs.EnmStatusCode Status;
+		public Refusal(cs.EnmStatusCode status) : base(status.ToString()) { Status = status; }
+	}
+
 	/// <summary>A client channel: it takes requests through the client's own PackCodec and sends replies and pushes.</summary>
 	abstract class Peer
 	{
@@ -223,14 +238,24 @@ namespace GameServer
 		public byte[] PendingKey;
 
 		/// <summary>Sends a reply (seq = request's) or a push (seq 0) of the message bytes.</summary>
-		public void Send(uint cmd, uint seq, byte[] msg, cs.CSPKGBody_S2C_Common common = null)
+		public void Send(uint cmd, uint seq, byte[] msg, cs.CSPKGBody_S2C_Common common = null, uint status = 0)
 		{
 			cs.CSPKGBody_S2C body = new cs.CSPKGBody_S2C();
 			body.Body = msg ?? new byte[0];
 			body.CommonData = common;
 			lock (m_codec)
 			{
-				Write(m_codec.PackData(new CmdPack(cmd, seq, PackCodec.Serialize(body)), string.Empty).ToBytes());
+				byte[] frame = m_codec.PackData(new CmdPack(cmd, seq, PackCodec.Serialize(body)), string.Empty).ToBytes();
+				if (status != 0)
+				{
+					// The codec's head has no status of its own: it goes into the packed head.
+					cs.CSPKG pkg = PackCodec.Deserialize<cs.CSPKG>(frame.AsSpan(4).ToArray());
+					pkg.Head.RetCode = status;
+					ByteBuffer b = new ByteBuffer();
+					b.WriteNetBytes(PackCodec.Serialize(pkg));
+					frame = b.ToBytes();
+				}
+				Write(frame);
 				if (PendingKey != null)
 				{
 					m_codec.SetSecretKey(PendingKey);
