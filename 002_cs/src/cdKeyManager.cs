@@ -1,4 +1,6 @@
+using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using SimpleJSON;
@@ -10,6 +12,7 @@ public class cdKeyManager : MonoBehaviour
 
     private string m_awardUrl = "http://203.0.113.10:8080/cdkey_2/get_cdkey_award.php";
     private string m_cdKey = string.Empty;
+    private const string CDKEY_DB = "CdKeys";
 
     public void UseCdKey()
     {
@@ -21,9 +24,12 @@ public class cdKeyManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The codes this player has used on this device, one a line.
+    /// </summary>
     private bool IsHaveCdKeyInDB(string cdkey)
     {
-        return false;
+        return Array.IndexOf(PlayerPrefs.GetString(GamePref.UserKey(CDKEY_DB), string.Empty).Split('\n'), cdkey) >= 0;
     }
 
     private string CreateCdKey()
@@ -87,14 +93,35 @@ public class cdKeyManager : MonoBehaviour
 
     private void SaveCdKeyInDB(string cdkey)
     {
+        PlayerPrefs.SetString(GamePref.UserKey(CDKEY_DB), PlayerPrefs.GetString(GamePref.UserKey(CDKEY_DB), string.Empty) + cdkey + "\n");
     }
 
+    /// <summary>
+    /// The award names each currency given with its amount, e.g. {"DIAMOND":50}.
+    /// </summary>
     private void CdKeyReward(JSONNode award)
     {
+        StringBuilder builder = new StringBuilder();
+        foreach (KeyValuePair<string, JSONNode> item in award.ChildrenDict)
+        {
+            builder.AppendFormat("+{0} {1} ", item.Value.AsInt, item.Key);
+        }
+        MessageTips.CreateNormalTips(builder.ToString().Trim());
     }
 
+    /// <summary>
+    /// The award server has credited the account, so the base info is asked for again to show the
+    /// new balances.
+    /// </summary>
     private void SendCdKeyCallBack()
     {
+        Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(10201u, new cs.CSGetBaseInfoReq(), (cmdId, uSeqID, result, RecvMsg, SendMsg) =>
+        {
+            if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
+            {
+                DataCenter.Instance.SetBaseInfo(Network.PackCodec.Deserialize<cs.CSGetBaseInfoRes>(RecvMsg).BaseInfo);
+            }
+        }, string.Empty);
     }
 
     public void RemoveSelf()

@@ -212,9 +212,7 @@ namespace GameServer
 						if (refused != null) Log("gift code refused: " + refused);
 						else
 						{
-							SimpleJSON.JSONClass award = new SimpleJSON.JSONClass();
-							foreach (var a in GiftCodes[key["cdkey"].Value]) award.Add(a.Key.ToString(), new SimpleJSON.JSONData(a.Value));
-							answer = "[0," + award + "]";
+							answer = "[0,{" + string.Join(",", GiftCodes[key["cdkey"].Value].Select(a => "\"" + a.Key + "\":" + a.Value)) + "}]";
 							Log("gift code '" + key["cdkey"].Value + "' given to player " + p.Id);
 						}
 					}
