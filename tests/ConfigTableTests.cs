@@ -26,7 +26,7 @@ public class ConfigTableTests
 		Assert.Equal(100, data.GetPlayerLevelInfoByLv(2).xp);
 		Assert.Equal(4500, data.GetMaxXp());
 		Assert.True(int.Parse(data.GetDictionary("recoveryInterval")) > 0);
-		Assert.Empty(data.GetAllianceConfigArray().items);
+		Assert.Equal(500, data.GetAllianceConfigArray().items[0].creat_money);
 	}
 
 	// The server announces a newer resource version with one changed table: the client downloads it

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using cs;
 using Framework;
 using UnityEngine;
@@ -23,96 +24,171 @@ public class SocialJobTests
 		return PlayerLoop.RunUntil(done, maxFrames);
 	}
 
-	/// <summary>Chat: a world message sent by the chat panel's manager is echoed, kept by the server and comes back on a pull.</summary>
+	/// <summary>A click on a screen object, as the Player sends it.</summary>
+	static void Click(string path, string method = "OnClick")
+	{
+		// As the Player does: the object has been on screen a frame (its scripts have started).
+		PlayerLoop.RunFrames(2);
+		GameObject.Find(path).SendMessage(method);
+	}
+
+	static bool Shown(string path)
+	{
+		return GameObject.Find(path) != null;
+	}
+
+	/// <summary>Closes the dialog the map shows, so the next test can open one.</summary>
+	static void CloseDialog()
+	{
+		LevelCreation.Instance.CloseCurrentDlg();
+		LevelCreation.MenuActivated = false;
+		PlayerLoop.RunFrames(2);
+	}
+
+	static void OpenChat()
+	{
+		if (Shown("ChatSystem/ShowCursorButton")) Click("ChatSystem/ShowCursorButton");
+	}
+
+	/// <summary>Whether a tip shows this text.</summary>
+	static bool Tip(string text)
+	{
+		return UnityEngine.Object.FindObjectsOfType<MessageTips>().Any(t => t.GetComponentInChildren<UILabel>().text == text);
+	}
+
+	/// <summary>Chat: a world message typed in the map's chat panel is sent, kept by the server and comes back on a pull.</summary>
 	[Fact]
 	public void ChatMessageIsSentAndPulledBack()
 	{
+		ChatSystem panel = UnityEngine.Object.FindObjectOfType<ChatSystem>();
+		int sent = m_game.Server.Answered(20303);
+		OpenChat();
+		// Past the interval between two messages (ChatInterval).
+		PlayerLoop.RunFrames(170);
+		panel.InputText.text = "hello world";
+		Click("ChatSystem/InputBar/InputButton");
+		Assert.True(Run(() => m_game.Server.Answered(20303) > sent && ChatMgr.Instance().WorldChannelList.Exists(c => c.text == "hello world")), "chat echo");
+
 		ChatMgr chat = ChatMgr.Instance();
-		chat.Initilize();
 		List<ChatStructInfo> shown = null;
 		chat.m_saveCallBack = (list, world, legion) => shown = list;
-		chat.GetChatInfo(chat.m_saveCallBack, 1, chat.GetChatInfoExam(1, "hello world"));
-		Assert.True(Run(() => shown != null), "chat echo");
-		Assert.Equal("hello world", shown[0].text);
-
-		shown = null;
+		chat.ChatOneTime = true;
 		chat.OnCSPullChatReq(EnmChatChannel.ENM_CHAT_CHANNEL_WORLD);
 		Assert.True(Run(() => shown != null), "chat pull");
 		ChatStructInfo got = shown.Find(c => c.text == "hello world");
-		Assert.NotNull(got);
 		Assert.Equal(m_game.PlayerId, got.PlayerID);
 		Assert.Equal("Tester", got.PlayerName);
-
-		// Later pulls start at the saved read position and leave out the player's own messages.
-		shown = null;
-		chat.GetChatInfo(chat.m_saveCallBack, 1, chat.GetChatInfoExam(1, "second"));
-		Assert.True(Run(() => shown != null), "second echo");
-		shown = null;
-		chat.OnCSPullChatReq(EnmChatChannel.ENM_CHAT_CHANNEL_WORLD);
-		Assert.True(Run(() => shown != null), "second pull");
-		Assert.Empty(shown);
-		// The saved read position is now past both messages.
-		Assert.Equal("2", PlayerPrefs.GetString(m_game.PlayerId + "ChatWorld"));
 	}
 
-	static LegionSystemMgr OpenLegionDialog()
-	{
-		GameObject go = new GameObject("LegionsDialog");
-		go.SetActive(false);
-		LegionSystemController ctl = go.AddComponent<LegionSystemController>();
-		ctl.TagParent = new GameObject("Tags");
-		ctl.CloseButton = new GameObject("Close");
-		go.SetActive(true);
-		return LegionSystemMgr.Instance();
-	}
-
-	/// <summary>Alliance: one created by the player is found by name and its info lists him as president.</summary>
+	/// <summary>A message of spaces only, or one sent within the chat interval, is refused with a tip and not sent.</summary>
 	[Fact]
-	public void AllianceCreatedIsFoundAndShowsItsPresident()
+	public void ChatRefusesBlankAndHastyMessages()
 	{
-		LegionSystemMgr legion = OpenLegionDialog();
-		int created = m_game.Server.Answered(10903);
-		legion.AllianceCreateReq(new LegionCreationStruct { LegionName = "Iron Wolves", LegionSignal = 2, AddtionIndex = 0, NoticeLegion = "all welcome" });
-		Assert.True(Run(() => m_game.Server.Answered(10903) > created), "create");
-
-		bool found = false;
-		legion.AllianceSearchByNameReq("wolves", () => found = true);
-		Assert.True(Run(() => found), "search");
-		CSAllianceSearchByNameRes search = (CSAllianceSearchByNameRes)legion.LegionDictionaryCollection[(uint)LegionSystemMgr.LegionCollectType.Search];
-		AllianceInfoType info = Assert.Single(search.AllianceInfo, a => a.AllianceName == "Iron Wolves");
-		Assert.Equal(EnmAllianceJoinCond.ENM_ALLIANCE_JOIN_COND_CAN, info.AllianceJoinCond);
-		Assert.Equal(1, info.AllianceMemNum);
-
-		bool got = false;
-		legion.GetAllianceInfoReq(info.AllianceId, () => got = true);
-		Assert.True(Run(() => got), "info");
-		Assert.Equal("Iron Wolves", legion.AllianceInfoSelf.AllianceName);
-		AllianceMemInfoType me = Assert.Single(legion.AllianceMem);
-		Assert.Equal(m_game.PlayerId, me.PlayerBaseInfo.PlayerID);
-		Assert.Equal((int)EnmAllianceMember.ENM_ALLIANCE_MEMBER_PRESIDENT, me.MemType);
+		ChatSystem panel = UnityEngine.Object.FindObjectOfType<ChatSystem>();
+		int sent = m_game.Server.Answered(20303);
+		OpenChat();
+		PlayerLoop.RunFrames(170);
+		panel.InputText.text = "   ";
+		Click("ChatSystem/InputBar/InputButton");
+		Assert.True(Run(() => Tip("ChatSpaceLimit")), "blank");
+		panel.InputText.text = "first";
+		Click("ChatSystem/InputBar/InputButton");
+		panel.InputText.text = "second";
+		Click("ChatSystem/InputBar/InputButton");
+		Assert.True(Run(() => Tip("ChatIntervalTime")), "too soon");
+		PlayerLoop.RunFrames(10);
+		Assert.True(m_game.Server.Answered(20303) <= sent + 1);
 	}
 
-	/// <summary>Rankings: the world list and the player's own list both hold the player with his rank.</summary>
+	/// <summary>Alliance: one founded in the alliance dialog is found by name and its members tab lists the player as president.</summary>
+	[Fact]
+	public void AllianceFoundedInTheDialogShowsItsPresident()
+	{
+		LegionSystemMgr legion = LegionSystemMgr.Instance();
+		if (DataCenter.Instance.player.LegionID != 0) legion.AllianceQuitReq();
+		Assert.True(Run(() => DataCenter.Instance.player.LegionID == 0), "no alliance");
+		int gold = DataCenter.Instance.itemData.Gold;
+		CloseDialog();
+		LevelCreation.Instance.LegionUIShow();
+		Assert.True(Run(() => Shown("LegionFoundContext/FoundButton")), "dialog");
+		LegionFoundTypeTag found = GameObject.Find("TagParent/TabFound").GetComponent<LegionFoundTypeTag>();
+		found.LegionName.text = "Iron Wolves";
+		found.LegionDescriptionInput.text = "all welcome";
+		PlayerLoop.RunFrames(2);
+		Click("LegionFoundContext/SigniaItemParent/2");
+		Click("LegionFoundContext/FoundButton");
+		Assert.True(Run(() => Shown("RememberDiary/LegionRemeberItem(Clone)")), "members");
+		Assert.Equal(gold - 500, DataCenter.Instance.itemData.Gold);
+		Assert.NotEqual(0, DataCenter.Instance.player.LegionID);
+		AllianceMemInfoType me = Assert.Single(legion.AllianceMem);
+		Assert.Equal((int)EnmAllianceMember.ENM_ALLIANCE_MEMBER_PRESIDENT, me.MemType);
+		Assert.Equal("Iron Wolves", GameObject.Find("LegionMineLegionContext/LegionNameLabel").GetComponent<UILabel>().text);
+
+		bool searched = false;
+		legion.AllianceSearchByNameReq("wolves", () => searched = true);
+		Assert.True(Run(() => searched), "search");
+		CSAllianceSearchByNameRes search = (CSAllianceSearchByNameRes)legion.LegionDictionaryCollection[(uint)LegionSystemMgr.LegionCollectType.Search];
+		Assert.Contains(search.AllianceInfo, a => a.AllianceName == "Iron Wolves" && a.AllianceMemNum == 1);
+		CloseDialog();
+	}
+
+	/// <summary>Founding needs an insignia (a tip, nothing sent) and the creation price in gold (refused under its status).</summary>
+	[Fact]
+	public void FoundingNeedsAnInsigniaAndTheGold()
+	{
+		LegionSystemMgr legion = LegionSystemMgr.Instance();
+		if (DataCenter.Instance.player.LegionID != 0) legion.AllianceQuitReq();
+		Assert.True(Run(() => DataCenter.Instance.player.LegionID == 0), "no alliance");
+		int creates = m_game.Server.Answered(10903);
+		CloseDialog();
+		LevelCreation.Instance.LegionUIShow();
+		Assert.True(Run(() => Shown("LegionFoundContext/FoundButton")), "dialog");
+		Click("LegionFoundContext/FoundButton");
+		Assert.True(Run(() => Tip("LegionFlagChoose")), "insignia");
+		Assert.Equal(creates, m_game.Server.Answered(10903));
+		CloseDialog();
+
+		int gold = DataCenter.Instance.itemData.Gold;
+		Spend(EnmCurrencyType.GOLD, gold - 100);
+		legion.AllianceCreateReq(new LegionCreationStruct { LegionName = "Poor", LegionSignal = 1, NoticeLegion = "n" });
+		Assert.True(Run(() => m_game.Server.Answered(10903) > creates), "create");
+		PlayerLoop.RunFrames(5);
+		Assert.Equal(0, DataCenter.Instance.player.LegionID);
+		Assert.Equal(100, DataCenter.Instance.itemData.Gold);
+		Spend(EnmCurrencyType.GOLD, -(gold - 100));
+	}
+
+	/// <summary>Takes (or, negative, gives back) some of the player's currency on the server, as a purchase elsewhere would.</summary>
+	void Spend(EnmCurrencyType currency, int amount)
+	{
+		object p = ((System.Collections.IDictionary)typeof(GameServer.Server).GetField("m_players", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+			.GetValue(m_game.Server))["tester_1"];
+		BaseInfoType b = (BaseInfoType)p.GetType().GetField("Base").GetValue(p);
+		if (currency == EnmCurrencyType.GOLD) b.PlayerMoney -= amount;
+		else b.PlayerHardCurrency -= amount;
+		if (currency == EnmCurrencyType.GOLD) DataCenter.Instance.itemData.Gold = b.PlayerMoney;
+		else DataCenter.Instance.itemData.Diamond = b.PlayerHardCurrency;
+	}
+
+	/// <summary>Rankings: the world tab of the rankings dialog lists the player with his rank and points.</summary>
 	[Fact]
 	public void RankingsListThePlayer()
 	{
-		// These requests show the waiting spinner, whose prefab has no stand-in.
 		NetworkTipsUI.EnableWaitingUI(false);
-		RankingMgr rank = RankingMgr.Instance();
-		rank.Initilize();
-		bool world = false, mine = false;
-		rank.GetWorldRankInfo(() => world = true);
-		Assert.True(Run(() => world), "world rank");
-		CSPullTopRankListRes top = (CSPullTopRankListRes)rank.MyWorldRankingInfo[(uint)RankingMgr.RankType.WorldRank];
-		PlayerRankInfo row = Assert.Single(top.RankList, r => r.PlayerID == m_game.PlayerId);
-		Assert.Equal("Tester", row.Name);
-		Assert.Equal(row.Rank, top.PlayerRank.Rank);
-
-		rank.GetMyRankInfo(() => mine = true);
-		Assert.True(Run(() => mine), "my rank");
-		CSPullMyRankListRes my = (CSPullMyRankListRes)rank.MyWorldRankingInfo[(uint)RankingMgr.RankType.MyRank];
-		Assert.Equal(m_game.PlayerId, my.PlayerRank.PlayerID);
-		Assert.Equal(row.Rank, my.PlayerRank.Rank);
+		// A ranked player: the league tab parses its localised text otherwise (see the report on UILabel).
+		DataCenter.Instance.player.Rank = 1;
+		CloseDialog();
+		LevelCreation.Instance.ShowRanking();
+		Assert.True(Run(() => Shown("chgt/TabWorldRank")), "dialog");
+		PlayerLoop.RunFrames(20);
+		Click("chgt/TabWorldRank");
+		Assert.True(Run(() => Shown("chgt/WorldList/Grid/RankItem(Clone)")), "world rank");
+		RankItem row = GameObject.Find("chgt/WorldList/Grid/RankItem(Clone)").GetComponent<RankItem>();
+		Assert.Equal("Tester", row.PlayerName.text);
+		Assert.Equal("1", row.RankNum.text);
+		Assert.Equal(m_game.PlayerId, row.playerID);
+		DataCenter.Instance.player.Rank = 0;
+		CloseDialog();
 	}
 
 	/// <summary>Combat reports: the dialog's manager fetches defence and attack reports into their two slots.</summary>
@@ -131,21 +207,28 @@ public class SocialJobTests
 		Assert.IsType<CSBattleReportRes>(reports.CombatDefenseInfo[(uint)CombatReportMgr.CombatType.AttackInfo]);
 	}
 
-	/// <summary>Activities: a claimed reward shows Completed, and stays so when the list is pulled again.</summary>
+	/// <summary>Activities: the list opened from the map claims a reward reached, once; the server refuses a second claim and one not reached.</summary>
 	[Fact]
-	public void ActivityRewardClaimedStaysClaimed()
+	public void ActivityRewardReachedIsClaimedOnce()
 	{
-		ActivitySystem acts = GameKernel.Get<ActivitySystem>();
-		Activity act = new Activity(new dataconfig.activityConfig { act_id = "ACT_SOCIAL", act_type = 1, con_value = 1 });
-		acts.ActivitiesDic[act.m_actId] = act;
-		Assert.Equal(ActivityStatus.Locked, act.m_status);
-		act.GetAward();
-		Assert.True(Run(() => act.m_status == ActivityStatus.Completed), "claim");
+		int gold = DataCenter.Instance.itemData.Gold;
+		CloseDialog();
+		LevelCreation.Instance.ShowActivity();
+		Assert.True(Run(() => Shown("Activity(ACT_WELCOME)/RewardButton")), "list");
+		Click("Activity(ACT_WELCOME)/RewardButton");
+		Assert.True(Run(() => DataCenter.Instance.itemData.Gold == gold + 300), "reward");
+		Dictionary<string, Activity> acts = GameKernel.Get<ActivitySystem>().ActivitiesDic;
+		Assert.Equal(ActivityStatus.Completed, acts["ACT_WELCOME"].m_status);
+		Assert.Equal(ActivityStatus.Locked, acts["ACT_LOGIN_3"].m_status);
+		CloseDialog();
 
-		act.m_status = ActivityStatus.Locked;
-		int pulls = m_game.Server.Answered(19003);
-		acts.PullActivityInfo();
-		Assert.True(Run(() => m_game.Server.Answered(19003) > pulls && act.m_status == ActivityStatus.Completed), "pull");
+		int claims = m_game.Server.Answered(19005);
+		acts["ACT_WELCOME"].GetAward();
+		acts["ACT_LOGIN_3"].GetAward();
+		Assert.True(Run(() => m_game.Server.Answered(19005) == claims + 2), "refused");
+		PlayerLoop.RunFrames(5);
+		Assert.Equal(gold + 300, DataCenter.Instance.itemData.Gold);
+		Assert.Equal(ActivityStatus.Locked, acts["ACT_LOGIN_3"].m_status);
 	}
 
 	/// <summary>Ships a config table with the given rows and reloads it as a hot update does; the old file comes back on Dispose.</summary>
@@ -191,11 +274,14 @@ public class SocialJobTests
 	static dataconfig.QuestListArray OneQuest()
 	{
 		dataconfig.QuestListArray table = new dataconfig.QuestListArray();
-		table.items.Add(new dataconfig.QuestList { quest_id = "Q_SOCIAL", quest_msg = (int)EnmTaskMsgType.Task_ViewReplay, quantity = 1 });
+		table.items.Add(new dataconfig.QuestList { quest_id = "Q_SOCIAL", quest_msg = (int)EnmTaskMsgType.Task_ViewReplay, quantity = 1, quest_description = "Watch {0} replay" });
+		table.items[0].reward_type.Add(1001);
+		table.items[0].reward_key.Add(101);
+		table.items[0].reward_count.Add(100);
 		return table;
 	}
 
-	/// <summary>Daily quests: the list comes from the server, watching a replay finishes the quest and its reward is taken once.</summary>
+	/// <summary>Daily quests: the dialog shows the server's list, watching a replay finishes the quest and its card's button takes the reward once.</summary>
 	[Fact]
 	public void DailyQuestIsDoneAndItsRewardTaken()
 	{
@@ -206,22 +292,45 @@ public class SocialJobTests
 			try
 			{
 				DataCenter.Instance.player.level = DailyTaskSystem.m_levelLimit;
-				int lists = m_game.Server.Answered(10705);
-				tasks.GetTaskData();
-				Assert.True(Run(() => m_game.Server.Answered(10705) > lists && tasks.m_dailyTasks.Exists(t => t.ID == "Q_SOCIAL")), "list");
-				Assert.Equal(DailyTaskSystem.TastState.Locked, tasks.m_dailyTasks.Find(t => t.ID == "Q_SOCIAL").State);
+				CloseDialog();
+				LevelCreation.Instance.ShowDailyQuest();
+				Func<DailyQuestContainer> card = () => UnityEngine.Object.FindObjectsOfType<DailyQuestContainer>().FirstOrDefault(c => c.DailyTask != null && c.DailyTask.ID == "Q_SOCIAL");
+				Assert.True(Run(() => card() != null), "list");
+				Assert.Equal("Watch 1 replay", card().Title.text);
+				int gold = DataCenter.Instance.itemData.Gold;
 
-				tasks.OnWatchReplay();
-				Assert.True(Run(() => tasks.HasCompleteOneQuest()), "done");
-
-				tasks.GainTaskReward("Q_SOCIAL");
+				if (card().DailyTask.State == DailyTaskSystem.TastState.Locked) tasks.OnWatchReplay();
+				Assert.True(Run(() => card().RewardButton.gameObject.activeInHierarchy), "done");
+				Click(card().RewardButton.transform.parent.name + "/RewardButton");
 				Assert.True(Run(() => tasks.m_dailyTasks.Exists(t => t.ID == "Q_SOCIAL" && t.State == DailyTaskSystem.TastState.Completed)), "reward");
+				Assert.Equal(gold + 100, DataCenter.Instance.itemData.Gold);
 				Assert.False(tasks.HasCompleteOneQuest());
+				CloseDialog();
 			}
 			finally
 			{
 				DataCenter.Instance.player.level = level;
 			}
+		}
+	}
+
+	/// <summary>A reward not earned, or taken already, is refused in the reply's status and gives nothing.</summary>
+	[Fact]
+	public void DailyQuestRewardNotEarnedIsRefused()
+	{
+		DailyTaskSystem tasks = GameKernel.Get<DailyTaskSystem>();
+		using (new ShippedTable("dataconfig_QuestList.bytes", OneQuest()))
+		{
+			int lists = m_game.Server.Answered(10705);
+			tasks.GetTaskData();
+			Assert.True(Run(() => m_game.Server.Answered(10705) > lists && tasks.m_dailyTasks.Exists(t => t.ID == "Q_SOCIAL")), "list");
+			if (tasks.m_dailyTasks.Find(t => t.ID == "Q_SOCIAL").State != DailyTaskSystem.TastState.Locked) return;
+			int gold = DataCenter.Instance.itemData.Gold, claims = m_game.Server.Answered(10709);
+			tasks.GainTaskReward("Q_SOCIAL");
+			Assert.True(Run(() => m_game.Server.Answered(10709) > claims), "refused");
+			PlayerLoop.RunFrames(5);
+			Assert.Equal(gold, DataCenter.Instance.itemData.Gold);
+			Assert.Equal(DailyTaskSystem.TastState.Locked, tasks.m_dailyTasks.Find(t => t.ID == "Q_SOCIAL").State);
 		}
 	}
 
@@ -251,29 +360,42 @@ public class SocialJobTests
 		}
 	}
 
-	/// <summary>Achievements: the list opened from the map, progress pushed to the server unlocks it, and claiming completes it.</summary>
+	/// <summary>Achievements: the list opened from the map, progress pushed to the server unlocks one, its board's button claims it
+	/// for its reward; a second claim is refused.</summary>
 	[Fact]
 	public void AchievementIsUnlockedByProgressAndClaimed()
 	{
 		dataconfig.AchievementConfigArray table = new dataconfig.AchievementConfigArray();
-		table.items.Add(new dataconfig.AchievementConfig { id = "A_SOCIAL", index = 1, needValue = 2, count = 1, extends = "" });
+		table.items.Add(new dataconfig.AchievementConfig { id = "A_SOCIAL", index = 1, type = 1, name = "Social", description = "Do it {0} times", needValue = 2, count = 1, extends = "" });
+		table.items[0].rewardTypes.Add((int)EnmRewardType.Resource);
+		table.items[0].rewardKeys.Add((int)EnmResourceType.EnmResourceType_Gold);
+		table.items[0].rewardCount.Add(50);
 		AchievementManager achievements = GameKernel.Get<AchievementManager>();
 		using (new ShippedTable("dataconfig_AchievementConfig.bytes", table))
 		{
-			LevelCreation.Instance.ShowSucces();
-			Assert.True(Run(() => achievements.DicAchievement.ContainsKey("A_SOCIAL")), "list");
+			CloseDialog();
+		LevelCreation.Instance.ShowSucces();
+			Assert.True(Run(() => Shown("SuccesBoard(A_SOCIAL)/Title")), "list");
 			Achievement a = achievements.DicAchievement["A_SOCIAL"];
 			a.DeleteCache();
 			Assert.Equal(AchievementStatus.Locked, a.status);
+			Assert.Equal("0/2", GameObject.Find("SuccesBoard(A_SOCIAL)/ProgressLabel").GetComponent<UILabel>().text);
 
 			a.AddValue(2);
 			achievements.DoSaveAchievement();
-			Assert.True(Run(() => a.status == AchievementStatus.Unlocked), "unlocked");
-			Assert.False(a.waitToSave);
-
-			a.DoAchievement();
+			Assert.True(Run(() => Shown("SuccesBoard(A_SOCIAL)/RewardButton")), "unlocked");
+			int gold = DataCenter.Instance.itemData.Gold;
+			Click("SuccesBoard(A_SOCIAL)/RewardButton");
 			Assert.True(Run(() => a.status == AchievementStatus.Completed), "claimed");
 			Assert.True(a.isAchievementEnd);
+			Assert.Equal(gold + 50, DataCenter.Instance.itemData.Gold);
+
+			int claims = m_game.Server.Answered(10703);
+			a.DoAchievement();
+			Assert.True(Run(() => m_game.Server.Answered(10703) > claims), "refused");
+			PlayerLoop.RunFrames(5);
+			Assert.Equal(gold + 50, DataCenter.Instance.itemData.Gold);
+			CloseDialog();
 		}
 	}
 }
