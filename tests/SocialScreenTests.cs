@@ -1,0 +1,238 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using cs;
+using Framework;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The shops' screens (booster shop, collection, VIP, stamina) and the gift-code box, against the "Game" collection's server.</summary>
+[Collection("Game")]
+public class SocialScreenTests
+{
+	readonly LoggedInGame m_game;
+
+	public SocialScreenTests(LoggedInGame game)
+	{
+		m_game = game;
+	}
+
+	static bool Run(Func<bool> done, int maxFrames = 600)
+	{
+		return PlayerLoop.RunUntil(done, maxFrames);
+	}
+
+	/// <summary>A click on a screen object a frame after it shows, as the Player sends it.</summary>
+	static void Click(string path, string method = "OnClick")
+	{
+		PlayerLoop.RunFrames(2);
+		GameObject.Find(path).SendMessage(method);
+	}
+
+	static bool Shown(string path)
+	{
+		return GameObject.Find(path) != null;
+	}
+
+	static void CloseDialog()
+	{
+		LevelCreation.Instance.CloseCurrentDlg();
+		LevelCreation.MenuActivated = false;
+		PlayerLoop.RunFrames(2);
+	}
+
+	/// <summary>The server's record of the test's player (its base info is what the replies send).</summary>
+	BaseInfoType ServerBase()
+	{
+		object p = ((IDictionary)typeof(GameServer.Server).GetField("m_players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_game.Server))["tester_1"];
+		return (BaseInfoType)p.GetType().GetField("Base").GetValue(p);
+	}
+
+	/// <summary>Sets a currency on the server and in the client, as a purchase elsewhere would have left it.</summary>
+	void Purse(int gold, int diamonds)
+	{
+		BaseInfoType b = ServerBase();
+		b.PlayerMoney = gold;
+		b.PlayerHardCurrency = diamonds;
+		DataCenter.Instance.itemData.Gold = gold;
+		DataCenter.Instance.itemData.Diamond = diamonds;
+	}
+
+	/// <summary>Booster shop: a gold pack bought with diamonds credits its gold; with too few diamonds the tile sends nothing; a real-money pack stays unpaid.</summary>
+	[Fact]
+	public void BoosterPackIsBoughtWithDiamonds()
+	{
+		Purse(1000, 100);
+		Click("ShopRoot", "OnOpenShop");
+		Click("ShopRoot/DragPanel/Home/TresorGrid/Button", "ClickEvent");
+		Click("TresorPage/BoosterBranch(Clone)", "OnSingleClick");
+		Assert.True(Run(() => Shown("ShopRoot/ValidationWindow/GlobalWindow/YesMoneyButton")), "confirmation");
+		Click("ShopRoot/ValidationWindow/GlobalWindow/YesMoneyButton");
+		Assert.True(Run(() => DataCenter.Instance.itemData.Diamond == 40 && DataCenter.Instance.itemData.Gold == 2000), "bought");
+		Assert.True(Run(() => GameObject.Find("ShopRoot/Purse/HardCurrencyLabel").GetComponent<UILabel>().text == "40"), "purse");
+
+		int buys = m_game.Server.Answered(1);
+		Click("TresorPage/BoosterBranch(Clone)", "OnSingleClick");
+		Click("ShopRoot", "OnPreviousPressed");
+		Click("ShopRoot/DragPanel/Home/PromotionGrid/Button", "ClickEvent");
+		Click("PromotionPage/BoosterBranch(Clone)", "OnSingleClick");
+		PlayerLoop.RunFrames(20);
+		Assert.Equal(buys, m_game.Server.Answered(1));
+		Assert.Equal(40, ServerBase().PlayerHardCurrency);
+		GameObject.Find("ShopRoot").GetComponent<ShopRootUI>().OnShopClose();
+	}
+
+	/// <summary>The buy call charges each pack's price in its currency and refuses packs that cost more than the purse or real money.</summary>
+	[Fact]
+	public void TheBuyCallChargesThePacksOrRefusesThem()
+	{
+		Purse(300, 100);
+		bool refused = false, bought = false;
+		NetworkWrapper.Instance.Buy(new System.Collections.Generic.List<int> { 201 }, (state, node) => refused = !Util.IsNetworkPHPSuccess(state));
+		NetworkWrapper.Instance.Buy(new System.Collections.Generic.List<int> { 301 }, (state, node) => refused &= !Util.IsNetworkPHPSuccess(state));
+		NetworkWrapper.Instance.Buy(new System.Collections.Generic.List<int> { 101 }, (state, node) => bought = Util.IsNetworkPHPSuccess(state));
+		Assert.True(Run(() => bought), "bought");
+		Assert.True(refused);
+		Assert.Equal(1300, ServerBase().PlayerMoney);
+		Assert.Equal(40, ServerBase().PlayerHardCurrency);
+	}
+
+	/// <summary>Collection: a board's buy button unlocks its item for the sum of its parts; one costing more than the diamonds offers the shop.</summary>
+	[Fact]
+	public void CollectionItemIsUnlockedForItsPrice()
+	{
+		Purse(1000, 100);
+		CloseDialog();
+		LevelCreation.Instance.ShowCollection();
+		Assert.True(Run(() => Shown("Collection_01/CollectButton")), "boards");
+		PlayerLoop.RunFrames(30);
+		Assert.Equal("35", GameObject.Find("Collection_01/CollectButton/BuySprites/Price").GetComponent<UILabel>().text);
+		Click("Collection_01/CollectButton", "ButtonClic");
+		Assert.True(Run(() => Shown("CollectionDialog(Clone)/ValidationWindow/GlobalWindow/YesMoneyButton")), "confirmation");
+		Click("CollectionDialog(Clone)/ValidationWindow/GlobalWindow/YesMoneyButton");
+		Assert.True(Run(() => DataCenter.Instance.itemData.Diamond == 65), "charged");
+		Assert.True(Run(() => CollectionManager.GetCollectionItem(1).Parts.All(part => part.Unlocked)), "unlocked");
+
+		Purse(1000, 20);
+		Click("Collection_04/CollectButton", "ButtonClic");
+		Assert.True(Run(() => Shown("Popup/GlobalWindow/Description")), "shop offer");
+		Assert.Equal("SCA3", GameObject.Find("Popup/GlobalWindow/Description").GetComponent<UILabel>().text);
+		Assert.Equal(20, ServerBase().PlayerHardCurrency);
+		UnityEngine.Object.Destroy(GameObject.Find("Popup"));
+		UnityEngine.Object.Destroy(GameObject.Find("OpenShopCurrencyPack"));
+		CloseDialog();
+	}
+
+	/// <summary>VIP: a member takes the two daily awards from his cards, once each; the server refuses a second claim and a non-member's.</summary>
+	[Fact]
+	public void VipMemberTakesTheDailyAwardsOnce()
+	{
+		Purse(1000, 100);
+		BaseInfoType b = ServerBase();
+		b.VipID = 1;
+		b.VipTime = 3600;
+		DataCenter.Instance.player.vipId = 1;
+		DataCenter.Instance.player.vipTime = 3600;
+		try
+		{
+			Click("VIPControlCenter/VIPBtn");
+			Assert.True(Run(() => Shown("VIPShow/vip_show_contain/Card0/BtnGet0")), "member's cards");
+			Assert.True(Run(() => GameObject.Find("VIPShow/vip_show_contain/Card0/RwContent/NumText").GetComponent<UILabel>().text == "20"), "award");
+			Click("VIPShow/vip_show_contain/Card0/BtnGet0");
+			Assert.True(Run(() => DataCenter.Instance.itemData.Diamond == 120), "diamonds");
+			Click("VIPShow/vip_show_contain/Card1/BtnGet1");
+			Assert.True(Run(() => DataCenter.Instance.itemData.Gold == 1300), "gold");
+			Assert.True(Run(() => GameObject.Find("VIPShow/vip_show_contain/Card0/BtnGet0/BtnText").GetComponent<UILabel>().text.EndsWith("Vip_HadGet")), "taken");
+
+			int claims = m_game.Server.Answered(20003);
+			Click("VIPShow/vip_show_contain/Card0/BtnGet0");
+			Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(20003u, new CSGetVipAwardReq { AwardType = 1 }, (c, q, r, m, s) => { }, string.Empty);
+			Assert.True(Run(() => m_game.Server.Answered(20003) == claims + 1), "refused");
+			PlayerLoop.RunFrames(5);
+			Assert.Equal(120, DataCenter.Instance.itemData.Diamond);
+		}
+		finally
+		{
+			b.VipID = 0;
+			DataCenter.Instance.player.vipId = 0;
+			GameObject vip = GameObject.Find("VIPShow");
+			if (vip != null) vip.GetComponent<VipShowManager>().CloseView();
+		}
+	}
+
+	/// <summary>Stamina: the dialog's pay button buys the Power row's stamina for its diamonds; with too few diamonds the server refuses.</summary>
+	[Fact]
+	public void StaminaIsBoughtWithDiamonds()
+	{
+		// The match screen the dialog sits in (the battle part's MatchPlayerRoot).
+		GameObject root = new GameObject("MatchPlayerRoot");
+		new GameObject("AnchorCenter").transform.parent = Place(root, "UI Root (2D)/Camera/MatchContainer");
+		try
+		{
+			Purse(1000, 100);
+			float power = ServerBase().PlayerPower;
+			int buys = PowerReduceMgr.powerInfo != null ? PowerReduceMgr.powerInfo.BuyCount : 0;
+			LevelCreation.Instance.ShowPowerBuy();
+			Assert.True(Run(() => Shown("AnchorCenter/PowerBuyDialog/BuyPowerNumlb") && GameObject.Find("AnchorCenter/PowerBuyDialog/BuyPowerNumlb").GetComponent<UILabel>().text != ""), "dialog");
+			Click("AnchorCenter/PowerBuyDialog/PayButton");
+			Assert.True(Run(() => PowerReduceMgr.powerInfo != null && PowerReduceMgr.powerInfo.BuyCount > buys), "bought");
+			Assert.Equal(100 - ResBinData.Instance.GetPowerConfigsList()[buys].diamond, DataCenter.Instance.itemData.Diamond);
+			Assert.Equal(power + 10, ServerBase().PlayerPower);
+
+			Purse(1000, 5);
+			int answered = m_game.Server.Answered(20703);
+			Click("AnchorCenter/PowerBuyDialog/PayButton");
+			Assert.True(Run(() => m_game.Server.Answered(20703) > answered), "refused");
+			PlayerLoop.RunFrames(5);
+			Assert.Equal(5, ServerBase().PlayerHardCurrency);
+			Assert.Equal(power + 10, ServerBase().PlayerPower);
+		}
+		finally
+		{
+			UnityEngine.Object.Destroy(root);
+		}
+	}
+
+	static Transform Place(GameObject root, string path)
+	{
+		Transform at = root.transform;
+		foreach (string part in path.Split('/'))
+		{
+			GameObject go = new GameObject(part);
+			go.transform.parent = at;
+			at = go.transform;
+		}
+		return at;
+	}
+
+	/// <summary>
+	/// Gift code: the box's award address, pointed at the server stand-in, gives a code's award once; the client keeps the
+	/// codes used and sends none twice, nor an empty one.
+	/// </summary>
+	[Fact]
+	public void GiftCodeIsRedeemedOnce()
+	{
+		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+		free.Start();
+		int port = ((IPEndPoint)free.LocalEndpoint).Port;
+		free.Stop();
+		m_game.Server.ServeGiftCodes("http://127.0.0.1:" + port + "/");
+		cdKeyManager box = UnityEngine.Object.FindObjectOfType<cdKeyManager>();
+		typeof(cdKeyManager).GetField("m_awardUrl", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(box, "http://127.0.0.1:" + port + "/cdkey_2/get_cdkey_award.php");
+		Purse(1000, 100);
+
+		box.inputText.text = "GOLDRUSH";
+		box.UseCdKey();
+		Assert.True(Run(() => DataCenter.Instance.itemData.Gold == 1500), "award");
+		Assert.True(UnityEngine.Object.FindObjectsOfType<MessageTips>().Any(t => t.GetComponentInChildren<UILabel>().text == "+500 GOLD"));
+
+		box.UseCdKey();
+		box.inputText.text = string.Empty;
+		box.UseCdKey();
+		PlayerLoop.RunFrames(30);
+		Assert.Equal(1500, ServerBase().PlayerMoney);
+	}
+}
