@@ -360,6 +360,35 @@ public class SocialJobTests
 		}
 	}
 
+	/// <summary>
+	/// Mercenaries: the selection screen (as the PvP match screen opens it) lays out the unlocked soldiers and skills by kind;
+	/// a card clicked joins the lineup, clicked again in its slot it leaves, and closing hands the lineup back.
+	/// </summary>
+	[Fact]
+	public void MercenariesAreChosenForTheLineup()
+	{
+		dataconfig.corpsConfigArray corps = new dataconfig.corpsConfigArray();
+		corps.items.Add(new dataconfig.corpsConfig { corpType = 713, level = 1, name = "Sniper", thumbName = "Sniper1", baseDesc = "SNIPER_EXPLAIN", DesType = "AttackUnit01" });
+		corps.items.Add(new dataconfig.corpsConfig { corpType = 714, level = 1, name = "Helicopter", thumbName = "Helicopter1", baseDesc = "HELICOPTER_EXPLAIN", DesType = "AttackUnit02" });
+		using (new ShippedTable("dataconfig_corpsConfig.bytes", corps))
+		{
+			List<CSBattleCard> unlocked = new List<CSBattleCard> { new CSBattleCard { Id = 713, Level = 2, CardType = BattleCardType.CARD_SOLDIER },
+				new CSBattleCard { Id = 714, Level = 1, CardType = BattleCardType.CARD_SOLDIER } };
+			List<CSBattleCard> lineup = null;
+			new MercenarySelection().StartSelection(l => lineup = l, unlocked, new List<CSBattleCard>(), 5, 0);
+			Assert.True(Run(() => Shown("CardsContent/soldier0_0/icon") && Shown("CardsContent/soldier1_0/icon")), "cards");
+			Assert.Equal("lv2", GameObject.Find("CardsContent/soldier0_0/lv/Label").GetComponent<UILabel>().text);
+			Click("CardsContent/soldier0_0/icon");
+			Click("CardsContent/soldier1_0/icon");
+			Assert.True(Run(() => Shown("SelectedPanel/select1/icon")), "lineup");
+			Click("SelectedPanel/select1/icon");
+			Click("SoldiersAndSkills/CloseButton");
+			Assert.True(Run(() => lineup != null), "handed back");
+			CSBattleCard chosen = Assert.Single(lineup);
+			Assert.Equal(713, chosen.Id);
+		}
+	}
+
 	/// <summary>Achievements: the list opened from the map, progress pushed to the server unlocks one, its board's button claims it
 	/// for its reward; a second claim is refused.</summary>
 	[Fact]
