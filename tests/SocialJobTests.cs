@@ -90,12 +90,12 @@ public class SocialJobTests
 		PlayerLoop.RunFrames(170);
 		panel.InputText.text = "   ";
 		Click("ChatSystem/InputBar/InputButton");
-		Assert.True(Run(() => Tip("ChatSpaceLimit")), "blank");
+		Assert.True(Run(() => Tip("A message can't be blank")), "blank");
 		panel.InputText.text = "first";
 		Click("ChatSystem/InputBar/InputButton");
 		panel.InputText.text = "second";
 		Click("ChatSystem/InputBar/InputButton");
-		Assert.True(Run(() => Tip("ChatIntervalTime")), "too soon");
+		Assert.True(Run(() => Tip("Wait a moment before the next message")), "too soon");
 		PlayerLoop.RunFrames(10);
 		Assert.True(m_game.Server.Answered(20303) <= sent + 1);
 	}
@@ -144,7 +144,7 @@ public class SocialJobTests
 		LevelCreation.Instance.LegionUIShow();
 		Assert.True(Run(() => Shown("LegionFoundContext/FoundButton")), "dialog");
 		Click("LegionFoundContext/FoundButton");
-		Assert.True(Run(() => Tip("LegionFlagChoose")), "insignia");
+		Assert.True(Run(() => Tip("Choose an insignia")), "insignia");
 		Assert.Equal(creates, m_game.Server.Answered(10903));
 		CloseDialog();
 

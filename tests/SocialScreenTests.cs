@@ -145,7 +145,7 @@ public class SocialScreenTests
 			Assert.True(Run(() => DataCenter.Instance.itemData.Diamond == 120), "diamonds");
 			Click("VIPShow/vip_show_contain/Card1/BtnGet1");
 			Assert.True(Run(() => DataCenter.Instance.itemData.Gold == 1300), "gold");
-			Assert.True(Run(() => GameObject.Find("VIPShow/vip_show_contain/Card0/BtnGet0/BtnText").GetComponent<UILabel>().text.EndsWith("Vip_HadGet")), "taken");
+			Assert.True(Run(() => GameObject.Find("VIPShow/vip_show_contain/Card0/BtnGet0/BtnText").GetComponent<UILabel>().text.EndsWith("Taken")), "taken");
 
 			int claims = m_game.Server.Answered(20003);
 			Click("VIPShow/vip_show_contain/Card0/BtnGet0");
