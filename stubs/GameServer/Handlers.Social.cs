@@ -244,8 +244,7 @@ namespace GameServer
 				return res;
 			});
 
-			// Alliances.
-			// Creating charges AllianceConfig's price in gold.
+			// Alliances; founding one costs AllianceConfig's price in gold.
 			On<CSAllianceCreateReq>(10903, (s, req) =>
 			{
 				AllianceConfig config = Table<AllianceConfigArray>("AllianceConfig").items.FirstOrDefault();
