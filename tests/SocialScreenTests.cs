@@ -215,13 +215,8 @@ public class SocialScreenTests
 	[Fact]
 	public void GiftCodeIsRedeemedOnce()
 	{
-		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-		free.Start();
-		int port = ((IPEndPoint)free.LocalEndpoint).Port;
-		free.Stop();
-		m_game.Server.ServeGiftCodes("http://127.0.0.1:" + port + "/");
 		cdKeyManager box = UnityEngine.Object.FindObjectOfType<cdKeyManager>();
-		typeof(cdKeyManager).GetField("m_awardUrl", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(box, "http://127.0.0.1:" + port + "/cdkey_2/get_cdkey_award.php");
+		typeof(cdKeyManager).GetField("m_awardUrl", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(box, m_game.Server.HttpRoot + "/cdkey_2/get_cdkey_award.php");
 		Purse(1000, 100);
 
 		box.inputText.text = "GOLDRUSH";

@@ -56,7 +56,7 @@ public class ViewJobTests
 
 	/// <summary>
 	/// Options: the main map's options dialog saves the sound, music and notification switches, and
-	/// opens the redeem screen, which sends the typed code.
+	/// opens the redeem screen, which sends the typed code (one the server doesn't know is refused).
 	/// </summary>
 	[Fact]
 	public void OptionsSaveTheSwitchesAndOpenTheRedeemScreen()
@@ -82,6 +82,9 @@ public class ViewJobTests
 		Assert.Equal("GIFT-1", Shown("ReedomRoot/ReedomInput/Label"));
 		redeem.Reedom();
 		Assert.True(Frames(() => m_game.Server.Answered(10107) > sent), "10107");
+		// A code the server doesn't know is refused, in the net-error dialog.
+		Assert.True(Frames(() => Shown("MessageNetErrorDlg(Clone)/GlobalWindow/Description") == "ENM_STATUS_CODE_GET_GIFTCODE"), "refused code");
+		Close("MessageNetErrorDlg(Clone)");
 		redeem.Close();
 		PlayerPrefs.DeleteKey("FXVolume");
 		PlayerPrefs.DeleteKey("MusicVolume");

@@ -24,7 +24,6 @@ namespace GameServer
 		readonly Dictionary<string, Player> m_devices = new Dictionary<string, Player>();
 		/// <summary>Collection items unlocked, by player id.</summary>
 		readonly Dictionary<int, HashSet<string>> m_unlockedItems = new Dictionary<int, HashSet<string>>();
-		HttpListener m_http;
 
 		partial void RegisterShops()
 		{
@@ -96,9 +95,6 @@ namespace GameServer
 				if (refused != null) Log(req.Api + " refused for player " + s.Player.Id + ": " + refused);
 				return new CSPhpRes { Body = refused == null ? "{}" : "" };
 			};
-
-			string cdkey = Environment.GetEnvironmentVariable("CDKEY_SERVER");
-			if (!string.IsNullOrEmpty(cdkey)) ServeGiftCodes("http://" + cdkey + "/");
 		}
 
 		CSPowerInfo Stamina(Player p)
@@ -187,41 +183,27 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The gift-code server (cdKeyManager's award address, pointed here by CDKEY_SERVER): GET ?key={cdkey, imei...}
+		/// The gift-code server (cdKeyManager's award address, under /cdkey_2/ of the server's loopback HTTP): GET ?key={cdkey, imei...}
 		/// answers [0, award] for a code given to the player of that device, [1] otherwise.
 		/// </summary>
-		public void ServeGiftCodes(string prefix)
+		void ServeGiftCode(HttpListenerContext c)
 		{
-			m_http = new HttpListener();
-			m_http.Prefixes.Add(prefix);
-			m_http.Start();
-			Log("gift codes on " + prefix);
-			new Thread(() =>
+			SimpleJSON.JSONNode key = SimpleJSON.JSON.Parse(c.Request.QueryString["key"] ?? "{}");
+			string answer = "[1]";
+			lock (Lock)
 			{
-				while (m_http.IsListening)
+				Player p;
+				string refused = m_devices.TryGetValue(key["imei"].Value, out p) ? Redeem(p, key["cdkey"].Value) : "unknown device";
+				if (refused != null) Log("gift code refused: " + refused);
+				else
 				{
-					HttpListenerContext c;
-					try { c = m_http.GetContext(); }
-					catch (Exception) { break; }
-					SimpleJSON.JSONNode key = SimpleJSON.JSON.Parse(c.Request.QueryString["key"] ?? "{}");
-					string answer = "[1]";
-					lock (Lock)
-					{
-						Player p;
-						string refused = m_devices.TryGetValue(key["imei"].Value, out p) ? Redeem(p, key["cdkey"].Value) : "unknown device";
-						if (refused != null) Log("gift code refused: " + refused);
-						else
-						{
-							answer = "[0,{" + string.Join(",", GiftCodes[key["cdkey"].Value].Select(a => "\"" + a.Key + "\":" + a.Value)) + "}]";
-							Log("gift code '" + key["cdkey"].Value + "' given to player " + p.Id);
-						}
-					}
-					byte[] bytes = Encoding.UTF8.GetBytes(answer);
-					c.Response.ContentType = "application/json";
-					c.Response.OutputStream.Write(bytes, 0, bytes.Length);
-					c.Response.Close();
+					answer = "[0,{" + string.Join(",", GiftCodes[key["cdkey"].Value].Select(a => "\"" + a.Key + "\":" + a.Value)) + "}]";
+					Log("gift code '" + key["cdkey"].Value + "' given to player " + p.Id);
 				}
-			}) { IsBackground = true, Name = "GameServer.GiftCodes" }.Start();
+			}
+			byte[] bytes = Encoding.UTF8.GetBytes(answer);
+			c.Response.ContentType = "application/json";
+			c.Response.OutputStream.Write(bytes, 0, bytes.Length);
 		}
 	}
 }

@@ -35,8 +35,11 @@ namespace GameServer
 		/// <summary>Logs each request it answers.</summary>
 		public bool Verbose;
 
+		readonly int m_requestedPort;
+
 		public Server(int port)
 		{
+			m_requestedPort = port;
 			m_listener = new TcpListener(IPAddress.Loopback, port);
 			m_replyTypes = BuildReplyTypes();
 			RegisterHandlers();
@@ -79,12 +82,13 @@ namespace GameServer
 		}
 
 		HttpListener m_http;
-		/// <summary>The loopback HTTP address of the files the server hands out: recordings (/replay) and resources (/HotResource/).</summary>
+		/// <summary>The loopback HTTP address of what the server hands out: recordings (/replay), resources (/HotResource/) and gift codes (/cdkey_2/).</summary>
 		public string HttpRoot { get; private set; }
 
+		/// <summary>On the port after the server's own (a free one when that was left to the system).</summary>
 		void StartHttp()
 		{
-			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			TcpListener free = new TcpListener(IPAddress.Loopback, m_requestedPort == 0 ? 0 : m_requestedPort + 1);
 			free.Start();
 			int port = ((IPEndPoint)free.LocalEndpoint).Port;
 			free.Stop();
@@ -106,6 +110,7 @@ namespace GameServer
 				{
 					if (c.Request.Url.AbsolutePath.StartsWith("/replay")) ServeReplay(c);
 					else if (c.Request.Url.AbsolutePath.StartsWith("/HotResource/")) ServeResource(c);
+					else if (c.Request.Url.AbsolutePath.StartsWith("/cdkey_2/")) ServeGiftCode(c);
 					else c.Response.StatusCode = 404;
 					c.Response.Close();
 				}
