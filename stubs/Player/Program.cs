@@ -128,8 +128,8 @@ namespace Player
 					clicks.RemoveAt(0);
 				}
 				if (DateTime.UtcNow < waitUntil) continue;
-				// One click a frame, once its object has been on screen a frame (its scripts have started).
-				shown = clicks.Count > 0 && Target(clicks[0]) != null ? shown + 1 : 0;
+				// One click a frame, once its object has been on screen a frame (its scripts have started) and while the game takes touches.
+				shown = clicks.Count > 0 && !UICamera.bDisableTouch && Target(clicks[0]) != null ? shown + 1 : 0;
 				if (shown > 1 && Click(clicks[0]))
 				{
 					clicks.RemoveAt(0);
