@@ -125,6 +125,7 @@ namespace GameServer
 
 		void AllianceJoin(Alliance a, Player p, EnmAllianceMember type)
 		{
+			Log("player " + p.Id + " joins alliance " + a.Info.AllianceId + " as " + type);
 			a.Members[p.Id] = (int)type;
 			a.Applies.Remove(p.Id);
 			a.Info.AllianceMemNum = a.Members.Count;
@@ -227,6 +228,8 @@ namespace GameServer
 				if (list != null)
 				{
 					list.Add(new ChatInfoType { Msg = req.Msg, Body = req.Body, RecvTS = Now(), ChatSeqID = (uint)list.Count + 1 });
+					CSChatStructInfo said = req.Body != null ? Network.PackCodec.Deserialize<CSChatStructInfo>(req.Body) : null;
+					Log("chat " + req.ChannelID + " #" + list.Count + " from player " + s.Player.Id + ": " + (said != null ? said.Text : req.Msg));
 					CSChatStatusPush push = new CSChatStatusPush { ChatCount = 1 };
 					push.ChannelID.Add(req.ChannelID);
 					foreach (Player p in m_players.Values)
@@ -249,7 +252,7 @@ namespace GameServer
 			{
 				AllianceConfig config = Table<AllianceConfigArray>("AllianceConfig").items.FirstOrDefault();
 				int price = config != null ? config.creat_money : 0;
-				if (s.Player.Base.PlayerMoney < price) throw new Refusal(EnmStatusCode.ENM_STATUS_LACK_MONEY);
+				if (s.Player.Base.PlayerMoney < price) throw new Refusal(EnmStatusCode.ENM_STATUS_LACK_MONEY, s.Player.Base.PlayerMoney + " gold of " + price);
 				s.Player.Base.PlayerMoney -= price;
 				Alliance old = AllianceOf(s.Player);
 				if (old != null) AllianceLeave(old, s.Player, (uint)EnmCmdID.CS_ALLIANCE_UPDATE_PUSH);
@@ -258,6 +261,7 @@ namespace GameServer
 				a.Info.AllianceElo = s.Player.Base.PlayerElo;
 				m_alliances[a.Info.AllianceId] = a;
 				AllianceJoin(a, s.Player, EnmAllianceMember.ENM_ALLIANCE_MEMBER_PRESIDENT);
+				Log("alliance " + a.Info.AllianceId + " '" + a.Info.AllianceName + "' founded by player " + s.Player.Id + " for " + price + " gold");
 				return new CSAllianceCreateRes { AllianceID = a.Info.AllianceId };
 			});
 			On<CSAllianceSearchByNameReq>(10905, (s, req) =>
@@ -265,6 +269,7 @@ namespace GameServer
 				CSAllianceSearchByNameRes res = new CSAllianceSearchByNameRes();
 				string name = req.AllianceName ?? "";
 				res.AllianceInfo.AddRange(m_alliances.Values.Where(a => (a.Info.AllianceName ?? "").IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0).Select(a => a.Info));
+				Log("alliance search '" + name + "': " + string.Join(", ", res.AllianceInfo.Select(a => a.AllianceName)));
 				return res;
 			});
 			On<CSAllianceRecommendReq>(10915, (s, req) =>
@@ -278,7 +283,11 @@ namespace GameServer
 			{
 				Alliance a;
 				CSAllianceJoinRes res = new CSAllianceJoinRes { AllianceID = req.AllianceID };
-				if (s.Player.Base.AllianceId != 0 || !m_alliances.TryGetValue(req.AllianceID, out a) || a.Members.Count >= AllianceMemMax) return res;
+				if (s.Player.Base.AllianceId != 0 || !m_alliances.TryGetValue(req.AllianceID, out a) || a.Members.Count >= AllianceMemMax)
+				{
+					Log("player " + s.Player.Id + " can't join alliance " + req.AllianceID);
+					return res;
+				}
 				if (a.Info.AllianceJoinCond == EnmAllianceJoinCond.ENM_ALLIANCE_JOIN_COND_CAN)
 				{
 					AllianceJoin(a, s.Player, EnmAllianceMember.ENM_ALLIANCE_MEMBER_ORDINARY);
@@ -301,6 +310,7 @@ namespace GameServer
 				res.AllianceMemMax = AllianceMemMax;
 				if (a == null) return res;
 				res.AllianceInfo = a.Info;
+				Log("alliance " + a.Info.AllianceId + " members: " + string.Join(", ", a.Members.Keys));
 				foreach (var m in a.Members)
 				{
 					Player p = PlayerById(m.Key);
@@ -367,6 +377,7 @@ namespace GameServer
 				List<PlayerRankInfo> all = Ranking();
 				CSPullTopRankListRes res = new CSPullTopRankListRes { PlayerRank = all.FirstOrDefault(r => r.PlayerID == s.Player.Id) ?? new PlayerRankInfo() };
 				res.RankList.AddRange(all.Take(100));
+				Log("world ranking: " + string.Join(", ", res.RankList.Select(r => r.Rank + ". " + r.Name + " " + r.PlayerElo)));
 				return res;
 			});
 			On<CSPullMyRankListReq>(10301, (s, req) =>
@@ -391,8 +402,9 @@ namespace GameServer
 				activityConfig row = Table<activityConfigArray>("activityConfig").items.Find(r => r.act_id == req.id);
 				if (row == null) return new CSGetActivityAwardRes();
 				ActivityInfo info = Activity(s.Player, row);
-				if (info.state == 1 || info.value < row.con_value) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_VALIDATION);
+				if (info.state == 1 || info.value < row.con_value) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_VALIDATION, info.state == 1 ? "taken" : info.value + " of " + row.con_value);
 				info.state = 1;
+				Log("activity " + row.act_id + " reward given to player " + s.Player.Id);
 				for (int i = 0; i < row.reward_type.Count; i++) Credit(s.Player, row.reward_type[i], row.reward_key[i], row.reward_count[i]);
 				return new CSGetActivityAwardRes { activity = info };
 			});
@@ -429,6 +441,7 @@ namespace GameServer
 				if (ok)
 				{
 					q.State = 2;
+					Log("quest " + q.QuestId + " reward given to player " + s.Player.Id);
 					QuestList row = Table<QuestListArray>("QuestList").items.Find(r => r.quest_id == q.QuestId);
 					QuestPlayerList para = Table<QuestPlayerListArray>("QuestPlayerList").items.Find(r => r.player_level == q.TaskLv);
 					for (int i = 0; row != null && i < row.reward_type.Count; i++)
@@ -462,6 +475,7 @@ namespace GameServer
 					{
 						a.Store = info.Store;
 						if (row != null && a.Store >= row.needValue) a.Status = 1;
+						if (a.Status == 1) Log("achievement " + a.Id + " step " + a.Index + " unlocked for player " + s.Player.Id);
 					}
 					res.achievement.Add(a);
 				}
@@ -472,8 +486,9 @@ namespace GameServer
 				AchievementData a;
 				CSCompletetAchievementRes res = new CSCompletetAchievementRes();
 				if (!Achievements(s.Player).TryGetValue(req.Id ?? "", out a)) return res;
-				if (a.Status != 1 || a.Index != req.Index) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_ACHIEVEMENT_ERR);
+				if (a.Status != 1 || a.Index != req.Index) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_ACHIEVEMENT_ERR, a.Status == 2 ? "taken" : "not earned");
 				List<AchievementConfig> rows = Table<AchievementConfigArray>("AchievementConfig").items;
+				Log("achievement " + a.Id + " step " + a.Index + " reward given to player " + s.Player.Id);
 				CreditAchievement(s.Player, AchievementRow(rows, a.Id, a.Index));
 				AchievementConfig next = AchievementRow(rows, a.Id, a.Index + 1);
 				if (next == null) a.Status = 2;

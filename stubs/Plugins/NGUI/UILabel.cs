@@ -11,7 +11,8 @@ public class UILabel : UIWidget
 	bool mLocalise = true;
 
 	public UIFont font { get { return mFont; } set { mFont = value; } }
-	public string text { get { return mText; } set { mText = value ?? ""; } }
+	/// A key of the Localization table given to the label shows as its text (e.g. a label set to a key is read back localised).
+	public string text { get { return mText; } set { mText = mLocalise && Localization.instance != null ? Localization.instance.Get(value ?? "") : value ?? ""; } }
 	public int maxLineCount { get { return mMaxLineCount; } set { mMaxLineCount = value < 0 ? 0 : value; } }
 	public Color effectColor { get { return mEffectColor; } set { mEffectColor = value; } }
 	public override Material material { get { return mFont != null ? mFont.material : mMat; } set { mMat = value; } }
