@@ -100,6 +100,29 @@ public class SocialJobTests
 		Assert.True(m_game.Server.Answered(20303) <= sent + 1);
 	}
 
+	/// <summary>The map adds the chat's push handler each time it opens: a push still counts once among the unread messages.</summary>
+	[Fact]
+	public void ChatPushCountsOnceWhenTheMapOpensAgain()
+	{
+		ChatMgr chat = ChatMgr.Instance();
+		chat.OnCSChatStatusPush(SceneEnum.CreationMap);
+		chat.OnCSChatStatusPush(SceneEnum.CreationMap);
+		int unread = chat.TipNum;
+		CSChatStatusPush push = new CSChatStatusPush { ChatCount = 1 };
+		push.ChannelID.Add(EnmChatChannel.ENM_CHAT_CHANNEL_WORLD);
+		System.Reflection.BindingFlags field = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+		object channel = typeof(Network.BussicnessServer).GetField("m_netChnl", field).GetValue(GameKernel.Get<Network.BussicnessServer>());
+		Network.Broadcast pushes = (Network.Broadcast)channel.GetType().GetField("m_BroadcastHelper", field).GetValue(channel);
+		using (MemoryStream ms = new MemoryStream())
+		{
+			ProtoBuf.Serializer.Serialize(ms, push);
+			pushes.DispatchMsg((uint)EnmCmdID.CS_CHAT_STATUS_PUSH, ms.ToArray());
+		}
+		Assert.Equal(unread + 1, chat.TipNum);
+		chat.TipNum = unread;
+		PlayerLoop.RunFrames(10);
+	}
+
 	/// <summary>Alliance: one founded in the alliance dialog is found by name and its members tab lists the player as president.</summary>
 	[Fact]
 	public void AllianceFoundedInTheDialogShowsItsPresident()
@@ -170,16 +193,18 @@ public class SocialJobTests
 		else DataCenter.Instance.itemData.Diamond = b.PlayerHardCurrency;
 	}
 
-	/// <summary>Rankings: the world tab of the rankings dialog lists the player with his rank and points.</summary>
+	/// <summary>Rankings: the league tab tells an unranked player the Elo a league starts at; the world tab lists him with his rank and points.</summary>
 	[Fact]
 	public void RankingsListThePlayer()
 	{
 		NetworkTipsUI.EnableWaitingUI(false);
-		// A ranked player: the league tab parses its localised text otherwise (see the report on UILabel).
-		DataCenter.Instance.player.Rank = 1;
+		int rank = DataCenter.Instance.player.Rank;
+		DataCenter.Instance.player.Rank = 0;
 		CloseDialog();
 		LevelCreation.Instance.ShowRanking();
 		Assert.True(Run(() => Shown("chgt/TabWorldRank")), "dialog");
+		string league = GameObject.Find("chgt/MyRanklabel").GetComponent<UILabel>().text;
+		Assert.True(league == "Reach 1100 Elo to enter a league" || league == "You enter a league after your next battle", league);
 		PlayerLoop.RunFrames(20);
 		Click("chgt/TabWorldRank");
 		Assert.True(Run(() => Shown("chgt/WorldList/Grid/RankItem(Clone)")), "world rank");
@@ -187,7 +212,7 @@ public class SocialJobTests
 		Assert.Equal("Tester", row.PlayerName.text);
 		Assert.Equal("1", row.RankNum.text);
 		Assert.Equal(m_game.PlayerId, row.playerID);
-		DataCenter.Instance.player.Rank = 0;
+		DataCenter.Instance.player.Rank = rank;
 		CloseDialog();
 	}
 

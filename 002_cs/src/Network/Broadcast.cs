@@ -4,7 +4,8 @@ using UnityEngine;
 namespace Network
 {
     /// <summary>
-    /// Push handlers by command id. A push reaches every handler added for its id.
+    /// Push handlers by command id. A push reaches every handler added for its id, each once: the
+    /// chat and alliance managers add theirs again each time the map opens.
     /// </summary>
     public class Broadcast
     {
@@ -14,6 +15,7 @@ namespace Network
         {
             CMsgDelegate handlers;
             m_handlers.TryGetValue(cmdId, out handlers);
+            if (handlers != null && System.Array.IndexOf(handlers.GetInvocationList(), callback) >= 0) return;
             m_handlers[cmdId] = handlers + callback;
         }
 
