@@ -57,6 +57,67 @@ public class ArmyJobTests
 		DataCenter.Instance.itemData.Diamond = diamonds;
 	}
 
+	static void CloseDialogs()
+	{
+		foreach (string dialog in new[] { "MessageValidationDlgTypeOne(Clone)", "MessageNetErrorDlg(Clone)", "MessageTips(Clone)" })
+			for (GameObject go; (go = GameObject.Find(dialog)) != null; ) Object.DestroyImmediate(go);
+	}
+
+	/// <summary>
+	/// Job 9: the attack study's menu opens the unit shop; the sniper is unlocked for its BattleUnitShop row's gold (10511)
+	/// and upgraded for its level's corpsConfig gold (10513), the unit list coming back with the reply; an upgrade the gold
+	/// doesn't cover is refused (ASSETS_LESS: the offer to pay the rest in diamonds), and so is one of the helicopter, still
+	/// locked behind the HQ's level (UNIT_IS_LOCK).
+	/// </summary>
+	[Fact]
+	public void TroopTypeIsUnlockedAndUpgradedInTheUnitShop()
+	{
+		Purse(1000, 100);
+		try
+		{
+			Click("Building_2");
+			Click("BuildingMenu(Clone)", "OnStudyClick");
+			Click("ItemView_713", "OnUnlockClick");
+			Assert.Equal("200", Text("BattleUnitDialog/Cost/Gold/lbUnlockGold"));
+			Click("BattleUnitDialog", "OnGoldUnlockClick");
+			Assert.True(Run(() => DataCenter.Instance.GetUnitCount(713) == 1), "unlocked");
+			Assert.Equal(800, ServerBase().PlayerMoney);
+			Assert.Equal(800, DataCenter.Instance.itemData.Gold);
+
+			Click("BattleUnitDialog", "OnClose");
+			Click("ItemView_713", "OnUpgradeClick");
+			Assert.Equal("150", Text("BattleUnitDialog/Cost/Gold/lbUpgradeGold"));
+			Click("BattleUnitDialog", "OnUpgradeClick");
+			Assert.True(Run(() => Text("BattleUnitDialog/lbTitle") == "Sniper_2"), "upgraded");
+			Assert.Equal(650, ServerBase().PlayerMoney);
+
+			// Level 2 costs 2000 gold.
+			PlayerLoop.RunFrames(70);
+			Click("BattleUnitDialog", "OnUpgradeClick");
+			Assert.True(Run(() => Text("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/MessageValidationDlgTypeOne(Clone)/GlobalWindow/Description") == "unit_upgrade_res"), "short of gold");
+			Assert.Equal(650, ServerBase().PlayerMoney);
+			Assert.Equal(2, GameKernel.Get<UIBattleUnitManager>().GetBattleUnitBySort().Find(u => u.type == 713).level);
+			CloseDialogs();
+
+			BattleTypeData helicopter = GameKernel.Get<UIBattleUnitManager>().GetBattleUnitBySort().Find(u => u.type == 714);
+			Assert.False(helicopter.IsCanUnlock());
+			int answered = g.Server.Answered(10513);
+			helicopter.DoUpgrade();
+			Assert.True(Run(() => Text("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/MessageNetErrorDlg(Clone)/GlobalWindow/Description") == "ENM_STATUS_CODE_UNIT_IS_LOCK"), "locked");
+			Assert.Equal(answered + 1, g.Server.Answered(10513));
+			Assert.Equal(0, helicopter.level);
+		}
+		finally
+		{
+			CloseDialogs();
+			Purse(1000, 100);
+			UIBattleUnitShop shop = Object.FindObjectOfType<UIBattleUnitShop>();
+			if (shop != null) shop.OnClose();
+			LevelCreation.MenuActivated = false;
+			PlayerLoop.RunFrames(2);
+		}
+	}
+
 	/// <summary>
 	/// Job 26: the mall's Defences category offers a turret at its shop row's price; confirming with too few diamonds is
 	/// refused (ENM_SHOP_LACK_RESOURCE in the net-error dialog, nothing taken); with enough, 11101 takes the price, the

@@ -167,6 +167,9 @@ namespace GameServer
 				// The player's base info (currencies, level...) rides along with the reply that changed it.
 				if (before != null && s.Player != null && !System.Linq.Enumerable.SequenceEqual(before, Serialize(s.Player.Base)))
 					common = new cs.CSPKGBody_S2C_Common { baseInfo = s.Player.Base };
+				// So do the player's units when this channel hasn't had them as they are (Handlers.Army.cs).
+				System.Collections.Generic.List<cs.PlayerUnit> units = s.Player != null ? UnitsToSend(s) : null;
+				if (units != null) (common = common ?? new cs.CSPKGBody_S2C_Common { baseInfo = s.Player.Base }).unitList.AddRange(units);
 			}
 			s.Send(cmd + 1, seq, reply as byte[] ?? Serialize(reply), common, refusal);
 			if (Verbose) Log((cs.EnmCmdID)cmd + (refusal != null ? " refused (" + refusal.Status + ")" : " answered") + (s.Player != null ? " for player " + s.Player.Id : ""));

@@ -1,5 +1,7 @@
-// Stand-in for the Unity player: the scene objects and prefabs of the army jobs.
+// Stand-in for the Unity player: the scene objects and prefabs of the army jobs: the troop types' unit shop, the skills institute and a unit's attributes.
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Player
@@ -13,7 +15,65 @@ namespace Player
 
 		static List<KeyValuePair<string, Entry[]>> ArmyPrefabs
 		{
-			get { return new List<KeyValuePair<string, Entry[]>>(); }
+			get
+			{
+				return new List<KeyValuePair<string, Entry[]>>
+				{
+					// The unit shop of the attack and defence studies: a row a troop type (copied from the view's item), and the
+					// unlock/upgrade dialog over it.
+					S("Prefab/Dialog/BattleUnitShop", new[] { E("BattleUnitShop", typeof(UIBattleUnitShop)), E("UnitShopCamera", typeof(Camera)),
+						E("UnitShopCamera/AnchorCenter/lbTitle", typeof(UILabel)), E("UnitShopCamera/bannerBar"), E("UnitShopCamera/anchorPoint"),
+						E("UnitShopCamera/colliderMask"), E("UnitShopCamera/btnClose"), E("UnitShopCamera/bottomBar/layout", typeof(UILayoutGroup)),
+						E("UnitShopCamera/bottomBar/layout/Diamond/lbDmdCount", typeof(UILabel)), E("UnitShopCamera/bottomBar/layout/Gold/lbGoldCount", typeof(UILabel)),
+						E("UnitShopCamera/bottomBar/layout/Stone/lbStoneCount", typeof(UILabel)), E("UnitShopCamera/bottomBar/layout/Steel/lbSteelCount", typeof(UILabel)),
+						E("UnitShopCamera/AnchorCenter/Container", typeof(UIPanel)), E("UnitShopCamera/AnchorCenter/Container/AttackView", typeof(UIGrid)),
+						E("UnitShopCamera/AnchorCenter/Container/DefenseView", typeof(UIGrid)) }
+						.Concat(UnitRow("UnitShopCamera/AnchorCenter/Container/AttackView/attackItem"))
+						.Concat(UnitRow("UnitShopCamera/AnchorCenter/Container/DefenseView/defenseItem"))
+						.Concat(Part("UnitShopCamera/AnchorCenter/BattleUnitDialog", new[] { typeof(Inactive), typeof(UIBattleUnitDialog) },
+							E("lbTitle", typeof(UILabel)), E("lbLevel", typeof(UILabel)), E("lbDescription", typeof(UILabel)), E("lbBtnUpgrade", typeof(UILabel)),
+							E("btnClose"), E("Dloag"), E("iconSprite", typeof(UISprite)), E("maxLevelSprite", typeof(UISprite)), E("EffectOj", typeof(ParticleSystem)),
+							E("Cost/Gold/lbUpgradeGold", typeof(UILabel)), E("Cost/Stone/lbUpgradeStone", typeof(UILabel)), E("Cost/Steel/lbUpgradeSteel", typeof(UILabel)),
+							E("Cost/Gold/lbUnlockGold", typeof(UILabel)), E("Cost/Diamond/lbUnlockDiamond", typeof(UILabel)),
+							E("Buttons/Upgrade/upgradeBack", typeof(UISprite)), E("Buttons/Upgrade/objBtnUpgrade"),
+							E("Buttons/Gold/unlockGoldBack", typeof(UISprite)), E("Buttons/Gold/objBtnUnlockGold"), E("Buttons/Gold/objBtnUnlockGold/lbBtnGoldUnlock", typeof(UILabel)),
+							E("Buttons/Diamond/unlockDmdBack", typeof(UISprite)), E("Buttons/Diamond/objBtnUnlockDmd"), E("Buttons/Diamond/objBtnUnlockDmd/lbBtnDmdUnlock", typeof(UILabel)),
+							E("Buttons/btnLayout", typeof(UILayoutGroup)), E("objUpgradeFactor"), E("objUpgradeFactor/lbUpgradeFactor", typeof(UILabel))))
+						.Concat(Part("UnitShopCamera/AnchorCenter/BattleUnitDialog/unlockEffect", new[] { typeof(Inactive), typeof(UIUnlockEffect) },
+							E("lbTitle", typeof(UILabel)), E("lbName", typeof(UILabel)), E("thumbSprite", typeof(UISprite)), E("objEffect", typeof(ParticleSystem), typeof(Renderer)))).ToArray()),
+					// A unit's attributes, shown under the unit shop's dialog: one row a base attribute.
+					S("Prefab/Dialog/AttriPanel", E("AttriPanel", typeof(UnitInfoSystem)).With("SpecialPanel", null), E("KindDescriptLabel", typeof(UILabel)),
+						E("DescriptLabel", typeof(UILabel)), E("DragItemPanel", typeof(UIPanel), typeof(UIDraggablePanel)),
+						E("AttriListOb/Attr_0", typeof(UISkillUnitAttr)), E("AttriListOb/Attr_0/iconSprite", typeof(UISprite)), E("AttriListOb/Attr_0/lbAttrName", typeof(UILabel)),
+						E("AttriListOb/Attr_0/lbAttrValue", typeof(UILabel)), E("AttriListOb/Attr_0/layout", typeof(UILayoutGroup)), E("AttriListOb/Attr_0/attrEffect", typeof(ParticleSystem))),
+				};
+			}
+		}
+
+		/// <summary>A row of the unit shop (UIBattleUnitItemView), saved inactive as the template the shop copies.</summary>
+		static Entry[] UnitRow(string path)
+		{
+			return Part(path, new[] { typeof(SavedTemplate), typeof(UIBattleUnitItemView) }, E("lbName", typeof(UILabel)), E("lbLevel", typeof(UILabel)),
+				E("thumbSprite", typeof(UISprite)), E("lbButton", typeof(UILabel)), E("lbDescription", typeof(UILabel)), E("objUnlock"), E("lbUnlockCount", typeof(UILabel)),
+				E("objUnitLocked"), E("lbLockedCount", typeof(UILabel)), E("objUpLocked"), E("lbCenterLimit", typeof(UILabel)), E("btnUnlock"), E("lbBtnUnlock", typeof(UILabel)),
+				E("btnUpgrade"), E("lbBtnUpgrade", typeof(UILabel)), E("upgradeMark", typeof(UISprite)), E("PromoteButtom"));
+		}
+	}
+
+	/// <summary>
+	/// Stands in for a template row a prefab saves inactive and the code copies (Instantiate) and turns on: put before its
+	/// scripts, it turns the template off as it wakes; its copies keep theirs on.
+	/// </summary>
+	public class SavedTemplate : MonoBehaviour
+	{
+		/// <summary>Set on the template, so its copies (which get its fields) know they are copies.</summary>
+		public bool Copied;
+
+		void Awake()
+		{
+			if (Copied) return;
+			Copied = true;
+			gameObject.SetActive(false);
 		}
 	}
 }
