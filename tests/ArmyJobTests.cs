@@ -119,6 +119,56 @@ public class ArmyJobTests
 	}
 
 	/// <summary>
+	/// Job 10: the skills institute's menu lists the PvP skills of the shipped tables; skill 11 is bought for its PvP-shop
+	/// row's diamonds (11107) and upgraded for its level's gold (10853, upgradeMode1); the next level's 5000 gold are more
+	/// than the player has: refused (ASSETS_LESS), nothing taken.
+	/// </summary>
+	[Fact]
+	public void SkillIsBoughtAndUpgradedInTheInstitute()
+	{
+		const string Dialog = "SkillsInstituteUI(Clone)/UnitShopCamera/AnchorCenter/BattleUnitDialog";
+		Purse(1000, 100);
+		try
+		{
+			Click("Building_14");
+			Click("BuildingMenu(Clone)", "OnStudySkillClick");
+			Click("ItemView_11", "OnUnlockClick");
+			Assert.Equal("20", Text(Dialog + "/Buttons/UnlockDiamond/objBtnUnlockDmd/objBtnUnlockDmdContent/Diamond/objBtnUnlockDmdDiamond"));
+			Click(Dialog, "OnDmdUnlockClick");
+			Assert.True(Run(() => SkillsInstituteManager.Instance._dicPvpSkillDatas[11].Possession && GameObject.Find(Dialog) == null), "bought");
+			Assert.Equal(80, ServerBase().PlayerHardCurrency);
+
+			Click("ItemView_11", "OnUpgradeClick");
+			Assert.Equal("200", Text(Dialog + "/Buttons/Upgrade/objBtnUpgrade/objBtnUpgradeContent/Gold/objBtnUpgradeGold"));
+			Click(Dialog, "OnUpgradeClick");
+			Assert.True(Run(() => SkillsInstituteManager.Instance._dicPvpSkillDatas[11].level == 2), "upgraded");
+			Assert.Equal(800, ServerBase().PlayerMoney);
+
+			PlayerLoop.RunFrames(70);
+			Click(Dialog, "OnUpgradeClick");
+			Assert.True(Run(() => Text("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/MessageNetErrorDlg(Clone)/GlobalWindow/Description") == "ENM_STATUS_CODE_ASSETS_LESS"), "short of gold");
+			Assert.Equal(800, ServerBase().PlayerMoney);
+			Assert.Equal(2, SkillsInstituteManager.Instance._dicPvpSkillDatas[11].level);
+
+			// A new list (10851) shows it owned at level 2.
+			SkillTypeData before = SkillsInstituteManager.Instance._dicPvpSkillDatas[11];
+			SkillsInstituteManager.Instance.InitUnitData();
+			Assert.True(Run(() => SkillsInstituteManager.Instance._dicPvpSkillDatas[11] != before), "listed");
+			Assert.True(SkillsInstituteManager.Instance._dicPvpSkillDatas[11].Possession);
+			Assert.Equal(2, SkillsInstituteManager.Instance._dicPvpSkillDatas[11].level);
+		}
+		finally
+		{
+			CloseDialogs();
+			Purse(1000, 100);
+			SkillsInstituteUI institute = Object.FindObjectOfType<SkillsInstituteUI>();
+			if (institute != null) institute.OnClose();
+			LevelCreation.MenuActivated = false;
+			PlayerLoop.RunFrames(2);
+		}
+	}
+
+	/// <summary>
 	/// Job 26: the mall's Defences category offers a turret at its shop row's price; confirming with too few diamonds is
 	/// refused (ENM_SHOP_LACK_RESOURCE in the net-error dialog, nothing taken); with enough, 11101 takes the price, the
 	/// screen's callback shows the bought goods and the cell offers the next one.

@@ -41,6 +41,27 @@ namespace Player
 							E("Buttons/btnLayout", typeof(UILayoutGroup)), E("objUpgradeFactor"), E("objUpgradeFactor/lbUpgradeFactor", typeof(UILabel))))
 						.Concat(Part("UnitShopCamera/AnchorCenter/BattleUnitDialog/unlockEffect", new[] { typeof(Inactive), typeof(UIUnlockEffect) },
 							E("lbTitle", typeof(UILabel)), E("lbName", typeof(UILabel)), E("thumbSprite", typeof(UISprite)), E("objEffect", typeof(ParticleSystem), typeof(Renderer)))).ToArray()),
+					// The skills institute: a row a PvP skill (copied from the view's item), and the buy/upgrade dialog over it,
+					// whose buttons each show their own prices.
+					S("Prefab/Dialog/SkillsInstituteUI", new[] { E("SkillsInstituteUI", typeof(SkillsInstituteUI)), E("UnitShopCamera", typeof(Camera)),
+						E("UnitShopCamera/AnchorCenter/lbTitle", typeof(UILabel)), E("UnitShopCamera/bannerBar"), E("UnitShopCamera/anchorPoint"),
+						E("UnitShopCamera/bottomBar/Diamond/lbDmdCount", typeof(UILabel)), E("UnitShopCamera/bottomBar/Honor/lbHonorCount", typeof(UILabel)),
+						E("UnitShopCamera/AnchorCenter/Container", typeof(UIPanel)), E("UnitShopCamera/AnchorCenter/Container/AttackView", typeof(UIGrid)) }
+						.Concat(Part("UnitShopCamera/AnchorCenter/Container/AttackView/attackItem", new[] { typeof(SavedTemplate), typeof(UISkillUnitItemView) },
+							E("lbName", typeof(UILabel)), E("lbLevel", typeof(UILabel)), E("thumbSprite", typeof(UISprite)), E("lbButton", typeof(UILabel)),
+							E("lbDescription", typeof(UILabel)), E("objUnitLocked", typeof(UISprite)), E("objUnitLocked/star0", typeof(UISprite)), E("objUnitLocked/star1", typeof(UISprite)),
+							E("objUnitLocked/star2", typeof(UISprite)), E("lbLockedCount", typeof(UILabel)), E("lbCenterLimit", typeof(UILabel)), E("btnUnlock"),
+							E("lbBtnUnlock", typeof(UILabel)), E("btnUpgrade"), E("lbBtnUpgrade", typeof(UILabel)), E("upgradeMark", typeof(UISprite)), E("PromoteButtom")))
+						.Concat(Part("UnitShopCamera/AnchorCenter/BattleUnitDialog", new[] { typeof(Inactive), typeof(UISkillUnitDialog) },
+							E("lbTitle", typeof(UILabel)), E("lbLevel", typeof(UILabel)), E("lbDescription", typeof(UILabel)), E("lbBtnUpgrade", typeof(UILabel)),
+							E("iconSprite", typeof(UISprite)), E("upgradeMark", typeof(UISprite)), E("Dlaog"), E("EffectOj", typeof(ParticleSystem)),
+							E("upEffect", typeof(ParticleSystem), typeof(Renderer)), E("lbBtnUpgrade1", typeof(UILabel)), E("lbBtnGoldUnlock", typeof(UILabel)),
+							E("lbBtnDmdUnlock", typeof(UILabel)), E("objUpgradeFactor"), E("objUpgradeFactor/lbUpgradeFactor", typeof(UILabel)),
+							E("objUpgradeFactor/lbUnlockFactor", typeof(UILabel)), E("Buttons/btnLayout", typeof(UILayoutGroup))))
+						.Concat(PriceButton("Buttons/Upgrade", "upgradeBack", "objBtnUpgrade")).Concat(PriceButton("Buttons/Upgrade1", "upgradeBack1", "objBtnUpgrade1"))
+						.Concat(PriceButton("Buttons/UnlockHonor", "unlockGoldBack", "objBtnUnlockGold")).Concat(PriceButton("Buttons/UnlockDiamond", "unlockDmdBack", "objBtnUnlockDmd"))
+						.Concat(Part("UnitShopCamera/AnchorCenter/BattleUnitDialog/unlockEffect", new[] { typeof(Inactive), typeof(UIUnlockEffectSkill) },
+							E("lbTitle", typeof(UILabel)), E("lbName", typeof(UILabel)), E("thumbSprite", typeof(UISprite)), E("objEffect", typeof(ParticleSystem), typeof(Renderer)))).ToArray()),
 					// A unit's attributes, shown under the unit shop's dialog: one row a base attribute.
 					S("Prefab/Dialog/AttriPanel", E("AttriPanel", typeof(UnitInfoSystem)).With("SpecialPanel", null), E("KindDescriptLabel", typeof(UILabel)),
 						E("DescriptLabel", typeof(UILabel)), E("DragItemPanel", typeof(UIPanel), typeof(UIDraggablePanel)),
@@ -48,6 +69,20 @@ namespace Player
 						E("AttriListOb/Attr_0/lbAttrValue", typeof(UILabel)), E("AttriListOb/Attr_0/layout", typeof(UILayoutGroup)), E("AttriListOb/Attr_0/attrEffect", typeof(ParticleSystem))),
 				};
 			}
+		}
+
+		/// <summary>
+		/// A price button of the skills institute's dialog (ButtonMallDisplay), its background beside it: its labels (each under
+		/// the part it shows or hides) take names of their own, which the button's fields name.
+		/// </summary>
+		static Entry[] PriceButton(string path, string back, string button)
+		{
+			string at = "UnitShopCamera/AnchorCenter/BattleUnitDialog/" + path + "/";
+			string[] prices = { "Gold", "Stone", "Steel", "Diamond", "Honor" };
+			Entry display = E(at + button, typeof(ButtonMallDisplay)).With("Content", button + "Content");
+			foreach (string price in prices) display.With("lbUpgrade" + price, button + price);
+			return new[] { E(at + back, typeof(UISprite)), display, E(at + button + "/" + button + "Content", typeof(UILayoutGroup)) }
+				.Concat(prices.Select(price => E(at + button + "/" + button + "Content/" + price + "/" + button + price, typeof(UILabel)))).ToArray();
 		}
 
 		/// <summary>A row of the unit shop (UIBattleUnitItemView), saved inactive as the template the shop copies.</summary>
