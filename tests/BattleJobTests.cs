@@ -65,34 +65,25 @@ public class BattleJobTests
 	[Fact]
 	public void ASavedDefenceLayoutComesBackWithTheTerritories()
 	{
-		GameObject go = new GameObject("MacroLevelCommon");
-		go.SetActive(false);
-		MacroLevelCommon common = go.AddComponent<MacroLevelCommon>();
-		common.Items = ResBinData.Instance.GetDefenceItemsArray().items.Select(_ => new ItemInfos()).ToList();
-		go.SetActive(true);
-		try
-		{
-			LevelDefenseLayout layout = new LevelDefenseLayout { TerritoryId = 2 };
-			layout.DefensePoint.Add(new DefensePoint { Point = 3, UnitId = 303 });
-			common.SetDefenceInfoReq(new CSSetDefenceInfoReq { DefenceSet = layout });
-			Assert.True(PlayerLoop.RunUntil(() => common.LevelDefenses.ContainsKey(2), 300));
+		// The main map's MacroCommon scene holds the defence layouts.
+		MacroLevelCommon common = MacroLevelCommon.Instance;
+		Assert.NotNull(common);
+		LevelDefenseLayout layout = new LevelDefenseLayout { TerritoryId = 2 };
+		layout.DefensePoint.Add(new DefensePoint { Point = 3, UnitId = 303 });
+		common.SetDefenceInfoReq(new CSSetDefenceInfoReq { DefenceSet = layout });
+		Assert.True(PlayerLoop.RunUntil(() => common.LevelDefenses.ContainsKey(2), 300));
 
-			TerritoriesMgr territories = GameKernel.Get<TerritoriesMgr>();
-			territories.curDefenceList = null;
-			DataCenter.Instance.SetBaseInfo(new BaseInfoType { PlayerID = m_game.PlayerId, UnlockedTerritoryMaxID = 1 });
-			int n = m_game.Server.Answered(10517);
-			DataCenter.Instance.SetBaseInfo(new BaseInfoType { PlayerID = m_game.PlayerId, UnlockedTerritoryMaxID = 2 });
-			Assert.True(PlayerLoop.RunUntil(() => territories.curDefenceList != null, 300));
-			Assert.Equal(n + 1, m_game.Server.Answered(10517));
-			DefensePoint p = territories.curDefenceList.Single(l => l.TerritoryId == 2).DefensePoint.Single();
-			Assert.Equal(3, p.Point);
-			Assert.Equal(303, p.UnitId);
-			Assert.Equal(2, territories.UnlockedCount);
-		}
-		finally
-		{
-			Object.Destroy(go);
-		}
+		TerritoriesMgr territories = GameKernel.Get<TerritoriesMgr>();
+		territories.curDefenceList = null;
+		DataCenter.Instance.SetBaseInfo(new BaseInfoType { PlayerID = m_game.PlayerId, UnlockedTerritoryMaxID = 1 });
+		int n = m_game.Server.Answered(10517);
+		DataCenter.Instance.SetBaseInfo(new BaseInfoType { PlayerID = m_game.PlayerId, UnlockedTerritoryMaxID = 2 });
+		Assert.True(PlayerLoop.RunUntil(() => territories.curDefenceList != null, 300));
+		Assert.Equal(n + 1, m_game.Server.Answered(10517));
+		DefensePoint p = territories.curDefenceList.Single(l => l.TerritoryId == 2).DefensePoint.Single();
+		Assert.Equal(3, p.Point);
+		Assert.Equal(303, p.UnitId);
+		Assert.Equal(2, territories.UnlockedCount);
 	}
 
 	/// <summary>#15 offline: the in-process frame server stamps frames 0,1,2... at 20 Hz and puts each command sent between two frames into the next.</summary>
