@@ -10,7 +10,17 @@ namespace Player
 	{
 		static List<KeyValuePair<string, Entry[]>> ArmyScenes
 		{
-			get { return new List<KeyValuePair<string, Entry[]>>(); }
+			get
+			{
+				return new List<KeyValuePair<string, Entry[]>>
+				{
+					// The main map's defence button (top left of the front UI), locked below the player level BtnDefUnlockLevel.
+					S("CreationMap", E("UICameraObject/FrontUI/AnchorTopLeft/ButtonDefence", typeof(TweenScale), typeof(ButtonDefence)),
+						E("UICameraObject/FrontUI/AnchorTopLeft/ButtonDefence/transLockUI", typeof(Animator)),
+						E("UICameraObject/FrontUI/AnchorTopLeft/ButtonDefence/transLockUIFlash", typeof(Animator)),
+						E("UICameraObject/FrontUI/AnchorTopLeft/ButtonDefence/mask"), E("UICameraObject/FrontUI/AnchorTopLeft/ButtonDefence/Text", typeof(UILabel))),
+				};
+			}
 		}
 
 		static List<KeyValuePair<string, Entry[]>> ArmyPrefabs
@@ -62,6 +72,13 @@ namespace Player
 						.Concat(PriceButton("Buttons/UnlockHonor", "unlockGoldBack", "objBtnUnlockGold")).Concat(PriceButton("Buttons/UnlockDiamond", "unlockDmdBack", "objBtnUnlockDmd"))
 						.Concat(Part("UnitShopCamera/AnchorCenter/BattleUnitDialog/unlockEffect", new[] { typeof(Inactive), typeof(UIUnlockEffectSkill) },
 							E("lbTitle", typeof(UILabel)), E("lbName", typeof(UILabel)), E("thumbSprite", typeof(UISprite)), E("objEffect", typeof(ParticleSystem), typeof(Renderer)))).ToArray()),
+					// A defence of the main map's defence bar (LevelCreation_Menu.ItemSelector): its picture, how many are left
+					// to place, its level, the marks of new ones, and the plus that opens the mall when none is left.
+					S("ItemSelector", E("ItemSelector", typeof(UIPlayTween), typeof(ItemSelector)), E("SpriteAdd", typeof(UISprite), typeof(TweenPosition)),
+						E("SpriteNew", typeof(UISprite)), E("Dengji"), E("Dengji/LabelLv", typeof(UILabel)), E("PlusSprite", typeof(UISprite), typeof(BoxCollider)),
+						E("NewItemCount", typeof(UILabel)), E("TweenScaleObj"), E("TweenScaleObj/ItemSelector", typeof(UISprite)),
+						E("TweenScaleObj/CountSprite", typeof(TweenScale)), E("TweenScaleObj/CountSprite/inventoryCount", typeof(UILabel)),
+						E("TweenScaleObj/CountSprite/LabelCount", typeof(UILabel)), E("TweenScaleObj/CostSprite/CostLabel", typeof(UILabel))),
 					// A unit's attributes, shown under the unit shop's dialog: one row a base attribute.
 					S("Prefab/Dialog/AttriPanel", E("AttriPanel", typeof(UnitInfoSystem)).With("SpecialPanel", null), E("KindDescriptLabel", typeof(UILabel)),
 						E("DescriptLabel", typeof(UILabel)), E("DragItemPanel", typeof(UIPanel), typeof(UIDraggablePanel)),
