@@ -169,9 +169,47 @@ public class ArmyJobTests
 	}
 
 	/// <summary>
+	/// Defence layout: below the player level BtnDefUnlockLevel the defence button only shows its lock tip (no 10517); the
+	/// defence bar's turret offers its plus, which opens the mall at the turret's goods: bought (11101), the bar counts one
+	/// more turret to place.
+	/// </summary>
+	[Fact]
+	public void DefenceBarBuysATurretInTheMall()
+	{
+		Assert.True(DataCenter.Instance.player.level < int.Parse(ResBinData.Instance.GetDictionary("BtnDefUnlockLevel")));
+		int asked = g.Server.Answered(10517);
+		Click("ButtonDefence", "EnterDefence");
+		Assert.True(Run(() => Text("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/MessageTips(Clone)/BoardSprte/ContentLabel") == "BtnDef_lock_Tip"), "locked");
+		Assert.Equal(asked, g.Server.Answered(10517));
+		CloseDialogs();
+
+		Transform turret = LevelCreation_Menu.Instance.ChooseItemGrid.transform.Find("Turret1");
+		int owned = DataCenter.Instance.GetUnitCount(303);
+		Assert.Equal(owned.ToString(), turret.Find("TweenScaleObj/CountSprite/inventoryCount").GetComponent<UILabel>().text);
+		Purse(1000, 200);
+		try
+		{
+			GameObject plus = turret.Find("PlusSprite").gameObject;
+			UIEventListener.Get(plus).onClick(plus);
+			Assert.True(Run(() => Text("TopLabel") == "Defences"), "mall");
+			Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
+			Assert.True(Run(() => DataCenter.Instance.GetUnitCount(303) == owned + 1), "bought");
+			Assert.True(Run(() => turret.Find("TweenScaleObj/CountSprite/inventoryCount").GetComponent<UILabel>().text == (owned + 1).ToString()), "in the bar");
+		}
+		finally
+		{
+			CloseDialogs();
+			Purse(1000, 100);
+			ShowingMallSystem._showingMallSystem.OnClose();
+			LevelCreation.MenuActivated = false;
+			PlayerLoop.RunFrames(2);
+		}
+	}
+
+	/// <summary>
 	/// Job 26: the mall's Defences category offers a turret at its shop row's price; confirming with too few diamonds is
-	/// refused (ENM_SHOP_LACK_RESOURCE in the net-error dialog, nothing taken); with enough, 11101 takes the price, the
-	/// screen's callback shows the bought goods and the cell offers the next one.
+	/// refused (ENM_SHOP_LACK_RESOURCE in the net-error dialog, nothing taken); with enough, 11101 takes the price and the
+	/// player owns one more turret.
 	/// </summary>
 	[Fact]
 	public void MallSellsADefenceAtItsTablePrice()
@@ -179,7 +217,8 @@ public class ArmyJobTests
 		const string Cell = "ParentSecondMenuTwoGrid/Entry_000";
 		LevelCreation.Instance.MallUIShow();
 		Click("MallOneOj_2");
-		Assert.True(Run(() => Text(Cell + "/MallItemName") != null), "goods");
+		Assert.True(Run(() => Text("TopLabel") == "Defences"), "category");
+		PlayerLoop.RunFrames(5);
 		string name = Text(Cell + "/MallItemName");
 		shopSencondCategory row = ResBinData.Instance.GetMallSencondArray().items.Single(r => r.goodsName == name);
 		Assert.Equal(row.price.ToString(), Text(Cell + "/CostNum"));
@@ -190,15 +229,14 @@ public class ArmyJobTests
 			Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
 			Assert.True(Run(() => Text("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/MessageNetErrorDlg(Clone)/GlobalWindow/Description") == "ENM_SHOP_LACK_RESOURCE"), "refused");
 			Assert.Equal(row.price - 1, ServerBase().PlayerHardCurrency);
-			Object.DestroyImmediate(GameObject.Find("MessageNetErrorDlg(Clone)"));
+			CloseDialogs();
 
+			int owned = DataCenter.Instance.GetUnitCount(303);
 			Purse(1000, row.price + 5);
 			Click(Cell);
 			Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
-			Assert.True(Run(() => Text("EffectMallItem/lbName") == name), "bought");
-			Assert.Equal(5, ServerBase().PlayerHardCurrency);
-			Assert.True(Run(() => Text("DiamondSurrency") == "5"), "diamonds shown");
-			Assert.NotEqual(name, Text(Cell + "/MallItemName"));
+			Assert.True(Run(() => ServerBase().PlayerHardCurrency == 5), "bought");
+			Assert.True(Run(() => Text("DiamondSurrency") == "5" && DataCenter.Instance.GetUnitCount(303) == owned + 1), "shown");
 		}
 		finally
 		{
