@@ -20,6 +20,7 @@ public class ArmyJobTests
 	public ArmyJobTests(LoggedInGame game)
 	{
 		g = game;
+		CloseDialogs();
 	}
 
 	static bool Run(System.Func<bool> done, int frames = 600)

@@ -60,15 +60,16 @@ namespace GameServer
 				Player p = s.Player;
 				Army a = Army(p);
 				List<BattleUnitShop> rows = Table<BattleUnitShopArray>("BattleUnitShop").items.FindAll(r => r.subType == req.Type);
-				int n;
-				a.Unlocks.TryGetValue(req.Type, out n);
+				int n = Owned(p, req.Type);
 				if (rows.Count == 0) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_UNIT_CONFIG_ERROR);
 				if (n >= rows.Count) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_UNIT_HAS_UNLOCK);
 				BattleUnitShop row = rows[n];
 				if (Building(p, 1).Level < row.centerLevel) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_BUILDING_LEVEL_TOO_LOW);
 				if (req.payType == (int)EnmCurrencyType.DIAMOND) PayUnit(p, 0, 0, 0, row.upNeedDiamond, 1);
 				else PayUnit(p, row.upNeedMoney, 0, 0, 0, req.CostFlag);
-				a.Unlocks[req.Type] = n + 1;
+				int unlocked;
+				a.Unlocks.TryGetValue(req.Type, out unlocked);
+				a.Unlocks[req.Type] = unlocked + 1;
 				int lv;
 				a.Units.TryGetValue(req.Type, out lv);
 				a.Units[req.Type] = Math.Max(lv, 1);
@@ -175,6 +176,15 @@ namespace GameServer
 			b.PlayerHardCurrency -= diamonds;
 		}
 
+		/// <summary>How many of a unit type the player has: unlocked, or bought in the mall (its shopItemType rows).</summary>
+		int Owned(Player p, int type)
+		{
+			int n;
+			Army(p).Unlocks.TryGetValue(type, out n);
+			List<shopItemType> items = Table<shopItemTypeArray>("shopItemType").items;
+			return n + Bought(p).FindAll(id => items.Exists(i => i.itemTypeId == id && i.itemId == type)).Count;
+		}
+
 		/// <summary>By channel: the player's units as last sent on it.</summary>
 		readonly Dictionary<Peer, string> m_unitsSent = new Dictionary<Peer, string>();
 
@@ -184,17 +194,9 @@ namespace GameServer
 		/// </summary>
 		List<PlayerUnit> UnitsToSend(Peer s)
 		{
-			Army a = Army(s.Player);
 			if (s != s.Player.Session || s.PendingKey != null) return null;
 			List<PlayerUnit> units = new List<PlayerUnit>();
-			List<shopItemType> items = Table<shopItemTypeArray>("shopItemType").items;
-			foreach (var u in a.Units)
-			{
-				int n;
-				a.Unlocks.TryGetValue(u.Key, out n);
-				n += Bought(s.Player).FindAll(id => items.Exists(i => i.itemTypeId == id && i.itemId == u.Key)).Count;
-				units.Add(new PlayerUnit { Type = u.Key, Num = n, Level = u.Value });
-			}
+			foreach (var u in Army(s.Player).Units) units.Add(new PlayerUnit { Type = u.Key, Num = Owned(s.Player, u.Key), Level = u.Value });
 			string now = string.Join(",", units.ConvertAll(u => u.Type + ":" + u.Num + ":" + u.Level)), sent;
 			m_unitsSent.TryGetValue(s, out sent);
 			if (units.Count == 0 || now == sent) return null;
