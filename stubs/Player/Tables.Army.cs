@@ -1,4 +1,4 @@
-// Stand-in for the Unity player: the scene objects and prefabs of the army jobs: the troop types' unit shop, the skills institute and a unit's attributes.
+// Stand-in for the Unity player: the scene objects and prefabs of the army jobs: the troop types' unit shop, the skills institute, a unit's attributes, and the main map's defence button and defence bar.
 using System;
 using System.Collections.Generic;
 using System.Linq;
