@@ -9,8 +9,8 @@ using Xunit;
 
 /// <summary>
 /// Army jobs on the logged-in game, entered through the main map's screens: troop types (the attack study's unit shop:
-/// 10509/10511/10513), the skills institute (10851, the PvP shop's 11107, 10853) and the mall (11101), with the shipped
-/// tables' rows and prices.
+/// 10509/10511/10513), the skills institute (10851, the PvP shop's 11107, 10853), the defence button and bar, and the mall
+/// (11101), with the shipped tables' rows and prices.
 /// </summary>
 [Collection("Game")]
 public class ArmyJobTests
