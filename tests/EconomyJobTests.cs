@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Framework;
 using UnityEngine;
 using Xunit;
@@ -18,56 +19,33 @@ public class EconomyJobTests
 	public EconomyJobTests(LoggedInGame game)
 	{
 		m_game = game;
-		// The shipped speed-up and tech tables are empty: the tests publish rows the way a hot update
-		// does (file in HotResource, then ResBinData reloads it).
-		if (ResBinData.Instance.GetInstantlyDoneArrayById(1) == null)
-		{
-			dataconfig.BoostInstantlyDoneArray boost = new dataconfig.BoostInstantlyDoneArray();
-			boost.items.Add(new dataconfig.BoostInstantlyDone { type = 1, consumeVarA = 1f, consumeVarB = 0f, consumeVarC = 1f });
-			boost.items.Add(new dataconfig.BoostInstantlyDone { type = 2, consumeVarA = 0.5f, consumeVarB = 10f, consumeVarC = 1f });
-			dataconfig.BaseTechTreeArray tech = new dataconfig.BaseTechTreeArray();
-			tech.items.Add(Tech(1, 201, 1, 2, -1, 0, 50, 600));
-			tech.items.Add(Tech(2, 201, 2, 2, -1, 0, 100, 1200));
-			tech.items.Add(Tech(3, 202, 1, 1, 201, 1, 50, 600));
-			Publish("BoostInstantlyDone", boost);
-			Publish("BaseTechTree", tech);
-		}
-	}
-
-	static dataconfig.BaseTechTree Tech(int uniq, int id, int level, int max, int preTech, int preLv, int coin, int time)
-	{
-		dataconfig.BaseTechTree t = new dataconfig.BaseTechTree { uniq_id = uniq, tech_id = id, level = level, max_level = max, techtree_id = (int)BuildingType.AttackStudy,
-			tech_typeId = 1, tech_branchId = 1, tech_spotId = id, pre_tech_id = preTech, pre_tech_lv = preLv, need_build_id = -1, use_coin = coin, study_time = time,
-			Tech_name = "TECH_" + id, name_explain = "", img_icon = "", Tech_typename = "", Tech_branchname = "", tech_branchIcon = "", Tech_dec = "", dec_explain = "",
-			Tech_lv_dec = "", lv_dec_explain = "", explain = "" };
-		t.tech_rgb.AddRange(new float[] { 1f, 1f, 1f });
-		return t;
-	}
-
-	static void Publish<T>(string name, T table)
-	{
-		string file = "dataconfig_" + name + ".bytes";
-		// The game reads its tables under the data root it started in first (ResPathRoot), the
-		// server stand-in under the current one.
-		foreach (string dir in new HashSet<string> { Path.GetFullPath(ResManager.ResPathRoot), Path.GetFullPath(Path.Combine(Application.streamingAssetsPath, "HotResource")) + "/" })
-			using (FileStream f = File.Create(Path.Combine(dir, file)))
-				ProtoBuf.Serializer.Serialize(f, table);
-		bool done = false;
-		GameKernel.StartMonoCoroutine(Reload(file, () => done = true));
-		Assert.True(PlayerLoop.RunUntil(() => done, 300), "reload " + file);
-	}
-
-	static IEnumerator Reload(string file, Action done)
-	{
-		yield return GameKernel.StartMonoCoroutine(ResBinData.Instance.LoadFiles(new List<string> { file }));
-		done();
 	}
 
 	static bool Frames(Func<bool> done) { return PlayerLoop.RunUntil(done, 300); }
 
+	/// <summary>A click on a screen object once it has shown for a frame, as the Player sends it.</summary>
+	static void Click(string path, string method)
+	{
+		int shown = 0;
+		Assert.True(Frames(() => (shown = GameObject.Find(path) != null ? shown + 1 : 0) > 1), path);
+		GameObject.Find(path).SendMessage(method);
+	}
+
+	/// <summary>Sets the player's gold and diamonds on the server and in the client, as earlier spending would have left them.</summary>
+	void Purse(int gold, int diamonds)
+	{
+		object p = ((IDictionary)typeof(GameServer.Server).GetField("m_players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_game.Server))["tester_1"];
+		cs.BaseInfoType b = (cs.BaseInfoType)p.GetType().GetField("Base").GetValue(p);
+		b.PlayerMoney = gold;
+		b.PlayerHardCurrency = diamonds;
+		DataCenter.Instance.itemData.Gold = gold;
+		DataCenter.Instance.itemData.Diamond = diamonds;
+	}
+
 	/// <summary>
-	/// Job 7: the main map's list shows the base; an upgrade starts the building's timer (and the
-	/// offline list), a speed-up finishes it, and a tap on the full mine's pile collects its store.
+	/// Job 7: the HQ's menu opens its upgrade dialog, whose button starts the upgrade (its gold taken); the menu's
+	/// speed-up, paid in diamonds, finishes it; the gold mine's information asks for its status, which shows the
+	/// pile of its store, and a tap on the pile collects it.
 	/// </summary>
 	[Fact]
 	public void BuildingsAreViewedUpgradedSpedUpAndCollected()
@@ -75,36 +53,64 @@ public class EconomyJobTests
 		BuildingsManager manager = GameKernel.Get<BuildingsManager>();
 		Assert.True(Frames(() => manager.dicBuidings.ContainsKey(1)), "10401");
 		BuildingData center = manager.dicBuidings[1];
-		int level = center.level;
-		Assert.Equal(level, DataCenter.Instance.GetBuilding(1));
-
-		center.DoUpgradeBuilding(1);
-		Assert.True(Frames(() => center.IsUpgradeNow()), "10407");
-		Assert.Same(center, manager.GetUpgradeBuilding());
-		Assert.True(center.UpProgress.m_curSec > 0);
+		int level = center.level, cost = center.config.upNeedMoney;
+		Purse(1000, 100);
+		Click("Building_1", "OnClick");
+		Click("BuildingMenu(Clone)", "OnUpgradeClick");
+		Click("BuildingDialog(Clone)", "onUpgradeClick");
+		Assert.True(Frames(() => center.IsUpgradeNow() && DataCenter.Instance.itemData.Gold == 1000 - cost), "10407");
 		Assert.Contains("1=", GamePref.CurrentBuildUpgradingList);
 
-		center.DoAccelerate(1);
-		Assert.True(Frames(() => center.level == level + 1), "10409");
+		Click("Building_1", "OnClick");
+		Click("BuildingMenu(Clone)", "OnSpeedupClick");
+		Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
+		Assert.True(Frames(() => center.level == level + 1 && DataCenter.Instance.itemData.Diamond < 100), "10409");
 		Assert.False(center.IsUpgradeNow());
-		Assert.Null(center.UpProgress);
-		Assert.Equal(level + 1, DataCenter.Instance.GetBuilding(1));
 		Assert.DoesNotContain("1=", GamePref.CurrentBuildUpgradingList);
+		Assert.True(Frames(() => GameObject.Find("BuildingDialog(Clone)") == null), "the upgrade's end closes its dialog");
 
-		// Ten minutes of the gold mine's production (10 gold a minute), then a tap on its pile.
+		// Ten minutes of the gold mine's production (10 gold a minute).
 		m_game.Server.EconomyClockShift += TimeSpan.FromMinutes(10);
 		BuildingData mine = manager.GetBuildingByType(BuildingType.GoldMine)[0];
-		mine.DoUpdateBuilding();
+		Click("Building_" + mine.id, "OnClick");
+		Click("BuildingMenu(Clone)", "OnInformationClick");
 		Assert.True(Frames(() => mine.store >= 100), "10405");
-		Assert.True(mine.IsCollect());
-		BuildingHeap heap = new GameObject("BuildingHeap").AddComponent<BuildingHeap>();
-		heap.iconSprite = new UISprite[0];
-		heap.fullSprite = new GameObject("full").AddComponent<UISprite>();
-		heap.fullSprite.transform.parent = new GameObject("fullRoot").transform;
-		heap.Show(mine);
-		heap.SendMessage("OnClick");
-		Assert.True(Frames(() => m_game.Server.Answered(10403) == 1 && mine.store == 0), "10403");
-		Assert.True(Frames(() => heap == null), "pile removed");
+		Click("BuildingDialog(Clone)", "OnClose");
+		int gold = DataCenter.Instance.itemData.Gold, store = mine.store;
+		Click("BuildingHeap(Clone)", "OnClick");
+		Assert.True(Frames(() => mine.store == 0 && DataCenter.Instance.itemData.Gold == gold + store), "10403");
+		Assert.True(Frames(() => GameObject.Find("BuildingHeap(Clone)") == null), "pile removed");
+	}
+
+	/// <summary>
+	/// An upgrade the player's gold doesn't cover is refused (ASSETS_LESS); the game then offers the rest in
+	/// diamonds, and the retry it sends pays them.
+	/// </summary>
+	[Fact]
+	public void AnUpgradeShortOfGoldOffersTheRestInDiamonds()
+	{
+		BuildingsManager manager = GameKernel.Get<BuildingsManager>();
+		Assert.True(Frames(() => manager.dicBuidings.ContainsKey(2)), "10401");
+		BuildingData barracks = manager.dicBuidings[2];
+		int level = barracks.level;
+		Purse(0, 100);
+		Click("Building_2", "OnClick");
+		Click("BuildingMenu(Clone)", "OnUpgradeClick");
+		Click("BuildingDialog(Clone)", "onUpgradeClick");
+		Assert.True(Frames(() => GameObject.Find("MessageValidationDlgTypeOne(Clone)") != null), "ASSETS_LESS");
+		Assert.False(barracks.IsUpgradeNow());
+		Assert.Equal("building233", GameObject.Find("MessageValidationDlgTypeOne(Clone)/GlobalWindow/Description").GetComponent<UILabel>().text);
+		Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
+		Assert.True(Frames(() => barracks.IsUpgradeNow() && DataCenter.Instance.itemData.Diamond < 100), "10407 with diamonds");
+		Assert.Equal(0, DataCenter.Instance.itemData.Gold);
+
+		// The upgrade's time passes; the net-error dialog of the refusal and the building's dialog close.
+		m_game.Server.EconomyClockShift += TimeSpan.FromSeconds(barracks.upLastTime + 1);
+		barracks.UpProgress.Reset(0);
+		Assert.True(Frames(() => barracks.level == level + 1), "10405");
+		Click("MessageNetErrorDlg(Clone)", "OnConfirmClick");
+		Click("BuildingDialog(Clone)", "OnClose");
+		Purse(1000, 100);
 	}
 
 	/// <summary>
@@ -117,6 +123,7 @@ public class EconomyJobTests
 		BuildingsManager manager = GameKernel.Get<BuildingsManager>();
 		Assert.True(Frames(() => manager.dicBuidings.ContainsKey(3)), "10401");
 		BuildingData study = manager.dicBuidings[3];
+		Purse(1000, 100);
 		int level = study.level, asked = m_game.Server.Answered(10405);
 		study.DoUpgradeBuilding(1);
 		Assert.True(Frames(() => study.IsUpgradeNow()), "10407");

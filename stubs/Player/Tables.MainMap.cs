@@ -23,7 +23,7 @@ namespace Player
 						E("Menu", typeof(Inactive), typeof(LevelCreation_Menu)), E("Menu/ChooseItemGrid", typeof(UIGrid)),
 						E("Root_Gameplay", typeof(UIRoot)), E("Root_Front", typeof(UIRoot)), E("UICameraObject", typeof(Camera)), E("AnchorCenter"),
 						E("BackgroundGrey", typeof(UISprite), typeof(BoxCollider)) }
-						.Concat(new[] { 1, 2, 3, 4, 5, 14 }.SelectMany(id => Part("Root_Gameplay/Anchor/Panel_building/Building_" + id, new[] { typeof(Inactive), typeof(BuildingBehavior), typeof(BoxCollider) },
+						.Concat(new[] { 1, 2, 3, 4, 5, 13, 14 }.SelectMany(id => Part("Root_Gameplay/Anchor/Panel_building/Building_" + id, new[] { typeof(Inactive), typeof(BuildingBehavior), typeof(BoxCollider) },
 							E("effectSprite", typeof(UISprite)), E("animParent"), E("progressParent"), E("heapParent"), E("anchoParent")))).ToArray()),
 					S("MacroCommon", E("MacroLevelCommon", typeof(DefenceItemSlots), typeof(MacroLevelCommon)), E("LevelCreationDefense", typeof(LevelCreationDefense))),
 				};
@@ -65,7 +65,7 @@ namespace Player
 						E("objAccProduct/Time/lbAccProductMaxTime", typeof(UILabel)), E("objAccProductTime"), E("objAccProductTime/lbAccProductTime", typeof(UILabel)),
 						E("attrLayout", typeof(UILayoutGroup)) }.Concat(new[] { "attrGoldBar", "attrStoneBar", "attrSteelBar", "attrSpeedBar" }
 						.SelectMany(bar => Part("attrLayout/" + bar, new[] { typeof(AttrBaseBar) }, E("iconSprite", typeof(UISprite)), E("lbTitle", typeof(UILabel)),
-							E("lbTextValue", typeof(UILabel)), E("lbVip", typeof(UILabel)), E("progressBar", typeof(UISlider)), E("progressFore", typeof(UISprite)),
+							E("lbTextValue", typeof(UILabel)), E("lbVip", typeof(UILabel)), E("progressBar", typeof(UISlider)), E("progressBar/foreground", typeof(UISprite)),
 							E("progressSprite", typeof(UISprite))))).ToArray()),
 					S("Macro3/BuildingHeap", E("BuildingHeap", typeof(BuildingHeap), typeof(BoxCollider)), E("full/fullSprite", typeof(UISprite))),
 					S("Macro3/BuildingProgressBar", E("BuildingProgressBar", typeof(BuildingProgressBar)), E("sliderBar", typeof(UISlider)), E("lbTime", typeof(UILabel)),
