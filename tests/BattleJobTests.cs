@@ -23,22 +23,14 @@ public class BattleJobTests
 		if (PlayerProgression.Instance == null) new GameObject("PlayerProgression").AddComponent<PlayerProgression>();
 	}
 
-	/// <summary>#6: unlocking the next difficulty of a territory (10519) raises its defence-cost ceiling.</summary>
-	[Fact]
-	public void UnlockingADifficultyRaisesTheTerritoryCostCeiling()
-	{
-		TerritoryUIRootMgr roots = GameKernel.Get<TerritoryUIRootMgr>();
-		int before = m_game.Server.Answered(10519);
-		roots.GetDataFormUnLockDifficulty(4, 1, 1);
-		Assert.True(PlayerLoop.RunUntil(() => roots.GetMapCostMax2(4) == 2 * PlayerProgression.Instance.DefaultMapCost, 300));
-		Assert.Equal(before + 1, m_game.Server.Answered(10519));
-	}
-
 	/// <summary>#5: entering the own map (10515) gives the territories their difficulty and AI as the server keeps them.</summary>
 	[Fact]
 	public void TheOwnMapShowsEachTerritorysChosenDifficulty()
 	{
 		TerritoryUIRootMgr roots = GameKernel.Get<TerritoryUIRootMgr>();
+		// Difficulty 2 and its AI 2 cost 50 and 20 gold.
+		object player = ((System.Collections.IDictionary)typeof(GameServer.Server).GetField("m_players", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(m_game.Server))["tester_1"];
+		((BaseInfoType)player.GetType().GetField("Base").GetValue(player)).PlayerMoney = DataCenter.Instance.itemData.Gold = 1000;
 		roots.GetDataFormUnLockDifficulty(3, 1, 1);
 		Assert.True(PlayerLoop.RunUntil(() => roots.GetMapCostMax2(3) > 0, 300));
 		int n = m_game.Server.Answered(10521);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.IO;
+using System.Linq;
 using System.Reflection;
 using Framework;
 using UnityEngine;
@@ -54,7 +53,7 @@ public class EconomyJobTests
 		Assert.True(Frames(() => manager.dicBuidings.ContainsKey(1)), "10401");
 		BuildingData center = manager.dicBuidings[1];
 		int level = center.level, cost = center.config.upNeedMoney;
-		Purse(1000, 100);
+		Purse(1000, 1000);
 		Click("Building_1", "OnClick");
 		Click("BuildingMenu(Clone)", "OnUpgradeClick");
 		Click("BuildingDialog(Clone)", "onUpgradeClick");
@@ -64,7 +63,7 @@ public class EconomyJobTests
 		Click("Building_1", "OnClick");
 		Click("BuildingMenu(Clone)", "OnSpeedupClick");
 		Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
-		Assert.True(Frames(() => center.level == level + 1 && DataCenter.Instance.itemData.Diamond < 100), "10409");
+		Assert.True(Frames(() => center.level == level + 1 && DataCenter.Instance.itemData.Diamond < 1000), "10409");
 		Assert.False(center.IsUpgradeNow());
 		Assert.DoesNotContain("1=", GamePref.CurrentBuildUpgradingList);
 		Assert.True(Frames(() => GameObject.Find("BuildingDialog(Clone)") == null), "the upgrade's end closes its dialog");
@@ -196,5 +195,58 @@ public class EconomyJobTests
 		Assert.False(node.IsUpgrading());
 		Assert.DoesNotContain("201=", GamePref.CurrentTechUpgradingList);
 		Assert.True(next.IsCanUpgrade());
+	}
+	/// <summary>
+	/// Territories: the HQ's level 2 opens territory 2 (its scenery and its UI); the difficulty selector shows the
+	/// next difficulty's price, which the price button pays (10519); the next one, dearer than the gold held, stays
+	/// red and sends nothing; an AI level chosen and validated (10523) becomes the territory's choice.
+	/// </summary>
+	[Fact]
+	public void ATerritorysDifficultyIsUnlockedForItsPriceAndChosen()
+	{
+		BuildingsManager manager = GameKernel.Get<BuildingsManager>();
+		Assert.True(Frames(() => manager.dicBuidings.ContainsKey(1)), "10401");
+		BuildingData center = manager.dicBuidings[1];
+		Purse(1000, 100);
+		if (center.level < 2)
+		{
+			center.DoUpgradeBuilding(1);
+			Assert.True(Frames(() => center.IsUpgradeNow()), "10407");
+			center.DoAccelerate(1);
+			Assert.True(Frames(() => center.level == 2), "10409");
+		}
+		Assert.True(Frames(() => GameObject.Find("AreaUIRoot_2") != null), "territory 2 opens");
+		// The defence view shows the territories' UI.
+		Click("Code", "OnShowDefence");
+		Click("AreaUIRoot_2/DifficultyPoint/DifficultySelector(Clone)/ShowDifficultySelector", "OnClick");
+		Click("DifficultyStar(Clone)", "OnClick");
+		Assert.Equal("50", GameObject.Find("TerritoryPrice/LbCount").GetComponent<UILabel>().text);
+		int gold = DataCenter.Instance.itemData.Gold;
+		Click("TerritoryPrice", "OnClick");
+		Assert.True(Frames(() => DataCenter.Instance.itemData.Gold == gold - 50), "10519");
+		// The highest difficulty open raises the territory's defence-cost ceiling.
+		Assert.Equal(2 * PlayerProgression.Instance.DefaultMapCost, GameKernel.Get<TerritoryUIRootMgr>().GetMapCostMax2(2));
+		Assert.Equal("5000", GameObject.Find("TerritoryPrice/LbCount").GetComponent<UILabel>().text);
+		Assert.Equal(Color.red, GameObject.Find("TerritoryPrice/LbCount").GetComponent<UILabel>().color);
+		int unlocks = m_game.Server.Answered(10519);
+		Click("TerritoryPrice", "OnClick");
+		PlayerLoop.RunFrames(10);
+		Assert.Equal(unlocks, m_game.Server.Answered(10519));
+
+		// AI 2 of difficulty 2: its price (10521), then chosen and validated (10523).
+		DifficultyLevel ai2 = UnityEngine.Object.FindObjectsOfType<DifficultyLevel>().Single(d => d.AiId == 2);
+		ai2.SendMessage("OnClick");
+		Assert.Equal("20", GameObject.Find("TerritoryPrice/LbCount").GetComponent<UILabel>().text);
+		Click("TerritoryPrice", "OnClick");
+		Assert.True(Frames(() => DataCenter.Instance.itemData.Gold == gold - 70), "10521");
+		ai2 = UnityEngine.Object.FindObjectsOfType<DifficultyLevel>().Single(d => d.AiId == 2);
+		ai2.SendMessage("OnClick");
+		Click("ValidateButton", "OnClick");
+		TerritoryUIRootMgr roots = GameKernel.Get<TerritoryUIRootMgr>();
+		Assert.True(Frames(() => roots.GetCurrentChooseAI(2) == 2 && roots.GetCurrentChooseDifficulty(2) == 2), "10523");
+		Assert.True(Frames(() => !roots.GetEnterSelectorState()), "the selector closes");
+		Click("Code", "OnHideDefence");
+		MapThumbController thumb = GameKernel.Get<MapThumbController>();
+		Assert.True(Frames(() => !thumb.isThumb && thumb.isDone), "back on the map");
 	}
 }

@@ -293,6 +293,7 @@ public class AreaUIRootManager : MonoBehaviour
 	
     public void ShowTerritoryButtons(bool popAnimation = false)
     {
+        diffSelector.SetActive(true);
     }
 	
 

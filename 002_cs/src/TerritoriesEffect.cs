@@ -370,7 +370,7 @@ public class TerritoriesEffect
 		}
 
         goUnLocked.name = "TerritoryLocked";
-		GenericTool.SetParentNGUI(goUnLocked, transPanelLocked.parent.gameObject);
+		GenericTool.SetParentNGUI(goUnLocked, transPanelLocked.gameObject);
 		// The -11 z offset places the overlay in front of the panel's centre.
 		goUnLocked.transform.localPosition = transLockedCenter.localPosition + new Vector3(0, 0, -11);
 

@@ -65,11 +65,11 @@ namespace GameServer
 			return a;
 		}
 
-		/// <summary>The area with every unlocked difficulty (10525 and the unlock replies).</summary>
+		/// <summary>The area with every unlocked difficulty, the highest first (10525 and the unlock replies: the selector shows the first).</summary>
 		static TerritoryArea Unlocks(Area a)
 		{
 			TerritoryArea t = new TerritoryArea { AreaId = a.Id };
-			t.UnlockDifficult.AddRange(a.Unlocked);
+			for (int i = a.Unlocked.Count - 1; i >= 0; i--) t.UnlockDifficult.Add(a.Unlocked[i]);
 			return t;
 		}
 

@@ -198,6 +198,11 @@ namespace GameServer
 				int room = (int)Math.Max(c.maxMoneyUnit - b.MoneyStore, Math.Max(c.maxStoneUnit - b.StoneStore, c.maxSteelUnit - b.SteelStore));
 				b.ProductRemainTime = (room + c.numPerUnit - 1) / c.numPerUnit * c.proPerNeedTime;
 			}
+			// The HQ's level opens the territories TerritorConfig gives it.
+			int hq = Building(p, 1).Level, territory = 1;
+			foreach (TerritorConfig t in Table<TerritorConfigArray>("TerritorConfig").items)
+				if (t.centerLevel <= hq && t.territorId > territory) territory = t.territorId;
+			if (p.Base.UnlockedTerritoryMaxID != territory) p.Base.UnlockedTerritoryMaxID = territory;
 		}
 
 		/// <summary>The player's tech as of now: an ended research adds its level.</summary>

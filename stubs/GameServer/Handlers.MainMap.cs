@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the main map's territories and the mall (goods bought with the shipped shop tables' prices).
+// Stand-in for the game's servers: the main map's territories (the prices of their difficulties and AI levels) and the mall (goods bought with the shipped shop tables' prices).
 using System;
 using System.Collections.Generic;
 using cs;
@@ -14,6 +14,29 @@ namespace GameServer
 
 		partial void RegisterMainMap()
 		{
+			// A territory's next difficulty (10519) and an AI level of its chosen difficulty (10521) cost what their
+			// AreaLevelConfig and AreaAiConfig conditions say; short of it, they are refused.
+			Func<Peer, byte[], object> difficulty = m_handlers[10519], ai = m_handlers[10521];
+			m_handlers[10519] = (s, body) =>
+			{
+				CSUnLockAreaDiffcultyReq req = PackCodec.Deserialize<CSUnLockAreaDiffcultyReq>(body);
+				Area a = Area(s.Player, req.AreaID);
+				int next = a.Unlocked[a.Unlocked.Count - 1].DifficultId + 1;
+				AreaLevelConfig row = Table<AreaLevelConfigArray>("AreaLevelConfig").items.Find(r => r.areaId == a.Id && r.areaLv == next);
+				if (row == null) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_AREA_CONFIG_ERROR);
+				PayConditions(s.Player, row.lvCondition);
+				return difficulty(s, body);
+			};
+			m_handlers[10521] = (s, body) =>
+			{
+				CSUnLockAreaAiReq req = PackCodec.Deserialize<CSUnLockAreaAiReq>(body);
+				Area a = Area(s.Player, req.AreaID);
+				AreaAiConfig row = Table<AreaAiConfigArray>("AreaAiConfig").items.Find(r => r.areaId == a.Id && r.areaLv == a.Difficulty && r.aiId == req.Ai);
+				if (row == null) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_AREA_CONFIG_ERROR);
+				if (!a.Current.UnlockAI.Contains(req.Ai)) PayConditions(s.Player, row.levelCondition);
+				return ai(s, body);
+			};
+
 			// The mall: a goods row's price in its currency; its goods go to the player (resources, or a troop or defence type).
 			On<CSShopBuyReq>(11101, (s, req) =>
 			{
@@ -59,7 +82,11 @@ namespace GameServer
 		/// <summary>Takes a price in the shop's currency names (HD diamonds, GOLD, STONE, STEEL), refusing with lack when the player has less; RMB is real money, never paid here.</summary>
 		static void Pay(Player p, string currency, int price, EnmStatusCode lack)
 		{
-			BaseInfoType b = p.Base;
+			Pay(p.Base, currency, price, lack);
+		}
+
+		static void Pay(BaseInfoType b, string currency, int price, EnmStatusCode lack)
+		{
 			switch ((currency ?? "").ToUpperInvariant())
 			{
 				case "HD": b.PlayerHardCurrency = Take(b.PlayerHardCurrency, price, lack); break;
@@ -68,6 +95,25 @@ namespace GameServer
 				case "STEEL": b.PlayerSteel = Take(b.PlayerSteel, price, lack); break;
 				default: throw new Refusal(EnmStatusCode.ENM_SHOP_RMB_BUY);
 			}
+		}
+
+		/// <summary>
+		/// Takes the costs of an area's conditions ("kind_currency_amount", currency 1 diamonds, 2 gold, 3 stone, 4 steel),
+		/// all or none: short of any, refused with ASSETS_LESS.
+		/// </summary>
+		static void PayConditions(Player p, List<string> conditions)
+		{
+			BaseInfoType b = p.Base, after = new BaseInfoType { PlayerHardCurrency = b.PlayerHardCurrency, PlayerMoney = b.PlayerMoney, PlayerStone = b.PlayerStone, PlayerSteel = b.PlayerSteel };
+			foreach (string c in conditions)
+			{
+				string[] parts = c.Split('_');
+				if (parts.Length < 3) continue;
+				Pay(after, new[] { "", "HD", "GOLD", "STONE", "STEEL" }[int.Parse(parts[1])], int.Parse(parts[2]), EnmStatusCode.ENM_STATUS_CODE_ASSETS_LESS);
+			}
+			b.PlayerHardCurrency = after.PlayerHardCurrency;
+			b.PlayerMoney = after.PlayerMoney;
+			b.PlayerStone = after.PlayerStone;
+			b.PlayerSteel = after.PlayerSteel;
 		}
 
 		static int Take(int have, int price, EnmStatusCode lack)

@@ -23,6 +23,8 @@ namespace Player
 						E("Menu", typeof(Inactive), typeof(LevelCreation_Menu)), E("Menu/ChooseItemGrid", typeof(UIGrid)),
 						E("Root_Gameplay", typeof(UIRoot)), E("Root_Front", typeof(UIRoot)), E("UICameraObject", typeof(Camera)), E("AnchorCenter"),
 						E("BackgroundGrey", typeof(UISprite), typeof(BoxCollider)) }
+						.Concat(Enumerable.Range(1, 7).Select(id => E("Root_Gameplay/Anchor/Panel_area/Level" + id + "/Center")))
+						.Concat(new[] { E("ExtendZone/ExtendZonePosition"), E("FrontUI") })
 						.Concat(new[] { 1, 2, 3, 4, 5, 13, 14 }.SelectMany(id => Part("Root_Gameplay/Anchor/Panel_building/Building_" + id, new[] { typeof(Inactive), typeof(BuildingBehavior), typeof(BoxCollider) },
 							E("effectSprite", typeof(UISprite)), E("animParent"), E("progressParent"), E("heapParent"), E("anchoParent")))).ToArray()),
 					S("MacroCommon", E("MacroLevelCommon", typeof(DefenceItemSlots), typeof(MacroLevelCommon)), E("LevelCreationDefense", typeof(LevelCreationDefense))),
@@ -72,9 +74,39 @@ namespace Player
 						E("upgradeIcon", typeof(UISprite)), E("techIcon", typeof(UISprite))),
 					S("Macro3/BuildingTips", E("BuildingTips", typeof(BuildingTips)), E("soldierAndSkillTips"), E("buildingUpgradeTips")),
 					S("Swf/BuildingUpgrade/BuildingUpgrade", E("BuildingUpgrade", typeof(MovieClipBehaviour), typeof(BuildingUpgradeAnim))),
+					// Territories: a locked territory's overlay, an open one's scenery (by its level's scene, and its fixed
+					// Area_<id>), and the UI over an open one: defence cost, AI preview, training button and difficulty selector.
+					S("Territories_new/TerritoryLocked", E("TerritoryLocked", typeof(TerritoryLockedBehaviour)), E("transLockUI", typeof(Animation)),
+						E("transLockUIFlash", typeof(Animator)), E("transBaseLockUI")),
+					S("Territories_new/MainBattleLevel_25", Scenery("MainBattleLevel_25")),
+					S("Territories_new/MainBattleLevel_1", Scenery("MainBattleLevel_1")),
+				}
+				.Concat(Enumerable.Range(1, 7).Select(id => S("Territories_new/Area_" + id, Scenery("Area_" + id))))
+				.Concat(new List<KeyValuePair<string, Entry[]>>
+				{
+					S("Macro3/AreaUIRoot", E("AreaUIRoot", typeof(AreaUIRootManager)), E("CostPoint"), E("previewAIPoint"), E("TrainPoint"), E("DifficultyPoint")),
+					S("Macro3/CostSprite", E("CostSprite", typeof(CostSpriteManager)), E("labelCount", typeof(UILabel)), E("labelCountMax", typeof(UILabel))),
+					S("Macro3/PreviewAI", new[] { E("PreviewAI", typeof(UISprite), typeof(PreviewAIMgr)), E("previewBoard", typeof(UISprite)) }.Concat(Enumerable.Range(1, 8)
+						.SelectMany(i => new[] { E("previewBoard/previewSoldier" + i + "/solderIcon", typeof(UISprite)), E("previewBoard/previewSoldier" + i + "/solderLevel/soldierLevelLabel", typeof(UILabel)) })).ToArray()),
+					S("Territories/DifficultySelector", E("DifficultySelector"),
+						E("ShowDifficultySelector", typeof(UISprite), typeof(BoxCollider), typeof(ShowDifficultySelector)).With("manager", null),
+						E("StarsPanel"), E("levelLabel", typeof(UILabel)), E("diffSelector"), E("DifficultyBG", typeof(UISprite)),
+						E("LevelBgPanel/LevelBgPanel_0"), E("LevelBgPanel/LevelBgPanel_1"), E("ValidateButton", typeof(UISprite), typeof(BoxCollider), typeof(ValidateDifficulty)),
+						E("CancelButton", typeof(BoxCollider), typeof(CancelDifficulty)), E("CancelButton/Sprite", typeof(UISprite)),
+						E("TerritoryPrice", typeof(BoxCollider), typeof(TerritoryPrice)).With("DifficultySelector", "ShowDifficultySelector"),
+						E("TerritoryPrice/moneyList/Diamond", typeof(UISprite)), E("TerritoryPrice/moneyList/Gold", typeof(UISprite)),
+						E("TerritoryPrice/moneyList/Stone", typeof(UISprite)), E("TerritoryPrice/moneyList/Steel", typeof(UISprite)),
+						E("TerritoryPrice/LbCount", typeof(UILabel)), E("TerritoryPrice/MaxLevelLabel", typeof(UILabel))),
+					S("Territories/DifficultyStar", E("DifficultyStar", typeof(UISprite), typeof(BoxCollider), typeof(TerritoryDifficultySelector)).With("DifficultySelector", null),
+						E("DifficultyViewer", typeof(UISprite)), E("IdText", typeof(UILabel)), E("ChooseImg", typeof(UISprite))),
+					S("Territories/DifficultyLevel", E("DifficultyLevel", typeof(UISprite), typeof(BoxCollider), typeof(DifficultyLevel)).With("DifficultySelector", null).With("mAtlas", null),
+						E("ChooseImg", typeof(UISprite)), E("LockImg", typeof(UISprite)), E("DifficultyViewer", typeof(UISprite))),
+					S("Macro3/Feedbacks/LabelChooseDifficulty", E("LabelChooseDifficulty"), E("Title", typeof(UISprite), typeof(TweenPosition)),
+						E("Title/Label", typeof(UILabel)), E("Title/Icon", typeof(UISprite))),
+					S("Macro3/TrainingButton", E("TrainingButton", typeof(UISprite), typeof(BoxCollider), typeof(AttackMyselfButton))),
 					S("SecondTypeOnePrefab", MallItem("SecondTypeOnePrefab")),
 					S("SecondTypeSecondPrefab", MallItem("SecondTypeSecondPrefab")),
-				};
+				}).ToList();
 			}
 		}
 
@@ -85,6 +117,12 @@ namespace Player
 		static Entry[] Part(string path, Type[] scripts, params Entry[] children)
 		{
 			return new[] { E(path, new[] { typeof(OwnChildren) }.Concat(scripts).ToArray()) }.Concat(children.Select(c => E(path + "/" + c.Name, c.Scripts))).ToArray();
+		}
+
+		/// <summary>An open territory's scenery: its centre, decorations and the defence points (tiles) of its area.</summary>
+		static Entry[] Scenery(string name)
+		{
+			return new[] { E(name), E("Center"), E("Decorations"), E("Decorations_fix"), E("Points", typeof(AreaBehavior)) };
 		}
 
 		/// <summary>A mall cell: its labels and sprites are its own (blanks), the promotion's display takes clicks.</summary>
