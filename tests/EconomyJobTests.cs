@@ -30,6 +30,14 @@ public class EconomyJobTests
 		GameObject.Find(path).SendMessage(method);
 	}
 
+	/// <summary>Back on the main map with no menu over it (a screen another test opened may still be up).</summary>
+	static void OnTheMap()
+	{
+		LevelCreation.Instance.CloseCurrentDlg();
+		LevelCreation.MenuActivated = false;
+		if (LevelCreation.Instance.RealCreationMapHidden) LevelCreation.Instance.UnSetGreyBackGround();
+	}
+
 	/// <summary>Sets the player's gold and diamonds on the server and in the client, as earlier spending would have left them.</summary>
 	void Purse(int gold, int diamonds)
 	{
@@ -207,6 +215,7 @@ public class EconomyJobTests
 		BuildingsManager manager = GameKernel.Get<BuildingsManager>();
 		Assert.True(Frames(() => manager.dicBuidings.ContainsKey(1)), "10401");
 		BuildingData center = manager.dicBuidings[1];
+		OnTheMap();
 		Purse(1000, 100);
 		if (center.level < 2)
 		{
@@ -248,5 +257,36 @@ public class EconomyJobTests
 		Click("Code", "OnHideDefence");
 		MapThumbController thumb = GameKernel.Get<MapThumbController>();
 		Assert.True(Frames(() => !thumb.isThumb && thumb.isDone), "back on the map");
+	}
+	/// <summary>
+	/// A visit: a row of the world ranking opens that player's map in view mode (10615; his buildings, 10401) under
+	/// both players' plates; its exit button goes back to the own map (10515), which asks for the buildings again.
+	/// </summary>
+	[Fact]
+	public void APlayersMapIsVisitedFromTheRankingAndLeft()
+	{
+		// A ranked player: the league tab parses its localised text otherwise.
+		DataCenter.Instance.player.Rank = 1;
+		OnTheMap();
+		Click("Code", "ShowRanking");
+		Click("chgt/TabWorldRank", "OnClick");
+		int visits = m_game.Server.Answered(10615), lists = m_game.Server.Answered(10401);
+		Click("chgt/WorldList/Grid/RankItem(Clone)", "OnPreviewClick");
+		MapController map = MapController.Instance;
+		Assert.True(Frames(() => map.enterCreationType == MapController.EnumCreationType.CheckOtherPlayer && map.isDone), "10615");
+		Assert.Equal(visits + 2, m_game.Server.Answered(10615));
+		Assert.True(Frames(() => m_game.Server.Answered(10401) > lists), "his buildings");
+		Assert.True(Frames(() => GameObject.Find("LabelOpponent") != null && GameObject.Find("LabelOpponent").GetComponent<UILabel>().text == "Tester"), "his plate");
+
+		// The map's opening zoom ends before the exit is pressed.
+		Assert.True(Frames(() => !CreationCameraUpdater.DisableCamera && LoadingScreen.Instance == null), "visit shown");
+		PlayerLoop.RunFrames(30);
+		int areas = m_game.Server.Answered(10515);
+		Click("PreviewRightView(Clone)", "OnExitClick");
+		Assert.True(Frames(() => map.enterCreationType == MapController.EnumCreationType.PlayerCreation && map.isDone && m_game.Server.Answered(10515) > areas), "10515");
+		// The own buildings are drawn again from what the map keeps.
+		BuildingsManager manager = GameKernel.Get<BuildingsManager>();
+		Assert.True(Frames(() => GameObject.Find("Building_1") != null && GameObject.Find("Building_1").GetComponent<BuildingBehavior>().buildingData == manager.dicBuidings[1]), "own buildings");
+		DataCenter.Instance.player.Rank = 0;
 	}
 }

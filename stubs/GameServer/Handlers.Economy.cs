@@ -29,10 +29,23 @@ namespace GameServer
 
 		void RegisterEconomy()
 		{
-			// The building list and status replies (Handlers.cs) show the buildings as of now.
-			Func<Peer, byte[], object> list = m_handlers[10401], status = m_handlers[10405];
-			m_handlers[10401] = (s, body) => { Settle(s.Player); return list(s, body); };
-			m_handlers[10405] = (s, body) => { Settle(s.Player); return status(s, body); };
+			// The building list and status show the asked player's buildings (another's on a visit) as of now.
+			On<CSGetBuildingsInfoReq>(10401, (s, req) =>
+			{
+				Player p = PlayerById(req.PlayerId) ?? s.Player;
+				Settle(p);
+				CSGetBuildingsInfoRes res = new CSGetBuildingsInfoRes();
+				res.Buildings.AddRange(p.Buildings.Values);
+				return res;
+			});
+			On<CSGetBuildingStatusReq>(10405, (s, req) =>
+			{
+				Player p = PlayerById(req.PlayerId) ?? s.Player;
+				Settle(p);
+				CSGetBuildingStatusRes res = new CSGetBuildingStatusRes();
+				res.Buildings.Add(Building(p, req.BuildingId));
+				return res;
+			});
 
 			// An upgrade takes the level's upNeedTime and costs its resources (CostFlag 1), or what the player has of them and
 			// diamonds for the rest (CostFlag 2, at resourcePriceConvert's rates for the HQ's level).

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the main map's territories (the prices of their difficulties and AI levels) and the mall (goods bought with the shipped shop tables' prices).
+// Stand-in for the game's servers: the main map's territories (the prices of their difficulties and AI levels, visits) and the mall (goods bought with the shipped shop tables' prices).
 using System;
 using System.Collections.Generic;
 using cs;
@@ -36,6 +36,17 @@ namespace GameServer
 				if (!a.Current.UnlockAI.Contains(req.Ai)) PayConditions(s.Player, row.levelCondition);
 				return ai(s, body);
 			};
+
+			// A visit to a player's map: both players' base info and the territories he chose.
+			On<CSPreviewPlayerReq>(10615, (s, req) =>
+			{
+				Player target = PlayerById(req.PlayerID);
+				if (target == null) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_NOT_FIND_PLAYER);
+				Settle(target);
+				CSPreviewPlayerRes res = new CSPreviewPlayerRes { CurrentPlayerInfo = s.Player.Base, TargetPlayerInfo = target.Base };
+				foreach (Area a in Areas(target).Values) res.CurAreaList.Add(Choice(a));
+				return res;
+			});
 
 			// The mall: a goods row's price in its currency; its goods go to the player (resources, or a troop or defence type).
 			On<CSShopBuyReq>(11101, (s, req) =>

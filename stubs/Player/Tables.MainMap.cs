@@ -24,7 +24,18 @@ namespace Player
 						E("Root_Gameplay", typeof(UIRoot)), E("Root_Front", typeof(UIRoot)), E("UICameraObject", typeof(Camera)), E("AnchorCenter"),
 						E("BackgroundGrey", typeof(UISprite), typeof(BoxCollider)) }
 						.Concat(Enumerable.Range(1, 7).Select(id => E("Root_Gameplay/Anchor/Panel_area/Level" + id + "/Center")))
-						.Concat(new[] { E("ExtendZone/ExtendZonePosition"), E("FrontUI") })
+						.Concat(new[] { E("ExtendZone/ExtendZonePosition"), E("UICameraObject/FrontUI") })
+						// The two players' plates over a visited or previewed map.
+						.Concat(new[] { E("UICameraObject/previewInfoUI", typeof(Inactive), typeof(PreviewUIView)), E("UICameraObject/previewInfoUI/AnchorRight"),
+							E("UICameraObject/previewInfoUI/LeftPlayerELOLabel", typeof(UILabel)), E("UICameraObject/previewInfoUI/RightPlayerELOLabel", typeof(UILabel)),
+							E("UICameraObject/previewInfoUI/LabelPseudo_left", typeof(UILabel)), E("UICameraObject/previewInfoUI/LabelOpponent", typeof(UILabel)),
+							E("UICameraObject/previewInfoUI/LevelBar_left", typeof(UISlider)), E("UICameraObject/previewInfoUI/LevelBar_left/lvlTxt", typeof(UILabel)),
+							E("UICameraObject/previewInfoUI/LevelBar_right", typeof(UISlider)), E("UICameraObject/previewInfoUI/LevelBar_right/lvlTxt", typeof(UILabel)),
+							E("UICameraObject/previewInfoUI/LeagueAttack", typeof(UISprite)), E("UICameraObject/previewInfoUI/pastilleAttack", typeof(UISprite)),
+							E("UICameraObject/previewInfoUI/LogoAttack", typeof(UISprite)), E("UICameraObject/previewInfoUI/LeagueDef", typeof(UISprite)),
+							E("UICameraObject/previewInfoUI/pastilleDef", typeof(UISprite)), E("UICameraObject/previewInfoUI/Logodef", typeof(UISprite)) })
+						.Concat(new[] { "WeakMoney", "WeakStone", "WeakSteel" }.Select(w => E("UICameraObject/previewInfoUI/LevelBar_right/" + w + "/" + w + "Label", typeof(UILabel))))
+						.Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { E("UICameraObject/previewInfoUI/StarAtt_" + i, typeof(UISprite)), E("UICameraObject/previewInfoUI/StarDef_" + i, typeof(UISprite)) }))
 						.Concat(new[] { 1, 2, 3, 4, 5, 13, 14 }.SelectMany(id => Part("Root_Gameplay/Anchor/Panel_building/Building_" + id, new[] { typeof(Inactive), typeof(BuildingBehavior), typeof(BoxCollider) },
 							E("effectSprite", typeof(UISprite)), E("animParent"), E("progressParent"), E("heapParent"), E("anchoParent")))).ToArray()),
 					S("MacroCommon", E("MacroLevelCommon", typeof(DefenceItemSlots), typeof(MacroLevelCommon)), E("LevelCreationDefense", typeof(LevelCreationDefense))),
@@ -103,6 +114,7 @@ namespace Player
 						E("ChooseImg", typeof(UISprite)), E("LockImg", typeof(UISprite)), E("DifficultyViewer", typeof(UISprite))),
 					S("Macro3/Feedbacks/LabelChooseDifficulty", E("LabelChooseDifficulty"), E("Title", typeof(UISprite), typeof(TweenPosition)),
 						E("Title/Label", typeof(UILabel)), E("Title/Icon", typeof(UISprite))),
+					S("PreviewRightView", E("PreviewRightView", typeof(PreviewRightView))),
 					S("Macro3/TrainingButton", E("TrainingButton", typeof(UISprite), typeof(BoxCollider), typeof(AttackMyselfButton))),
 					S("SecondTypeOnePrefab", MallItem("SecondTypeOnePrefab")),
 					S("SecondTypeSecondPrefab", MallItem("SecondTypeSecondPrefab")),
