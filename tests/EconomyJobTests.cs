@@ -170,8 +170,8 @@ public class EconomyJobTests
 
 	/// <summary>
 	/// Job 8: the tree is built from its table and its levels come from 10501 (asked at login); research starts from
-	/// the lab's buy reply (10505), a rapid finish (10507) raises the level, which meets the next
-	/// tech's requirement.
+	/// the lab's buy reply (10505) for the level's gold, and is refused (ASSETS_LESS) short of it; the node's speed-up
+	/// asks for its diamonds, and the finish it sends (10507) raises the level, which meets the next tech's requirement.
 	/// </summary>
 	[Fact]
 	public void ResearchIsStartedAndFinishedAtOnce()
@@ -193,15 +193,26 @@ public class EconomyJobTests
 		Assert.False(next.IsCanUpgrade());
 
 		TechBranchGraphic lab = new GameObject("TechBranch").AddComponent<TechBranchGraphic>();
+		Purse(20, 1000);
+		int studies = m_game.Server.Answered(10505);
 		GameKernel.Get<Network.BussicnessServer>().SendMsg(10505u, new cs.CSUpgradeTechReq { TechKey = "201" }, lab.UpgradeTechReceive);
-		Assert.True(Frames(() => node.IsUpgrading()), "10505");
+		Assert.True(Frames(() => m_game.Server.Answered(10505) > studies), "10505 refused");
+		PlayerLoop.RunFrames(5);
+		Assert.False(node.IsUpgrading());
+		Assert.Equal(20, DataCenter.Instance.itemData.Gold);
+
+		Purse(1000, 1000);
+		GameKernel.Get<Network.BussicnessServer>().SendMsg(10505u, new cs.CSUpgradeTechReq { TechKey = "201" }, lab.UpgradeTechReceive);
+		Assert.True(Frames(() => node.IsUpgrading() && DataCenter.Instance.itemData.Gold == 950), "10505");
 		Assert.Same(node, tree.GetCurUpgradTechByLab(BuildingType.AttackStudy));
 		Assert.Contains("201=", GamePref.CurrentTechUpgradingList);
 
-		node.SendRapidMsg();
-		Assert.True(Frames(() => node.m_curLv == 1), "10507");
+		Assert.True(node.Rapid());
+		Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
+		Assert.True(Frames(() => node.m_curLv == 1 && DataCenter.Instance.itemData.Diamond < 1000), "10507");
 		Assert.False(node.IsUpgrading());
 		Assert.DoesNotContain("201=", GamePref.CurrentTechUpgradingList);
+		UnityEngine.Object.Destroy(lab.gameObject);
 		Assert.True(next.IsCanUpgrade());
 	}
 	/// <summary>

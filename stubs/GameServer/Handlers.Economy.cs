@@ -119,26 +119,33 @@ namespace GameServer
 				foreach (int id in new List<int>(Of(m_techLevels, s.Player).Keys)) res.PlayerTechInfo.Add(Tech(s.Player, id));
 				return res;
 			});
+			// Research costs the next level's use_coin in gold (short of it, ASSETS_LESS); one at a time, up to max_level.
 			On<CSUpgradeTechReq>(10505, (s, req) =>
 			{
 				Player p = s.Player;
 				int id = int.Parse(req.TechKey);
 				TechInfo t = Tech(p, id);
 				BaseTechTree next = TechRow(id, t.TechLevel + 1);
-				if (t.RemainTime <= 0 && next != null && p.Base.PlayerMoney >= next.use_coin)
-				{
-					p.Base.PlayerMoney -= next.use_coin;
-					Of(m_techEnds, p)[id] = EconomyNow.AddSeconds(next.study_time);
-					t = Tech(p, id);
-				}
-				return new CSUpgradeTechRes { PlayerTechInfo = t };
+				if (next == null) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_TECH_MAX_LEVEL);
+				if (t.RemainTime > 0) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_TECHTREE_NOT_UPDATE);
+				if (p.Base.PlayerMoney < next.use_coin) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_ASSETS_LESS);
+				p.Base.PlayerMoney -= next.use_coin;
+				Of(m_techEnds, p)[id] = EconomyNow.AddSeconds(next.study_time);
+				return new CSUpgradeTechRes { PlayerTechInfo = Tech(p, id) };
 			});
 			On<CSRefreshTechInfoReq>(10503, (s, req) => new CSRefreshTechInfoRes { PlayerTechInfo = Tech(s.Player, int.Parse(req.TechKey)) });
+			// Finishing a research at once costs the diamonds BoostInstantlyDone (type 2) prices its remaining time at.
 			On<CSRapidupGradeTechReq>(10507, (s, req) =>
 			{
+				Player p = s.Player;
 				int id = int.Parse(req.TechKey);
-				if (Of(m_techEnds, s.Player).ContainsKey(id)) Of(m_techEnds, s.Player)[id] = EconomyNow;
-				return new CSRapidupGradeTechRes { PlayerTechInfo = Tech(s.Player, id) };
+				TechInfo t = Tech(p, id);
+				if (t.RemainTime <= 0) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_TECHTREE_NOT_UPDATE);
+				int diamonds = InstantPrice(2, t.RemainTime);
+				if (p.Base.PlayerHardCurrency < diamonds) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_ASSETS_LESS);
+				p.Base.PlayerHardCurrency -= diamonds;
+				Of(m_techEnds, p)[id] = EconomyNow;
+				return new CSRapidupGradeTechRes { PlayerTechInfo = Tech(p, id) };
 			});
 		}
 
