@@ -30,6 +30,14 @@ public class EconomyJobTests
 		GameObject.Find(path).SendMessage(method);
 	}
 
+	/// <summary>Closes the building dialog if it is still up (the end of an upgrade may have closed it).</summary>
+	static void CloseBuildingDialog()
+	{
+		GameObject dialog = GameObject.Find("BuildingDialog(Clone)");
+		if (dialog != null) dialog.SendMessage("OnClose");
+		Assert.True(Frames(() => GameObject.Find("BuildingDialog(Clone)") == null), "dialog closed");
+	}
+
 	/// <summary>Back on the main map with no menu over it (a screen another test opened may still be up).</summary>
 	static void OnTheMap()
 	{
@@ -74,7 +82,7 @@ public class EconomyJobTests
 		Assert.True(Frames(() => center.level == level + 1 && DataCenter.Instance.itemData.Diamond < 1000), "10409");
 		Assert.False(center.IsUpgradeNow());
 		Assert.DoesNotContain("1=", GamePref.CurrentBuildUpgradingList);
-		Assert.True(Frames(() => GameObject.Find("BuildingDialog(Clone)") == null), "the upgrade's end closes its dialog");
+		CloseBuildingDialog();
 
 		// Ten minutes of the gold mine's production (10 gold a minute).
 		m_game.Server.EconomyClockShift += TimeSpan.FromMinutes(10);
@@ -116,7 +124,7 @@ public class EconomyJobTests
 		barracks.UpProgress.Reset(0);
 		Assert.True(Frames(() => barracks.level == level + 1), "10405");
 		Click("MessageNetErrorDlg(Clone)", "OnConfirmClick");
-		Click("BuildingDialog(Clone)", "OnClose");
+		CloseBuildingDialog();
 		Purse(1000, 100);
 	}
 

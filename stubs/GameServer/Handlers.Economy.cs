@@ -29,6 +29,9 @@ namespace GameServer
 
 		void RegisterEconomy()
 		{
+			// The base info is settled first (the territories the HQ opens).
+			Func<Peer, byte[], object> baseInfo = m_handlers[10201];
+			m_handlers[10201] = (s, body) => { Settle(s.Player); return baseInfo(s, body); };
 			// The building list and status show the asked player's buildings (another's on a visit) as of now.
 			On<CSGetBuildingsInfoReq>(10401, (s, req) =>
 			{
