@@ -308,4 +308,19 @@ public class EconomyJobTests
 		Assert.True(Frames(() => GameObject.Find("Building_1") != null && GameObject.Find("Building_1").GetComponent<BuildingBehavior>().buildingData == manager.dicBuidings[1]), "own buildings");
 		DataCenter.Instance.player.Rank = 0;
 	}
+	/// <summary>A difficulty the player can't pay is refused by the server too: no gold taken, nothing unlocked.</summary>
+	[Fact]
+	public void ADifficultyShortOfItsPriceIsRefused()
+	{
+		TerritoryUIRootMgr roots = GameKernel.Get<TerritoryUIRootMgr>();
+		if (PlayerProgression.Instance == null) new GameObject("PlayerProgression").AddComponent<PlayerProgression>();
+		Purse(49, 100);
+		int asked = m_game.Server.Answered(10519), ceiling = roots.GetMapCostMax2(5);
+		roots.GetDataFormUnLockDifficulty(5, 1, 1);
+		Assert.True(Frames(() => m_game.Server.Answered(10519) > asked), "10519");
+		PlayerLoop.RunFrames(5);
+		Assert.Equal(49, DataCenter.Instance.itemData.Gold);
+		Assert.Equal(ceiling, roots.GetMapCostMax2(5));
+		Purse(1000, 100);
+	}
 }
