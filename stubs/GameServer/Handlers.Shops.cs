@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: stamina buys, VIP rewards, the booster shop and the collection's unlocks (named
+// Stand-in for the game's servers: stamina buys, VIP membership (a mall goods) and rewards, the booster shop and the collection's unlocks (named
 // JSON calls), gift codes (10107 and the gift-code server's HTTP call).
 using System;
 using System.Collections.Generic;
@@ -75,6 +75,28 @@ namespace GameServer
 				return NewReply(20006);
 			});
 
+			// VIP membership, sold in the mall (its goods of identify "VIP", itemId the VIPConfig id): paid as any goods, then the
+			// player is a member of that level for its validTime, with the day's awards and the gift bag still to take.
+			Func<Peer, byte[], object> mall = m_handlers[11101];
+			m_handlers[11101] = (s, body) =>
+			{
+				shopSencondCategory row = Table<shopSencondCategoryArray>("shopSencondCategory").items.Find(r => r.goodsId == Network.PackCodec.Deserialize<CSShopBuyReq>(body).GoodsId);
+				shopItemType item = row == null ? null : row.goods.Select(g => Table<shopItemTypeArray>("shopItemType").items.Find(i => i.itemTypeId == g.itemTypeId))
+					.FirstOrDefault(i => i != null && (i.identify ?? "").ToUpperInvariant() == "VIP");
+				VIPConfig vip = item == null ? null : Table<VIPConfigArray>("VIPConfig").items.Find(v => v.id == item.itemId);
+				object res = mall(s, body);
+				if (vip != null)
+				{
+					Army a = Army(s.Player);
+					s.Player.Base.VipID = vip.id;
+					s.Player.Base.VipTime = vip.validTime;
+					a.VipAwards = new bool[2];
+					a.VipGift = false;
+					Log("player " + s.Player.Id + " is a " + vip.name + " member for " + vip.validTime + " s");
+				}
+				return res;
+			};
+
 			// Gift codes typed in the redeem screen.
 			On<CSReedemCodeReq>(10107, (s, req) =>
 			{
@@ -92,7 +114,7 @@ namespace GameServer
 				if (req.Api == "buy") refused = BuyPacks(s.Player, (req.Query ?? "").Replace("articleid=", "").Split(',', StringSplitOptions.RemoveEmptyEntries));
 				else if (req.Api == "unlockitem") refused = UnlockItem(s.Player, SimpleJSON.JSON.Parse(req.Params)["item_id"].Value);
 				else return php(s, body);
-				if (refused != null) Log(req.Api + " refused for player " + s.Player.Id + ": " + refused);
+				Log(req.Api + (refused != null ? " refused for player " + s.Player.Id + ": " + refused : " done for player " + s.Player.Id + ": " + req.Query + req.Params));
 				return new CSPhpRes { Body = refused == null ? "{}" : "" };
 			};
 		}

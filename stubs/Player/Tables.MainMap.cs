@@ -45,7 +45,10 @@ namespace Player
 						E("UI Root (2D)/Camera/SecondShowMenu", typeof(UIPanel)), E("UI Root (2D)/Camera/SecondShowMenu/ParentSecondMenuOneGrid", typeof(UIGrid)),
 						E("UI Root (2D)/Camera/ThridShowMenu", typeof(UIPanel)), E("UI Root (2D)/Camera/ThridShowMenu/ParentSecondMenuTwoGrid", typeof(UIGrid)),
 						E("UI Root (2D)/Camera/EffectMallItem", typeof(UIUnlockEffect)), E("UI Root (2D)/Camera/EffectMallItem/lbTitle", typeof(UILabel)), E("UI Root (2D)/Camera/EffectMallItem/lbName", typeof(UILabel)),
-						E("UI Root (2D)/Camera/EffectMallItem/thumbSprite", typeof(UISprite))),
+						E("UI Root (2D)/Camera/EffectMallItem/thumbSprite", typeof(UISprite)),
+						// The VIP bought effect (VIPControlCenter.ShowVipBuyEffect).
+						E("UI Root (2D)/Camera/ef_vip/Grey/TouchCollider"), E("UI Root (2D)/Camera/ef_vip/Label", typeof(UILabel)),
+						E("UI Root (2D)/Camera/ef_vip/gift_icon", typeof(UISprite)), E("UI Root (2D)/Camera/ef_vip/gift_icon/gift_icon", typeof(UISprite))),
 					S("PerfabTopNemu", new[] { E("PerfabTopNemu", typeof(OwnChildren), typeof(MallOneMenuAge)) }.Concat(Enumerable.Range(0, 6)
 						.SelectMany(i => new[] { E("MallOneOj_" + i, typeof(OwnChildren), typeof(MallBaseType), typeof(BoxCollider)),
 						E("MallOneOj_" + i + "/MallTypePic", typeof(UISprite)), E("MallOneOj_" + i + "/MallTypeItemName", typeof(UILabel)) })).ToArray()),

@@ -47,7 +47,7 @@ namespace UnityEngine
 
 	// Assets under DataRoot (default Application.dataPath/Resources, or $UNITY_RESOURCES_ROOT): a file path.ext is a
 	// TextAsset (null if no file); a prefab the host knows (PrefabLoader) is the host's; anything else is a blank asset of the asked type
-	// (a prefab is an empty GameObject named as the asset).
+	// (a prefab is an empty GameObject named as the asset; asked with no type, Illus/ holds textures).
 	public static class Resources
 	{
 		/// <summary>The host's prefabs, as Application.SceneLoader is its scenes: the prefab at this path, or null.</summary>
@@ -71,7 +71,7 @@ namespace UnityEngine
 		public static Object Load(string path)
 		{
 			if (FindFile(path) != null) return Load(path, typeof(TextAsset));
-			return Load(path, path.IndexOf("Material", StringComparison.OrdinalIgnoreCase) >= 0 ? typeof(Material) : typeof(GameObject));
+			return Load(path, path.IndexOf("Material", StringComparison.OrdinalIgnoreCase) >= 0 ? typeof(Material) : path.StartsWith("Illus/") ? typeof(Texture2D) : typeof(GameObject));
 		}
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 		public static Object Load(string path, Type systemTypeInstance)
