@@ -163,27 +163,31 @@ public class SocialScreenTests
 		}
 	}
 
-	/// <summary>Stamina: the dialog's pay button buys the Power row's stamina for its diamonds; with too few diamonds the server refuses.</summary>
+	/// <summary>Stamina: the match screen's stamina bar opens the dialog, whose pay button buys the Power row's stamina for its diamonds
+	/// and the bar shows it; with too few diamonds the server refuses.</summary>
 	[Fact]
 	public void StaminaIsBoughtWithDiamonds()
 	{
-		// The match screen the dialog sits in (the battle part's MatchPlayerRoot).
-		GameObject root = new GameObject("MatchPlayerRoot");
-		new GameObject("AnchorCenter").transform.parent = Place(root, "UI Root (2D)/Camera/MatchContainer");
+		// The match screen, as its launch button makes it.
+		GameObject root = UnityEngine.Object.Instantiate(Resources.Load("Prefab/MatchPlayer/MatchPlayerRoot")) as GameObject;
+		root.name = "MatchPlayerRoot";
 		try
 		{
 			Purse(1000, 100);
 			float power = ServerBase().PlayerPower;
-			int buys = PowerReduceMgr.powerInfo != null ? PowerReduceMgr.powerInfo.BuyCount : 0;
-			LevelCreation.Instance.ShowPowerBuy();
+			Assert.True(Run(() => PowerReduceMgr.powerInfo != null && GameObject.Find("Stamina/powerlb").GetComponent<UILabel>().text != ""), "bar");
+			int buys = PowerReduceMgr.powerInfo.BuyCount;
+			Click("Stamina/openPowerBuyButton");
 			Assert.True(Run(() => Shown("AnchorCenter/PowerBuyDialog/BuyPowerNumlb") && GameObject.Find("AnchorCenter/PowerBuyDialog/BuyPowerNumlb").GetComponent<UILabel>().text != ""), "dialog");
 			Click("AnchorCenter/PowerBuyDialog/PayButton");
-			Assert.True(Run(() => PowerReduceMgr.powerInfo != null && PowerReduceMgr.powerInfo.BuyCount > buys), "bought");
+			Assert.True(Run(() => PowerReduceMgr.powerInfo.BuyCount > buys), "bought");
 			Assert.Equal(100 - ResBinData.Instance.GetPowerConfigsList()[buys].diamond, DataCenter.Instance.itemData.Diamond);
 			Assert.Equal(power + 10, ServerBase().PlayerPower);
+			Assert.True(Run(() => GameObject.Find("Stamina/powerlb").GetComponent<UILabel>().text.StartsWith(((int)power + 10).ToString())), "shown");
 
 			Purse(1000, 5);
 			int answered = m_game.Server.Answered(20703);
+			Click("Stamina/openPowerBuyButton");
 			Click("AnchorCenter/PowerBuyDialog/PayButton");
 			Assert.True(Run(() => m_game.Server.Answered(20703) > answered), "refused");
 			PlayerLoop.RunFrames(5);
@@ -194,18 +198,6 @@ public class SocialScreenTests
 		{
 			UnityEngine.Object.Destroy(root);
 		}
-	}
-
-	static Transform Place(GameObject root, string path)
-	{
-		Transform at = root.transform;
-		foreach (string part in path.Split('/'))
-		{
-			GameObject go = new GameObject(part);
-			go.transform.parent = at;
-			at = go.transform;
-		}
-		return at;
 	}
 
 	/// <summary>

@@ -13,7 +13,20 @@ namespace Player
 
 		static List<KeyValuePair<string, Entry[]>> ShopsPrefabs
 		{
-			get { return new List<KeyValuePair<string, Entry[]>>(); }
+			get
+			{
+				return new List<KeyValuePair<string, Entry[]>>
+				{
+					// The match screen's stamina bar (the battle part's match screen; PowerBuyDialog opens under its AnchorCenter).
+					S("Prefab/MatchPlayer/MatchPlayerRoot", E(StaminaBar, typeof(PowerReduceMgr)).With("Cur_Scene", PowerReduceMgr.SceneType.MatchPlayer)
+							.With("if_main", PowerReduceMgr.IF_MAIN.NO),
+						E(StaminaBar + "/openPowerBuyButton", typeof(BoxCollider)), E(StaminaBar + "/PressButton", typeof(BoxCollider)),
+						E(StaminaBar + "/powerlb", typeof(UILabel)), E(StaminaBar + "/tip_lb", typeof(UILabel)), E(StaminaBar + "/spriteProgress", typeof(UISprite)),
+						E(StaminaBar + "/Panel/TimeContainer", typeof(UISprite)), E(StaminaBar + "/Panel/TimeContainer/timerlb", typeof(UILabel))),
+				};
+			}
 		}
+
+		const string StaminaBar = "UI Root (2D)/Camera/MatchContainer/AnchorCenter/Stamina";
 	}
 }
