@@ -126,23 +126,35 @@ public class SocialScreenTests
 		CloseDialog();
 	}
 
-	/// <summary>VIP: a member takes the two daily awards from his cards, once each; the server refuses a second claim and a non-member's.</summary>
+	/// <summary>VIP: the VIP screen's buy button opens the mall's VIP goods; one dearer than the diamonds is refused, the other makes the
+	/// player a member, who takes the two daily awards from his cards, once each; the server refuses a second claim.</summary>
 	[Fact]
-	public void VipMemberTakesTheDailyAwardsOnce()
+	public void VipMembershipIsBoughtAndTheDailyAwardsTakenOnce()
 	{
 		Purse(1000, 100);
-		BaseInfoType b = ServerBase();
-		b.VipID = 1;
-		b.VipTime = 3600;
-		DataCenter.Instance.player.vipId = 1;
-		DataCenter.Instance.player.vipTime = 3600;
 		try
 		{
 			Click("VIPControlCenter/VIPBtn");
-			Assert.True(Run(() => Shown("VIPShow/vip_show_contain/Card0/BtnGet0")), "member's cards");
-			Assert.True(Run(() => GameObject.Find("VIPShow/vip_show_contain/Card0/RwContent/NumText").GetComponent<UILabel>().text == "20"), "award");
+			Assert.True(Run(() => Shown("VIPShow/BtnBuy")), "VIP screen");
+			Click("VIPShow/BtnBuy");
+			Assert.True(Run(() => Shown("ParentSecondMenuOneGrid/Entry_001")), "VIP goods");
+			Click("ParentSecondMenuOneGrid/Entry_001");
+			Assert.True(Run(() => Shown("MessageValidationDlgTypeOne(Clone)")), "confirmation");
+			int buys = m_game.Server.Answered(11101);
+			Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
+			Assert.True(Run(() => m_game.Server.Answered(11101) > buys), "refused");
+			Assert.Equal(0, ServerBase().VipID);
+			Click("ParentSecondMenuOneGrid/Entry_000");
+			Assert.True(Run(() => Shown("MessageValidationDlgTypeOne(Clone)")), "confirmation");
+			Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
+			Assert.True(Run(() => DataCenter.Instance.player.vipId == 1), "member");
+			Assert.Equal(20, DataCenter.Instance.itemData.Diamond);
+			ShowingMallSystem._showingMallSystem.OnClose();
+
+			Click("VIPControlCenter/VIPBtn");
+			Assert.True(Run(() => Shown("VIPShow/vip_show_contain/Card0/RwContent/NumText") && GameObject.Find("VIPShow/vip_show_contain/Card0/RwContent/NumText").GetComponent<UILabel>().text == "20"), "award");
 			Click("VIPShow/vip_show_contain/Card0/BtnGet0");
-			Assert.True(Run(() => DataCenter.Instance.itemData.Diamond == 120), "diamonds");
+			Assert.True(Run(() => DataCenter.Instance.itemData.Diamond == 40), "diamonds");
 			Click("VIPShow/vip_show_contain/Card1/BtnGet1");
 			Assert.True(Run(() => DataCenter.Instance.itemData.Gold == 1300), "gold");
 			Assert.True(Run(() => GameObject.Find("VIPShow/vip_show_contain/Card0/BtnGet0/BtnText").GetComponent<UILabel>().text.EndsWith("Taken")), "taken");
@@ -152,12 +164,13 @@ public class SocialScreenTests
 			Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(20003u, new CSGetVipAwardReq { AwardType = 1 }, (c, q, r, m, s) => { }, string.Empty);
 			Assert.True(Run(() => m_game.Server.Answered(20003) == claims + 1), "refused");
 			PlayerLoop.RunFrames(5);
-			Assert.Equal(120, DataCenter.Instance.itemData.Diamond);
+			Assert.Equal(40, DataCenter.Instance.itemData.Diamond);
 		}
 		finally
 		{
-			b.VipID = 0;
+			ServerBase().VipID = 0;
 			DataCenter.Instance.player.vipId = 0;
+			foreach (MessageNetErrorDlg dlg in UnityEngine.Object.FindObjectsOfType<MessageNetErrorDlg>()) UnityEngine.Object.Destroy(dlg.gameObject);
 			GameObject vip = GameObject.Find("VIPShow");
 			if (vip != null) vip.GetComponent<VipShowManager>().CloseView();
 		}
