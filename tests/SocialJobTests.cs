@@ -361,31 +361,43 @@ public class SocialJobTests
 	}
 
 	/// <summary>
-	/// Mercenaries: the selection screen (as the PvP match screen opens it) lays out the unlocked soldiers and skills by kind;
-	/// a card clicked joins the lineup, clicked again in its slot it leaves, and closing hands the lineup back.
+	/// Mercenaries: a soldier bought in the mall is offered by the PvP match screen's selection (20625 lists the player's soldiers);
+	/// a card clicked joins the lineup, closing hands it back (kept on the device), and the next opening shows it in its slot.
 	/// </summary>
 	[Fact]
 	public void MercenariesAreChosenForTheLineup()
 	{
-		dataconfig.corpsConfigArray corps = new dataconfig.corpsConfigArray();
-		corps.items.Add(new dataconfig.corpsConfig { corpType = 713, level = 1, name = "Sniper", thumbName = "Sniper1", baseDesc = "SNIPER_EXPLAIN", DesType = "AttackUnit01" });
-		corps.items.Add(new dataconfig.corpsConfig { corpType = 714, level = 1, name = "Helicopter", thumbName = "Helicopter1", baseDesc = "HELICOPTER_EXPLAIN", DesType = "AttackUnit02" });
-		using (new ShippedTable("dataconfig_corpsConfig.bytes", corps))
+		Network.BussicnessServer server = GameKernel.Get<Network.BussicnessServer>();
+		int answered = m_game.Server.Answered(11101);
+		server.SendMsg(30007u, new GmDebugReq { Action = "addhard", Attr = "20" }, (c, q, r, m, s) => { }, string.Empty);
+		server.SendMsg(11101u, new CSShopBuyReq { GoodsId = 2101 }, (c, q, r, m, s) => { }, string.Empty);
+		Assert.True(Run(() => m_game.Server.Answered(11101) > answered), "soldier bought");
+		int level = DataCenter.Instance.player.level;
+		DataCenter.Instance.player.level = 3;
+		PVPMatchPlayerScene scene = null;
+		try
 		{
-			List<CSBattleCard> unlocked = new List<CSBattleCard> { new CSBattleCard { Id = 713, Level = 2, CardType = BattleCardType.CARD_SOLDIER },
-				new CSBattleCard { Id = 714, Level = 1, CardType = BattleCardType.CARD_SOLDIER } };
-			List<CSBattleCard> lineup = null;
-			new MercenarySelection().StartSelection(l => lineup = l, unlocked, new List<CSBattleCard>(), 5, 0);
-			Assert.True(Run(() => Shown("CardsContent/soldier0_0/icon") && Shown("CardsContent/soldier1_0/icon")), "cards");
-			Assert.Equal("lv2", GameObject.Find("CardsContent/soldier0_0/lv/Label").GetComponent<UILabel>().text);
+			GameObject.Find("ButtonPVP").GetComponent<ButtonLaunchPVPWar>().StartTransition();
+			scene = PVPMatchPlayerScene.Instance;
+			Assert.True(Run(() => scene.m_unlockedCard != null && scene.m_unlockedCard.Exists(c => c.Id == 713)), "the player's soldiers");
+			scene.BattlePrepare();
+			Assert.True(Run(() => Shown("CardsContent/soldier0_0/icon")), "cards");
 			Click("CardsContent/soldier0_0/icon");
-			Click("CardsContent/soldier1_0/icon");
-			Assert.True(Run(() => Shown("SelectedPanel/select1/icon")), "lineup");
-			Click("SelectedPanel/select1/icon");
+			Func<string> slot = () => Shown("SelectedPanel/select0/lv/Label") ? GameObject.Find("SelectedPanel/select0/lv/Label").GetComponent<UILabel>().text : null;
+			Assert.True(Run(() => slot() == "lv1"), "lineup");
 			Click("SoldiersAndSkills/CloseButton");
-			Assert.True(Run(() => lineup != null), "handed back");
-			CSBattleCard chosen = Assert.Single(lineup);
-			Assert.Equal(713, chosen.Id);
+			Assert.True(Run(() => !Shown("SoldiersAndSkills") && BattleDataCenter.Instance.pvpSelectedMercernaries.Exists(c => c.Id == 713)), "handed back");
+
+			scene.BattlePrepare();
+			Assert.True(Run(() => slot() == "lv1"), "kept");
+			Click("SoldiersAndSkills/CloseButton");
+			Assert.True(Run(() => !Shown("SoldiersAndSkills")), "closed");
+		}
+		finally
+		{
+			DataCenter.Instance.player.level = level;
+			if (scene != null && scene.gameObject.activeInHierarchy) scene.Back();
+			Run(() => scene == null || !scene.gameObject.activeInHierarchy);
 		}
 	}
 

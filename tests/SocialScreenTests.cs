@@ -11,13 +11,22 @@ using Xunit;
 
 /// <summary>The shops' screens (booster shop, collection, VIP, stamina) and the gift-code box, against the "Game" collection's server.</summary>
 [Collection("Game")]
-public class SocialScreenTests
+public class SocialScreenTests : IDisposable
 {
 	readonly LoggedInGame m_game;
+	readonly int m_gold, m_diamonds;
 
 	public SocialScreenTests(LoggedInGame game)
 	{
 		m_game = game;
+		m_gold = ServerBase().PlayerMoney;
+		m_diamonds = ServerBase().PlayerHardCurrency;
+	}
+
+	/// <summary>Leaves the purse as the test found it.</summary>
+	public void Dispose()
+	{
+		Purse(m_gold, m_diamonds);
 	}
 
 	static bool Run(Func<bool> done, int maxFrames = 600)

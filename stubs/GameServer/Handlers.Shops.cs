@@ -97,6 +97,20 @@ namespace GameServer
 				return res;
 			};
 
+			// The PvP record also lists the soldiers the player has unlocked (his attack units, BattleUnit mainType 2): the match
+			// screen's mercenary selection offers them.
+			Func<Peer, byte[], object> pvpInfo = m_handlers[20625];
+			m_handlers[20625] = (s, body) =>
+			{
+				CSGetPvPPlayerBaseInfoRes res = (CSGetPvPPlayerBaseInfoRes)pvpInfo(s, body);
+				List<BattleUnit> kinds = Table<BattleUnitArray>("BattleUnit").items;
+				foreach (KeyValuePair<int, int> u in Army(s.Player).Units)
+				{
+					if (u.Value > 0 && kinds.Exists(k => k.subType == u.Key && k.mainType == 2)) res.PlayerSoldersInfo.Add(new SoldersInfo { SolderId = u.Key, SolderLevel = u.Value });
+				}
+				return res;
+			};
+
 			// Gift codes typed in the redeem screen.
 			On<CSReedemCodeReq>(10107, (s, req) =>
 			{
