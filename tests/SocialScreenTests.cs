@@ -197,19 +197,19 @@ public class SocialScreenTests : IDisposable
 		{
 			Purse(1000, 100);
 			float power = ServerBase().PlayerPower;
-			Assert.True(Run(() => PowerReduceMgr.powerInfo != null && GameObject.Find("Stamina/powerlb").GetComponent<UILabel>().text != ""), "bar");
+			Assert.True(Run(() => PowerReduceMgr.powerInfo != null && GameObject.Find("PowerBar/powerlb").GetComponent<UILabel>().text != ""), "bar");
 			int buys = PowerReduceMgr.powerInfo.BuyCount;
-			Click("Stamina/openPowerBuyButton");
+			Click("PowerBar/openPowerBuyButton");
 			Assert.True(Run(() => Shown("AnchorCenter/PowerBuyDialog/BuyPowerNumlb") && GameObject.Find("AnchorCenter/PowerBuyDialog/BuyPowerNumlb").GetComponent<UILabel>().text != ""), "dialog");
 			Click("AnchorCenter/PowerBuyDialog/PayButton");
 			Assert.True(Run(() => PowerReduceMgr.powerInfo.BuyCount > buys), "bought");
 			Assert.Equal(100 - ResBinData.Instance.GetPowerConfigsList()[buys].diamond, DataCenter.Instance.itemData.Diamond);
 			Assert.Equal(power + 10, ServerBase().PlayerPower);
-			Assert.True(Run(() => GameObject.Find("Stamina/powerlb").GetComponent<UILabel>().text.StartsWith(((int)power + 10).ToString())), "shown");
+			Assert.True(Run(() => GameObject.Find("PowerBar/powerlb").GetComponent<UILabel>().text.StartsWith(((int)power + 10).ToString())), "shown");
 
 			Purse(1000, 5);
 			int answered = m_game.Server.Answered(20703);
-			Click("Stamina/openPowerBuyButton");
+			Click("PowerBar/openPowerBuyButton");
 			Click("AnchorCenter/PowerBuyDialog/PayButton");
 			Assert.True(Run(() => m_game.Server.Answered(20703) > answered), "refused");
 			PlayerLoop.RunFrames(5);
@@ -218,7 +218,10 @@ public class SocialScreenTests : IDisposable
 		}
 		finally
 		{
-			UnityEngine.Object.Destroy(root);
+			// Its home button, where the screen has one.
+			MatchPlayerScene screen = root.GetComponentInChildren<MatchPlayerScene>();
+			if (screen != null) screen.Back(); else UnityEngine.Object.Destroy(root);
+			PlayerLoop.RunFrames(2);
 		}
 	}
 
