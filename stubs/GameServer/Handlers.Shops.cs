@@ -47,6 +47,7 @@ namespace GameServer
 				a.PowerBuys++;
 				s.Player.Base.PlayerHardCurrency -= row.diamond;
 				s.Player.Base.PlayerPower += row.power;
+				Log("player " + s.Player.Id + " bought " + row.power + " stamina for " + row.diamond + " diamonds (stamina " + s.Player.Base.PlayerPower + ")");
 				return new CSBuyPowerRes { PowerInfo = Stamina(s.Player) };
 			});
 
@@ -61,6 +62,7 @@ namespace GameServer
 				taken[i] = true;
 				AwardInfo award = VipRewards(s.Player).AwardData[i];
 				Credit(s.Player, 1001, (int)award.CurrencyType, award.AwardNum);
+				Log("player " + s.Player.Id + " took the VIP award of " + award.AwardNum + " " + award.CurrencyType);
 				return NewReply(20004);
 			});
 			On<CSBuyVipGiftbagReq>(20005, (s, req) =>
