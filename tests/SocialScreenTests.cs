@@ -15,18 +15,22 @@ public class SocialScreenTests : IDisposable
 {
 	readonly LoggedInGame m_game;
 	readonly int m_gold, m_diamonds;
+	readonly float m_power;
 
 	public SocialScreenTests(LoggedInGame game)
 	{
 		m_game = game;
 		m_gold = ServerBase().PlayerMoney;
 		m_diamonds = ServerBase().PlayerHardCurrency;
+		m_power = ServerBase().PlayerPower;
 	}
 
-	/// <summary>Leaves the purse as the test found it.</summary>
+	/// <summary>Leaves the purse and the stamina as the test found them.</summary>
 	public void Dispose()
 	{
 		Purse(m_gold, m_diamonds);
+		ServerBase().PlayerPower = m_power;
+		DataCenter.Instance.player.Power = (int)m_power;
 	}
 
 	static bool Run(Func<bool> done, int maxFrames = 600)
