@@ -386,17 +386,20 @@ public class SocialJobTests
 	}
 
 	/// <summary>
-	/// Mercenaries: a soldier bought in the mall is offered by the PvP match screen's selection (20625 lists the player's soldiers);
-	/// a card clicked joins the lineup, closing hands it back (kept on the device), and the next opening shows it in its slot.
+	/// Mercenaries: a soldier bought in the mall and a skill bought in the PvP shop are offered by the PvP match screen's selection
+	/// (20625 lists the player's soldiers and skills); the cards clicked join the lineup, closing hands it back (kept on the device),
+	/// and the next opening shows them in their slots.
 	/// </summary>
 	[Fact]
 	public void MercenariesAreChosenForTheLineup()
 	{
 		Network.BussicnessServer server = GameKernel.Get<Network.BussicnessServer>();
 		int answered = m_game.Server.Answered(11101);
-		server.SendMsg(30007u, new GmDebugReq { Action = "addhard", Attr = "20" }, (c, q, r, m, s) => { }, string.Empty);
+		int skills = m_game.Server.Answered(11107);
+		server.SendMsg(30007u, new GmDebugReq { Action = "addhard", Attr = "40" }, (c, q, r, m, s) => { }, string.Empty);
 		server.SendMsg(11101u, new CSShopBuyReq { GoodsId = 2101 }, (c, q, r, m, s) => { }, string.Empty);
-		Assert.True(Run(() => m_game.Server.Answered(11101) > answered), "soldier bought");
+		server.SendMsg(11107u, new CSShoppvpBuyReq { GoodsId = 111 }, (c, q, r, m, s) => { }, string.Empty);
+		Assert.True(Run(() => m_game.Server.Answered(11101) > answered && m_game.Server.Answered(11107) > skills), "soldier and skill bought");
 		int level = DataCenter.Instance.player.level;
 		DataCenter.Instance.player.level = 3;
 		PVPMatchPlayerScene scene = null;
@@ -408,13 +411,17 @@ public class SocialJobTests
 			scene.BattlePrepare();
 			Assert.True(Run(() => Shown("CardsContent/soldier0_0/icon")), "cards");
 			Click("CardsContent/soldier0_0/icon");
-			Func<string> slot = () => Shown("SelectedPanel/select0/lv/Label") ? GameObject.Find("SelectedPanel/select0/lv/Label").GetComponent<UILabel>().text : null;
-			Assert.True(Run(() => slot() == "lv1"), "lineup");
+			Click("SoldiersAndSkills/TabSkills");
+			Assert.True(Run(() => Shown("CardsContent/skill0_0/icon")), "skills");
+			Click("CardsContent/skill0_0/icon");
+			Func<int, string> slot = i => Shown("SelectedPanel/select" + i + "/lv/Label") ? GameObject.Find("SelectedPanel/select" + i + "/lv/Label").GetComponent<UILabel>().text : null;
+			Assert.True(Run(() => slot(0) == "lv1" && slot(1) == "lv1"), "lineup");
 			Click("SoldiersAndSkills/CloseButton");
-			Assert.True(Run(() => !Shown("SoldiersAndSkills") && BattleDataCenter.Instance.pvpSelectedMercernaries.Exists(c => c.Id == 713)), "handed back");
+			List<CSBattleCard> lineup = BattleDataCenter.Instance.pvpSelectedMercernaries;
+			Assert.True(Run(() => !Shown("SoldiersAndSkills") && lineup.Exists(c => c.Id == 713) && lineup.Exists(c => c.Id == 11 && c.CardType == BattleCardType.CARD_SKILL)), "handed back");
 
 			scene.BattlePrepare();
-			Assert.True(Run(() => slot() == "lv1"), "kept");
+			Assert.True(Run(() => slot(0) == "lv1" && slot(1) == "lv1"), "kept");
 			Click("SoldiersAndSkills/CloseButton");
 			Assert.True(Run(() => !Shown("SoldiersAndSkills")), "closed");
 		}
