@@ -11,13 +11,26 @@ using Xunit;
 
 /// <summary>The shops' screens (booster shop, collection, VIP, stamina) and the gift-code box, against the "Game" collection's server.</summary>
 [Collection("Game")]
-public class SocialScreenTests
+public class SocialScreenTests : IDisposable
 {
 	readonly LoggedInGame m_game;
+	readonly int m_gold, m_diamonds;
+	readonly float m_power;
 
 	public SocialScreenTests(LoggedInGame game)
 	{
 		m_game = game;
+		m_gold = ServerBase().PlayerMoney;
+		m_diamonds = ServerBase().PlayerHardCurrency;
+		m_power = ServerBase().PlayerPower;
+	}
+
+	/// <summary>Leaves the purse and the stamina as the test found them.</summary>
+	public void Dispose()
+	{
+		Purse(m_gold, m_diamonds);
+		ServerBase().PlayerPower = m_power;
+		DataCenter.Instance.player.Power = (int)m_power;
 	}
 
 	static bool Run(Func<bool> done, int maxFrames = 600)
@@ -126,23 +139,35 @@ public class SocialScreenTests
 		CloseDialog();
 	}
 
-	/// <summary>VIP: a member takes the two daily awards from his cards, once each; the server refuses a second claim and a non-member's.</summary>
+	/// <summary>VIP: the VIP screen's buy button opens the mall's VIP goods; one dearer than the diamonds is refused, the other makes the
+	/// player a member, who takes the two daily awards from his cards, once each; the server refuses a second claim.</summary>
 	[Fact]
-	public void VipMemberTakesTheDailyAwardsOnce()
+	public void VipMembershipIsBoughtAndTheDailyAwardsTakenOnce()
 	{
 		Purse(1000, 100);
-		BaseInfoType b = ServerBase();
-		b.VipID = 1;
-		b.VipTime = 3600;
-		DataCenter.Instance.player.vipId = 1;
-		DataCenter.Instance.player.vipTime = 3600;
 		try
 		{
 			Click("VIPControlCenter/VIPBtn");
-			Assert.True(Run(() => Shown("VIPShow/vip_show_contain/Card0/BtnGet0")), "member's cards");
-			Assert.True(Run(() => GameObject.Find("VIPShow/vip_show_contain/Card0/RwContent/NumText").GetComponent<UILabel>().text == "20"), "award");
+			Assert.True(Run(() => Shown("VIPShow/BtnBuy")), "VIP screen");
+			Click("VIPShow/BtnBuy");
+			Assert.True(Run(() => Shown("ParentSecondMenuOneGrid/Entry_001")), "VIP goods");
+			Click("ParentSecondMenuOneGrid/Entry_001");
+			Assert.True(Run(() => Shown("MessageValidationDlgTypeOne(Clone)")), "confirmation");
+			int buys = m_game.Server.Answered(11101);
+			Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
+			Assert.True(Run(() => m_game.Server.Answered(11101) > buys), "refused");
+			Assert.Equal(0, ServerBase().VipID);
+			Click("ParentSecondMenuOneGrid/Entry_000");
+			Assert.True(Run(() => Shown("MessageValidationDlgTypeOne(Clone)")), "confirmation");
+			Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
+			Assert.True(Run(() => DataCenter.Instance.player.vipId == 1), "member");
+			Assert.Equal(20, DataCenter.Instance.itemData.Diamond);
+			ShowingMallSystem._showingMallSystem.OnClose();
+
+			Click("VIPControlCenter/VIPBtn");
+			Assert.True(Run(() => Shown("VIPShow/vip_show_contain/Card0/RwContent/NumText") && GameObject.Find("VIPShow/vip_show_contain/Card0/RwContent/NumText").GetComponent<UILabel>().text == "20"), "award");
 			Click("VIPShow/vip_show_contain/Card0/BtnGet0");
-			Assert.True(Run(() => DataCenter.Instance.itemData.Diamond == 120), "diamonds");
+			Assert.True(Run(() => DataCenter.Instance.itemData.Diamond == 40), "diamonds");
 			Click("VIPShow/vip_show_contain/Card1/BtnGet1");
 			Assert.True(Run(() => DataCenter.Instance.itemData.Gold == 1300), "gold");
 			Assert.True(Run(() => GameObject.Find("VIPShow/vip_show_contain/Card0/BtnGet0/BtnText").GetComponent<UILabel>().text.EndsWith("Taken")), "taken");
@@ -152,38 +177,43 @@ public class SocialScreenTests
 			Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(20003u, new CSGetVipAwardReq { AwardType = 1 }, (c, q, r, m, s) => { }, string.Empty);
 			Assert.True(Run(() => m_game.Server.Answered(20003) == claims + 1), "refused");
 			PlayerLoop.RunFrames(5);
-			Assert.Equal(120, DataCenter.Instance.itemData.Diamond);
+			Assert.Equal(40, DataCenter.Instance.itemData.Diamond);
 		}
 		finally
 		{
-			b.VipID = 0;
+			ServerBase().VipID = 0;
 			DataCenter.Instance.player.vipId = 0;
+			foreach (MessageNetErrorDlg dlg in UnityEngine.Object.FindObjectsOfType<MessageNetErrorDlg>()) UnityEngine.Object.Destroy(dlg.gameObject);
 			GameObject vip = GameObject.Find("VIPShow");
 			if (vip != null) vip.GetComponent<VipShowManager>().CloseView();
 		}
 	}
 
-	/// <summary>Stamina: the dialog's pay button buys the Power row's stamina for its diamonds; with too few diamonds the server refuses.</summary>
+	/// <summary>Stamina: the match screen's stamina bar opens the dialog, whose pay button buys the Power row's stamina for its diamonds
+	/// and the bar shows it; with too few diamonds the server refuses.</summary>
 	[Fact]
 	public void StaminaIsBoughtWithDiamonds()
 	{
-		// The match screen the dialog sits in (the battle part's MatchPlayerRoot).
-		GameObject root = new GameObject("MatchPlayerRoot");
-		new GameObject("AnchorCenter").transform.parent = Place(root, "UI Root (2D)/Camera/MatchContainer");
+		// The match screen, as its launch button makes it.
+		GameObject root = UnityEngine.Object.Instantiate(Resources.Load("Prefab/MatchPlayer/MatchPlayerRoot")) as GameObject;
+		root.name = "MatchPlayerRoot";
 		try
 		{
 			Purse(1000, 100);
 			float power = ServerBase().PlayerPower;
-			int buys = PowerReduceMgr.powerInfo != null ? PowerReduceMgr.powerInfo.BuyCount : 0;
-			LevelCreation.Instance.ShowPowerBuy();
+			Assert.True(Run(() => PowerReduceMgr.powerInfo != null && GameObject.Find("PowerBar/powerlb").GetComponent<UILabel>().text != ""), "bar");
+			int buys = PowerReduceMgr.powerInfo.BuyCount;
+			Click("PowerBar/openPowerBuyButton");
 			Assert.True(Run(() => Shown("AnchorCenter/PowerBuyDialog/BuyPowerNumlb") && GameObject.Find("AnchorCenter/PowerBuyDialog/BuyPowerNumlb").GetComponent<UILabel>().text != ""), "dialog");
 			Click("AnchorCenter/PowerBuyDialog/PayButton");
-			Assert.True(Run(() => PowerReduceMgr.powerInfo != null && PowerReduceMgr.powerInfo.BuyCount > buys), "bought");
+			Assert.True(Run(() => PowerReduceMgr.powerInfo.BuyCount > buys), "bought");
 			Assert.Equal(100 - ResBinData.Instance.GetPowerConfigsList()[buys].diamond, DataCenter.Instance.itemData.Diamond);
 			Assert.Equal(power + 10, ServerBase().PlayerPower);
+			Assert.True(Run(() => GameObject.Find("PowerBar/powerlb").GetComponent<UILabel>().text.StartsWith(((int)power + 10).ToString())), "shown");
 
 			Purse(1000, 5);
 			int answered = m_game.Server.Answered(20703);
+			Click("PowerBar/openPowerBuyButton");
 			Click("AnchorCenter/PowerBuyDialog/PayButton");
 			Assert.True(Run(() => m_game.Server.Answered(20703) > answered), "refused");
 			PlayerLoop.RunFrames(5);
@@ -192,20 +222,11 @@ public class SocialScreenTests
 		}
 		finally
 		{
-			UnityEngine.Object.Destroy(root);
+			// Its home button, where the screen has one.
+			MatchPlayerScene screen = root.GetComponentInChildren<MatchPlayerScene>();
+			if (screen != null) screen.Back(); else UnityEngine.Object.Destroy(root);
+			PlayerLoop.RunFrames(2);
 		}
-	}
-
-	static Transform Place(GameObject root, string path)
-	{
-		Transform at = root.transform;
-		foreach (string part in path.Split('/'))
-		{
-			GameObject go = new GameObject(part);
-			go.transform.parent = at;
-			at = go.transform;
-		}
-		return at;
 	}
 
 	/// <summary>

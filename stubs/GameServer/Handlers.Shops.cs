@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: stamina buys, VIP rewards, the booster shop and the collection's unlocks (named
+// Stand-in for the game's servers: stamina buys, VIP membership (a mall goods) and rewards, the booster shop and the collection's unlocks (named
 // JSON calls), gift codes (10107 and the gift-code server's HTTP call).
 using System;
 using System.Collections.Generic;
@@ -47,6 +47,7 @@ namespace GameServer
 				a.PowerBuys++;
 				s.Player.Base.PlayerHardCurrency -= row.diamond;
 				s.Player.Base.PlayerPower += row.power;
+				Log("player " + s.Player.Id + " bought " + row.power + " stamina for " + row.diamond + " diamonds (stamina " + s.Player.Base.PlayerPower + ")");
 				return new CSBuyPowerRes { PowerInfo = Stamina(s.Player) };
 			});
 
@@ -61,6 +62,7 @@ namespace GameServer
 				taken[i] = true;
 				AwardInfo award = VipRewards(s.Player).AwardData[i];
 				Credit(s.Player, 1001, (int)award.CurrencyType, award.AwardNum);
+				Log("player " + s.Player.Id + " took the VIP award of " + award.AwardNum + " " + award.CurrencyType);
 				return NewReply(20004);
 			});
 			On<CSBuyVipGiftbagReq>(20005, (s, req) =>
@@ -74,6 +76,42 @@ namespace GameServer
 				foreach (VIPConfig.InternalType_gift g in vip.gift) Credit(s.Player, 1001, g.resourceType, g.@base + g.rate * s.Player.Base.PlayerLevel);
 				return NewReply(20006);
 			});
+
+			// VIP membership, sold in the mall (its goods of identify "VIP", itemId the VIPConfig id): paid as any goods, then the
+			// player is a member of that level for its validTime, with the day's awards and the gift bag still to take.
+			Func<Peer, byte[], object> mall = m_handlers[11101];
+			m_handlers[11101] = (s, body) =>
+			{
+				shopSencondCategory row = Table<shopSencondCategoryArray>("shopSencondCategory").items.Find(r => r.goodsId == Network.PackCodec.Deserialize<CSShopBuyReq>(body).GoodsId);
+				shopItemType item = row == null ? null : row.goods.Select(g => Table<shopItemTypeArray>("shopItemType").items.Find(i => i.itemTypeId == g.itemTypeId))
+					.FirstOrDefault(i => i != null && (i.identify ?? "").ToUpperInvariant() == "VIP");
+				VIPConfig vip = item == null ? null : Table<VIPConfigArray>("VIPConfig").items.Find(v => v.id == item.itemId);
+				object res = mall(s, body);
+				if (vip != null)
+				{
+					Army a = Army(s.Player);
+					s.Player.Base.VipID = vip.id;
+					s.Player.Base.VipTime = vip.validTime;
+					a.VipAwards = new bool[2];
+					a.VipGift = false;
+					Log("player " + s.Player.Id + " is a " + vip.name + " member for " + vip.validTime + " s");
+				}
+				return res;
+			};
+
+			// The PvP record also lists the soldiers the player has unlocked (his attack units, BattleUnit mainType 2): the match
+			// screen's mercenary selection offers them.
+			Func<Peer, byte[], object> pvpInfo = m_handlers[20625];
+			m_handlers[20625] = (s, body) =>
+			{
+				CSGetPvPPlayerBaseInfoRes res = (CSGetPvPPlayerBaseInfoRes)pvpInfo(s, body);
+				List<BattleUnit> kinds = Table<BattleUnitArray>("BattleUnit").items;
+				foreach (KeyValuePair<int, int> u in Army(s.Player).Units)
+				{
+					if (u.Value > 0 && kinds.Exists(k => k.subType == u.Key && k.mainType == 2)) res.PlayerSoldersInfo.Add(new SoldersInfo { SolderId = u.Key, SolderLevel = u.Value });
+				}
+				return res;
+			};
 
 			// Gift codes typed in the redeem screen.
 			On<CSReedemCodeReq>(10107, (s, req) =>
@@ -92,7 +130,7 @@ namespace GameServer
 				if (req.Api == "buy") refused = BuyPacks(s.Player, (req.Query ?? "").Replace("articleid=", "").Split(',', StringSplitOptions.RemoveEmptyEntries));
 				else if (req.Api == "unlockitem") refused = UnlockItem(s.Player, SimpleJSON.JSON.Parse(req.Params)["item_id"].Value);
 				else return php(s, body);
-				if (refused != null) Log(req.Api + " refused for player " + s.Player.Id + ": " + refused);
+				Log(req.Api + (refused != null ? " refused for player " + s.Player.Id + ": " + refused : " done for player " + s.Player.Id + ": " + req.Query + req.Params));
 				return new CSPhpRes { Body = refused == null ? "{}" : "" };
 			};
 		}
