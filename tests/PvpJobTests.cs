@@ -9,14 +9,34 @@ using Xunit;
 
 /// <summary>Jobs of the PvP group: the match screen, the points shop, combat reports with their replays, revenge.</summary>
 [Collection("Game")]
-public class PvpJobTests
+public class PvpJobTests : IDisposable
 {
 	readonly LoggedInGame m_game;
+	readonly int m_level;
 
 	public PvpJobTests(LoggedInGame game)
 	{
 		m_game = game;
+		m_level = DataCenter.Instance.player.level;
 		NetworkTipsUI.EnableWaitingUI(false);
+	}
+
+	/// <summary>Leaves the game as found: the points shop and the match screen closed by their back buttons, the level as it was.</summary>
+	public void Dispose()
+	{
+		IntegralMallDlg shop = UnityEngine.Object.FindObjectOfType<IntegralMallDlg>();
+		if (shop != null) shop.BtnBack.SendMessage("OnClick");
+		if (PVPMatchPlayerScene.Instance != null && PVPMatchPlayerScene.Instance.gameObject.activeInHierarchy) PVPMatchPlayerScene.Instance.Back();
+		Run(() => UnityEngine.Object.FindObjectOfType<IntegralMallDlg>() == null && (PVPMatchPlayerScene.Instance == null || !PVPMatchPlayerScene.Instance.gameObject.activeInHierarchy));
+		DataCenter.Instance.player.level = m_level;
+	}
+
+	/// <summary>A GM console command (30007), as the cheat panel sends it.</summary>
+	static void Gm(string action, int n)
+	{
+		bool done = false;
+		GameKernel.Get<BussicnessServer>().SendMsg(30007u, new GmDebugReq { Action = action, Attr = n.ToString() }, (c, q, r, recv, sent) => done = true);
+		Assert.True(Run(() => done), "GM " + action);
 	}
 
 	static bool Run(Func<bool> done, int frames = 300)
@@ -68,10 +88,13 @@ public class PvpJobTests
 		Func<IntegralMallItem[]> items = () => GameObject.Find("Grid") == null ? new IntegralMallItem[0] : GameObject.Find("Grid").GetComponentsInChildren<IntegralMallItem>();
 		Func<int, GameObject> item = goods => items()[rows.FindIndex(r => r.goodsId == goods)].gameObject;
 		Assert.True(Run(() => items().Length == rows.Count), "shop items");
+		// The diamonds it costs come from the GM console, so the test leaves the player's as it found them.
 		int diamonds = DataCenter.Instance.itemData.Diamond, honour = DataCenter.Instance.itemData.Honor;
+		Gm("addhard", 50);
+		Assert.True(Run(() => DataCenter.Instance.itemData.Diamond == diamonds + 50), "GM diamonds");
 		item(1).GetComponent<IntegralMallItem>().ButtonClick();
 		Assert.True(Run(() => DataCenter.Instance.itemData.Honor == honour + 50), "bought");
-		Assert.Equal(diamonds - 50, DataCenter.Instance.itemData.Diamond);
+		Assert.Equal(diamonds, DataCenter.Instance.itemData.Diamond);
 
 		int asked = m_game.Server.Answered(11107);
 		item(2).GetComponent<IntegralMallItem>().ButtonClick();

@@ -50,17 +50,18 @@ namespace GameServer
 				return relogin(s, body);
 			};
 
-			// GM console: "addmoney n" and "addhard n" change the player's gold and diamonds (not below 0).
+			// GM console: "addmoney n" and "addhard n" change the player's gold and diamonds (not below 0); "addxp n" adds experience (the level follows playerlv).
 			On<GmDebugReq>(30007, (s, req) =>
 			{
 				int n;
 				string action = (req.Action ?? "").ToLowerInvariant();
-				if (action != "addmoney" && action != "addhard")
+				if (action != "addmoney" && action != "addhard" && action != "addxp")
 					throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_NOT_FOUND, "GM action not carried out: " + req.Action);
 				if (!int.TryParse(req.Attr, out n))
 					throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_PARAM_ERROR, "GM " + action + " takes a number");
 				BaseInfoType b = s.Player.Base;
 				if (action == "addmoney") b.PlayerMoney = Math.Max(0, b.PlayerMoney + n);
+				else if (action == "addxp") Credit(s.Player, 1003, 0, n);
 				else b.PlayerHardCurrency = Math.Max(0, b.PlayerHardCurrency + n);
 				return new GmDebugRes { Type = action };
 			});

@@ -30,8 +30,8 @@ namespace Player
 				return new List<KeyValuePair<string, Entry[]>>
 				{
 					// The match screen: its counters, the match and offline buttons, the card types, the rank and its effects.
-					S("Prefab/Dialog/PVPMatchPlayerRoot", E("PVPMatchPlayerRoot", typeof(PVPMatchPlayerScene)),
-						E("UI Root (2D)/Camera", typeof(Camera)), E("PVPMatchPlayerPanel"),
+					S("Prefab/Dialog/PVPMatchPlayerRoot", E("PVPMatchPlayerRoot", typeof(PVPMatchPlayerScene)).With("PVPMatchPlayerPanel", "PVPMatchPlayerRoot"),
+						E("UI Root (2D)/Camera", typeof(Camera)),
 						E("WinPoints", typeof(UILabel)), E("WinNum", typeof(UILabel)), E("WinChance", typeof(UILabel)), E("Wincombo", typeof(UILabel)),
 						E("LeftChance", typeof(UILabel)), E("IntegralCount", typeof(UILabel)), E("OpenTimeOne", typeof(UILabel)), E("OpenTimeTwo", typeof(UILabel)),
 						E("RankLabel", typeof(UILabel)), E("rankSpr", typeof(UISprite)), E("starRanks/1"), E("starRanks/2"), E("starRanks/3"),
