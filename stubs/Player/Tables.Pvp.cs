@@ -17,7 +17,8 @@ namespace Player
 				return new List<KeyValuePair<string, Entry[]>>
 				{
 					S("CreationMap", E("ButtonPVP", typeof(ButtonLaunchPVPWar), typeof(TweenScale))),
-					S("Level_PVP", E("PVPComLoader", typeof(PVPComLoader))),
+					S("Level_PVP", PvpLevel()),
+					S("PVPGameCommon", PvpCommon()),
 					S("Level_TriVTri", E("TriVTriComLoader", typeof(TriVTriComLoader))),
 				};
 			}
@@ -30,7 +31,7 @@ namespace Player
 				return new List<KeyValuePair<string, Entry[]>>
 				{
 					// The match screen: its counters, the match and offline buttons, the card types, the rank and its effects.
-					S("Prefab/Dialog/PVPMatchPlayerRoot", E("PVPMatchPlayerRoot", typeof(PVPMatchPlayerScene)).With("PVPMatchPlayerPanel", "PVPMatchPlayerRoot"),
+					S("Prefab/Dialog/PVPMatchPlayerRoot", E("PVPMatchPlayerRoot", typeof(PVPMatchPlayerScene)).With("PVPMatchPlayerPanel", "PVPMatchPlayerRoot").With("OffLineAILvl", 4),
 						E("UI Root (2D)/Camera", typeof(Camera)),
 						E("WinPoints", typeof(UILabel)), E("WinNum", typeof(UILabel)), E("WinChance", typeof(UILabel)), E("Wincombo", typeof(UILabel)),
 						E("LeftChance", typeof(UILabel)), E("IntegralCount", typeof(UILabel)), E("OpenTimeOne", typeof(UILabel)), E("OpenTimeTwo", typeof(UILabel)),
@@ -67,8 +68,76 @@ namespace Player
 						E("Templates/ItemPrefab/LinePath/3"), E("Templates/ItemPrefab/LinePath/4"), E("Templates/ItemPrefab/Flag/1", typeof(UISprite)),
 						E("Templates/ItemPrefab/Flag/2", typeof(UISprite)), E("Templates/ItemPrefab/Flag/3", typeof(UISprite)), E("Templates/ItemPrefab/Flag/4", typeof(UISprite)),
 						E("Templates/ItemPrefab/RevengeSuccess", typeof(UISprite)) }.Concat(Sources()).ToArray()),
+					// The versus screen: both players' names, levels, ranks and cards, and their loading progress.
+					S("PVPLoadIndicator", E("PVPLoadIndicator", typeof(PVPLoadIndicator)), E("PlayerInfo"), E("PlayerInfo/SelfText", typeof(UILabel)), E("PlayerInfo/SelfName", typeof(UILabel)),
+						E("PlayerInfo/SelfLevel", typeof(UILabel)), E("PlayerInfo/SelfRankSpr", typeof(UISprite)), E("PlayerInfo/SelfRankLable", typeof(UILabel)),
+						E("PlayerInfo/SelfRankStars/1"), E("PlayerInfo/SelfRankStars/2"), E("PlayerInfo/SelfRankStars/3"), E("PlayerInfo/BattleCardsContainer"),
+						E("OppoInfo"), E("OppoInfo/OppoText", typeof(UILabel)), E("OppoInfo/OppoName", typeof(UILabel)), E("OppoInfo/OppoLevel", typeof(UILabel)),
+						E("OppoInfo/OppoRankSpr", typeof(UISprite)), E("OppoInfo/OppoRankLable", typeof(UILabel)), E("OppoInfo/OppoRankStars/1"), E("OppoInfo/OppoRankStars/2"),
+						E("OppoInfo/OppoRankStars/3"), E("OppoInfo/BattleCardsContainerOppo"), E("ToolTipTimer", typeof(UILabel)),
+						E("Templates/SelfCard", typeof(BattleCardIndicator)), E("Templates/SelfCard/LevelLable", typeof(UILabel)), E("Templates/SelfCard/Icon", typeof(UISprite)),
+						E("Templates/SelfCard/Background", typeof(UISprite)), E("Templates/OppoCard", typeof(BattleCardIndicator)), E("Templates/OppoCard/LevelLable", typeof(UILabel)),
+						E("Templates/OppoCard/Icon", typeof(UISprite)), E("Templates/OppoCard/Background", typeof(UISprite))),
+					// A soldier card and a skill card of the PvP energy bar.
+					S("EnegrySystem/PVPSummonSolider", E("PVPSummonSolider", typeof(PvpSummonSoliderManager), typeof(BoxCollider)), E("shadow", typeof(UISprite)), E("maxSummonBoard"), E("icon_white", typeof(UISprite)), E("lock", typeof(UISprite)), E("whiteBoard"),
+						E("maxSummonBoard/maxSummonLabel", typeof(UILabel)), E("icon", typeof(UISprite)), E("summonSoliderBoard", typeof(UISprite))),
+					S("EnegrySystem/PVPSkillCard", E("PVPSkillCard", typeof(PvpSkillCard), typeof(BoxCollider)), E("shadow", typeof(UISprite)), E("maxSummonBoard"),
+						E("maxSummonBoard/maxSummonLabel", typeof(UILabel)), E("icon", typeof(UISprite)), E("iconWhite", typeof(UISprite)), E("summonSoliderBoard", typeof(UISprite)),
+						E("CoolDownMask", typeof(UISprite)), E("CoolDownLabel", typeof(UILabel)), E("CancelLabel", typeof(UILabel)), E("SelectedSquare")),
+					// The PvP tower (PVPTOWER units): base, turret and the parts its render turns and paints.
+					S("paota_Aoe", E("paota_Aoe", typeof(TowerAoeMonoBehavior), typeof(Animation)), E("Base", typeof(MeshRenderer)), E("Turret", typeof(MeshRenderer)), E("Canon", typeof(MeshRenderer)),
+						E("Cork"), E("BaseRotationObj"), E("RotationObj"), E("ColorObj/0", typeof(MeshRenderer)), E("ObjWarningCircle"), E("ObjAttackCircle"), E("TurretDead", typeof(TurretDead))),
+					// The PvP score: result, both players' ranks, names and cards, honour and points.
+					S("PvpScoring", new[] { E("PvpScoring", typeof(PVPScoringLevel)), E("objScoringView"), E("objScoringView/resultSprite", typeof(UISprite)),
+						E("objScoringView/iconSelfRank", typeof(UISprite)), E("objScoringView/lbSelfRank", typeof(UILabel)), E("objScoringView/lbSelfName", typeof(UILabel)),
+						E("objScoringView/iconOppoRank", typeof(UISprite)), E("objScoringView/lbOppoRank", typeof(UILabel)), E("objScoringView/lbOppoName", typeof(UILabel)),
+						E("objScoringView/lbHonourValue", typeof(UILabel)), E("objScoringView/lbRankValue", typeof(UILabel)), E("objScoringView/CloseButton", typeof(BoxCollider)),
+						E("effectVictory"), E("effectDefeat"), E("effectDraw") }.Concat(Cards("selfCardsView")).Concat(Cards("oppoCardsView")).ToArray()),
 				};
 			}
+		}
+
+		const string PvpUI = "StartCode/BattleUI/UI Root (2D)/CameraUI";
+
+		/// <summary>The 1v1 level: its loader, both sides' starts and four towers (left and right, front row One, back row Two).</summary>
+		static Entry[] PvpLevel()
+		{
+			return new[] { E("PVPComLoader", typeof(PVPComLoader)).With("AIValidator", null).With("GuideNode", null).With("opponentAI", null), E("LeftStart"), E("RightStart"), E("TowerPoints"),
+				E("EnvironmentController", typeof(EnvironmentController)), E("SpawnController", typeof(SpawnController)),
+				E("TowerPoints/LeftOne", typeof(TowerInfoMono)).With("side", TowerInfoMono.E_towerSide.Left).With("row", TowerInfoMono.E_towerRow.One).With("direction", TowerInfoMono.E_towerDirection.Center),
+				E("TowerPoints/LeftTwo", typeof(TowerInfoMono)).With("side", TowerInfoMono.E_towerSide.Left).With("row", TowerInfoMono.E_towerRow.Two).With("direction", TowerInfoMono.E_towerDirection.Center),
+				E("TowerPoints/RightOne", typeof(TowerInfoMono)).With("side", TowerInfoMono.E_towerSide.Right).With("row", TowerInfoMono.E_towerRow.One).With("direction", TowerInfoMono.E_towerDirection.Center),
+				E("TowerPoints/RightTwo", typeof(TowerInfoMono)).With("side", TowerInfoMono.E_towerSide.Right).With("row", TowerInfoMono.E_towerRow.Two).With("direction", TowerInfoMono.E_towerDirection.Center) };
+		}
+
+		/// <summary>
+		/// What a PvP battle's common scene holds beside StartCommon: the battle camera (UI), the HUD, the energy system (energy,
+		/// reserve, summon cards), the top bar with the four towers' rings, the environment's timed changes and the spawns.
+		/// </summary>
+		static Entry[] PvpCommon()
+		{
+			return new[] { E("CommonObject"), E("Camera", typeof(Camera), typeof(SavedDisabled), typeof(UI)), E(PvpUI, typeof(Camera)), E(PvpUI + "/Panel/AnchorTopLeft"),
+				E(PvpUI + "/Panel/AnchorTopRight"), E(PvpUI + "/Panel/AnchorBottom"), E(PvpUI + "/Victory"), E(PvpUI + "/GameOver"), E(PvpUI + "/MedalsParent"),
+				E(PvpUI + "/HpProsParent"), E(PvpUI + "/CloseButton", typeof(BoxCollider)),
+				E("PVPEnegrySystem", typeof(PvpEnergyDataManager)), E("PVPEnegrySystem/reserveManager", typeof(PVPReserveManager), typeof(UISprite)),
+				E("PVPEnegrySystem/reserveManager/Reserve2", typeof(UISprite)), E("PVPEnegrySystem/reserveManager/Reserve2/reserveLabel", typeof(UILabel)),
+				E("PVPEnegrySystem/reserveManager/lbTextValue", typeof(UILabel), typeof(TweenScale), typeof(TweenColor)),
+				E("PVPEnegrySystem/summonManager", typeof(PvpSummonManager)), E("PVPEnegrySystem/summonManager/grid", typeof(UIGrid)), E("PVPEnegrySystem/enegryBoard", typeof(UISprite)),
+				E("TopBattleUI", typeof(PVPBattleUITop)), E("TopBattleUI/GamObjectShow"), E("TopBattleUI/LeftNameLabel", typeof(UILabel)), E("TopBattleUI/RightNameLabel", typeof(UILabel)),
+				E("TopBattleUI/netsprite", typeof(UISprite)), E("TopBattleUI/netlabel", typeof(UILabel)),
+				E("TopBattleUI/TopGameObject/0", typeof(PVPBattleUITopGameObject)), E("TopBattleUI/TopGameObject/1", typeof(PVPBattleUITopGameObject)),
+				E("TopBattleUI/TopGameObject/2", typeof(PVPBattleUITopGameObject)), E("TopBattleUI/TopGameObject/3", typeof(PVPBattleUITopGameObject)),
+				E("InitiativeSkillManage", typeof(InitiativeSkillManage)),
+				E("TargetCamera"), E("TexturesModifier", typeof(TexturesModifier)), E("MusicsManager", typeof(MusicsManager)) };
+		}
+
+		/// <summary>A score's five cards of one side.</summary>
+		static IEnumerable<Entry> Cards(string side)
+		{
+			for (int i = 0; i < 5; i++)
+				foreach (Entry e in new[] { E(side + "/" + i, typeof(CardItemView)), E(side + "/" + i + "/cardBack", typeof(UISprite)), E(side + "/" + i + "/cardLight", typeof(UISprite)),
+					E(side + "/" + i + "/cardSprite", typeof(UISprite)), E(side + "/" + i + "/cardlevel", typeof(UILabel)), E(side + "/" + i + "/lvBack", typeof(UISprite)) })
+					yield return e;
 		}
 
 		/// <summary>A report row's four reward layouts, each of four icons and counts.</summary>
