@@ -86,7 +86,7 @@ namespace Player
 						E("CoolDownMask", typeof(UISprite)), E("CoolDownLabel", typeof(UILabel)), E("CancelLabel", typeof(UILabel)), E("SelectedSquare")),
 					// The PvP tower (PVPTOWER units): base, turret and the parts its render turns and paints.
 					S("paota_Aoe", E("paota_Aoe", typeof(TowerAoeMonoBehavior), typeof(Animation)), E("Base", typeof(MeshRenderer)), E("Turret", typeof(MeshRenderer)), E("Canon", typeof(MeshRenderer)),
-						E("Cork"), E("BaseRotationObj"), E("RotationObj"), E("ColorObj/0", typeof(MeshRenderer)), E("ObjWarningCircle"), E("ObjAttackCircle"), E("TurretDead", typeof(TurretDead))),
+						E("Cork"), E("BaseRotationObj"), E("RotationObj"), E("ColorObj/0", typeof(MeshRenderer)), E("ObjWarningCircle", typeof(MeshRenderer)), E("ObjAttackCircle", typeof(MeshRenderer)), E("TurretDead", typeof(TurretDead))),
 					// The PvP score: result, both players' ranks, names and cards, honour and points.
 					S("PvpScoring", new[] { E("PvpScoring", typeof(PVPScoringLevel)), E("objScoringView"), E("objScoringView/resultSprite", typeof(UISprite)),
 						E("objScoringView/iconSelfRank", typeof(UISprite)), E("objScoringView/lbSelfRank", typeof(UILabel)), E("objScoringView/lbSelfName", typeof(UILabel)),
@@ -102,12 +102,18 @@ namespace Player
 		/// <summary>The 1v1 level: its loader, both sides' starts and four towers (left and right, front row One, back row Two).</summary>
 		static Entry[] PvpLevel()
 		{
-			return new[] { E("PVPComLoader", typeof(PVPComLoader)).With("AIValidator", null).With("GuideNode", null).With("opponentAI", null), E("LeftStart"), E("RightStart"), E("TowerPoints"),
+			return new[] { E("PVPComLoader", typeof(PVPComLoader)).With("AIValidator", null).With("GuideNode", null).With("opponentAI", null),
+				E("LeftStart", typeof(SavedPosition)).With("At", new Vector3(-70, 0, 0)), E("RightStart", typeof(SavedPosition)).With("At", new Vector3(70, 0, 0)), E("TowerPoints"),
 				E("EnvironmentController", typeof(EnvironmentController)), E("SpawnController", typeof(SpawnController)),
-				E("TowerPoints/LeftOne", typeof(TowerInfoMono)).With("side", TowerInfoMono.E_towerSide.Left).With("row", TowerInfoMono.E_towerRow.One).With("direction", TowerInfoMono.E_towerDirection.Center),
-				E("TowerPoints/LeftTwo", typeof(TowerInfoMono)).With("side", TowerInfoMono.E_towerSide.Left).With("row", TowerInfoMono.E_towerRow.Two).With("direction", TowerInfoMono.E_towerDirection.Center),
-				E("TowerPoints/RightOne", typeof(TowerInfoMono)).With("side", TowerInfoMono.E_towerSide.Right).With("row", TowerInfoMono.E_towerRow.One).With("direction", TowerInfoMono.E_towerDirection.Center),
-				E("TowerPoints/RightTwo", typeof(TowerInfoMono)).With("side", TowerInfoMono.E_towerSide.Right).With("row", TowerInfoMono.E_towerRow.Two).With("direction", TowerInfoMono.E_towerDirection.Center) };
+				Tower("LeftOne", TowerInfoMono.E_towerSide.Left, TowerInfoMono.E_towerRow.One, -30), Tower("LeftTwo", TowerInfoMono.E_towerSide.Left, TowerInfoMono.E_towerRow.Two, -60),
+				Tower("RightOne", TowerInfoMono.E_towerSide.Right, TowerInfoMono.E_towerRow.One, 30), Tower("RightTwo", TowerInfoMono.E_towerSide.Right, TowerInfoMono.E_towerRow.Two, 60) };
+		}
+
+		/// <summary>A tower point of the level, at x on the line between the two starts.</summary>
+		static Entry Tower(string name, TowerInfoMono.E_towerSide side, TowerInfoMono.E_towerRow row, float x)
+		{
+			return E("TowerPoints/" + name, typeof(SavedPosition), typeof(TowerInfoMono)).With("At", new Vector3(x, 0, 0)).With("side", side).With("row", row)
+				.With("direction", TowerInfoMono.E_towerDirection.Center);
 		}
 
 		/// <summary>
@@ -127,8 +133,8 @@ namespace Player
 				E("TopBattleUI/netsprite", typeof(UISprite)), E("TopBattleUI/netlabel", typeof(UILabel)),
 				E("TopBattleUI/TopGameObject/0", typeof(PVPBattleUITopGameObject)), E("TopBattleUI/TopGameObject/1", typeof(PVPBattleUITopGameObject)),
 				E("TopBattleUI/TopGameObject/2", typeof(PVPBattleUITopGameObject)), E("TopBattleUI/TopGameObject/3", typeof(PVPBattleUITopGameObject)),
-				E("InitiativeSkillManage", typeof(InitiativeSkillManage)),
-				E("TargetCamera"), E("TexturesModifier", typeof(TexturesModifier)), E("MusicsManager", typeof(MusicsManager)) };
+				E("InitiativeSkillManage", typeof(InitiativeSkillManage)), E("OppoValidater", typeof(OppoValidater)),
+				E("TargetCamera"), E("FadeFireworks", typeof(MeshRenderer)), E("TexturesModifier", typeof(TexturesModifier)), E("MusicsManager", typeof(MusicsManager)) };
 		}
 
 		/// <summary>A score's five cards of one side.</summary>
@@ -149,6 +155,17 @@ namespace Player
 					yield return E("Templates/ItemPrefab/TopSources/" + i + "/SourcesSprite/" + j, typeof(UISprite));
 					yield return E("Templates/ItemPrefab/TopSources/" + i + "/SourcesLabel/" + j, typeof(UILabel));
 				}
+		}
+	}
+
+	/// <summary>Where the scene puts its object (the battle's distances rest on it): set as the object wakes.</summary>
+	class SavedPosition : MonoBehaviour
+	{
+		public Vector3 At;
+
+		void Awake()
+		{
+			transform.position = At;
 		}
 	}
 }
