@@ -134,7 +134,7 @@ namespace Player
 				E("TopBattleUI/TopGameObject/0", typeof(PVPBattleUITopGameObject)), E("TopBattleUI/TopGameObject/1", typeof(PVPBattleUITopGameObject)),
 				E("TopBattleUI/TopGameObject/2", typeof(PVPBattleUITopGameObject)), E("TopBattleUI/TopGameObject/3", typeof(PVPBattleUITopGameObject)),
 				E("InitiativeSkillManage", typeof(InitiativeSkillManage)), E("OppoValidater", typeof(OppoValidater)),
-				E("TargetCamera"), E("FadeFireworks", typeof(MeshRenderer)), E("TexturesModifier", typeof(TexturesModifier)), E("MusicsManager", typeof(MusicsManager)) };
+				E("TargetCamera"), E("FadeFireworks", typeof(MeshRenderer)), E("LastWarning"), E("LastWarning/Label1", typeof(UILabel)), E("LastWarning/Label2", typeof(UILabel)), E("TexturesModifier", typeof(TexturesModifier)), E("MusicsManager", typeof(MusicsManager)) };
 		}
 
 		/// <summary>A score's five cards of one side.</summary>
