@@ -131,10 +131,18 @@ namespace Player
 				E("PVPEnegrySystem/summonManager", typeof(PvpSummonManager)), E("PVPEnegrySystem/summonManager/grid", typeof(UIGrid)), E("PVPEnegrySystem/enegryBoard", typeof(UISprite)),
 				E("TopBattleUI", typeof(PVPBattleUITop)), E("TopBattleUI/GamObjectShow"), E("TopBattleUI/LeftNameLabel", typeof(UILabel)), E("TopBattleUI/RightNameLabel", typeof(UILabel)),
 				E("TopBattleUI/netsprite", typeof(UISprite)), E("TopBattleUI/netlabel", typeof(UILabel)),
-				E("TopBattleUI/TopGameObject/0", typeof(PVPBattleUITopGameObject)), E("TopBattleUI/TopGameObject/1", typeof(PVPBattleUITopGameObject)),
-				E("TopBattleUI/TopGameObject/2", typeof(PVPBattleUITopGameObject)), E("TopBattleUI/TopGameObject/3", typeof(PVPBattleUITopGameObject)),
+			}.Concat(TopTowers()).Concat(new[] {
 				E("InitiativeSkillManage", typeof(InitiativeSkillManage)), E("OppoValidater", typeof(OppoValidater)),
-				E("TargetCamera"), E("FadeFireworks", typeof(MeshRenderer)), E("LastWarning"), E("LastWarning/Label1", typeof(UILabel)), E("LastWarning/Label2", typeof(UILabel)), E("TexturesModifier", typeof(TexturesModifier)), E("MusicsManager", typeof(MusicsManager)) };
+				E("TargetCamera"), E("FadeFireworks", typeof(MeshRenderer)), E("LastWarning"), E("LastWarning/Label1", typeof(UILabel)), E("LastWarning/Label2", typeof(UILabel)), E("TexturesModifier", typeof(TexturesModifier)), E("MusicsManager", typeof(MusicsManager)) }).ToArray();
+		}
+
+		/// <summary>The top bar's four towers (left back, left front, right front, right back): icon, name, health ring.</summary>
+		static IEnumerable<Entry> TopTowers()
+		{
+			for (int i = 0; i < 4; i++)
+				foreach (Entry e in new[] { E("TopBattleUI/TopGameObject/" + i, typeof(PVPBattleUITopGameObject)), E("TopBattleUI/TopGameObject/" + i + "/Money", typeof(UISprite)),
+					E("TopBattleUI/TopGameObject/" + i + "/Surname"), E("TopBattleUI/TopGameObject/" + i + "/HpRing", typeof(UISprite)), E("TopBattleUI/TopGameObject/" + i + "/beenHit", typeof(UISprite)) })
+					yield return e;
 		}
 
 		/// <summary>A score's five cards of one side.</summary>
