@@ -77,6 +77,29 @@ public class PvpJobTests : IDisposable
 		Assert.Equal("无段位", scene.RankLabel.text);
 	}
 
+	/// <summary>
+	/// PvP offline: the match screen's offline button sets up the robot of PVPAIConfig (its card from the row's slot) and
+	/// opens its battle behind the versus screen; the battle's close button asks, and stopping goes back to the main map.
+	/// </summary>
+	[Fact]
+	public void OfflineTrainingOpensTheBattleAgainstTheRobotAndStopsBackToTheMap()
+	{
+		PVPMatchPlayerScene scene = OpenMatchScreen();
+		scene.OfflineStartBtn.SendMessage("OnClick");
+		Assert.True(Run(() => Shows("Lv" + DataCenter.Instance.player.level) && UnityEngine.Object.FindObjectOfType<PVPLoadIndicator>() != null, 300), "versus screen");
+		Assert.Equal(BattleDataCenter.EnumPVPMode.OffLine, BattleDataCenter.Instance.PVPMode);
+		Assert.Equal(713, PVPComLoader.OpponentInfo.BattleCards.Single().Id);
+		Assert.True(Run(() => PVPGamePlay.Instance != null && PVPBattleUITop.Instance != null && PVPBattleUITop.Instance.RightNameLabel.text == "PvpAIName", 900), "battle");
+		Assert.Equal(4, UnityEngine.Object.FindObjectsOfType<TowerAoeMonoBehavior>().Length);
+
+		PVPGamePlay.Instance.CloseButton.SendMessage("OnClick");
+		MessageLackDlg ask = null;
+		Assert.True(Run(() => (ask = UnityEngine.Object.FindObjectOfType<MessageLackDlg>()) != null), "stop now?");
+		ask.OnConfirmClick();
+		Assert.True(Run(() => LevelCreation.Instance != null && GameObject.Find("ButtonPVP") != null && PVPGamePlay.Instance == null, 1800), "main map");
+		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<MessageLackDlg>() == null));
+	}
+
 	/// <summary>The PvP points shop: an item priced in diamonds is bought and charged; one priced above the points held shows its tip and asks nothing.</summary>
 	[Fact]
 	public void PointsShopBuysAnItemAndTooFewPointsShowItsTip()

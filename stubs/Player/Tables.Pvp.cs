@@ -87,6 +87,9 @@ namespace Player
 					// The PvP tower (PVPTOWER units): base, turret and the parts its render turns and paints.
 					S("paota_Aoe", E("paota_Aoe", typeof(TowerAoeMonoBehavior), typeof(Animation)), E("Base", typeof(MeshRenderer)), E("Turret", typeof(MeshRenderer)), E("Canon", typeof(MeshRenderer)),
 						E("Cork"), E("BaseRotationObj"), E("RotationObj"), E("ColorObj/0", typeof(MeshRenderer)), E("ObjWarningCircle", typeof(MeshRenderer)), E("ObjAttackCircle", typeof(MeshRenderer)), E("TurretDead", typeof(TurretDead))),
+					// The question whether to stop the battle now (the offline battle's close button).
+					S("Prefab/MessageDlg/MessageLackDlg", E("MessageLackDlg", typeof(MessageLackDlg)), E("lbTitle", typeof(UILabel)), E("lbContent", typeof(UILabel)),
+						E("ConfirmButton", typeof(BoxCollider)), E("CancelButton", typeof(BoxCollider)), E("GlobalWindow")),
 					// The PvP score: result, both players' ranks, names and cards, honour and points.
 					S("PvpScoring", new[] { E("PvpScoring", typeof(PVPScoringLevel)), E("objScoringView"), E("objScoringView/resultSprite", typeof(UISprite)),
 						E("objScoringView/iconSelfRank", typeof(UISprite)), E("objScoringView/lbSelfRank", typeof(UILabel)), E("objScoringView/lbSelfName", typeof(UILabel)),
