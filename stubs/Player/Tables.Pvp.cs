@@ -19,7 +19,8 @@ namespace Player
 					S("CreationMap", E("ButtonPVP", typeof(ButtonLaunchPVPWar), typeof(TweenScale))),
 					S("Level_PVP", PvpLevel()),
 					S("PVPGameCommon", PvpCommon()),
-					S("Level_TriVTri", E("TriVTriComLoader", typeof(TriVTriComLoader))),
+					S("Level_TriVTri", TriVTriLevel()),
+					S("TriVTriGameCommon", PvpCommon()),
 				};
 			}
 		}
@@ -110,6 +111,21 @@ namespace Player
 				E("EnvironmentController", typeof(EnvironmentController)), E("SpawnController", typeof(SpawnController)),
 				Tower("LeftOne", TowerInfoMono.E_towerSide.Left, TowerInfoMono.E_towerRow.One, -30), Tower("LeftTwo", TowerInfoMono.E_towerSide.Left, TowerInfoMono.E_towerRow.Two, -60),
 				Tower("RightOne", TowerInfoMono.E_towerSide.Right, TowerInfoMono.E_towerRow.One, 30), Tower("RightTwo", TowerInfoMono.E_towerSide.Right, TowerInfoMono.E_towerRow.Two, 60) };
+		}
+
+		/// <summary>The 3v3 level: its loader (no skills of its own; the robot only offline), both starts, four towers and a main tower a side.</summary>
+		static Entry[] TriVTriLevel()
+		{
+			List<Entry> e = new List<Entry> { E("TriVTriComLoader", typeof(TriVTriComLoader)).With("availableSkills", new int[0]).With("opponentAI", null).With("AIValidator", null),
+				E("LeftStart", typeof(SavedPosition)).With("At", new Vector3(-70, 0, 0)), E("RightStart", typeof(SavedPosition)).With("At", new Vector3(70, 0, 0)),
+				E("EnvironmentController", typeof(EnvironmentController)).With("CUR_PVP_TYPE", EnvironmentController.PVPType.TriVTri), E("SpawnController", typeof(SpawnController)),
+				E(TriVTriComLoader.LEFT_MAIN_TOWER, typeof(SavedPosition)).With("At", new Vector3(-60, 0, 0)), E(TriVTriComLoader.RIGHT_MAIN_TOWER, typeof(SavedPosition)).With("At", new Vector3(60, 0, 0)) };
+			for (int i = 1; i <= 4; i++)
+			{
+				e.Add(E("Left_Tower_" + i, typeof(SavedPosition)).With("At", new Vector3(-30 - 5 * i, 0, 20 * (i % 2) - 10)));
+				e.Add(E("Right_Tower_" + i, typeof(SavedPosition)).With("At", new Vector3(30 + 5 * i, 0, 20 * (i % 2) - 10)));
+			}
+			return e.ToArray();
 		}
 
 		/// <summary>A tower point of the level, at x on the line between the two starts.</summary>
