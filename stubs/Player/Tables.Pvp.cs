@@ -103,7 +103,7 @@ namespace Player
 
 		const string PvpUI = "StartCode/BattleUI/UI Root (2D)/CameraUI";
 
-		/// <summary>The 1v1 level: its loader, both sides' starts and four towers (left and right, front row One, back row Two).</summary>
+		/// <summary>The 1v1 level: its loader, both sides' starts, four towers (left and right, front row One, back row Two), the environment's timed changes and the spawns.</summary>
 		static Entry[] PvpLevel()
 		{
 			return new[] { E("PVPComLoader", typeof(PVPComLoader)).With("AIValidator", null).With("GuideNode", null).With("opponentAI", null),
@@ -137,7 +137,7 @@ namespace Player
 
 		/// <summary>
 		/// What a PvP battle's common scene holds beside StartCommon: the battle camera (UI), the HUD, the energy system (energy,
-		/// reserve, summon cards), the top bar with the four towers' rings, the environment's timed changes and the spawns.
+		/// reserve, summon cards), the top bar with the four towers' rings, skills, the robot's counters and the last-minute warnings.
 		/// </summary>
 		static Entry[] PvpCommon()
 		{
@@ -152,7 +152,8 @@ namespace Player
 				E("TopBattleUI/netsprite", typeof(UISprite)), E("TopBattleUI/netlabel", typeof(UILabel)),
 			}.Concat(TopTowers()).Concat(new[] {
 				E("InitiativeSkillManage", typeof(InitiativeSkillManage)), E("OppoValidater", typeof(OppoValidater)),
-				E("TargetCamera"), E("FadeFireworks", typeof(MeshRenderer)), E("LastWarning"), E("LastWarning/Label1", typeof(UILabel)), E("LastWarning/Label2", typeof(UILabel)), E("TexturesModifier", typeof(TexturesModifier)), E("MusicsManager", typeof(MusicsManager)) }).ToArray();
+				E("TargetCamera"), E("FadeFireworks", typeof(MeshRenderer)), E("LastWarning"), E("LastWarning/Label1", typeof(UILabel)), E("LastWarning/Label2", typeof(UILabel)),
+				E("TexturesModifier", typeof(TexturesModifier)), E("MusicsManager", typeof(MusicsManager)) }).ToArray();
 		}
 
 		/// <summary>The top bar's four towers (left back, left front, right front, right back): icon, name, health ring.</summary>
