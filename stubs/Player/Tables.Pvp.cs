@@ -18,9 +18,9 @@ namespace Player
 				{
 					S("CreationMap", E("ButtonPVP", typeof(ButtonLaunchPVPWar), typeof(TweenScale))),
 					S("Level_PVP", PvpLevel()),
-					S("PVPGameCommon", PvpCommon()),
+					S("PVPGameCommon", PvpCommon(false)),
 					S("Level_TriVTri", TriVTriLevel()),
-					S("TriVTriGameCommon", PvpCommon()),
+					S("TriVTriGameCommon", PvpCommon(true)),
 				};
 			}
 		}
@@ -84,7 +84,7 @@ namespace Player
 						E("maxSummonBoard/maxSummonLabel", typeof(UILabel)), E("icon", typeof(UISprite)), E("summonSoliderBoard", typeof(UISprite))),
 					S("EnegrySystem/PVPSkillCard", E("PVPSkillCard", typeof(PvpSkillCard), typeof(BoxCollider)), E("shadow", typeof(UISprite)), E("maxSummonBoard"),
 						E("maxSummonBoard/maxSummonLabel", typeof(UILabel)), E("icon", typeof(UISprite)), E("iconWhite", typeof(UISprite)), E("summonSoliderBoard", typeof(UISprite)),
-						E("CoolDownMask", typeof(UISprite)), E("CoolDownLabel", typeof(UILabel)), E("CancelLabel", typeof(UILabel)), E("SelectedSquare")),
+						E("CoolDownMask", typeof(UISprite)), E("CoolDownLabel", typeof(UILabel)), E("CancelLabel", typeof(UILabel)), E("SelectedSquare"), E("whiteBoard")),
 					// The PvP tower (PVPTOWER units): base, turret and the parts its render turns and paints.
 					S("paota_Aoe", E("paota_Aoe", typeof(TowerAoeMonoBehavior), typeof(Animation)), E("Base", typeof(MeshRenderer)), E("Turret", typeof(MeshRenderer)), E("Canon", typeof(MeshRenderer)),
 						E("Cork"), E("BaseRotationObj"), E("RotationObj"), E("ColorObj/0", typeof(MeshRenderer)), E("ObjWarningCircle", typeof(MeshRenderer)), E("ObjAttackCircle", typeof(MeshRenderer)), E("TurretDead", typeof(TurretDead))),
@@ -137,23 +137,26 @@ namespace Player
 
 		/// <summary>
 		/// What a PvP battle's common scene holds beside StartCommon: the battle camera (UI), the HUD, the energy system (energy,
-		/// reserve, summon cards), the top bar with the four towers' rings, skills, the robot's counters and the last-minute warnings.
+		/// reserve, summon cards), the top bar with the four towers' rings, skills, the robot's counters and the last-minute warnings;
+		/// in 3v3 they count as such. The texture modifier waits off until the loader turns it on; in 3v3 it would also paint the
+		/// soldiers' skins, textures the tables don't have (looks): there it is switched off.
 		/// </summary>
-		static Entry[] PvpCommon()
+		static Entry[] PvpCommon(bool triVTri)
 		{
 			return new[] { E("CommonObject"), E("Camera", typeof(Camera), typeof(SavedDisabled), typeof(UI)), E(PvpUI, typeof(Camera)), E(PvpUI + "/Panel/AnchorTopLeft"),
 				E(PvpUI + "/Panel/AnchorTopRight"), E(PvpUI + "/Panel/AnchorBottom"), E(PvpUI + "/Victory"), E(PvpUI + "/GameOver"), E(PvpUI + "/MedalsParent"),
 				E(PvpUI + "/HpProsParent"), E(PvpUI + "/CloseButton", typeof(BoxCollider)),
-				E("PVPEnegrySystem", typeof(PvpEnergyDataManager)), E("PVPEnegrySystem/reserveManager", typeof(PVPReserveManager), typeof(UISprite)),
+				E("PVPEnegrySystem", typeof(PvpEnergyDataManager)).With("CUR_PVP_TYPE", triVTri ? PvpEnergyDataManager.PVPType.TriVTri : PvpEnergyDataManager.PVPType.OneVOne),
+				E("PVPEnegrySystem/reserveManager", typeof(PVPReserveManager), typeof(UISprite)).With("CUR_PVP_TYPE", triVTri ? PVPReserveManager.PVPType.TriVTri : PVPReserveManager.PVPType.OneVOne),
 				E("PVPEnegrySystem/reserveManager/Reserve2", typeof(UISprite)), E("PVPEnegrySystem/reserveManager/Reserve2/reserveLabel", typeof(UILabel)),
 				E("PVPEnegrySystem/reserveManager/lbTextValue", typeof(UILabel), typeof(TweenScale), typeof(TweenColor)),
-				E("PVPEnegrySystem/summonManager", typeof(PvpSummonManager)), E("PVPEnegrySystem/summonManager/grid", typeof(UIGrid)), E("PVPEnegrySystem/enegryBoard", typeof(UISprite)),
-				E("TopBattleUI", typeof(PVPBattleUITop)), E("TopBattleUI/GamObjectShow"), E("TopBattleUI/LeftNameLabel", typeof(UILabel)), E("TopBattleUI/RightNameLabel", typeof(UILabel)),
+				E("PVPEnegrySystem/summonManager", typeof(PvpSummonManager)), E("PVPEnegrySystem/summonManager/grid", typeof(UIGrid)), E("PVPEnegrySystem/enegryBoard", typeof(UISprite)), E("PVPEnegrySystem/enegryBoard/glass"),
+				E("TopBattleUI", typeof(PVPBattleUITop)).With("CUR_PVP_TYPE", triVTri ? PVPBattleUITop.PVPType.TriVTri : PVPBattleUITop.PVPType.OneVOne), E("TopBattleUI/GamObjectShow"), E("TopBattleUI/LeftNameLabel", typeof(UILabel)), E("TopBattleUI/RightNameLabel", typeof(UILabel)),
 				E("TopBattleUI/netsprite", typeof(UISprite)), E("TopBattleUI/netlabel", typeof(UILabel)),
 			}.Concat(TopTowers()).Concat(new[] {
-				E("InitiativeSkillManage", typeof(InitiativeSkillManage)), E("OppoValidater", typeof(OppoValidater)),
+				E("InitiativeSkillManage", typeof(InitiativeSkillManage)), E("OppoValidater", typeof(OppoValidater)).With("CUR_PVP_TYPE", triVTri ? OppoValidater.PVPType.TriVTri : OppoValidater.PVPType.OneVOne),
 				E("TargetCamera"), E("FadeFireworks", typeof(MeshRenderer)), E("LastWarning"), E("LastWarning/Label1", typeof(UILabel)), E("LastWarning/Label2", typeof(UILabel)),
-				E("TexturesModifier", typeof(TexturesModifier)), E("MusicsManager", typeof(MusicsManager)) }).ToArray();
+				E("TexturesModifier", typeof(SavedInactive), typeof(TexturesModifier)).With("DisableModification", triVTri), E("MusicsManager", typeof(MusicsManager)) }).ToArray();
 		}
 
 		/// <summary>The top bar's four towers (left back, left front, right front, right back): icon, name, health ring.</summary>
