@@ -9,14 +9,34 @@ using Xunit;
 
 /// <summary>Jobs of the PvP group: the match screen, the points shop, combat reports with their replays, revenge.</summary>
 [Collection("Game")]
-public class PvpJobTests
+public class PvpJobTests : IDisposable
 {
 	readonly LoggedInGame m_game;
+	readonly int m_level;
 
 	public PvpJobTests(LoggedInGame game)
 	{
 		m_game = game;
+		m_level = DataCenter.Instance.player.level;
 		NetworkTipsUI.EnableWaitingUI(false);
+	}
+
+	/// <summary>Leaves the game as found: the points shop and the match screen closed by their back buttons, the level as it was.</summary>
+	public void Dispose()
+	{
+		IntegralMallDlg shop = UnityEngine.Object.FindObjectOfType<IntegralMallDlg>();
+		if (shop != null) shop.BtnBack.SendMessage("OnClick");
+		if (PVPMatchPlayerScene.Instance != null && PVPMatchPlayerScene.Instance.gameObject.activeInHierarchy) PVPMatchPlayerScene.Instance.Back();
+		Run(() => UnityEngine.Object.FindObjectOfType<IntegralMallDlg>() == null && (PVPMatchPlayerScene.Instance == null || !PVPMatchPlayerScene.Instance.gameObject.activeInHierarchy));
+		DataCenter.Instance.player.level = m_level;
+	}
+
+	/// <summary>A GM console command (30007), as the cheat panel sends it.</summary>
+	static void Gm(string action, int n)
+	{
+		bool done = false;
+		GameKernel.Get<BussicnessServer>().SendMsg(30007u, new GmDebugReq { Action = action, Attr = n.ToString() }, (c, q, r, recv, sent) => done = true);
+		Assert.True(Run(() => done), "GM " + action);
 	}
 
 	static bool Run(Func<bool> done, int frames = 300)
@@ -57,6 +77,29 @@ public class PvpJobTests
 		Assert.Equal("无段位", scene.RankLabel.text);
 	}
 
+	/// <summary>
+	/// PvP offline: the match screen's offline button sets up the robot of PVPAIConfig (its card from the row's slot) and
+	/// opens its battle behind the versus screen; the battle's close button asks, and stopping goes back to the main map.
+	/// </summary>
+	[Fact]
+	public void OfflineTrainingOpensTheBattleAgainstTheRobotAndStopsBackToTheMap()
+	{
+		PVPMatchPlayerScene scene = OpenMatchScreen();
+		scene.OfflineStartBtn.SendMessage("OnClick");
+		Assert.True(Run(() => Shows("Lv" + DataCenter.Instance.player.level) && UnityEngine.Object.FindObjectOfType<PVPLoadIndicator>() != null, 300), "versus screen");
+		Assert.Equal(BattleDataCenter.EnumPVPMode.OffLine, BattleDataCenter.Instance.PVPMode);
+		Assert.Equal(713, PVPComLoader.OpponentInfo.BattleCards.Single().Id);
+		Assert.True(Run(() => PVPGamePlay.Instance != null && PVPBattleUITop.Instance != null && PVPBattleUITop.Instance.RightNameLabel.text == "PvpAIName", 900), "battle");
+		Assert.Equal(4, UnityEngine.Object.FindObjectsOfType<TowerAoeMonoBehavior>().Length);
+
+		PVPGamePlay.Instance.CloseButton.SendMessage("OnClick");
+		MessageLackDlg ask = null;
+		Assert.True(Run(() => (ask = UnityEngine.Object.FindObjectOfType<MessageLackDlg>()) != null), "stop now?");
+		ask.OnConfirmClick();
+		Assert.True(Run(() => LevelCreation.Instance != null && GameObject.Find("ButtonPVP") != null && PVPGamePlay.Instance == null, 1800), "main map");
+		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<MessageLackDlg>() == null));
+	}
+
 	/// <summary>The PvP points shop: an item priced in diamonds is bought and charged; one priced above the points held shows its tip and asks nothing.</summary>
 	[Fact]
 	public void PointsShopBuysAnItemAndTooFewPointsShowItsTip()
@@ -68,10 +111,13 @@ public class PvpJobTests
 		Func<IntegralMallItem[]> items = () => GameObject.Find("Grid") == null ? new IntegralMallItem[0] : GameObject.Find("Grid").GetComponentsInChildren<IntegralMallItem>();
 		Func<int, GameObject> item = goods => items()[rows.FindIndex(r => r.goodsId == goods)].gameObject;
 		Assert.True(Run(() => items().Length == rows.Count), "shop items");
+		// The diamonds it costs come from the GM console, so the test leaves the player's as it found them.
 		int diamonds = DataCenter.Instance.itemData.Diamond, honour = DataCenter.Instance.itemData.Honor;
+		Gm("addhard", 50);
+		Assert.True(Run(() => DataCenter.Instance.itemData.Diamond == diamonds + 50), "GM diamonds");
 		item(1).GetComponent<IntegralMallItem>().ButtonClick();
 		Assert.True(Run(() => DataCenter.Instance.itemData.Honor == honour + 50), "bought");
-		Assert.Equal(diamonds - 50, DataCenter.Instance.itemData.Diamond);
+		Assert.Equal(diamonds, DataCenter.Instance.itemData.Diamond);
 
 		int asked = m_game.Server.Answered(11107);
 		item(2).GetComponent<IntegralMallItem>().ButtonClick();

@@ -17,8 +17,10 @@ namespace Player
 				return new List<KeyValuePair<string, Entry[]>>
 				{
 					S("CreationMap", E("ButtonPVP", typeof(ButtonLaunchPVPWar), typeof(TweenScale))),
-					S("Level_PVP", E("PVPComLoader", typeof(PVPComLoader))),
-					S("Level_TriVTri", E("TriVTriComLoader", typeof(TriVTriComLoader))),
+					S("Level_PVP", PvpLevel()),
+					S("PVPGameCommon", PvpCommon(false)),
+					S("Level_TriVTri", TriVTriLevel()),
+					S("TriVTriGameCommon", PvpCommon(true)),
 				};
 			}
 		}
@@ -30,8 +32,8 @@ namespace Player
 				return new List<KeyValuePair<string, Entry[]>>
 				{
 					// The match screen: its counters, the match and offline buttons, the card types, the rank and its effects.
-					S("Prefab/Dialog/PVPMatchPlayerRoot", E("PVPMatchPlayerRoot", typeof(PVPMatchPlayerScene)),
-						E("UI Root (2D)/Camera", typeof(Camera)), E("PVPMatchPlayerPanel"),
+					S("Prefab/Dialog/PVPMatchPlayerRoot", E("PVPMatchPlayerRoot", typeof(PVPMatchPlayerScene)).With("PVPMatchPlayerPanel", "PVPMatchPlayerRoot").With("OffLineAILvl", 4),
+						E("UI Root (2D)/Camera", typeof(Camera)),
 						E("WinPoints", typeof(UILabel)), E("WinNum", typeof(UILabel)), E("WinChance", typeof(UILabel)), E("Wincombo", typeof(UILabel)),
 						E("LeftChance", typeof(UILabel)), E("IntegralCount", typeof(UILabel)), E("OpenTimeOne", typeof(UILabel)), E("OpenTimeTwo", typeof(UILabel)),
 						E("RankLabel", typeof(UILabel)), E("rankSpr", typeof(UISprite)), E("starRanks/1"), E("starRanks/2"), E("starRanks/3"),
@@ -67,8 +69,112 @@ namespace Player
 						E("Templates/ItemPrefab/LinePath/3"), E("Templates/ItemPrefab/LinePath/4"), E("Templates/ItemPrefab/Flag/1", typeof(UISprite)),
 						E("Templates/ItemPrefab/Flag/2", typeof(UISprite)), E("Templates/ItemPrefab/Flag/3", typeof(UISprite)), E("Templates/ItemPrefab/Flag/4", typeof(UISprite)),
 						E("Templates/ItemPrefab/RevengeSuccess", typeof(UISprite)) }.Concat(Sources()).ToArray()),
+					// The versus screen: both players' names, levels, ranks and cards, and their loading progress.
+					S("PVPLoadIndicator", E("PVPLoadIndicator", typeof(PVPLoadIndicator)), E("PlayerInfo"), E("PlayerInfo/SelfText", typeof(UILabel)), E("PlayerInfo/SelfName", typeof(UILabel)),
+						E("PlayerInfo/SelfLevel", typeof(UILabel)), E("PlayerInfo/SelfRankSpr", typeof(UISprite)), E("PlayerInfo/SelfRankLable", typeof(UILabel)),
+						E("PlayerInfo/SelfRankStars/1"), E("PlayerInfo/SelfRankStars/2"), E("PlayerInfo/SelfRankStars/3"), E("PlayerInfo/BattleCardsContainer"),
+						E("OppoInfo"), E("OppoInfo/OppoText", typeof(UILabel)), E("OppoInfo/OppoName", typeof(UILabel)), E("OppoInfo/OppoLevel", typeof(UILabel)),
+						E("OppoInfo/OppoRankSpr", typeof(UISprite)), E("OppoInfo/OppoRankLable", typeof(UILabel)), E("OppoInfo/OppoRankStars/1"), E("OppoInfo/OppoRankStars/2"),
+						E("OppoInfo/OppoRankStars/3"), E("OppoInfo/BattleCardsContainerOppo"), E("ToolTipTimer", typeof(UILabel)),
+						E("Templates/SelfCard", typeof(BattleCardIndicator)), E("Templates/SelfCard/LevelLable", typeof(UILabel)), E("Templates/SelfCard/Icon", typeof(UISprite)),
+						E("Templates/SelfCard/Background", typeof(UISprite)), E("Templates/OppoCard", typeof(BattleCardIndicator)), E("Templates/OppoCard/LevelLable", typeof(UILabel)),
+						E("Templates/OppoCard/Icon", typeof(UISprite)), E("Templates/OppoCard/Background", typeof(UISprite))),
+					// A soldier card and a skill card of the PvP energy bar.
+					S("EnegrySystem/PVPSummonSolider", E("PVPSummonSolider", typeof(PvpSummonSoliderManager), typeof(BoxCollider)), E("shadow", typeof(UISprite)), E("maxSummonBoard"), E("icon_white", typeof(UISprite)), E("lock", typeof(UISprite)), E("whiteBoard"),
+						E("maxSummonBoard/maxSummonLabel", typeof(UILabel)), E("icon", typeof(UISprite)), E("summonSoliderBoard", typeof(UISprite))),
+					S("EnegrySystem/PVPSkillCard", E("PVPSkillCard", typeof(PvpSkillCard), typeof(BoxCollider)), E("shadow", typeof(UISprite)), E("maxSummonBoard"),
+						E("maxSummonBoard/maxSummonLabel", typeof(UILabel)), E("icon", typeof(UISprite)), E("iconWhite", typeof(UISprite)), E("summonSoliderBoard", typeof(UISprite)),
+						E("CoolDownMask", typeof(UISprite)), E("CoolDownLabel", typeof(UILabel)), E("CancelLabel", typeof(UILabel)), E("SelectedSquare"), E("whiteBoard")),
+					// The PvP tower (PVPTOWER units): base, turret and the parts its render turns and paints.
+					S("paota_Aoe", E("paota_Aoe", typeof(TowerAoeMonoBehavior), typeof(Animation)), E("Base", typeof(MeshRenderer)), E("Turret", typeof(MeshRenderer)), E("Canon", typeof(MeshRenderer)),
+						E("Cork"), E("BaseRotationObj"), E("RotationObj"), E("ColorObj/0", typeof(MeshRenderer)), E("ObjWarningCircle", typeof(MeshRenderer)), E("ObjAttackCircle", typeof(MeshRenderer)), E("TurretDead", typeof(TurretDead))),
+					// The question whether to stop the battle now (the offline battle's close button).
+					S("Prefab/MessageDlg/MessageLackDlg", E("MessageLackDlg", typeof(MessageLackDlg)), E("lbTitle", typeof(UILabel)), E("lbContent", typeof(UILabel)),
+						E("ConfirmButton", typeof(BoxCollider)), E("CancelButton", typeof(BoxCollider)), E("GlobalWindow")),
+					// The PvP score: result, both players' ranks, names and cards, honour and points.
+					S("PvpScoring", new[] { E("PvpScoring", typeof(PVPScoringLevel)), E("objScoringView"), E("objScoringView/resultSprite", typeof(UISprite)),
+						E("objScoringView/iconSelfRank", typeof(UISprite)), E("objScoringView/lbSelfRank", typeof(UILabel)), E("objScoringView/lbSelfName", typeof(UILabel)),
+						E("objScoringView/iconOppoRank", typeof(UISprite)), E("objScoringView/lbOppoRank", typeof(UILabel)), E("objScoringView/lbOppoName", typeof(UILabel)),
+						E("objScoringView/lbHonourValue", typeof(UILabel)), E("objScoringView/lbRankValue", typeof(UILabel)), E("objScoringView/CloseButton", typeof(BoxCollider)),
+						E("effectVictory"), E("effectDefeat"), E("effectDraw") }.Concat(Cards("selfCardsView")).Concat(Cards("oppoCardsView")).ToArray()),
 				};
 			}
+		}
+
+		const string PvpUI = "StartCode/BattleUI/UI Root (2D)/CameraUI";
+
+		/// <summary>The 1v1 level: its loader, both sides' starts, four towers (left and right, front row One, back row Two), the environment's timed changes and the spawns.</summary>
+		static Entry[] PvpLevel()
+		{
+			return new[] { E("PVPComLoader", typeof(PVPComLoader)).With("AIValidator", null).With("GuideNode", null).With("opponentAI", null),
+				E("LeftStart", typeof(SavedPosition)).With("At", new Vector3(-70, 0, 0)), E("RightStart", typeof(SavedPosition)).With("At", new Vector3(70, 0, 0)), E("TowerPoints"),
+				E("EnvironmentController", typeof(EnvironmentController)), E("SpawnController", typeof(SpawnController)),
+				Tower("LeftOne", TowerInfoMono.E_towerSide.Left, TowerInfoMono.E_towerRow.One, -30), Tower("LeftTwo", TowerInfoMono.E_towerSide.Left, TowerInfoMono.E_towerRow.Two, -60),
+				Tower("RightOne", TowerInfoMono.E_towerSide.Right, TowerInfoMono.E_towerRow.One, 30), Tower("RightTwo", TowerInfoMono.E_towerSide.Right, TowerInfoMono.E_towerRow.Two, 60) };
+		}
+
+		/// <summary>The 3v3 level: its loader (no skills of its own; the robot only offline), both starts, four towers and a main tower a side.</summary>
+		static Entry[] TriVTriLevel()
+		{
+			List<Entry> e = new List<Entry> { E("TriVTriComLoader", typeof(TriVTriComLoader)).With("availableSkills", new int[0]).With("opponentAI", null).With("AIValidator", null),
+				E("LeftStart", typeof(SavedPosition)).With("At", new Vector3(-70, 0, 0)), E("RightStart", typeof(SavedPosition)).With("At", new Vector3(70, 0, 0)),
+				E("EnvironmentController", typeof(EnvironmentController)).With("CUR_PVP_TYPE", EnvironmentController.PVPType.TriVTri), E("SpawnController", typeof(SpawnController)),
+				E(TriVTriComLoader.LEFT_MAIN_TOWER, typeof(SavedPosition)).With("At", new Vector3(-60, 0, 0)), E(TriVTriComLoader.RIGHT_MAIN_TOWER, typeof(SavedPosition)).With("At", new Vector3(60, 0, 0)) };
+			for (int i = 1; i <= 4; i++)
+			{
+				e.Add(E("Left_Tower_" + i, typeof(SavedPosition)).With("At", new Vector3(-30 - 5 * i, 0, 20 * (i % 2) - 10)));
+				e.Add(E("Right_Tower_" + i, typeof(SavedPosition)).With("At", new Vector3(30 + 5 * i, 0, 20 * (i % 2) - 10)));
+			}
+			return e.ToArray();
+		}
+
+		/// <summary>A tower point of the level, at x on the line between the two starts.</summary>
+		static Entry Tower(string name, TowerInfoMono.E_towerSide side, TowerInfoMono.E_towerRow row, float x)
+		{
+			return E("TowerPoints/" + name, typeof(SavedPosition), typeof(TowerInfoMono)).With("At", new Vector3(x, 0, 0)).With("side", side).With("row", row)
+				.With("direction", TowerInfoMono.E_towerDirection.Center);
+		}
+
+		/// <summary>
+		/// What a PvP battle's common scene holds beside StartCommon: the battle camera (UI), the HUD, the energy system (energy,
+		/// reserve, summon cards), the top bar with the four towers' rings, skills, the robot's counters and the last-minute warnings;
+		/// in 3v3 they count as such. The texture modifier waits off until the loader turns it on; in 3v3 it would also paint the
+		/// soldiers' skins, textures the tables don't have (looks): there it is switched off.
+		/// </summary>
+		static Entry[] PvpCommon(bool triVTri)
+		{
+			return new[] { E("CommonObject"), E("Camera", typeof(Camera), typeof(SavedDisabled), typeof(UI)), E(PvpUI, typeof(Camera)), E(PvpUI + "/Panel/AnchorTopLeft"),
+				E(PvpUI + "/Panel/AnchorTopRight"), E(PvpUI + "/Panel/AnchorBottom"), E(PvpUI + "/Victory"), E(PvpUI + "/GameOver"), E(PvpUI + "/MedalsParent"),
+				E(PvpUI + "/HpProsParent"), E(PvpUI + "/CloseButton", typeof(BoxCollider)),
+				E("PVPEnegrySystem", typeof(PvpEnergyDataManager)).With("CUR_PVP_TYPE", triVTri ? PvpEnergyDataManager.PVPType.TriVTri : PvpEnergyDataManager.PVPType.OneVOne),
+				E("PVPEnegrySystem/reserveManager", typeof(PVPReserveManager), typeof(UISprite)).With("CUR_PVP_TYPE", triVTri ? PVPReserveManager.PVPType.TriVTri : PVPReserveManager.PVPType.OneVOne),
+				E("PVPEnegrySystem/reserveManager/Reserve2", typeof(UISprite)), E("PVPEnegrySystem/reserveManager/Reserve2/reserveLabel", typeof(UILabel)),
+				E("PVPEnegrySystem/reserveManager/lbTextValue", typeof(UILabel), typeof(TweenScale), typeof(TweenColor)),
+				E("PVPEnegrySystem/summonManager", typeof(PvpSummonManager)), E("PVPEnegrySystem/summonManager/grid", typeof(UIGrid)), E("PVPEnegrySystem/enegryBoard", typeof(UISprite)), E("PVPEnegrySystem/enegryBoard/glass"),
+				E("TopBattleUI", typeof(PVPBattleUITop)).With("CUR_PVP_TYPE", triVTri ? PVPBattleUITop.PVPType.TriVTri : PVPBattleUITop.PVPType.OneVOne), E("TopBattleUI/GamObjectShow"), E("TopBattleUI/LeftNameLabel", typeof(UILabel)), E("TopBattleUI/RightNameLabel", typeof(UILabel)),
+				E("TopBattleUI/netsprite", typeof(UISprite)), E("TopBattleUI/netlabel", typeof(UILabel)),
+			}.Concat(TopTowers()).Concat(new[] {
+				E("InitiativeSkillManage", typeof(InitiativeSkillManage)), E("OppoValidater", typeof(OppoValidater)).With("CUR_PVP_TYPE", triVTri ? OppoValidater.PVPType.TriVTri : OppoValidater.PVPType.OneVOne),
+				E("TargetCamera"), E("FadeFireworks", typeof(MeshRenderer)), E("LastWarning"), E("LastWarning/Label1", typeof(UILabel)), E("LastWarning/Label2", typeof(UILabel)),
+				E("TexturesModifier", typeof(SavedInactive), typeof(TexturesModifier)).With("DisableModification", triVTri), E("MusicsManager", typeof(MusicsManager)) }).ToArray();
+		}
+
+		/// <summary>The top bar's four towers (left back, left front, right front, right back): icon, name, health ring.</summary>
+		static IEnumerable<Entry> TopTowers()
+		{
+			for (int i = 0; i < 4; i++)
+				foreach (Entry e in new[] { E("TopBattleUI/TopGameObject/" + i, typeof(PVPBattleUITopGameObject)), E("TopBattleUI/TopGameObject/" + i + "/Money", typeof(UISprite)),
+					E("TopBattleUI/TopGameObject/" + i + "/Surname"), E("TopBattleUI/TopGameObject/" + i + "/HpRing", typeof(UISprite)), E("TopBattleUI/TopGameObject/" + i + "/beenHit", typeof(UISprite)) })
+					yield return e;
+		}
+
+		/// <summary>A score's five cards of one side.</summary>
+		static IEnumerable<Entry> Cards(string side)
+		{
+			for (int i = 0; i < 5; i++)
+				foreach (Entry e in new[] { E(side + "/" + i, typeof(CardItemView)), E(side + "/" + i + "/cardBack", typeof(UISprite)), E(side + "/" + i + "/cardLight", typeof(UISprite)),
+					E(side + "/" + i + "/cardSprite", typeof(UISprite)), E(side + "/" + i + "/cardlevel", typeof(UILabel)), E(side + "/" + i + "/lvBack", typeof(UISprite)) })
+					yield return e;
 		}
 
 		/// <summary>A report row's four reward layouts, each of four icons and counts.</summary>
@@ -80,6 +186,17 @@ namespace Player
 					yield return E("Templates/ItemPrefab/TopSources/" + i + "/SourcesSprite/" + j, typeof(UISprite));
 					yield return E("Templates/ItemPrefab/TopSources/" + i + "/SourcesLabel/" + j, typeof(UILabel));
 				}
+		}
+	}
+
+	/// <summary>Where the scene puts its object (the battle's distances rest on it): set as the object wakes.</summary>
+	class SavedPosition : MonoBehaviour
+	{
+		public Vector3 At;
+
+		void Awake()
+		{
+			transform.position = At;
 		}
 	}
 }
