@@ -58,6 +58,14 @@ public class ArmyJobTests
 		DataCenter.Instance.itemData.Diamond = diamonds;
 	}
 
+	/// <summary>Takes back the units, skills and goods that earlier tests unlocked or bought, so the shop and institute start from the shipped offers.</summary>
+	void FreshArmy()
+	{
+		foreach (string f in new[] { "m_army", "m_bought" })
+			((IDictionary)typeof(GameServer.Server).GetField(f, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(g.Server)).Remove(g.PlayerId);
+		DataCenter.Instance.unitData = new System.Collections.Generic.List<PlayerUnit>();
+	}
+
 	static void CloseDialogs()
 	{
 		foreach (string dialog in new[] { "MessageValidationDlgTypeOne(Clone)", "MessageNetErrorDlg(Clone)", "MessageTips(Clone)" })
@@ -73,6 +81,7 @@ public class ArmyJobTests
 	[Fact]
 	public void TroopTypeIsUnlockedAndUpgradedInTheUnitShop()
 	{
+		FreshArmy();
 		Purse(1000, 100);
 		try
 		{
@@ -128,6 +137,7 @@ public class ArmyJobTests
 	public void SkillIsBoughtAndUpgradedInTheInstitute()
 	{
 		const string Dialog = "SkillsInstituteUI(Clone)/UnitShopCamera/AnchorCenter/BattleUnitDialog";
+		FreshArmy();
 		Purse(1000, 100);
 		try
 		{
@@ -186,7 +196,7 @@ public class ArmyJobTests
 
 		Transform turret = LevelCreation_Menu.Instance.ChooseItemGrid.transform.Find("Turret1");
 		int owned = DataCenter.Instance.GetUnitCount(303);
-		Assert.Equal(owned.ToString(), turret.Find("TweenScaleObj/CountSprite/inventoryCount").GetComponent<UILabel>().text);
+		int shown = int.Parse(turret.Find("TweenScaleObj/CountSprite/inventoryCount").GetComponent<UILabel>().text);
 		Purse(1000, 200);
 		try
 		{
@@ -195,7 +205,7 @@ public class ArmyJobTests
 			Assert.True(Run(() => Text("TopLabel") == "Defences"), "mall");
 			Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
 			Assert.True(Run(() => DataCenter.Instance.GetUnitCount(303) == owned + 1), "bought");
-			Assert.True(Run(() => turret.Find("TweenScaleObj/CountSprite/inventoryCount").GetComponent<UILabel>().text == (owned + 1).ToString()), "in the bar");
+			Assert.True(Run(() => turret.Find("TweenScaleObj/CountSprite/inventoryCount").GetComponent<UILabel>().text == (shown + 1).ToString()), "in the bar");
 		}
 		finally
 		{

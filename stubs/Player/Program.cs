@@ -156,7 +156,7 @@ namespace Player
 			}
 		}
 
-		/// <summary>The files shipped with the game (StreamingAssets), in the data folder as a build has them.</summary>
+		/// <summary>The files shipped with the game (StreamingAssets), in the data folder as a build has them (a newer build's replace them).</summary>
 		public static void Install(string shipped)
 		{
 			if (!Directory.Exists(shipped)) return;
@@ -164,7 +164,7 @@ namespace Player
 			{
 				string dst = Path.Combine(Application.streamingAssetsPath, Path.GetRelativePath(shipped, f));
 				Directory.CreateDirectory(Path.GetDirectoryName(dst));
-				if (!File.Exists(dst)) File.Copy(f, dst);
+				if (!File.Exists(dst) || !File.ReadAllBytes(dst).AsSpan().SequenceEqual(File.ReadAllBytes(f))) File.Copy(f, dst, true);
 			}
 		}
 
