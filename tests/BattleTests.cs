@@ -4,6 +4,8 @@ using System.Reflection;
 using dataconfig;
 using Xunit;
 
+// In the game's collection: a squad keeps the collider prefab it first loads, which must be the Player's.
+[Collection("Game")]
 public class BattleTests
 {
 	private const int AttackerId = 9001, DefenderId = 9002, ArmouredId = 9003;

@@ -141,8 +141,65 @@ namespace GameServer
 			return Math.Max(amount, 0) / 10;
 		}
 
+		/// <summary>The troops a player can field (unlocked unit types with their levels), as a preview lists them.</summary>
+		List<SoldersInfo> Troops(Player p)
+		{
+			List<SoldersInfo> list = new List<SoldersInfo>();
+			foreach (KeyValuePair<int, int> u in Army(p).Units)
+				if (u.Value > 0) list.Add(new SoldersInfo { SolderId = u.Key, SolderLevel = u.Value });
+			return list;
+		}
+
+		/// <summary>What an attack on another player costs in stamina (the dictionary's PowerAttackCost).</summary>
+		static int PowerAttackCost()
+		{
+			return int.Parse(Table<dataconfig.dictionaryArray>("dictionary").items.Find(d => d.id == "PowerAttackCost").text);
+		}
+
+		int m_nextRobot = 1;
+
+		/// <summary>
+		/// The opponents a search offers: the other players with a profile, one a colour (never the searcher's); with none
+		/// there, a robot that the server keeps as a player of its own.
+		/// </summary>
+		List<Player> Opponents(Player self)
+		{
+			List<Player> found = new List<Player>();
+			foreach (Player p in m_players.Values)
+				if (p != self && p.RoleState != 0 && p.Base.PlayerColor != self.Base.PlayerColor && !found.Exists(f => f.Base.PlayerColor == p.Base.PlayerColor))
+					found.Add(p);
+			if (found.Count == 0)
+			{
+				Player robot = new Player { Id = m_nextPlayerId++, Account = "robot " + m_nextRobot, RoleState = 1 };
+				robot.Base.PlayerID = robot.Id;
+				robot.Base.Name = "Robot " + m_nextRobot++;
+				robot.Base.PlayerColor = (self.Base.PlayerColor + 1) % 6;
+				robot.Base.PlayerLevel = 1;
+				robot.Base.PlayerElo = 1000;
+				robot.Base.PlayerMoney = robot.Base.PlayerStone = robot.Base.PlayerSteel = 1000;
+				m_players[robot.Account] = robot;
+				Log("robot " + robot.Id + " made for player " + self.Id + "'s search");
+				found.Add(robot);
+			}
+			return found;
+		}
+
 		partial void RegisterBattles()
 		{
+			// The opponent search: each opponent with what can be taken from it and the territory an attack lands on (2, the first after the headquarters').
+			On<CSMatchtargetReq>(20103, (s, req) =>
+			{
+				CSMatchtargetRes res = new CSMatchtargetRes();
+				foreach (Player p in Opponents(s.Player))
+					res.PlayerList.Add(new PlayerMatchPlayerItem
+					{
+						PlayerId = p.Id, Name = p.Base.Name, PlayerLevel = p.Base.PlayerLevel, PlayerElo = p.Base.PlayerElo, PlayerColor = p.Base.PlayerColor,
+						PlayerHardCurrency = p.Base.PlayerHardCurrency, PillageGold = Pillage(p.Base.PlayerMoney), PillageStone = Pillage(p.Base.PlayerStone),
+						PillageSteel = Pillage(p.Base.PlayerSteel), SceneId = 2, UnlockedMaxTerritoryID = Math.Max(p.Base.UnlockedTerritoryMaxID, 2)
+					});
+				Log("player " + s.Player.Id + " searched: " + string.Join(", ", res.PlayerList.ConvertAll(i => i.Name + " (" + i.PlayerId + ")")));
+				return res;
+			});
 			// The preview of a battle: both players, the defender's layout of that area with its chosen difficulty and AI, what can be taken.
 			On<CSPullBattlePreviewInfoReq>(10619, (s, req) =>
 			{
@@ -155,6 +212,8 @@ namespace GameServer
 					PlayerBaseInfo = s.Player.Base, DefenderBaseInfo = defender.Base, PlayerDefenseLayout = layout,
 					AreaDifficulty = area.Difficulty, AreaAI = area.Ai
 				};
+				res.PlayerAttackSoldersInfo.AddRange(Troops(s.Player));
+				res.DefenderAttackSoldersInfo.AddRange(Troops(defender));
 				if (defender != s.Player)
 				{
 					res.PillageMaxMoney = Pillage(defender.Base.PlayerMoney);
@@ -171,11 +230,13 @@ namespace GameServer
 				Battle b;
 				if (!m_previews.TryGetValue(s.Player.Id, out b) || b.Defender.Id != req.DefenderPlayerID)
 					b = new Battle { Attacker = s.Player, Defender = PlayerById(req.DefenderPlayerID) ?? s.Player };
+				// An attack on another player takes stamina (the match screen lets none start without it); training on one's own territory doesn't.
+				if (b.Defender != s.Player) s.Player.Base.PlayerPower = Math.Max(0, s.Player.Base.PlayerPower - PowerAttackCost());
 				m_previews.Remove(s.Player.Id);
 				b.Id = s.Player.Id + "-" + m_nextBattleId++;
 				b.LevelId = req.SceneId;
 				m_battles[b.Id] = b;
-				Log("battle " + b.Id + ": player " + s.Player.Id + " lands on player " + b.Defender.Id + "'s area " + b.AreaId + " (level " + b.LevelId + ")");
+				Log("battle " + b.Id + ": player " + s.Player.Id + " lands on player " + b.Defender.Id + "'s area " + b.AreaId + " (level " + b.LevelId + "), stamina left " + s.Player.Base.PlayerPower);
 				return new CSStartLandRes { ServerTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), BattleId = b.Id };
 			});
 			// The award, from what the battle sent: the headquarters (building 1) taken wins; each building taken brings a quarter

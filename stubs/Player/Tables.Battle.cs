@@ -17,6 +17,9 @@ namespace Player
 					S("GameCommon", BattleCommon()),
 					S("MainBattleLevel_", BattleLevel()),
 					S("Scoring", Scoring()),
+					// The attack button and the colour-war root it keeps across the match screen (a root of its own).
+					S("CreationMap", E("ButtonColorWar", typeof(ButtonLaunchColorWar), typeof(BoxCollider)), E("/Root_ColorWar", typeof(UIRoot)),
+						E("/Root_ColorWar/FakeTexture", typeof(UITexture)), E("/Root_ColorWar/CameraUIColorWar/AnchorCenter")),
 				};
 			}
 		}
@@ -78,6 +81,36 @@ namespace Player
 			return e.ToArray();
 		}
 
+		const string Match = "UI Root (2D)/Camera/MatchContainer";
+
+		/// <summary>
+		/// The match screen: six colour buttons (each its own labels, layouts and stars), the info and line of each colour, the
+		/// home, rematch and stamina buttons; "code" last, once the buttons are awake.
+		/// </summary>
+		static Entry[] MatchPlayerRoot()
+		{
+			List<Entry> e = new List<Entry> { E("MatchPlayerRoot"), E("UI Root (2D)/Camera", typeof(Camera), typeof(UICamera)),
+				E(Match, typeof(MatchContainer)).With("HomeButton", "returnHome").With("RematchButton", "reMatch"), E(Match + "/AnchorCenter"),
+				E(Match + "/returnHome", typeof(UIButton), typeof(BoxCollider)), E(Match + "/reMatch", typeof(UIButton), typeof(BoxCollider)),
+				E(Match + "/Reloading"), E(Match + "/PowerBar", typeof(PowerReduceMgr)), E(Match + "/PowerBar/openPowerBuyButton", typeof(BoxCollider)),
+				E(Match + "/PowerBar/PressButton"), E(Match + "/PowerBar/powerlb", typeof(UILabel)), E(Match + "/PowerBar/tip_lb", typeof(UILabel)),
+				E(Match + "/PowerBar/Panel/TimeContainer", typeof(UISprite)), E(Match + "/PowerBar/Panel/TimeContainer/timerlb", typeof(UILabel)), E(Match + "/TransitionHexaParent"), E(Match + "/GuideColliderMask") };
+			for (int i = 0; i < 6; i++)
+			{
+				string button = Match + "/AnchorCenter/Panel/buttoncontainner/buttons/Color0" + i;
+				e.AddRange(new[] { E(Match + "/AnchorCenter/Panel/infocontainner/Info_Color0" + i + "/info"),
+					E(Match + "/AnchorCenter/Panel/lineandblinkcontainner/Line_Color0" + i + "/line", typeof(UISprite)),
+					E(button, typeof(OwnChildren), typeof(MatchPlayerButton), typeof(BoxCollider)).With("ColorID", i),
+					E(button + "/ZoomDestination"), E(button + "/Pastille", typeof(UISprite)), E(button + "/SelfIndicate"), E(button + "/smallLine"),
+					E(button + "/SpriteLeague", typeof(UISprite)), E(button + "/header", typeof(UISprite)), E(button + "/header/hat") });
+				foreach (string label in new[] { "NameLabel", "EloLabel", "LevelLabel", "GoldLabel", "StoneLabel", "WaterLabel" }) e.Add(E(button + "/" + label, typeof(UILabel)));
+				foreach (string layout in new[] { "GoldLayoutGroup", "StoneLayoutGroup", "WaterLayoutGroup" }) e.Add(E(button + "/" + layout, typeof(UILayoutGroup)));
+				for (int star = 0; star < 3; star++) e.AddRange(new[] { E(button + "/SpriteStars_" + star, typeof(UISprite)), E(button + "/SpriteStars_" + star + "/on") });
+			}
+			e.Add(E("code", typeof(SceneManager), typeof(MatchPlayerScene)).With("ContainerColorWar", "MatchContainer").With("matchcam", "Camera"));
+			return e.ToArray();
+		}
+
 		/// <summary>A script of the game's that its assembly keeps to itself (internal).</summary>
 		static System.Type Game(string name)
 		{
@@ -123,6 +156,7 @@ namespace Player
 					S("Prefab/HpProgress/HpProgressNew", HpBar()),
 					S("Feedbacks/Pastille", E("Pastille", typeof(UISprite))),
 					S("Dead", E("Dead", typeof(DeadSplash), typeof(exSpriteAnimation))),
+					S("Prefab/MatchPlayer/MatchPlayerRoot", MatchPlayerRoot()),
 					S("Macro3/ButtonValidateTraining", E("ButtonValidateTraining", typeof(ButtonValidate), typeof(UISprite), typeof(BoxCollider))),
 				};
 			}
