@@ -20,6 +20,7 @@ namespace Player
 					// The attack button and the colour-war root it keeps across the match screen (a root of its own).
 					S("CreationMap", E("ButtonColorWar", typeof(ButtonLaunchColorWar), typeof(BoxCollider)), E("/Root_ColorWar", typeof(UIRoot)),
 						E("/Root_ColorWar/FakeTexture", typeof(UITexture)), E("/Root_ColorWar/CameraUIColorWar/AnchorCenter")),
+					S("CreationMap", PreviewOpponent()),
 				};
 			}
 		}
@@ -78,6 +79,24 @@ namespace Player
 					E(bar + "/Progress Bar", typeof(UISlider)), E(bar + "/Progress Bar/Background", typeof(UISprite)),
 					E(bar + "/Progress Bar/Foreground", typeof(UISprite)), E(bar + "/HpCount", typeof(UILabel)) });
 			}
+			return e.ToArray();
+		}
+
+		/// <summary>
+		/// The preview of an opponent's territory on the map: both players' plates (names, levels, ranks, what can be taken),
+		/// the attack and back buttons (all saved inactive), the front camera the troop choice sits under.
+		/// </summary>
+		static Entry[] PreviewOpponent()
+		{
+			const string ui = "UICameraObject/previewInfoUI/";
+			List<Entry> e = new List<Entry> { E("UICameraObject/previewInfoUI", typeof(SavedInactive), typeof(PreviewUIView)), E(ui + "LevelBar_left", typeof(UISlider)),
+				E(ui + "LevelBar_left/lvlTxt", typeof(UILabel)), E(ui + "LevelBar_right", typeof(UISlider)), E(ui + "LevelBar_right/lvlTxt", typeof(UILabel)),
+				E("UICameraObject/AnchorRight/PreviewAttack", typeof(SavedInactive), typeof(EnterBattleScene), typeof(UISprite), typeof(BoxCollider)),
+				E("UICameraObject/AnchorRight/PreviewBack", typeof(SavedInactive)), E("UICameraObject/FrontUI"), E("Root_Front/CameraUI", typeof(Camera)) };
+			foreach (string label in new[] { "LeftPlayerELOLabel", "RightPlayerELOLabel", "LabelPseudo_left", "LabelOpponent" }) e.Add(E(ui + label, typeof(UILabel)));
+			foreach (string plate in new[] { "LeagueAttack", "pastilleAttack", "LogoAttack", "LeagueDef", "pastilleDef", "Logodef", "StarAtt_0", "StarAtt_1", "StarAtt_2", "StarDef_0", "StarDef_1", "StarDef_2" })
+				e.Add(E(ui + plate, typeof(UISprite)));
+			foreach (string weak in new[] { "WeakMoney", "WeakStone", "WeakSteel" }) e.Add(E(ui + "LevelBar_right/" + weak + "/" + weak + "Label", typeof(UILabel)));
 			return e.ToArray();
 		}
 
@@ -157,6 +176,13 @@ namespace Player
 					S("Feedbacks/Pastille", E("Pastille", typeof(UISprite))),
 					S("Dead", E("Dead", typeof(DeadSplash), typeof(exSpriteAnimation))),
 					S("Prefab/MatchPlayer/MatchPlayerRoot", MatchPlayerRoot()),
+					// The troop choice before an attack: the list of troops (a locked or chosen mark each), the slots on the territory, the chosen ones.
+					S("Prefab/PreviewBattleChoose/PreviewBattleChoose", E("PreviewBattleChoose", typeof(PreBattleChooseDlg)).With("selectedPanel", null), E("ItemPanel"),
+						E("dragPanel", typeof(UIPanel), typeof(UIDraggablePanel)), E("timeLabel", typeof(UILabel))),
+					S("Prefab/PreviewBattleChoose/SelectedSoilderPanel", E("SelectedSoilderPanel"), E("Slot0"), E("Slot1"), E("Slot2"), E("Slot3")),
+					S("Prefab/PreviewBattleChoose/PreChooseItem", E("PreChooseItem", typeof(PreChooseItem), typeof(BoxCollider)), E("Icon", typeof(UISprite)),
+						E("IconWhite", typeof(UISprite)), E("LockImg"), E("Lv/LvLabel", typeof(UILabel))),
+					S("Prefab/PreviewBattleChoose/PreSelectedSoilder", E("PreSelectedSoilder", typeof(UISprite), typeof(PreSelectedSoilder))),
 					S("Macro3/ButtonValidateTraining", E("ButtonValidateTraining", typeof(ButtonValidate), typeof(UISprite), typeof(BoxCollider))),
 				};
 			}

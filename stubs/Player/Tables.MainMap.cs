@@ -103,7 +103,7 @@ namespace Player
 						E("ChooseImg", typeof(UISprite)), E("LockImg", typeof(UISprite)), E("DifficultyViewer", typeof(UISprite))),
 					S("Macro3/Feedbacks/LabelChooseDifficulty", E("LabelChooseDifficulty"), E("Title", typeof(UISprite), typeof(TweenPosition)),
 						E("Title/Label", typeof(UILabel)), E("Title/Icon", typeof(UISprite))),
-					S("Macro3/TrainingButton", E("TrainingButton", typeof(UISprite), typeof(BoxCollider), typeof(AttackMyselfButton))),
+					S("Macro3/TrainingButton", E("TrainingButton", typeof(UISprite), typeof(BoxCollider), typeof(AttackMyselfButton)), E("GameObject")),
 					S("SecondTypeOnePrefab", MallItem("SecondTypeOnePrefab")),
 					S("SecondTypeSecondPrefab", MallItem("SecondTypeSecondPrefab")),
 				}).ToList();
@@ -122,7 +122,7 @@ namespace Player
 		/// <summary>An open territory's scenery: its centre, decorations and the defence points (tiles) of its area.</summary>
 		static Entry[] Scenery(string name)
 		{
-			return new[] { E(name), E("Center"), E("Decorations"), E("Decorations_fix"), E("Points", typeof(AreaBehavior)) };
+			return new[] { E(name), E("Center"), E("Decorations"), E("Decorations_fix"), E("Points", typeof(AreaBehavior)), E("Points/Point_Start"), E("Points/Point1"), E("Points/Point2") };
 		}
 
 		/// <summary>A mall cell: its labels and sprites are its own (blanks), the promotion's display takes clicks.</summary>
