@@ -81,48 +81,52 @@ public class BattleSceneTests
 	}
 
 	/// <summary>
-	/// The attack's match screen: the search (20103) offers a robot when no other player has a profile; without stamina
-	/// its button shows the tip and attacks nothing; Home goes back to the map.
+	/// Attacking another player: the match screen's search (20103) offers a robot when no other player has a profile;
+	/// without stamina its button shows the tip; with stamina it previews the robot's territory (10619: both plates, what
+	/// can be taken, the troop choice, where the player's unlocked sniper is chosen); the attack button lands (10621, a stamina
+	/// point taken) and the battle is fought with the chosen troop to its score; back on the map.
 	/// </summary>
 	[Fact]
-	public void TheMatchScreenOffersARobotAndRefusesAnAttackWithoutStamina()
+	public void AnAttackOnARobotGoesFromTheSearchThroughThePreviewToTheScore()
 	{
-		int searched = m_game.Server.Answered(20103), previews = m_game.Server.Answered(10619);
-		int own = DataCenter.Instance.player.colorIndex;
+		BussicnessServer net = GameKernel.Get<BussicnessServer>();
+		bool unlocked = false;
+		net.SendMsg(10511u, new CSUnlockBattleUnitReq { Type = 713 }, (c, q, r, recv, sent) => unlocked = true, string.Empty);
+		Assert.True(Run(() => unlocked && MapController.Instance.isDone && !LevelCreation.Instance.BlockMapModification), "map");
+		int own = DataCenter.Instance.player.colorIndex, awarded = m_game.Server.Answered(10607);
 		GameObject.Find("ButtonColorWar").GetComponent<ButtonLaunchColorWar>().StartTransition();
-		Assert.True(Run(() => m_game.Server.Answered(20103) > searched && MatchPlayerScene.Instance != null && MatchPlayerScene.Instance.buttons.Any(b => b.ColorID != own && b.player != null)), "search");
+		Assert.True(Run(() => MatchPlayerScene.Instance != null && MatchPlayerScene.Instance.buttons.All(b => b.gameObject.activeInHierarchy)
+			&& MatchPlayerScene.Instance.buttons.Any(b => b.ColorID != own && b.player != null)), "search");
 		MatchPlayerButton target = MatchPlayerScene.Instance.buttons.First(b => b.ColorID != own && b.player != null);
 		Assert.StartsWith("Robot", target.NameLabel.text);
-		Assert.Equal("100", target.GoldLabel.text);
 
 		ServerBase().PlayerPower = 0;
 		DataCenter.Instance.player.Power = 0;
 		target.OnClick();
 		Assert.True(Run(() => Shows("PowerNotEnough")), "stamina tip");
-		PlayerLoop.RunFrames(10);
-		Assert.Equal(previews, m_game.Server.Answered(10619));
+		Assert.Null(UnityEngine.Object.FindObjectOfType<PreBattleChooseDlg>());
 
-		MatchPlayerScene.Instance.Back();
-		Assert.True(Run(() => GameObject.Find("MatchPlayerRoot") == null && GameObject.Find("CreationMapRoot") != null), "back");
-	}
+		ServerBase().PlayerPower = 5;
+		DataCenter.Instance.player.Power = 5;
+		target.OnClick();
+		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<PreBattleChooseDlg>() != null && Shows(target.player.Name), 1200), "preview");
+		Assert.True(Shows("100"));
+		Assert.Null(GameObject.Find("SelectedSoilderPanel/Slot0/PreSelectedSoilder(Clone)"));
+		Click("PreChooseItem_713", "OnSingleClick");
+		PlayerLoop.RunFrames(2);
+		Assert.NotNull(GameObject.Find("SelectedSoilderPanel/Slot0/PreSelectedSoilder(Clone)"));
 
-	/// <summary>Landing on another player's territory (10621 after its preview 10619) takes the stamina an attack costs.</summary>
-	[Fact]
-	public void LandingOnAnotherPlayerTakesStamina()
-	{
-		GameObject.Find("ButtonColorWar").GetComponent<ButtonLaunchColorWar>().StartTransition();
-		Assert.True(Run(() => MatchPlayerScene.Instance != null && MatchPlayerScene.Instance.buttons.Any(b => b.player != null && b.ColorID != DataCenter.Instance.player.colorIndex)), "search");
-		int defender = MatchPlayerScene.Instance.buttons.First(b => b.player != null && b.ColorID != DataCenter.Instance.player.colorIndex).player.ID;
-		MatchPlayerScene.Instance.Back();
-		BussicnessServer net = GameKernel.Get<BussicnessServer>();
-		bool landed = false;
-		ServerBase().PlayerPower = 3;
-		net.SendMsg(10619u, new CSPullBattlePreviewInfoReq { DefenderPlayerID = defender, DefenderAreaId = 2 }, (c, q, r, recv, sent) =>
-			net.SendMsg(10621u, new CSStartLandReq { DefenderPlayerID = defender, SceneId = 1 }, (c2, q2, r2, recv2, sent2) => landed = r2 == EnmStatusCode.ENM_STATUS_CODE_SUCC, string.Empty), string.Empty);
-		Assert.True(Run(() => landed && DataCenter.Instance.player.Power == 2), "landing");
-		Assert.Equal(2, ServerBase().PlayerPower);
+		Click("PreviewAttack", "EnterBattleSceneEvent");
+		Assert.True(Run(() => SoldiersManager.Instance != null && SoldiersManager.Instance.CurrentSquad != null && GameObject.Find("EnegrySystem/summonManager") != null, 1800), "fight");
+		Assert.Equal(713, SummonManager.SelectedMercenaries.Single().SolderId);
+		Assert.Equal(4, ServerBase().PlayerPower);
+		Click("giveUp", "OnGiveUp");
+		Click("MessageValidationDlg(Clone)", "OnConfirmClick");
+		Assert.True(Run(() => m_game.Server.Answered(10607) > awarded && Shows("DEFEAT"), 1200), "score");
+		ScoringLevel scoring = UnityEngine.Object.FindObjectOfType<ScoringLevel>();
+		Assert.True(Run(() => scoring.QuitButton.activeInHierarchy, 1200), "quit button");
+		scoring.OnScoringLevelOK();
+		Assert.True(Run(() => LevelCreation.Instance != null && MapController.Instance.isDone && GlobalsVariables.strCurLevelName == "CreationMap", 1200), "map");
 		ServerBase().PlayerPower = 0;
-		DataCenter.Instance.player.Power = 0;
-		Assert.True(Run(() => GameObject.Find("MatchPlayerRoot") == null && GameObject.Find("CreationMapRoot") != null), "back");
 	}
 }
