@@ -45,35 +45,47 @@ public class BattleSceneTests
 	}
 
 	/// <summary>
-	/// A battle on one's own territory, from the GM console's "#enterlevel 1": the level opens, the landing (10621) is
-	/// answered; giving up ends it with the score (a defeat), the award (10607) and the data report (10613); its OK
-	/// button goes back to the main map.
+	/// Training on one's own territory: with territory 2 open (the HQ at level 2), the defence view's training button
+	/// asks to validate; validating fetches the troops (10509: the unlocked sniper) and opens the territory's level; the
+	/// landing (10621) takes no stamina; giving up ends it with the score (a defeat), the award (10607) and the data report
+	/// (10613); its OK button goes back to the map.
 	/// </summary>
 	[Fact]
-	public void ABattleRunsFromItsLevelToTheScoreAndBackToTheMap()
+	public void TrainingFromTheTerritorysButtonRunsToTheScoreAndBackToTheMap()
 	{
+		BussicnessServer net = GameKernel.Get<BussicnessServer>();
+		bool unlocked = false;
+		net.SendMsg(10511u, new CSUnlockBattleUnitReq { Type = 713 }, (c, q, r, recv, sent) => unlocked = true, string.Empty);
+		BuildingData center = null;
+		Assert.True(Run(() => unlocked && GameKernel.Get<BuildingsManager>().dicBuidings.TryGetValue(1, out center)), "10401");
+		if (center.level < 2)
+		{
+			ServerBase().PlayerMoney = 1000;
+			ServerBase().PlayerHardCurrency = 100;
+			center.DoUpgradeBuilding(1);
+			Assert.True(Run(() => center.IsUpgradeNow()), "10407");
+			center.DoAccelerate(1);
+			Assert.True(Run(() => center.level == 2), "10409");
+		}
+		Assert.True(Run(() => GameObject.Find("AreaUIRoot_2") != null && MapController.Instance.isDone && !LevelCreation.Instance.BlockMapModification, 1200), "territory 2");
 		int landed = m_game.Server.Answered(10621), awarded = m_game.Server.Answered(10607), reported = m_game.Server.Answered(10613);
-		// The map has said it is ready (its loading screen would take a later level's for its own).
-		Assert.True(Run(() => MapController.Instance.isDone && LevelCreation.Instance != null && !LevelCreation.Instance.BlockMapModification), "map");
-		// No troops chosen (another test's replay may have left its own).
-		SummonManager.SelectedMercenaries = null;
-		CheatPanel panel = UnityEngine.Object.FindObjectOfType<CheatPanel>();
-		panel.OnPressedGM();
-		PlayerLoop.RunFrames(2);
-		GmController gm = panel.m_currrentSetGM.GetComponent<GmController>();
-		gm.InputGm.GetComponent<UILabel>().text = "#enterlevel 1";
-		gm.GmTrueEnter.SendMessage("OnClick");
-		Assert.True(Run(() => m_game.Server.Answered(10621) > landed, 1200), "landing");
-		// The squad is dropped and the energy bar shows once the fight starts.
+		float power = ServerBase().PlayerPower;
+
+		Click("Code", "OnShowDefence");
+		Assert.True(Run(() => GameObject.Find("AreaUIRoot_2/TrainPoint/TrainingButton(Clone)") != null), "training button");
+		Click("AreaUIRoot_2/TrainPoint/TrainingButton(Clone)");
+		Assert.True(Run(() => GameObject.Find("ButtonValidateTraining(Clone)") != null), "validate button");
+		Click("ButtonValidateTraining(Clone)");
+		Assert.True(Run(() => m_game.Server.Answered(10621) > landed, 1800), "landing");
+		Assert.Equal(713, SummonManager.SelectedMercenaries.Single().SolderId);
 		Assert.True(Run(() => SoldiersManager.Instance != null && SoldiersManager.Instance.CurrentSquad != null && GameObject.Find("EnegrySystem/summonManager") != null, 1200), "fight");
-		Assert.Equal("MainBattleLevel_1", GlobalsVariables.strCurLevelName);
+		Assert.Equal(power, ServerBase().PlayerPower);
 
 		Click("giveUp", "OnGiveUp");
 		Assert.True(Run(() => Shows("chetuitishi")), "give-up dialog");
 		Click("MessageValidationDlg(Clone)", "OnConfirmClick");
 		Assert.True(Run(() => m_game.Server.Answered(10607) > awarded && m_game.Server.Answered(10613) > reported, 1200), "award");
 		Assert.True(Run(() => Shows("DEFEAT"), 1200), "score");
-
 		ScoringLevel scoring = UnityEngine.Object.FindObjectOfType<ScoringLevel>();
 		Assert.True(Run(() => scoring.QuitButton.activeInHierarchy, 1200), "quit button");
 		scoring.OnScoringLevelOK();

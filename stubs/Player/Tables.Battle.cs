@@ -184,6 +184,7 @@ namespace Player
 						E("IconWhite", typeof(UISprite)), E("LockImg"), E("Lv/LvLabel", typeof(UILabel))),
 					S("Prefab/PreviewBattleChoose/PreSelectedSoilder", E("PreSelectedSoilder", typeof(UISprite), typeof(PreSelectedSoilder))),
 					S("Macro3/ButtonValidateTraining", E("ButtonValidateTraining", typeof(ButtonValidate), typeof(UISprite), typeof(BoxCollider))),
+					S("Macro3/ButtonCancelTraining", E("ButtonCancelTraining", typeof(ButtonCancel), typeof(UISprite), typeof(BoxCollider))),
 				};
 			}
 		}
