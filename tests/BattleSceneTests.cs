@@ -37,11 +37,45 @@ public class BattleSceneTests
 		GameObject.Find(path).SendMessage(method);
 	}
 
-	/// <summary>The server's record of a player's base info (what its replies send).</summary>
-	BaseInfoType ServerBase(string account = "tester_1")
+	object ServerPlayer()
 	{
-		object p = ((IDictionary)typeof(GameServer.Server).GetField("m_players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_game.Server))[account];
+		return ((IDictionary)typeof(GameServer.Server).GetField("m_players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_game.Server))["tester_1"];
+	}
+
+	/// <summary>The server's record of the player's base info (what its replies send).</summary>
+	BaseInfoType ServerBase()
+	{
+		object p = ServerPlayer();
 		return (BaseInfoType)p.GetType().GetField("Base").GetValue(p);
+	}
+
+	/// <summary>
+	/// Runs a battle job with the sniper unlocked (10511) and stamina to spare; then gives back the currencies, stamina and
+	/// troops the player had, on the server and in the client.
+	/// </summary>
+	void WithSniper(Action job)
+	{
+		BaseInfoType b = ServerBase();
+		int gold = b.PlayerMoney, diamonds = b.PlayerHardCurrency;
+		float power = b.PlayerPower;
+		object army = typeof(GameServer.Server).GetMethod("Army", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_game.Server, new[] { ServerPlayer() });
+		IDictionary units = (IDictionary)army.GetType().GetField("Units").GetValue(army);
+		bool had = units.Contains(713);
+		bool unlocked = false;
+		GameKernel.Get<BussicnessServer>().SendMsg(10511u, new CSUnlockBattleUnitReq { Type = 713 }, (c, q, r, recv, sent) => unlocked = true, string.Empty);
+		Assert.True(Run(() => unlocked), "10511");
+		try
+		{
+			job();
+		}
+		finally
+		{
+			if (!had) units.Remove(713);
+			b.PlayerMoney = DataCenter.Instance.itemData.Gold = gold;
+			b.PlayerHardCurrency = DataCenter.Instance.itemData.Diamond = diamonds;
+			b.PlayerPower = power;
+			DataCenter.Instance.player.Power = (int)power;
+		}
 	}
 
 	/// <summary>
@@ -53,15 +87,17 @@ public class BattleSceneTests
 	[Fact]
 	public void TrainingFromTheTerritorysButtonRunsToTheScoreAndBackToTheMap()
 	{
-		BussicnessServer net = GameKernel.Get<BussicnessServer>();
-		bool unlocked = false;
-		net.SendMsg(10511u, new CSUnlockBattleUnitReq { Type = 713 }, (c, q, r, recv, sent) => unlocked = true, string.Empty);
+		WithSniper(Training);
+	}
+
+	void Training()
+	{
 		BuildingData center = null;
-		Assert.True(Run(() => unlocked && GameKernel.Get<BuildingsManager>().dicBuidings.TryGetValue(1, out center)), "10401");
+		Assert.True(Run(() => GameKernel.Get<BuildingsManager>().dicBuidings.TryGetValue(1, out center)), "10401");
 		if (center.level < 2)
 		{
-			ServerBase().PlayerMoney = 1000;
-			ServerBase().PlayerHardCurrency = 100;
+			ServerBase().PlayerMoney = DataCenter.Instance.itemData.Gold = 1000;
+			ServerBase().PlayerHardCurrency = DataCenter.Instance.itemData.Diamond = 100;
 			center.DoUpgradeBuilding(1);
 			Assert.True(Run(() => center.IsUpgradeNow()), "10407");
 			center.DoAccelerate(1);
@@ -101,10 +137,12 @@ public class BattleSceneTests
 	[Fact]
 	public void AnAttackOnARobotGoesFromTheSearchThroughThePreviewToTheScore()
 	{
-		BussicnessServer net = GameKernel.Get<BussicnessServer>();
-		bool unlocked = false;
-		net.SendMsg(10511u, new CSUnlockBattleUnitReq { Type = 713 }, (c, q, r, recv, sent) => unlocked = true, string.Empty);
-		Assert.True(Run(() => unlocked && MapController.Instance.isDone && !LevelCreation.Instance.BlockMapModification), "map");
+		WithSniper(Attack);
+	}
+
+	void Attack()
+	{
+		Assert.True(Run(() => MapController.Instance.isDone && !LevelCreation.Instance.BlockMapModification), "map");
 		int own = DataCenter.Instance.player.colorIndex, awarded = m_game.Server.Answered(10607);
 		GameObject.Find("ButtonColorWar").GetComponent<ButtonLaunchColorWar>().StartTransition();
 		Assert.True(Run(() => MatchPlayerScene.Instance != null && MatchPlayerScene.Instance.buttons.All(b => b.gameObject.activeInHierarchy)
@@ -139,6 +177,5 @@ public class BattleSceneTests
 		Assert.True(Run(() => scoring.QuitButton.activeInHierarchy, 1200), "quit button");
 		scoring.OnScoringLevelOK();
 		Assert.True(Run(() => LevelCreation.Instance != null && MapController.Instance.isDone && GlobalsVariables.strCurLevelName == "CreationMap", 1200), "map");
-		ServerBase().PlayerPower = 0;
 	}
 }
