@@ -30,6 +30,22 @@ public class EconomyJobTests
 		GameObject.Find(path).SendMessage(method);
 	}
 
+	/// <summary>Closes the building dialog if it is still up (the end of an upgrade may have closed it).</summary>
+	static void CloseBuildingDialog()
+	{
+		GameObject dialog = GameObject.Find("BuildingDialog(Clone)");
+		if (dialog != null) dialog.SendMessage("OnClose");
+		Assert.True(Frames(() => GameObject.Find("BuildingDialog(Clone)") == null), "dialog closed");
+	}
+
+	/// <summary>Back on the main map with no menu over it (a screen another test opened may still be up).</summary>
+	static void OnTheMap()
+	{
+		LevelCreation.Instance.CloseCurrentDlg();
+		LevelCreation.MenuActivated = false;
+		if (LevelCreation.Instance.RealCreationMapHidden) LevelCreation.Instance.UnSetGreyBackGround();
+	}
+
 	/// <summary>Sets the player's gold and diamonds on the server and in the client, as earlier spending would have left them.</summary>
 	void Purse(int gold, int diamonds)
 	{
@@ -66,7 +82,7 @@ public class EconomyJobTests
 		Assert.True(Frames(() => center.level == level + 1 && DataCenter.Instance.itemData.Diamond < 1000), "10409");
 		Assert.False(center.IsUpgradeNow());
 		Assert.DoesNotContain("1=", GamePref.CurrentBuildUpgradingList);
-		Assert.True(Frames(() => GameObject.Find("BuildingDialog(Clone)") == null), "the upgrade's end closes its dialog");
+		CloseBuildingDialog();
 
 		// Ten minutes of the gold mine's production (10 gold a minute).
 		m_game.Server.EconomyClockShift += TimeSpan.FromMinutes(10);
@@ -108,7 +124,7 @@ public class EconomyJobTests
 		barracks.UpProgress.Reset(0);
 		Assert.True(Frames(() => barracks.level == level + 1), "10405");
 		Click("MessageNetErrorDlg(Clone)", "OnConfirmClick");
-		Click("BuildingDialog(Clone)", "OnClose");
+		CloseBuildingDialog();
 		Purse(1000, 100);
 	}
 
@@ -162,8 +178,8 @@ public class EconomyJobTests
 
 	/// <summary>
 	/// Job 8: the tree is built from its table and its levels come from 10501 (asked at login); research starts from
-	/// the lab's buy reply (10505), a rapid finish (10507) raises the level, which meets the next
-	/// tech's requirement.
+	/// the lab's buy reply (10505) for the level's gold, and is refused (ASSETS_LESS) short of it; the node's speed-up
+	/// asks for its diamonds, and the finish it sends (10507) raises the level, which meets the next tech's requirement.
 	/// </summary>
 	[Fact]
 	public void ResearchIsStartedAndFinishedAtOnce()
@@ -185,15 +201,26 @@ public class EconomyJobTests
 		Assert.False(next.IsCanUpgrade());
 
 		TechBranchGraphic lab = new GameObject("TechBranch").AddComponent<TechBranchGraphic>();
+		Purse(20, 1000);
+		int studies = m_game.Server.Answered(10505);
 		GameKernel.Get<Network.BussicnessServer>().SendMsg(10505u, new cs.CSUpgradeTechReq { TechKey = "201" }, lab.UpgradeTechReceive);
-		Assert.True(Frames(() => node.IsUpgrading()), "10505");
+		Assert.True(Frames(() => m_game.Server.Answered(10505) > studies), "10505 refused");
+		PlayerLoop.RunFrames(5);
+		Assert.False(node.IsUpgrading());
+		Assert.Equal(20, DataCenter.Instance.itemData.Gold);
+
+		Purse(1000, 1000);
+		GameKernel.Get<Network.BussicnessServer>().SendMsg(10505u, new cs.CSUpgradeTechReq { TechKey = "201" }, lab.UpgradeTechReceive);
+		Assert.True(Frames(() => node.IsUpgrading() && DataCenter.Instance.itemData.Gold == 950), "10505");
 		Assert.Same(node, tree.GetCurUpgradTechByLab(BuildingType.AttackStudy));
 		Assert.Contains("201=", GamePref.CurrentTechUpgradingList);
 
-		node.SendRapidMsg();
-		Assert.True(Frames(() => node.m_curLv == 1), "10507");
+		Assert.True(node.Rapid());
+		Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
+		Assert.True(Frames(() => node.m_curLv == 1 && DataCenter.Instance.itemData.Diamond < 1000), "10507");
 		Assert.False(node.IsUpgrading());
 		Assert.DoesNotContain("201=", GamePref.CurrentTechUpgradingList);
+		UnityEngine.Object.Destroy(lab.gameObject);
 		Assert.True(next.IsCanUpgrade());
 	}
 	/// <summary>
@@ -207,6 +234,7 @@ public class EconomyJobTests
 		BuildingsManager manager = GameKernel.Get<BuildingsManager>();
 		Assert.True(Frames(() => manager.dicBuidings.ContainsKey(1)), "10401");
 		BuildingData center = manager.dicBuidings[1];
+		OnTheMap();
 		Purse(1000, 100);
 		if (center.level < 2)
 		{
@@ -248,5 +276,51 @@ public class EconomyJobTests
 		Click("Code", "OnHideDefence");
 		MapThumbController thumb = GameKernel.Get<MapThumbController>();
 		Assert.True(Frames(() => !thumb.isThumb && thumb.isDone), "back on the map");
+	}
+	/// <summary>
+	/// A visit: a row of the world ranking opens that player's map in view mode (10615; his buildings, 10401) under
+	/// both players' plates; its exit button goes back to the own map (10515), which asks for the buildings again.
+	/// </summary>
+	[Fact]
+	public void APlayersMapIsVisitedFromTheRankingAndLeft()
+	{
+		// A ranked player: the league tab parses its localised text otherwise.
+		DataCenter.Instance.player.Rank = 1;
+		OnTheMap();
+		Click("Code", "ShowRanking");
+		Click("chgt/TabWorldRank", "OnClick");
+		int visits = m_game.Server.Answered(10615), lists = m_game.Server.Answered(10401);
+		Click("chgt/WorldList/Grid/RankItem(Clone)", "OnPreviewClick");
+		MapController map = MapController.Instance;
+		Assert.True(Frames(() => map.enterCreationType == MapController.EnumCreationType.CheckOtherPlayer && map.isDone), "10615");
+		Assert.Equal(visits + 2, m_game.Server.Answered(10615));
+		Assert.True(Frames(() => m_game.Server.Answered(10401) > lists), "his buildings");
+		Assert.True(Frames(() => GameObject.Find("LabelOpponent") != null && GameObject.Find("LabelOpponent").GetComponent<UILabel>().text == "Tester"), "his plate");
+
+		// The map's opening zoom ends before the exit is pressed.
+		Assert.True(Frames(() => !CreationCameraUpdater.DisableCamera && LoadingScreen.Instance == null), "visit shown");
+		PlayerLoop.RunFrames(30);
+		int areas = m_game.Server.Answered(10515);
+		Click("PreviewRightView(Clone)", "OnExitClick");
+		Assert.True(Frames(() => map.enterCreationType == MapController.EnumCreationType.PlayerCreation && map.isDone && m_game.Server.Answered(10515) > areas), "10515");
+		// The own buildings are drawn again from what the map keeps.
+		BuildingsManager manager = GameKernel.Get<BuildingsManager>();
+		Assert.True(Frames(() => GameObject.Find("Building_1") != null && GameObject.Find("Building_1").GetComponent<BuildingBehavior>().buildingData == manager.dicBuidings[1]), "own buildings");
+		DataCenter.Instance.player.Rank = 0;
+	}
+	/// <summary>A difficulty the player can't pay is refused by the server too: no gold taken, nothing unlocked.</summary>
+	[Fact]
+	public void ADifficultyShortOfItsPriceIsRefused()
+	{
+		TerritoryUIRootMgr roots = GameKernel.Get<TerritoryUIRootMgr>();
+		if (PlayerProgression.Instance == null) new GameObject("PlayerProgression").AddComponent<PlayerProgression>();
+		Purse(49, 100);
+		int asked = m_game.Server.Answered(10519), ceiling = roots.GetMapCostMax2(5);
+		roots.GetDataFormUnLockDifficulty(5, 1, 1);
+		Assert.True(Frames(() => m_game.Server.Answered(10519) > asked), "10519");
+		PlayerLoop.RunFrames(5);
+		Assert.Equal(49, DataCenter.Instance.itemData.Gold);
+		Assert.Equal(ceiling, roots.GetMapCostMax2(5));
+		Purse(1000, 100);
 	}
 }

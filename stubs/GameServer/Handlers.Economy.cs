@@ -29,10 +29,26 @@ namespace GameServer
 
 		void RegisterEconomy()
 		{
-			// The building list and status replies (Handlers.cs) show the buildings as of now.
-			Func<Peer, byte[], object> list = m_handlers[10401], status = m_handlers[10405];
-			m_handlers[10401] = (s, body) => { Settle(s.Player); return list(s, body); };
-			m_handlers[10405] = (s, body) => { Settle(s.Player); return status(s, body); };
+			// The base info is settled first (the territories the HQ opens).
+			Func<Peer, byte[], object> baseInfo = m_handlers[10201];
+			m_handlers[10201] = (s, body) => { Settle(s.Player); return baseInfo(s, body); };
+			// The building list and status show the asked player's buildings (another's on a visit) as of now.
+			On<CSGetBuildingsInfoReq>(10401, (s, req) =>
+			{
+				Player p = PlayerById(req.PlayerId) ?? s.Player;
+				Settle(p);
+				CSGetBuildingsInfoRes res = new CSGetBuildingsInfoRes();
+				res.Buildings.AddRange(p.Buildings.Values);
+				return res;
+			});
+			On<CSGetBuildingStatusReq>(10405, (s, req) =>
+			{
+				Player p = PlayerById(req.PlayerId) ?? s.Player;
+				Settle(p);
+				CSGetBuildingStatusRes res = new CSGetBuildingStatusRes();
+				res.Buildings.Add(Building(p, req.BuildingId));
+				return res;
+			});
 
 			// An upgrade takes the level's upNeedTime and costs its resources (CostFlag 1), or what the player has of them and
 			// diamonds for the rest (CostFlag 2, at resourcePriceConvert's rates for the HQ's level).
@@ -106,26 +122,33 @@ namespace GameServer
 				foreach (int id in new List<int>(Of(m_techLevels, s.Player).Keys)) res.PlayerTechInfo.Add(Tech(s.Player, id));
 				return res;
 			});
+			// Research costs the next level's use_coin in gold (short of it, ASSETS_LESS); one at a time, up to max_level.
 			On<CSUpgradeTechReq>(10505, (s, req) =>
 			{
 				Player p = s.Player;
 				int id = int.Parse(req.TechKey);
 				TechInfo t = Tech(p, id);
 				BaseTechTree next = TechRow(id, t.TechLevel + 1);
-				if (t.RemainTime <= 0 && next != null && p.Base.PlayerMoney >= next.use_coin)
-				{
-					p.Base.PlayerMoney -= next.use_coin;
-					Of(m_techEnds, p)[id] = EconomyNow.AddSeconds(next.study_time);
-					t = Tech(p, id);
-				}
-				return new CSUpgradeTechRes { PlayerTechInfo = t };
+				if (next == null) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_TECH_MAX_LEVEL);
+				if (t.RemainTime > 0) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_TECHTREE_NOT_UPDATE);
+				if (p.Base.PlayerMoney < next.use_coin) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_ASSETS_LESS);
+				p.Base.PlayerMoney -= next.use_coin;
+				Of(m_techEnds, p)[id] = EconomyNow.AddSeconds(next.study_time);
+				return new CSUpgradeTechRes { PlayerTechInfo = Tech(p, id) };
 			});
 			On<CSRefreshTechInfoReq>(10503, (s, req) => new CSRefreshTechInfoRes { PlayerTechInfo = Tech(s.Player, int.Parse(req.TechKey)) });
+			// Finishing a research at once costs the diamonds BoostInstantlyDone (type 2) prices its remaining time at.
 			On<CSRapidupGradeTechReq>(10507, (s, req) =>
 			{
+				Player p = s.Player;
 				int id = int.Parse(req.TechKey);
-				if (Of(m_techEnds, s.Player).ContainsKey(id)) Of(m_techEnds, s.Player)[id] = EconomyNow;
-				return new CSRapidupGradeTechRes { PlayerTechInfo = Tech(s.Player, id) };
+				TechInfo t = Tech(p, id);
+				if (t.RemainTime <= 0) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_TECHTREE_NOT_UPDATE);
+				int diamonds = InstantPrice(2, t.RemainTime);
+				if (p.Base.PlayerHardCurrency < diamonds) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_ASSETS_LESS);
+				p.Base.PlayerHardCurrency -= diamonds;
+				Of(m_techEnds, p)[id] = EconomyNow;
+				return new CSRapidupGradeTechRes { PlayerTechInfo = Tech(p, id) };
 			});
 		}
 
