@@ -82,22 +82,11 @@ namespace Player
 			return e.ToArray();
 		}
 
-		/// <summary>
-		/// The preview of an opponent's territory on the map: both players' plates (names, levels, ranks, what can be taken),
-		/// the attack and back buttons (all saved inactive), the front camera the troop choice sits under.
-		/// </summary>
+		/// <summary>The attack's preview on the opponent's map (its plates are the main map's): the attack and back buttons (saved inactive), the front camera the troop choice sits under.</summary>
 		static Entry[] PreviewOpponent()
 		{
-			const string ui = "UICameraObject/previewInfoUI/";
-			List<Entry> e = new List<Entry> { E("UICameraObject/previewInfoUI", typeof(SavedInactive), typeof(PreviewUIView)), E(ui + "LevelBar_left", typeof(UISlider)),
-				E(ui + "LevelBar_left/lvlTxt", typeof(UILabel)), E(ui + "LevelBar_right", typeof(UISlider)), E(ui + "LevelBar_right/lvlTxt", typeof(UILabel)),
-				E("UICameraObject/AnchorRight/PreviewAttack", typeof(SavedInactive), typeof(EnterBattleScene), typeof(UISprite), typeof(BoxCollider)),
-				E("UICameraObject/AnchorRight/PreviewBack", typeof(SavedInactive)), E("UICameraObject/FrontUI"), E("Root_Front/CameraUI", typeof(Camera)) };
-			foreach (string label in new[] { "LeftPlayerELOLabel", "RightPlayerELOLabel", "LabelPseudo_left", "LabelOpponent" }) e.Add(E(ui + label, typeof(UILabel)));
-			foreach (string plate in new[] { "LeagueAttack", "pastilleAttack", "LogoAttack", "LeagueDef", "pastilleDef", "Logodef", "StarAtt_0", "StarAtt_1", "StarAtt_2", "StarDef_0", "StarDef_1", "StarDef_2" })
-				e.Add(E(ui + plate, typeof(UISprite)));
-			foreach (string weak in new[] { "WeakMoney", "WeakStone", "WeakSteel" }) e.Add(E(ui + "LevelBar_right/" + weak + "/" + weak + "Label", typeof(UILabel)));
-			return e.ToArray();
+			return new[] { E("UICameraObject/AnchorRight/PreviewAttack", typeof(SavedInactive), typeof(EnterBattleScene), typeof(UISprite), typeof(BoxCollider)),
+				E("UICameraObject/AnchorRight/PreviewBack", typeof(SavedInactive)), E("Root_Front/CameraUI", typeof(Camera)) };
 		}
 
 		const string Match = "UI Root (2D)/Camera/MatchContainer";
