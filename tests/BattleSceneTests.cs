@@ -178,4 +178,28 @@ public class BattleSceneTests
 		scoring.OnScoringLevelOK();
 		Assert.True(Run(() => LevelCreation.Instance != null && MapController.Instance.isDone && GlobalsVariables.strCurLevelName == "CreationMap", 1200), "map");
 	}
+
+	/// <summary>
+	/// The robot editor (the cheat panel's): it shows the account's robot settings (30001, as the account stands); saving
+	/// them as another robot (30003) keeps them, shows the tip and makes a robot the opponent search offers; its map
+	/// button opens the level in the map editor (MapEditorCommon, no battle).
+	/// </summary>
+	[Fact]
+	public void TheRobotEditorSavesARobotAndOpensTheMapEditor()
+	{
+		Assert.True(Run(() => MapController.Instance.isDone && LevelCreation.Instance != null && !LevelCreation.Instance.BlockMapModification), "map");
+		int saved = m_game.Server.Answered(30003);
+		UnityEngine.Object.FindObjectOfType<CheatPanel>().onPressedRobot();
+		Assert.True(Run(() => Shows(ServerBase().Name) && GameObject.Find("ManufactureRobot(Clone)/ProductRobotServerVer") != null), "30001");
+		Click("ManufactureRobot(Clone)/SaveOtherButton");
+		Assert.True(Run(() => m_game.Server.Answered(30003) > saved && Shows("保存成功")), "30003");
+		IDictionary players = (IDictionary)typeof(GameServer.Server).GetField("m_players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_game.Server);
+		Assert.Contains(players.Values.Cast<object>(), p => ((BaseInfoType)p.GetType().GetField("Base").GetValue(p)).Name.StartsWith(ServerBase().Name + " robot"));
+
+		Click("ManufactureRobot(Clone)/EditDefendButton");
+		Assert.True(Run(() => GameObject.Find("MapEditorCommonRoot") != null && MatchBattleComLoader.Instance != null, 1200), "map editor");
+		Assert.False(BattleDataCenter.Instance.IsBattleMode);
+		MapController.Instance.EnterMap(DataCenter.Instance.player.playerID, MapController.EnumCreationType.PlayerCreation);
+		Assert.True(Run(() => LevelCreation.Instance != null && MapController.Instance.isDone && GlobalsVariables.strCurLevelName == "CreationMap", 1200), "map again");
+	}
 }

@@ -184,8 +184,53 @@ namespace GameServer
 			return found;
 		}
 
+		/// <summary>What the robot editor saved of each player's account (30003), and how many times.</summary>
+		readonly Dictionary<int, SetRobotInfoReq> m_robotSettings = new Dictionary<int, SetRobotInfoReq>();
+		readonly Dictionary<int, int> m_robotVersions = new Dictionary<int, int>();
+
 		partial void RegisterBattles()
 		{
+			// The robot editor: an account's robot settings, as saved or else as the account stands (FromPlayer 0).
+			On<GetRobotInfoReq>(30001, (s, req) =>
+			{
+				Player p = PlayerById(req.PlayerID) ?? s.Player;
+				SetRobotInfoReq r;
+				int version;
+				m_robotVersions.TryGetValue(p.Id, out version);
+				if (!m_robotSettings.TryGetValue(p.Id, out r))
+					return new GetRobotInfoRes { Name = p.Base.Name, FromPlayer = 0, Sversion = "0", PlayerXp = p.Base.PlayerXp, PlayerColor = p.Base.PlayerColor,
+						PlayerElo = p.Base.PlayerElo, PlayerMoney = p.Base.PlayerMoney };
+				return new GetRobotInfoRes { Name = r.PlayerName, FromPlayer = 1, Sversion = version.ToString(), RobotType = r.RobotType, PlayerXp = r.PlayerXp,
+					PlayerColor = r.PlayerColor, PlayerElo = r.PlayerElo, PlayerMoney = r.PlayerMoney, Store1 = r.Store1, Store2 = r.Store2, Store3 = r.Store3,
+					Store4 = r.Store4, Store5 = r.Store5, Store6 = r.Store6 };
+			});
+			// Saving keeps the settings; "save as another" (IsSave 1) also makes a robot of them, which the opponent search then offers.
+			On<SetRobotInfoReq>(30003, (s, req) =>
+			{
+				Player p = PlayerById(req.PlayerID) ?? s.Player;
+				m_robotSettings[p.Id] = req;
+				int version;
+				m_robotVersions.TryGetValue(p.Id, out version);
+				m_robotVersions[p.Id] = ++version;
+				string made = "";
+				if (req.IsSave == 1)
+				{
+					Player robot = new Player { Id = m_nextPlayerId++, Account = "robot " + m_nextRobot, RoleState = 1 };
+					robot.Base.PlayerID = robot.Id;
+					robot.Base.Name = req.PlayerName + " robot " + m_nextRobot++;
+					robot.Base.PlayerColor = req.PlayerColor;
+					robot.Base.PlayerLevel = 1;
+					robot.Base.PlayerXp = req.PlayerXp;
+					robot.Base.PlayerElo = req.PlayerElo;
+					robot.Base.PlayerMoney = req.PlayerMoney;
+					robot.Base.PlayerStone = req.Store1;
+					robot.Base.PlayerSteel = req.Store2;
+					m_players[robot.Account] = robot;
+					made = ", robot " + robot.Id + " made";
+				}
+				Log("robot settings of player " + p.Id + " saved (version " + version + ", type " + req.RobotType + ", money " + req.PlayerMoney + ", Elo " + req.PlayerElo + made + ")");
+				return new SetRobotInfoRes();
+			});
 			// The opponent search: each opponent with what can be taken from it and the territory an attack lands on (2, the first after the headquarters').
 			On<CSMatchtargetReq>(20103, (s, req) =>
 			{

@@ -89,6 +89,19 @@ namespace Player
 				E("UICameraObject/AnchorRight/PreviewBack", typeof(SavedInactive)), E("Root_Front/CameraUI", typeof(Camera)) };
 		}
 
+		/// <summary>The robot editor: the account's labels, its buttons, and the settings (money, six stores, Elo; two switches, the robot type).</summary>
+		static Entry[] RobotEditor()
+		{
+			List<Entry> e = new List<Entry> { E("ManufactureRobot", typeof(CreateRobotSetting)), E("RobotAccount", typeof(UILabel)), E("RobotTemptName", typeof(UILabel)),
+				E("ProductRobotServerVer", typeof(UILabel)), E("EditDefendButton"), E("EditSpecialPropertyButton"), E("ExportTemplateButton"), E("SaveButton"),
+				E("SaveOtherButton"), E("ExitButton"), E("ContextText", typeof(SavedInactive), typeof(RobotDataSetting)), E("ContextText/RobotTypePoplist", typeof(UIPopupList)) };
+			foreach (string toggle in new[] { "RobotELOToggle", "RobotMoneyToggle" })
+				e.AddRange(new[] { E("ContextText/" + toggle, typeof(OwnChildren), typeof(ButtonItem)), E("ContextText/" + toggle + "/BagGroundSprite", typeof(UISprite)),
+					E("ContextText/" + toggle + "/ForwordSprite", typeof(UISprite)) });
+			for (int i = 0; i < 8; i++) e.Add(E("ContextText/ObInputGroup/Input" + i, typeof(UILabel)));
+			return e.ToArray();
+		}
+
 		const string Match = "UI Root (2D)/Camera/MatchContainer";
 
 		/// <summary>
@@ -172,6 +185,8 @@ namespace Player
 					S("Prefab/PreviewBattleChoose/PreChooseItem", E("PreChooseItem", typeof(PreChooseItem), typeof(BoxCollider)), E("Icon", typeof(UISprite)),
 						E("IconWhite", typeof(UISprite)), E("LockImg"), E("Lv/LvLabel", typeof(UILabel))),
 					S("Prefab/PreviewBattleChoose/PreSelectedSoilder", E("PreSelectedSoilder", typeof(UISprite), typeof(PreSelectedSoilder))),
+					// The cheat panel's robot editor (CheatPanel.ManufactureRobot): the account's robot name and version, its settings' inputs, save, save as another, the map editor.
+					S("ManufactureRobot", RobotEditor()),
 					S("Macro3/ButtonValidateTraining", E("ButtonValidateTraining", typeof(ButtonValidate), typeof(UISprite), typeof(BoxCollider))),
 					S("Macro3/ButtonCancelTraining", E("ButtonCancelTraining", typeof(ButtonCancel), typeof(UISprite), typeof(BoxCollider))),
 				};
