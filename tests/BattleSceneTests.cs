@@ -190,7 +190,9 @@ public class BattleSceneTests
 		Assert.True(Run(() => MapController.Instance.isDone && LevelCreation.Instance != null && !LevelCreation.Instance.BlockMapModification), "map");
 		int saved = m_game.Server.Answered(30003);
 		UnityEngine.Object.FindObjectOfType<CheatPanel>().onPressedRobot();
-		Assert.True(Run(() => Shows(ServerBase().Name) && GameObject.Find("ManufactureRobot(Clone)/ProductRobotServerVer") != null), "30001");
+		UILabel version = null;
+		Assert.True(Run(() => (version = GameObject.Find("ManufactureRobot(Clone)/ProductRobotServerVer").GetComponent<UILabel>()).text != ""), "30001");
+		Assert.Equal(ServerBase().Name, GameObject.Find("ManufactureRobot(Clone)/RobotTemptName").GetComponent<UILabel>().text);
 		Click("ManufactureRobot(Clone)/SaveOtherButton");
 		Assert.True(Run(() => m_game.Server.Answered(30003) > saved && Shows("保存成功")), "30003");
 		IDictionary players = (IDictionary)typeof(GameServer.Server).GetField("m_players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_game.Server);
