@@ -15,6 +15,9 @@ namespace Player
 				return new List<KeyValuePair<string, Entry[]>>
 				{
 					S("GameCommon", BattleCommon()),
+					S("GuideGameCommon", BattleCommon()),
+					S("scene_tuto_micro", BattleLevel()),
+					S("scene_tuto_micro", E("Triggers/Defense")),
 					S("MainBattleLevel_", BattleLevel()),
 					S("Scoring", Scoring()),
 					// The attack button and the colour-war root it keeps across the match screen (a root of its own).
