@@ -10,7 +10,7 @@ using Network;
 public class AchievementManager : IInitializeable
 {
     Dictionary<string, Achievement> _dicAchievement;
-    private UnitKilledMsg lastKillMsg;
+    private UnitKilledMsg lastKillMsg = new UnitKilledMsg();
 
     public AchievementManager()
     {
