@@ -15,8 +15,15 @@ namespace Player
 				return new List<KeyValuePair<string, Entry[]>>
 				{
 					S("GameCommon", BattleCommon()),
+					S("GuideGameCommon", BattleCommon()),
+					S("scene_tuto_micro", BattleLevel()),
+					S("scene_tuto_micro", E("Triggers/Defense")),
 					S("MainBattleLevel_", BattleLevel()),
 					S("Scoring", Scoring()),
+					// The attack button and the colour-war root it keeps across the match screen (a root of its own).
+					S("CreationMap", E("ButtonColorWar", typeof(ButtonLaunchColorWar), typeof(BoxCollider)), E("/Root_ColorWar", typeof(UIRoot)),
+						E("/Root_ColorWar/FakeTexture", typeof(UITexture)), E("/Root_ColorWar/CameraUIColorWar/AnchorCenter")),
+					S("CreationMap", PreviewOpponent()),
 				};
 			}
 		}
@@ -78,6 +85,56 @@ namespace Player
 			return e.ToArray();
 		}
 
+		/// <summary>The attack's preview on the opponent's map (its plates are the main map's): the attack and back buttons (saved inactive), the front camera the troop choice sits under.</summary>
+		static Entry[] PreviewOpponent()
+		{
+			return new[] { E("UICameraObject/AnchorRight/PreviewAttack", typeof(SavedInactive), typeof(EnterBattleScene), typeof(UISprite), typeof(BoxCollider)),
+				E("UICameraObject/AnchorRight/PreviewBack", typeof(SavedInactive)), E("Root_Front/CameraUI", typeof(Camera)) };
+		}
+
+		/// <summary>The robot editor: the account's labels, its buttons, and the settings (money, six stores, Elo; two switches, the robot type).</summary>
+		static Entry[] RobotEditor()
+		{
+			List<Entry> e = new List<Entry> { E("ManufactureRobot", typeof(CreateRobotSetting)), E("RobotAccount", typeof(UILabel)), E("RobotTemptName", typeof(UILabel)),
+				E("ProductRobotServerVer", typeof(UILabel)), E("EditDefendButton"), E("EditSpecialPropertyButton"), E("ExportTemplateButton"), E("SaveButton"),
+				E("SaveOtherButton"), E("ExitButton"), E("ContextText", typeof(SavedInactive), typeof(RobotDataSetting)), E("ContextText/RobotTypePoplist", typeof(UIPopupList)) };
+			foreach (string toggle in new[] { "RobotELOToggle", "RobotMoneyToggle" })
+				e.AddRange(new[] { E("ContextText/" + toggle, typeof(OwnChildren), typeof(ButtonItem)), E("ContextText/" + toggle + "/BagGroundSprite", typeof(UISprite)),
+					E("ContextText/" + toggle + "/ForwordSprite", typeof(UISprite)) });
+			for (int i = 0; i < 8; i++) e.Add(E("ContextText/ObInputGroup/Input" + i, typeof(UILabel)));
+			return e.ToArray();
+		}
+
+		const string Match = "UI Root (2D)/Camera/MatchContainer";
+
+		/// <summary>
+		/// The match screen: six colour buttons (each its own labels, layouts and stars), the info and line of each colour, the
+		/// home, rematch and stamina buttons; "code" last, once the buttons are awake.
+		/// </summary>
+		static Entry[] MatchPlayerRoot()
+		{
+			List<Entry> e = new List<Entry> { E("MatchPlayerRoot"), E("UI Root (2D)/Camera", typeof(Camera), typeof(UICamera)),
+				E(Match, typeof(MatchContainer)).With("HomeButton", "returnHome").With("RematchButton", "reMatch"), E(Match + "/AnchorCenter"),
+				E(Match + "/returnHome", typeof(UIButton), typeof(BoxCollider)), E(Match + "/reMatch", typeof(UIButton), typeof(BoxCollider)),
+				E(Match + "/Reloading"), E(Match + "/PowerBar", typeof(PowerReduceMgr)), E(Match + "/PowerBar/openPowerBuyButton", typeof(BoxCollider)),
+				E(Match + "/PowerBar/PressButton"), E(Match + "/PowerBar/powerlb", typeof(UILabel)), E(Match + "/PowerBar/tip_lb", typeof(UILabel)),
+				E(Match + "/PowerBar/Panel/TimeContainer", typeof(UISprite)), E(Match + "/PowerBar/Panel/TimeContainer/timerlb", typeof(UILabel)), E(Match + "/TransitionHexaParent"), E(Match + "/GuideColliderMask") };
+			for (int i = 0; i < 6; i++)
+			{
+				string button = Match + "/AnchorCenter/Panel/buttoncontainner/buttons/Color0" + i;
+				e.AddRange(new[] { E(Match + "/AnchorCenter/Panel/infocontainner/Info_Color0" + i + "/info"),
+					E(Match + "/AnchorCenter/Panel/lineandblinkcontainner/Line_Color0" + i + "/line", typeof(UISprite)),
+					E(button, typeof(OwnChildren), typeof(MatchPlayerButton), typeof(BoxCollider)).With("ColorID", i),
+					E(button + "/ZoomDestination"), E(button + "/Pastille", typeof(UISprite)), E(button + "/SelfIndicate"), E(button + "/smallLine"),
+					E(button + "/SpriteLeague", typeof(UISprite)), E(button + "/header", typeof(UISprite)), E(button + "/header/hat") });
+				foreach (string label in new[] { "NameLabel", "EloLabel", "LevelLabel", "GoldLabel", "StoneLabel", "WaterLabel" }) e.Add(E(button + "/" + label, typeof(UILabel)));
+				foreach (string layout in new[] { "GoldLayoutGroup", "StoneLayoutGroup", "WaterLayoutGroup" }) e.Add(E(button + "/" + layout, typeof(UILayoutGroup)));
+				for (int star = 0; star < 3; star++) e.AddRange(new[] { E(button + "/SpriteStars_" + star, typeof(UISprite)), E(button + "/SpriteStars_" + star + "/on") });
+			}
+			e.Add(E("code", typeof(SceneManager), typeof(MatchPlayerScene)).With("ContainerColorWar", "MatchContainer").With("matchcam", "Camera"));
+			return e.ToArray();
+		}
+
 		/// <summary>A script of the game's that its assembly keeps to itself (internal).</summary>
 		static System.Type Game(string name)
 		{
@@ -123,7 +180,18 @@ namespace Player
 					S("Prefab/HpProgress/HpProgressNew", HpBar()),
 					S("Feedbacks/Pastille", E("Pastille", typeof(UISprite))),
 					S("Dead", E("Dead", typeof(DeadSplash), typeof(exSpriteAnimation))),
+					S("Prefab/MatchPlayer/MatchPlayerRoot", MatchPlayerRoot()),
+					// The troop choice before an attack: the list of troops (a locked or chosen mark each), the slots on the territory, the chosen ones.
+					S("Prefab/PreviewBattleChoose/PreviewBattleChoose", E("PreviewBattleChoose", typeof(PreBattleChooseDlg)).With("selectedPanel", null), E("ItemPanel"),
+						E("dragPanel", typeof(UIPanel), typeof(UIDraggablePanel)), E("timeLabel", typeof(UILabel))),
+					S("Prefab/PreviewBattleChoose/SelectedSoilderPanel", E("SelectedSoilderPanel"), E("Slot0"), E("Slot1"), E("Slot2"), E("Slot3")),
+					S("Prefab/PreviewBattleChoose/PreChooseItem", E("PreChooseItem", typeof(PreChooseItem), typeof(BoxCollider)), E("Icon", typeof(UISprite)),
+						E("IconWhite", typeof(UISprite)), E("LockImg"), E("Lv/LvLabel", typeof(UILabel))),
+					S("Prefab/PreviewBattleChoose/PreSelectedSoilder", E("PreSelectedSoilder", typeof(UISprite), typeof(PreSelectedSoilder))),
+					// The cheat panel's robot editor (CheatPanel.ManufactureRobot): the account's robot name and version, its settings' inputs, save, save as another, the map editor.
+					S("ManufactureRobot", RobotEditor()),
 					S("Macro3/ButtonValidateTraining", E("ButtonValidateTraining", typeof(ButtonValidate), typeof(UISprite), typeof(BoxCollider))),
+					S("Macro3/ButtonCancelTraining", E("ButtonCancelTraining", typeof(ButtonCancel), typeof(UISprite), typeof(BoxCollider))),
 				};
 			}
 		}

@@ -1,0 +1,207 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using cs;
+using Framework;
+using Network;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Battles entered through the screens: a battle from the GM console to its score, the attack's match screen.</summary>
+[Collection("Game")]
+public class BattleSceneTests
+{
+	readonly LoggedInGame m_game;
+
+	public BattleSceneTests(LoggedInGame game)
+	{
+		m_game = game;
+		NetworkTipsUI.EnableWaitingUI(false);
+	}
+
+	static bool Run(Func<bool> done, int frames = 600)
+	{
+		return PlayerLoop.RunUntil(done, frames);
+	}
+
+	static bool Shows(string text)
+	{
+		return UnityEngine.Object.FindObjectsOfType<UILabel>().Any(l => l.text == text);
+	}
+
+	/// <summary>A click on a screen object a frame after it shows, as the Player sends it.</summary>
+	static void Click(string path, string method = "OnClick")
+	{
+		PlayerLoop.RunFrames(2);
+		GameObject.Find(path).SendMessage(method);
+	}
+
+	object ServerPlayer()
+	{
+		return ((IDictionary)typeof(GameServer.Server).GetField("m_players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_game.Server))["tester_1"];
+	}
+
+	/// <summary>The server's record of the player's base info (what its replies send).</summary>
+	BaseInfoType ServerBase()
+	{
+		object p = ServerPlayer();
+		return (BaseInfoType)p.GetType().GetField("Base").GetValue(p);
+	}
+
+	/// <summary>
+	/// Runs a battle job with the sniper unlocked (10511) and stamina to spare; then gives back the currencies, stamina and
+	/// troops the player had, on the server and in the client.
+	/// </summary>
+	void WithSniper(Action job)
+	{
+		BaseInfoType b = ServerBase();
+		int gold = b.PlayerMoney, diamonds = b.PlayerHardCurrency;
+		float power = b.PlayerPower;
+		object army = typeof(GameServer.Server).GetMethod("Army", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_game.Server, new[] { ServerPlayer() });
+		IDictionary units = (IDictionary)army.GetType().GetField("Units").GetValue(army);
+		bool had = units.Contains(713);
+		bool unlocked = false;
+		GameKernel.Get<BussicnessServer>().SendMsg(10511u, new CSUnlockBattleUnitReq { Type = 713 }, (c, q, r, recv, sent) => unlocked = true, string.Empty);
+		Assert.True(Run(() => unlocked), "10511");
+		try
+		{
+			job();
+		}
+		finally
+		{
+			if (!had) units.Remove(713);
+			b.PlayerMoney = DataCenter.Instance.itemData.Gold = gold;
+			b.PlayerHardCurrency = DataCenter.Instance.itemData.Diamond = diamonds;
+			b.PlayerPower = power;
+			DataCenter.Instance.player.Power = (int)power;
+		}
+	}
+
+	/// <summary>
+	/// Training on one's own territory: with territory 2 open (the HQ at level 2), the defence view's training button
+	/// asks to validate; validating fetches the troops (10509: the unlocked sniper) and opens the territory's level; the
+	/// landing (10621) takes no stamina; giving up ends it with the score (a defeat), the award (10607) and the data report
+	/// (10613); its OK button goes back to the map.
+	/// </summary>
+	[Fact]
+	public void TrainingFromTheTerritorysButtonRunsToTheScoreAndBackToTheMap()
+	{
+		WithSniper(Training);
+	}
+
+	void Training()
+	{
+		BuildingData center = null;
+		Assert.True(Run(() => GameKernel.Get<BuildingsManager>().dicBuidings.TryGetValue(1, out center)), "10401");
+		if (center.level < 2)
+		{
+			ServerBase().PlayerMoney = DataCenter.Instance.itemData.Gold = 1000;
+			ServerBase().PlayerHardCurrency = DataCenter.Instance.itemData.Diamond = 100;
+			center.DoUpgradeBuilding(1);
+			Assert.True(Run(() => center.IsUpgradeNow()), "10407");
+			center.DoAccelerate(1);
+			Assert.True(Run(() => center.level == 2), "10409");
+		}
+		Assert.True(Run(() => GameObject.Find("AreaUIRoot_2") != null && MapController.Instance.isDone && !LevelCreation.Instance.BlockMapModification, 1200), "territory 2");
+		int landed = m_game.Server.Answered(10621), awarded = m_game.Server.Answered(10607), reported = m_game.Server.Answered(10613);
+		float power = ServerBase().PlayerPower;
+
+		Click("Code", "OnShowDefence");
+		Assert.True(Run(() => GameObject.Find("AreaUIRoot_2/TrainPoint/TrainingButton(Clone)") != null), "training button");
+		Click("AreaUIRoot_2/TrainPoint/TrainingButton(Clone)");
+		Assert.True(Run(() => GameObject.Find("ButtonValidateTraining(Clone)") != null), "validate button");
+		Click("ButtonValidateTraining(Clone)");
+		Assert.True(Run(() => m_game.Server.Answered(10621) > landed, 1800), "landing");
+		Assert.Equal(713, SummonManager.SelectedMercenaries.Single().SolderId);
+		Assert.True(Run(() => SoldiersManager.Instance != null && SoldiersManager.Instance.CurrentSquad != null && GameObject.Find("EnegrySystem/summonManager") != null, 1200), "fight");
+		Assert.Equal(power, ServerBase().PlayerPower);
+
+		Click("giveUp", "OnGiveUp");
+		Assert.True(Run(() => Shows("chetuitishi")), "give-up dialog");
+		Click("MessageValidationDlg(Clone)", "OnConfirmClick");
+		Assert.True(Run(() => m_game.Server.Answered(10607) > awarded && m_game.Server.Answered(10613) > reported, 1200), "award");
+		Assert.True(Run(() => Shows("DEFEAT"), 1200), "score");
+		ScoringLevel scoring = UnityEngine.Object.FindObjectOfType<ScoringLevel>();
+		Assert.True(Run(() => scoring.QuitButton.activeInHierarchy, 1200), "quit button");
+		scoring.OnScoringLevelOK();
+		Assert.True(Run(() => LevelCreation.Instance != null && MapController.Instance.isDone && GlobalsVariables.strCurLevelName == "CreationMap", 1200), "map");
+	}
+
+	/// <summary>
+	/// Attacking another player: the match screen's search (20103) offers a robot when no other player has a profile;
+	/// without stamina its button shows the tip; with stamina it previews the robot's territory (10619: both plates, what
+	/// can be taken, the troop choice, where the player's unlocked sniper is chosen); the attack button lands (10621, a stamina
+	/// point taken) and the battle is fought with the chosen troop to its score; back on the map.
+	/// </summary>
+	[Fact]
+	public void AnAttackOnARobotGoesFromTheSearchThroughThePreviewToTheScore()
+	{
+		WithSniper(Attack);
+	}
+
+	void Attack()
+	{
+		Assert.True(Run(() => MapController.Instance.isDone && !LevelCreation.Instance.BlockMapModification), "map");
+		int own = DataCenter.Instance.player.colorIndex, awarded = m_game.Server.Answered(10607);
+		GameObject.Find("ButtonColorWar").GetComponent<ButtonLaunchColorWar>().StartTransition();
+		Assert.True(Run(() => MatchPlayerScene.Instance != null && MatchPlayerScene.Instance.buttons.All(b => b.gameObject.activeInHierarchy)
+			&& MatchPlayerScene.Instance.buttons.Any(b => b.ColorID != own && b.player != null)), "search");
+		MatchPlayerButton target = MatchPlayerScene.Instance.buttons.First(b => b.ColorID != own && b.player != null);
+		Assert.StartsWith("Robot", target.NameLabel.text);
+
+		ServerBase().PlayerPower = 0;
+		DataCenter.Instance.player.Power = 0;
+		target.OnClick();
+		Assert.True(Run(() => Shows("PowerNotEnough")), "stamina tip");
+		Assert.Null(UnityEngine.Object.FindObjectOfType<PreBattleChooseDlg>());
+
+		ServerBase().PlayerPower = 5;
+		DataCenter.Instance.player.Power = 5;
+		target.OnClick();
+		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<PreBattleChooseDlg>() != null && Shows(target.player.Name), 1200), "preview");
+		Assert.True(Shows("100"));
+		Assert.Null(GameObject.Find("SelectedSoilderPanel/Slot0/PreSelectedSoilder(Clone)"));
+		Click("PreChooseItem_713", "OnSingleClick");
+		PlayerLoop.RunFrames(2);
+		Assert.NotNull(GameObject.Find("SelectedSoilderPanel/Slot0/PreSelectedSoilder(Clone)"));
+
+		Click("PreviewAttack", "EnterBattleSceneEvent");
+		Assert.True(Run(() => SoldiersManager.Instance != null && SoldiersManager.Instance.CurrentSquad != null && GameObject.Find("EnegrySystem/summonManager") != null, 1800), "fight");
+		Assert.Equal(713, SummonManager.SelectedMercenaries.Single().SolderId);
+		Assert.Equal(4, ServerBase().PlayerPower);
+		Click("giveUp", "OnGiveUp");
+		Click("MessageValidationDlg(Clone)", "OnConfirmClick");
+		Assert.True(Run(() => m_game.Server.Answered(10607) > awarded && Shows("DEFEAT"), 1200), "score");
+		ScoringLevel scoring = UnityEngine.Object.FindObjectOfType<ScoringLevel>();
+		Assert.True(Run(() => scoring.QuitButton.activeInHierarchy, 1200), "quit button");
+		scoring.OnScoringLevelOK();
+		Assert.True(Run(() => LevelCreation.Instance != null && MapController.Instance.isDone && GlobalsVariables.strCurLevelName == "CreationMap", 1200), "map");
+	}
+
+	/// <summary>
+	/// The robot editor (the cheat panel's): it shows the account's robot settings (30001, as the account stands); saving
+	/// them as another robot (30003) keeps them, shows the tip and makes a robot the opponent search offers; its map
+	/// button opens the level in the map editor (MapEditorCommon, no battle).
+	/// </summary>
+	[Fact]
+	public void TheRobotEditorSavesARobotAndOpensTheMapEditor()
+	{
+		Assert.True(Run(() => MapController.Instance.isDone && LevelCreation.Instance != null && !LevelCreation.Instance.BlockMapModification), "map");
+		int saved = m_game.Server.Answered(30003);
+		UnityEngine.Object.FindObjectOfType<CheatPanel>().onPressedRobot();
+		UILabel version = null;
+		Assert.True(Run(() => (version = GameObject.Find("ManufactureRobot(Clone)/ProductRobotServerVer").GetComponent<UILabel>()).text != ""), "30001");
+		Assert.Equal(ServerBase().Name, GameObject.Find("ManufactureRobot(Clone)/RobotTemptName").GetComponent<UILabel>().text);
+		Click("ManufactureRobot(Clone)/SaveOtherButton");
+		Assert.True(Run(() => m_game.Server.Answered(30003) > saved && Shows("保存成功")), "30003");
+		IDictionary players = (IDictionary)typeof(GameServer.Server).GetField("m_players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_game.Server);
+		Assert.Contains(players.Values.Cast<object>(), p => ((BaseInfoType)p.GetType().GetField("Base").GetValue(p)).Name.StartsWith(ServerBase().Name + " robot"));
+
+		Click("ManufactureRobot(Clone)/EditDefendButton");
+		Assert.True(Run(() => GameObject.Find("MapEditorCommonRoot") != null && MatchBattleComLoader.Instance != null, 1200), "map editor");
+		Assert.False(BattleDataCenter.Instance.IsBattleMode);
+		MapController.Instance.EnterMap(DataCenter.Instance.player.playerID, MapController.EnumCreationType.PlayerCreation);
+		Assert.True(Run(() => LevelCreation.Instance != null && MapController.Instance.isDone && GlobalsVariables.strCurLevelName == "CreationMap", 1200), "map again");
+	}
+}
