@@ -198,6 +198,8 @@ public class BattleSceneTests
 		IDictionary players = (IDictionary)typeof(GameServer.Server).GetField("m_players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_game.Server);
 		Assert.Contains(players.Values.Cast<object>(), p => ((BaseInfoType)p.GetType().GetField("Base").GetValue(p)).Name.StartsWith(ServerBase().Name + " robot"));
 
+		// The map editor opens the level of the last battle (a PvP test's may have run before): the territory's, 1.
+		BattleDataCenter.Instance.BattleLevel = 1;
 		Click("ManufactureRobot(Clone)/EditDefendButton");
 		Assert.True(Run(() => GameObject.Find("MapEditorCommonRoot") != null && MatchBattleComLoader.Instance != null, 1200), "map editor");
 		Assert.False(BattleDataCenter.Instance.IsBattleMode);

@@ -290,12 +290,14 @@ public class EconomyJobTests
 		Click("Code", "ShowRanking");
 		Click("chgt/TabWorldRank", "OnClick");
 		int visits = m_game.Server.Answered(10615), lists = m_game.Server.Answered(10401);
+		Assert.True(Frames(() => GameObject.Find("chgt/WorldList/Grid/RankItem(Clone)/PlayerName") != null), "the ranking");
+		string name = GameObject.Find("chgt/WorldList/Grid/RankItem(Clone)/PlayerName").GetComponent<UILabel>().text;
 		Click("chgt/WorldList/Grid/RankItem(Clone)", "OnPreviewClick");
 		MapController map = MapController.Instance;
 		Assert.True(Frames(() => map.enterCreationType == MapController.EnumCreationType.CheckOtherPlayer && map.isDone), "10615");
 		Assert.Equal(visits + 2, m_game.Server.Answered(10615));
 		Assert.True(Frames(() => m_game.Server.Answered(10401) > lists), "his buildings");
-		Assert.True(Frames(() => GameObject.Find("LabelOpponent") != null && GameObject.Find("LabelOpponent").GetComponent<UILabel>().text == "Tester"), "his plate");
+		Assert.True(Frames(() => GameObject.Find("LabelOpponent") != null && GameObject.Find("LabelOpponent").GetComponent<UILabel>().text == name), "his plate");
 
 		// The map's opening zoom ends before the exit is pressed.
 		Assert.True(Frames(() => !CreationCameraUpdater.DisableCamera && LoadingScreen.Instance == null), "visit shown");

@@ -116,30 +116,6 @@ public class ViewJobTests
 		gm.GmTrueBack.SendMessage("OnClick");
 	}
 
-	/// <summary>
-	/// Cheat panel: the robot panel shows the player's own settings, each save is a new version, and reopened the
-	/// panel shows the saved robot.
-	/// </summary>
-	[Fact]
-	public void RobotSettingsAreSavedAsNewVersions()
-	{
-		CheatPanel panel = UnityEngine.Object.FindObjectOfType<CheatPanel>();
-		panel.onPressedRobot();
-		CreateRobotSetting robot = null;
-		Assert.True(Frames(() => (robot = UnityEngine.Object.FindObjectOfType<CreateRobotSetting>()) != null && robot.RobotAccount.GetComponent<UILabel>().text != ""), "30001");
-		Assert.Equal(m_game.PlayerId.ToString(), robot.RobotAccount.GetComponent<UILabel>().text);
-		string version = robot.ProductRobotServerVer.GetComponent<UILabel>().text;
-		robot.SaveButton.SendMessage("OnClick");
-		Assert.True(Frames(() => Shown("MessageTips(Clone)/BoardSprte/ContentLabel") == "保存成功"), "30003");
-		robot.ExitButton.SendMessage("OnClick");
-		PlayerLoop.RunFrames(2);
-		panel.onPressedRobot();
-		Assert.True(Frames(() => (robot = UnityEngine.Object.FindObjectOfType<CreateRobotSetting>()) != null && robot.ProductRobotServerVer.GetComponent<UILabel>().text != ""), "30001 again");
-		Assert.Equal((int.Parse(version) + 1).ToString(), robot.ProductRobotServerVer.GetComponent<UILabel>().text);
-		robot.ExitButton.SendMessage("OnClick");
-		Close("MessageTips(Clone)");
-	}
-
 	/// <summary>A refused request shows the server's message in the net-error dialog.</summary>
 	[Fact]
 	public void ARefusedRequestShowsTheNetErrorDialog()

@@ -23,9 +23,6 @@ namespace GameServer
 		/// </summary>
 		public string ResourceDir = Environment.GetEnvironmentVariable("GAME_SERVER_RES");
 
-		/// <summary>By player, the robot settings the cheat panel saved (30003), and how many saves they have had.</summary>
-		readonly Dictionary<int, KeyValuePair<SetRobotInfoReq, int>> m_robots = new Dictionary<int, KeyValuePair<SetRobotInfoReq, int>>();
-
 		/// <summary>By account, the device token of its latest login.</summary>
 		readonly Dictionary<string, string> m_loginTokens = new Dictionary<string, string>();
 
@@ -67,26 +64,6 @@ namespace GameServer
 				else if (action == "addxp") Credit(s.Player, 1003, 0, n);
 				else b.PlayerHardCurrency = Math.Max(0, b.PlayerHardCurrency + n);
 				return new GmDebugRes { Type = action };
-			});
-
-			// The cheat panel's robot settings: the saved ones, else the player's own (FromPlayer 1); a save counts a version.
-			On<GetRobotInfoReq>(30001, (s, req) =>
-			{
-				KeyValuePair<SetRobotInfoReq, int> saved;
-				BaseInfoType b = s.Player.Base;
-				if (!m_robots.TryGetValue(s.Player.Id, out saved))
-					return new GetRobotInfoRes { Name = b.Name, FromPlayer = 1, Sversion = "0", PlayerXp = b.PlayerXp, PlayerColor = b.PlayerColor, PlayerElo = b.PlayerElo, PlayerMoney = b.PlayerMoney };
-				SetRobotInfoReq r = saved.Key;
-				return new GetRobotInfoRes { Name = r.PlayerName, FromPlayer = 0, Sversion = saved.Value.ToString(), RobotType = r.RobotType, PlayerXp = r.PlayerXp, PlayerColor = r.PlayerColor,
-					PlayerElo = r.PlayerElo, PlayerMoney = r.PlayerMoney, Store1 = r.Store1, Store2 = r.Store2, Store3 = r.Store3, Store4 = r.Store4, Store5 = r.Store5, Store6 = r.Store6 };
-			});
-			On<SetRobotInfoReq>(30003, (s, req) =>
-			{
-				KeyValuePair<SetRobotInfoReq, int> saved;
-				int version = m_robots.TryGetValue(s.Player.Id, out saved) ? saved.Value + 1 : 1;
-				m_robots[s.Player.Id] = new KeyValuePair<SetRobotInfoReq, int>(req, version);
-				Log("robot of player " + s.Player.Id + " saved: type " + req.RobotType + ", money " + req.PlayerMoney + ", Elo " + req.PlayerElo + ", version " + version);
-				return new SetRobotInfoRes();
 			});
 		}
 

@@ -46,17 +46,6 @@ namespace Player
 					// The cheat panel's GM console (CheatPanel.SetGMPrefabs): typed commands go through GmInput into InputGm.
 					S("SetGMPrefabs", E("SetGMPrefabs", typeof(GmController)), E("GmInput", typeof(UIInput)), E("GmInput/InputGm", typeof(UILabel)),
 						E("textt", typeof(UILabel)), E("GmTrueEnter"), E("GmTrueBack"), E("RobotTypePoplist", typeof(UIPopupList))),
-					// The cheat panel's robot settings (CheatPanel.ManufactureRobot): the robot's labels, its buttons, and the
-					// settings box with its two switches, type list and eight number boxes (money, six stores, Elo).
-					S("ManufactureRobot", E("ManufactureRobot", typeof(CreateRobotSetting)), E("RobotAccount", typeof(UILabel)),
-						E("RobotTemptName", typeof(UILabel)), E("ProductRobotServerVer", typeof(UILabel)), E("EditDefendButton"),
-						E("EditSpecialPropertyButton"), E("ExportTemplateButton"), E("SaveButton"), E("SaveOtherButton"), E("ExitButton"),
-						E("ContextText", typeof(RobotDataSetting)), E("ContextText/RobotELOToggle", typeof(ButtonItem)),
-						E("ContextText/RobotMoneyToggle", typeof(ButtonItem)), E("ContextText/RobotTypePoplist", typeof(UIPopupList)),
-						E("ContextText/ObInputGroup/Money", typeof(UILabel)), E("ContextText/ObInputGroup/Store1", typeof(UILabel)),
-						E("ContextText/ObInputGroup/Store2", typeof(UILabel)), E("ContextText/ObInputGroup/Store3", typeof(UILabel)),
-						E("ContextText/ObInputGroup/Store4", typeof(UILabel)), E("ContextText/ObInputGroup/Store5", typeof(UILabel)),
-						E("ContextText/ObInputGroup/Store6", typeof(UILabel)), E("ContextText/ObInputGroup/Elo", typeof(UILabel))),
 				};
 			}
 		}
