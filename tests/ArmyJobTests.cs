@@ -41,23 +41,6 @@ public class ArmyJobTests
 		return go != null ? go.GetComponent<UILabel>().text : null;
 	}
 
-	/// <summary>The server's record of the test's player (its base info is what the replies send).</summary>
-	BaseInfoType ServerBase()
-	{
-		object p = ((IDictionary)typeof(GameServer.Server).GetField("m_players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(g.Server))["tester_1"];
-		return (BaseInfoType)p.GetType().GetField("Base").GetValue(p);
-	}
-
-	/// <summary>Sets the purse on the server and in the client, as a purchase elsewhere would have left it.</summary>
-	void Purse(int gold, int diamonds)
-	{
-		BaseInfoType b = ServerBase();
-		b.PlayerMoney = gold;
-		b.PlayerHardCurrency = diamonds;
-		DataCenter.Instance.itemData.Gold = gold;
-		DataCenter.Instance.itemData.Diamond = diamonds;
-	}
-
 	/// <summary>Takes back the units, skills and goods that earlier tests unlocked or bought, so the shop and institute start from the shipped offers.</summary>
 	void FreshArmy()
 	{
@@ -82,7 +65,7 @@ public class ArmyJobTests
 	public void TroopTypeIsUnlockedAndUpgradedInTheUnitShop()
 	{
 		FreshArmy();
-		Purse(1000, 100);
+		g.Purse(1000, 100);
 		try
 		{
 			Click("Building_2");
@@ -91,7 +74,7 @@ public class ArmyJobTests
 			Assert.Equal("200", Text("BattleUnitDialog/Cost/Gold/lbUnlockGold"));
 			Click("BattleUnitDialog", "OnGoldUnlockClick");
 			Assert.True(Run(() => DataCenter.Instance.GetUnitCount(713) == 1), "unlocked");
-			Assert.Equal(800, ServerBase().PlayerMoney);
+			Assert.Equal(800, g.ServerBase().PlayerMoney);
 			Assert.Equal(800, DataCenter.Instance.itemData.Gold);
 
 			Click("BattleUnitDialog", "OnClose");
@@ -99,13 +82,13 @@ public class ArmyJobTests
 			Assert.Equal("150", Text("BattleUnitDialog/Cost/Gold/lbUpgradeGold"));
 			Click("BattleUnitDialog", "OnUpgradeClick");
 			Assert.True(Run(() => Text("BattleUnitDialog/lbTitle") == "Sniper_2"), "upgraded");
-			Assert.Equal(650, ServerBase().PlayerMoney);
+			Assert.Equal(650, g.ServerBase().PlayerMoney);
 
 			// Level 2 costs 2000 gold.
 			PlayerLoop.RunFrames(70);
 			Click("BattleUnitDialog", "OnUpgradeClick");
 			Assert.True(Run(() => Text("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/MessageValidationDlgTypeOne(Clone)/GlobalWindow/Description") == "unit_upgrade_res"), "short of gold");
-			Assert.Equal(650, ServerBase().PlayerMoney);
+			Assert.Equal(650, g.ServerBase().PlayerMoney);
 			Assert.Equal(2, GameKernel.Get<UIBattleUnitManager>().GetBattleUnitBySort().Find(u => u.type == 713).level);
 			CloseDialogs();
 
@@ -120,7 +103,7 @@ public class ArmyJobTests
 		finally
 		{
 			CloseDialogs();
-			Purse(1000, 100);
+			g.Purse(1000, 100);
 			UIBattleUnitShop shop = Object.FindObjectOfType<UIBattleUnitShop>();
 			if (shop != null) shop.OnClose();
 			LevelCreation.MenuActivated = false;
@@ -138,7 +121,7 @@ public class ArmyJobTests
 	{
 		const string Dialog = "SkillsInstituteUI(Clone)/UnitShopCamera/AnchorCenter/BattleUnitDialog";
 		FreshArmy();
-		Purse(1000, 100);
+		g.Purse(1000, 100);
 		try
 		{
 			Click("Building_14");
@@ -147,18 +130,18 @@ public class ArmyJobTests
 			Assert.Equal("20", Text(Dialog + "/Buttons/UnlockDiamond/objBtnUnlockDmd/objBtnUnlockDmdContent/Diamond/objBtnUnlockDmdDiamond"));
 			Click(Dialog, "OnDmdUnlockClick");
 			Assert.True(Run(() => SkillsInstituteManager.Instance._dicPvpSkillDatas[11].Possession && GameObject.Find(Dialog) == null), "bought");
-			Assert.Equal(80, ServerBase().PlayerHardCurrency);
+			Assert.Equal(80, g.ServerBase().PlayerHardCurrency);
 
 			Click("ItemView_11", "OnUpgradeClick");
 			Assert.Equal("200", Text(Dialog + "/Buttons/Upgrade/objBtnUpgrade/objBtnUpgradeContent/Gold/objBtnUpgradeGold"));
 			Click(Dialog, "OnUpgradeClick");
 			Assert.True(Run(() => SkillsInstituteManager.Instance._dicPvpSkillDatas[11].level == 2), "upgraded");
-			Assert.Equal(800, ServerBase().PlayerMoney);
+			Assert.Equal(800, g.ServerBase().PlayerMoney);
 
 			PlayerLoop.RunFrames(70);
 			Click(Dialog, "OnUpgradeClick");
 			Assert.True(Run(() => Text("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/MessageNetErrorDlg(Clone)/GlobalWindow/Description") == "ENM_STATUS_CODE_ASSETS_LESS"), "short of gold");
-			Assert.Equal(800, ServerBase().PlayerMoney);
+			Assert.Equal(800, g.ServerBase().PlayerMoney);
 			Assert.Equal(2, SkillsInstituteManager.Instance._dicPvpSkillDatas[11].level);
 
 			// A new list (10851) shows it owned at level 2.
@@ -171,7 +154,7 @@ public class ArmyJobTests
 		finally
 		{
 			CloseDialogs();
-			Purse(1000, 100);
+			g.Purse(1000, 100);
 			SkillsInstituteUI institute = Object.FindObjectOfType<SkillsInstituteUI>();
 			if (institute != null) institute.OnClose();
 			LevelCreation.MenuActivated = false;
@@ -197,7 +180,7 @@ public class ArmyJobTests
 		Transform turret = LevelCreation_Menu.Instance.ChooseItemGrid.transform.Find("Turret1");
 		int owned = DataCenter.Instance.GetUnitCount(303);
 		int shown = int.Parse(turret.Find("TweenScaleObj/CountSprite/inventoryCount").GetComponent<UILabel>().text);
-		Purse(1000, 200);
+		g.Purse(1000, 200);
 		try
 		{
 			GameObject plus = turret.Find("PlusSprite").gameObject;
@@ -210,7 +193,7 @@ public class ArmyJobTests
 		finally
 		{
 			CloseDialogs();
-			Purse(1000, 100);
+			g.Purse(1000, 100);
 			ShowingMallSystem._showingMallSystem.OnClose();
 			LevelCreation.MenuActivated = false;
 			PlayerLoop.RunFrames(2);
@@ -235,23 +218,23 @@ public class ArmyJobTests
 		Assert.Equal(row.price.ToString(), Text(Cell + "/CostNum"));
 		try
 		{
-			Purse(1000, row.price - 1);
+			g.Purse(1000, row.price - 1);
 			Click(Cell);
 			Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
 			Assert.True(Run(() => Text("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/MessageNetErrorDlg(Clone)/GlobalWindow/Description") == "ENM_SHOP_LACK_RESOURCE"), "refused");
-			Assert.Equal(row.price - 1, ServerBase().PlayerHardCurrency);
+			Assert.Equal(row.price - 1, g.ServerBase().PlayerHardCurrency);
 			CloseDialogs();
 
 			int owned = DataCenter.Instance.GetUnitCount(303);
-			Purse(1000, row.price + 5);
+			g.Purse(1000, row.price + 5);
 			Click(Cell);
 			Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
-			Assert.True(Run(() => ServerBase().PlayerHardCurrency == 5), "bought");
+			Assert.True(Run(() => g.ServerBase().PlayerHardCurrency == 5), "bought");
 			Assert.True(Run(() => Text("DiamondSurrency") == "5" && DataCenter.Instance.GetUnitCount(303) == owned + 1), "shown");
 		}
 		finally
 		{
-			Purse(1000, 100);
+			g.Purse(1000, 100);
 			ShowingMallSystem._showingMallSystem.OnClose();
 			LevelCreation.MenuActivated = false;
 			PlayerLoop.RunFrames(2);

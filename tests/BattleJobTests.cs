@@ -29,8 +29,7 @@ public class BattleJobTests
 	{
 		TerritoryUIRootMgr roots = GameKernel.Get<TerritoryUIRootMgr>();
 		// Difficulty 2 and its AI 2 cost 50 and 20 gold.
-		object player = ((System.Collections.IDictionary)typeof(GameServer.Server).GetField("m_players", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(m_game.Server))["tester_1"];
-		((BaseInfoType)player.GetType().GetField("Base").GetValue(player)).PlayerMoney = DataCenter.Instance.itemData.Gold = 1000;
+		m_game.ServerBase().PlayerMoney = DataCenter.Instance.itemData.Gold = 1000;
 		roots.GetDataFormUnLockDifficulty(3, 1, 1);
 		Assert.True(PlayerLoop.RunUntil(() => roots.GetMapCostMax2(3) > 0, 300));
 		int n = m_game.Server.Answered(10521);

@@ -37,28 +37,16 @@ public class BattleSceneTests
 		GameObject.Find(path).SendMessage(method);
 	}
 
-	object ServerPlayer()
-	{
-		return ((IDictionary)typeof(GameServer.Server).GetField("m_players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_game.Server))["tester_1"];
-	}
-
-	/// <summary>The server's record of the player's base info (what its replies send).</summary>
-	BaseInfoType ServerBase()
-	{
-		object p = ServerPlayer();
-		return (BaseInfoType)p.GetType().GetField("Base").GetValue(p);
-	}
-
 	/// <summary>
 	/// Runs a battle job with the sniper unlocked (10511) and stamina to spare; then gives back the currencies, stamina and
 	/// troops the player had, on the server and in the client.
 	/// </summary>
 	void WithSniper(Action job)
 	{
-		BaseInfoType b = ServerBase();
+		BaseInfoType b = m_game.ServerBase();
 		int gold = b.PlayerMoney, diamonds = b.PlayerHardCurrency;
 		float power = b.PlayerPower;
-		object army = typeof(GameServer.Server).GetMethod("Army", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_game.Server, new[] { ServerPlayer() });
+		object army = typeof(GameServer.Server).GetMethod("Army", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_game.Server, new[] { m_game.ServerPlayer() });
 		IDictionary units = (IDictionary)army.GetType().GetField("Units").GetValue(army);
 		bool had = units.Contains(713);
 		bool unlocked = false;
@@ -96,8 +84,8 @@ public class BattleSceneTests
 		Assert.True(Run(() => GameKernel.Get<BuildingsManager>().dicBuidings.TryGetValue(1, out center)), "10401");
 		if (center.level < 2)
 		{
-			ServerBase().PlayerMoney = DataCenter.Instance.itemData.Gold = 1000;
-			ServerBase().PlayerHardCurrency = DataCenter.Instance.itemData.Diamond = 100;
+			m_game.ServerBase().PlayerMoney = DataCenter.Instance.itemData.Gold = 1000;
+			m_game.ServerBase().PlayerHardCurrency = DataCenter.Instance.itemData.Diamond = 100;
 			center.DoUpgradeBuilding(1);
 			Assert.True(Run(() => center.IsUpgradeNow()), "10407");
 			center.DoAccelerate(1);
@@ -105,7 +93,7 @@ public class BattleSceneTests
 		}
 		Assert.True(Run(() => GameObject.Find("AreaUIRoot_2") != null && MapController.Instance.isDone && !LevelCreation.Instance.BlockMapModification, 1200), "territory 2");
 		int landed = m_game.Server.Answered(10621), awarded = m_game.Server.Answered(10607), reported = m_game.Server.Answered(10613);
-		float power = ServerBase().PlayerPower;
+		float power = m_game.ServerBase().PlayerPower;
 
 		Click("Code", "OnShowDefence");
 		Assert.True(Run(() => GameObject.Find("AreaUIRoot_2/TrainPoint/TrainingButton(Clone)") != null), "training button");
@@ -115,7 +103,7 @@ public class BattleSceneTests
 		Assert.True(Run(() => m_game.Server.Answered(10621) > landed, 1800), "landing");
 		Assert.Equal(713, SummonManager.SelectedMercenaries.Single().SolderId);
 		Assert.True(Run(() => SoldiersManager.Instance != null && SoldiersManager.Instance.CurrentSquad != null && GameObject.Find("EnegrySystem/summonManager") != null, 1200), "fight");
-		Assert.Equal(power, ServerBase().PlayerPower);
+		Assert.Equal(power, m_game.ServerBase().PlayerPower);
 
 		Click("giveUp", "OnGiveUp");
 		Assert.True(Run(() => Shows("chetuitishi")), "give-up dialog");
@@ -150,13 +138,13 @@ public class BattleSceneTests
 		MatchPlayerButton target = MatchPlayerScene.Instance.buttons.First(b => b.ColorID != own && b.player != null);
 		Assert.StartsWith("Robot", target.NameLabel.text);
 
-		ServerBase().PlayerPower = 0;
+		m_game.ServerBase().PlayerPower = 0;
 		DataCenter.Instance.player.Power = 0;
 		target.OnClick();
 		Assert.True(Run(() => Shows("PowerNotEnough")), "stamina tip");
 		Assert.Null(UnityEngine.Object.FindObjectOfType<PreBattleChooseDlg>());
 
-		ServerBase().PlayerPower = 5;
+		m_game.ServerBase().PlayerPower = 5;
 		DataCenter.Instance.player.Power = 5;
 		target.OnClick();
 		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<PreBattleChooseDlg>() != null && Shows(target.player.Name), 1200), "preview");
@@ -169,7 +157,7 @@ public class BattleSceneTests
 		Click("PreviewAttack", "EnterBattleSceneEvent");
 		Assert.True(Run(() => SoldiersManager.Instance != null && SoldiersManager.Instance.CurrentSquad != null && GameObject.Find("EnegrySystem/summonManager") != null, 1800), "fight");
 		Assert.Equal(713, SummonManager.SelectedMercenaries.Single().SolderId);
-		Assert.Equal(4, ServerBase().PlayerPower);
+		Assert.Equal(4, m_game.ServerBase().PlayerPower);
 		Click("giveUp", "OnGiveUp");
 		Click("MessageValidationDlg(Clone)", "OnConfirmClick");
 		Assert.True(Run(() => m_game.Server.Answered(10607) > awarded && Shows("DEFEAT"), 1200), "score");
@@ -192,11 +180,11 @@ public class BattleSceneTests
 		UnityEngine.Object.FindObjectOfType<CheatPanel>().onPressedRobot();
 		UILabel version = null;
 		Assert.True(Run(() => (version = GameObject.Find("ManufactureRobot(Clone)/ProductRobotServerVer").GetComponent<UILabel>()).text != ""), "30001");
-		Assert.Equal(ServerBase().Name, GameObject.Find("ManufactureRobot(Clone)/RobotTemptName").GetComponent<UILabel>().text);
+		Assert.Equal(m_game.ServerBase().Name, GameObject.Find("ManufactureRobot(Clone)/RobotTemptName").GetComponent<UILabel>().text);
 		Click("ManufactureRobot(Clone)/SaveOtherButton");
 		Assert.True(Run(() => m_game.Server.Answered(30003) > saved && Shows("保存成功")), "30003");
 		IDictionary players = (IDictionary)typeof(GameServer.Server).GetField("m_players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_game.Server);
-		Assert.Contains(players.Values.Cast<object>(), p => ((BaseInfoType)p.GetType().GetField("Base").GetValue(p)).Name.StartsWith(ServerBase().Name + " robot"));
+		Assert.Contains(players.Values.Cast<object>(), p => ((BaseInfoType)p.GetType().GetField("Base").GetValue(p)).Name.StartsWith(m_game.ServerBase().Name + " robot"));
 
 		// The map editor opens the level of the last battle (a PvP test's may have run before): the territory's, 1.
 		BattleDataCenter.Instance.BattleLevel = 1;

@@ -46,17 +46,6 @@ public class EconomyJobTests
 		if (LevelCreation.Instance.RealCreationMapHidden) LevelCreation.Instance.UnSetGreyBackGround();
 	}
 
-	/// <summary>Sets the player's gold and diamonds on the server and in the client, as earlier spending would have left them.</summary>
-	void Purse(int gold, int diamonds)
-	{
-		object p = ((IDictionary)typeof(GameServer.Server).GetField("m_players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_game.Server))["tester_1"];
-		cs.BaseInfoType b = (cs.BaseInfoType)p.GetType().GetField("Base").GetValue(p);
-		b.PlayerMoney = gold;
-		b.PlayerHardCurrency = diamonds;
-		DataCenter.Instance.itemData.Gold = gold;
-		DataCenter.Instance.itemData.Diamond = diamonds;
-	}
-
 	/// <summary>
 	/// Job 7: the HQ's menu opens its upgrade dialog, whose button starts the upgrade (its gold taken); the menu's
 	/// speed-up, paid in diamonds, finishes it; the gold mine's information asks for its status, which shows the
@@ -69,7 +58,7 @@ public class EconomyJobTests
 		Assert.True(Frames(() => manager.dicBuidings.ContainsKey(1)), "10401");
 		BuildingData center = manager.dicBuidings[1];
 		int level = center.level, cost = center.config.upNeedMoney;
-		Purse(1000, 1000);
+		m_game.Purse(1000, 1000);
 		Click("Building_1", "OnClick");
 		Click("BuildingMenu(Clone)", "OnUpgradeClick");
 		Click("BuildingDialog(Clone)", "onUpgradeClick");
@@ -108,7 +97,7 @@ public class EconomyJobTests
 		Assert.True(Frames(() => manager.dicBuidings.ContainsKey(2)), "10401");
 		BuildingData barracks = manager.dicBuidings[2];
 		int level = barracks.level;
-		Purse(0, 100);
+		m_game.Purse(0, 100);
 		Click("Building_2", "OnClick");
 		Click("BuildingMenu(Clone)", "OnUpgradeClick");
 		Click("BuildingDialog(Clone)", "onUpgradeClick");
@@ -125,7 +114,7 @@ public class EconomyJobTests
 		Assert.True(Frames(() => barracks.level == level + 1), "10405");
 		Click("MessageNetErrorDlg(Clone)", "OnConfirmClick");
 		CloseBuildingDialog();
-		Purse(1000, 100);
+		m_game.Purse(1000, 100);
 	}
 
 	/// <summary>
@@ -138,7 +127,7 @@ public class EconomyJobTests
 		BuildingsManager manager = GameKernel.Get<BuildingsManager>();
 		Assert.True(Frames(() => manager.dicBuidings.ContainsKey(3)), "10401");
 		BuildingData study = manager.dicBuidings[3];
-		Purse(1000, 100);
+		m_game.Purse(1000, 100);
 		int level = study.level, asked = m_game.Server.Answered(10405);
 		study.DoUpgradeBuilding(1);
 		Assert.True(Frames(() => study.IsUpgradeNow()), "10407");
@@ -201,7 +190,7 @@ public class EconomyJobTests
 		Assert.False(next.IsCanUpgrade());
 
 		TechBranchGraphic lab = new GameObject("TechBranch").AddComponent<TechBranchGraphic>();
-		Purse(20, 1000);
+		m_game.Purse(20, 1000);
 		int studies = m_game.Server.Answered(10505);
 		GameKernel.Get<Network.BussicnessServer>().SendMsg(10505u, new cs.CSUpgradeTechReq { TechKey = "201" }, lab.UpgradeTechReceive);
 		Assert.True(Frames(() => m_game.Server.Answered(10505) > studies), "10505 refused");
@@ -209,7 +198,7 @@ public class EconomyJobTests
 		Assert.False(node.IsUpgrading());
 		Assert.Equal(20, DataCenter.Instance.itemData.Gold);
 
-		Purse(1000, 1000);
+		m_game.Purse(1000, 1000);
 		GameKernel.Get<Network.BussicnessServer>().SendMsg(10505u, new cs.CSUpgradeTechReq { TechKey = "201" }, lab.UpgradeTechReceive);
 		Assert.True(Frames(() => node.IsUpgrading() && DataCenter.Instance.itemData.Gold == 950), "10505");
 		Assert.Same(node, tree.GetCurUpgradTechByLab(BuildingType.AttackStudy));
@@ -235,7 +224,7 @@ public class EconomyJobTests
 		Assert.True(Frames(() => manager.dicBuidings.ContainsKey(1)), "10401");
 		BuildingData center = manager.dicBuidings[1];
 		OnTheMap();
-		Purse(1000, 100);
+		m_game.Purse(1000, 100);
 		if (center.level < 2)
 		{
 			center.DoUpgradeBuilding(1);
@@ -316,13 +305,13 @@ public class EconomyJobTests
 	{
 		TerritoryUIRootMgr roots = GameKernel.Get<TerritoryUIRootMgr>();
 		if (PlayerProgression.Instance == null) new GameObject("PlayerProgression").AddComponent<PlayerProgression>();
-		Purse(49, 100);
+		m_game.Purse(49, 100);
 		int asked = m_game.Server.Answered(10519), ceiling = roots.GetMapCostMax2(5);
 		roots.GetDataFormUnLockDifficulty(5, 1, 1);
 		Assert.True(Frames(() => m_game.Server.Answered(10519) > asked), "10519");
 		PlayerLoop.RunFrames(5);
 		Assert.Equal(49, DataCenter.Instance.itemData.Gold);
 		Assert.Equal(ceiling, roots.GetMapCostMax2(5));
-		Purse(1000, 100);
+		m_game.Purse(1000, 100);
 	}
 }

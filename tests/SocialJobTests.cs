@@ -184,9 +184,7 @@ public class SocialJobTests
 	/// <summary>Takes (or, negative, gives back) some of the player's currency on the server, as a purchase elsewhere would.</summary>
 	void Spend(EnmCurrencyType currency, int amount)
 	{
-		object p = ((System.Collections.IDictionary)typeof(GameServer.Server).GetField("m_players", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-			.GetValue(m_game.Server))["tester_1"];
-		BaseInfoType b = (BaseInfoType)p.GetType().GetField("Base").GetValue(p);
+		BaseInfoType b = m_game.ServerBase();
 		if (currency == EnmCurrencyType.GOLD) b.PlayerMoney -= amount;
 		else b.PlayerHardCurrency -= amount;
 		if (currency == EnmCurrencyType.GOLD) DataCenter.Instance.itemData.Gold = b.PlayerMoney;

@@ -20,16 +20,16 @@ public class SocialScreenTests : IDisposable
 	public SocialScreenTests(LoggedInGame game)
 	{
 		m_game = game;
-		m_gold = ServerBase().PlayerMoney;
-		m_diamonds = ServerBase().PlayerHardCurrency;
-		m_power = ServerBase().PlayerPower;
+		m_gold = m_game.ServerBase().PlayerMoney;
+		m_diamonds = m_game.ServerBase().PlayerHardCurrency;
+		m_power = m_game.ServerBase().PlayerPower;
 	}
 
 	/// <summary>Leaves the purse and the stamina as the test found them.</summary>
 	public void Dispose()
 	{
-		Purse(m_gold, m_diamonds);
-		ServerBase().PlayerPower = m_power;
+		m_game.Purse(m_gold, m_diamonds);
+		m_game.ServerBase().PlayerPower = m_power;
 		DataCenter.Instance.player.Power = (int)m_power;
 	}
 
@@ -57,28 +57,11 @@ public class SocialScreenTests : IDisposable
 		PlayerLoop.RunFrames(2);
 	}
 
-	/// <summary>The server's record of the test's player (its base info is what the replies send).</summary>
-	BaseInfoType ServerBase()
-	{
-		object p = ((IDictionary)typeof(GameServer.Server).GetField("m_players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_game.Server))["tester_1"];
-		return (BaseInfoType)p.GetType().GetField("Base").GetValue(p);
-	}
-
-	/// <summary>Sets a currency on the server and in the client, as a purchase elsewhere would have left it.</summary>
-	void Purse(int gold, int diamonds)
-	{
-		BaseInfoType b = ServerBase();
-		b.PlayerMoney = gold;
-		b.PlayerHardCurrency = diamonds;
-		DataCenter.Instance.itemData.Gold = gold;
-		DataCenter.Instance.itemData.Diamond = diamonds;
-	}
-
 	/// <summary>Booster shop: a gold pack bought with diamonds credits its gold; with too few diamonds the tile sends nothing; a real-money pack stays unpaid.</summary>
 	[Fact]
 	public void BoosterPackIsBoughtWithDiamonds()
 	{
-		Purse(1000, 100);
+		m_game.Purse(1000, 100);
 		Click("ShopRoot", "OnOpenShop");
 		Click("ShopRoot/DragPanel/Home/TresorGrid/Button", "ClickEvent");
 		Click("TresorPage/BoosterBranch(Clone)", "OnSingleClick");
@@ -94,7 +77,7 @@ public class SocialScreenTests : IDisposable
 		Click("PromotionPage/BoosterBranch(Clone)", "OnSingleClick");
 		PlayerLoop.RunFrames(20);
 		Assert.Equal(buys, m_game.Server.Answered(1));
-		Assert.Equal(40, ServerBase().PlayerHardCurrency);
+		Assert.Equal(40, m_game.ServerBase().PlayerHardCurrency);
 		GameObject.Find("ShopRoot").GetComponent<ShopRootUI>().OnShopClose();
 	}
 
@@ -102,22 +85,22 @@ public class SocialScreenTests : IDisposable
 	[Fact]
 	public void TheBuyCallChargesThePacksOrRefusesThem()
 	{
-		Purse(300, 100);
+		m_game.Purse(300, 100);
 		bool refused = false, bought = false;
 		NetworkWrapper.Instance.Buy(new System.Collections.Generic.List<int> { 201 }, (state, node) => refused = !Util.IsNetworkPHPSuccess(state));
 		NetworkWrapper.Instance.Buy(new System.Collections.Generic.List<int> { 301 }, (state, node) => refused &= !Util.IsNetworkPHPSuccess(state));
 		NetworkWrapper.Instance.Buy(new System.Collections.Generic.List<int> { 101 }, (state, node) => bought = Util.IsNetworkPHPSuccess(state));
 		Assert.True(Run(() => bought), "bought");
 		Assert.True(refused);
-		Assert.Equal(1300, ServerBase().PlayerMoney);
-		Assert.Equal(40, ServerBase().PlayerHardCurrency);
+		Assert.Equal(1300, m_game.ServerBase().PlayerMoney);
+		Assert.Equal(40, m_game.ServerBase().PlayerHardCurrency);
 	}
 
 	/// <summary>Collection: a board's buy button unlocks its item for the sum of its parts; one costing more than the diamonds offers the shop.</summary>
 	[Fact]
 	public void CollectionItemIsUnlockedForItsPrice()
 	{
-		Purse(1000, 100);
+		m_game.Purse(1000, 100);
 		CloseDialog();
 		LevelCreation.Instance.ShowCollection();
 		Assert.True(Run(() => Shown("Collection_01/CollectButton")), "boards");
@@ -129,11 +112,11 @@ public class SocialScreenTests : IDisposable
 		Assert.True(Run(() => DataCenter.Instance.itemData.Diamond == 65), "charged");
 		Assert.True(Run(() => CollectionManager.GetCollectionItem(1).Parts.All(part => part.Unlocked)), "unlocked");
 
-		Purse(1000, 20);
+		m_game.Purse(1000, 20);
 		Click("Collection_04/CollectButton", "ButtonClic");
 		Assert.True(Run(() => Shown("Popup/GlobalWindow/Description")), "shop offer");
 		Assert.Equal("SCA3", GameObject.Find("Popup/GlobalWindow/Description").GetComponent<UILabel>().text);
-		Assert.Equal(20, ServerBase().PlayerHardCurrency);
+		Assert.Equal(20, m_game.ServerBase().PlayerHardCurrency);
 		UnityEngine.Object.Destroy(GameObject.Find("Popup"));
 		UnityEngine.Object.Destroy(GameObject.Find("OpenShopCurrencyPack"));
 		CloseDialog();
@@ -144,7 +127,7 @@ public class SocialScreenTests : IDisposable
 	[Fact]
 	public void VipMembershipIsBoughtAndTheDailyAwardsTakenOnce()
 	{
-		Purse(1000, 100);
+		m_game.Purse(1000, 100);
 		try
 		{
 			Click("VIPControlCenter/VIPBtn");
@@ -156,7 +139,7 @@ public class SocialScreenTests : IDisposable
 			int buys = m_game.Server.Answered(11101);
 			Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
 			Assert.True(Run(() => m_game.Server.Answered(11101) > buys), "refused");
-			Assert.Equal(0, ServerBase().VipID);
+			Assert.Equal(0, m_game.ServerBase().VipID);
 			Click("ParentSecondMenuOneGrid/Entry_000");
 			Assert.True(Run(() => Shown("MessageValidationDlgTypeOne(Clone)")), "confirmation");
 			Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
@@ -181,7 +164,7 @@ public class SocialScreenTests : IDisposable
 		}
 		finally
 		{
-			ServerBase().VipID = 0;
+			m_game.ServerBase().VipID = 0;
 			DataCenter.Instance.player.vipId = 0;
 			foreach (MessageNetErrorDlg dlg in UnityEngine.Object.FindObjectsOfType<MessageNetErrorDlg>()) UnityEngine.Object.Destroy(dlg.gameObject);
 			GameObject vip = GameObject.Find("VIPShow");
@@ -199,8 +182,8 @@ public class SocialScreenTests : IDisposable
 		root.name = "MatchPlayerRoot";
 		try
 		{
-			Purse(1000, 100);
-			float power = ServerBase().PlayerPower;
+			m_game.Purse(1000, 100);
+			float power = m_game.ServerBase().PlayerPower;
 			Assert.True(Run(() => PowerReduceMgr.powerInfo != null && GameObject.Find("PowerBar/powerlb").GetComponent<UILabel>().text != ""), "bar");
 			int buys = PowerReduceMgr.powerInfo.BuyCount;
 			Click("PowerBar/openPowerBuyButton");
@@ -208,17 +191,17 @@ public class SocialScreenTests : IDisposable
 			Click("AnchorCenter/PowerBuyDialog/PayButton");
 			Assert.True(Run(() => PowerReduceMgr.powerInfo.BuyCount > buys), "bought");
 			Assert.Equal(100 - ResBinData.Instance.GetPowerConfigsList()[buys].diamond, DataCenter.Instance.itemData.Diamond);
-			Assert.Equal(power + 10, ServerBase().PlayerPower);
+			Assert.Equal(power + 10, m_game.ServerBase().PlayerPower);
 			Assert.True(Run(() => GameObject.Find("PowerBar/powerlb").GetComponent<UILabel>().text.StartsWith(((int)power + 10).ToString())), "shown");
 
-			Purse(1000, 5);
+			m_game.Purse(1000, 5);
 			int answered = m_game.Server.Answered(20703);
 			Click("PowerBar/openPowerBuyButton");
 			Click("AnchorCenter/PowerBuyDialog/PayButton");
 			Assert.True(Run(() => m_game.Server.Answered(20703) > answered), "refused");
 			PlayerLoop.RunFrames(5);
-			Assert.Equal(5, ServerBase().PlayerHardCurrency);
-			Assert.Equal(power + 10, ServerBase().PlayerPower);
+			Assert.Equal(5, m_game.ServerBase().PlayerHardCurrency);
+			Assert.Equal(power + 10, m_game.ServerBase().PlayerPower);
 		}
 		finally
 		{
@@ -238,7 +221,7 @@ public class SocialScreenTests : IDisposable
 	{
 		cdKeyManager box = UnityEngine.Object.FindObjectOfType<cdKeyManager>();
 		typeof(cdKeyManager).GetField("m_awardUrl", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(box, m_game.Server.HttpRoot + "/cdkey_2/get_cdkey_award.php");
-		Purse(1000, 100);
+		m_game.Purse(1000, 100);
 
 		box.inputText.text = "GOLDRUSH";
 		box.UseCdKey();
@@ -249,6 +232,6 @@ public class SocialScreenTests : IDisposable
 		box.inputText.text = string.Empty;
 		box.UseCdKey();
 		PlayerLoop.RunFrames(30);
-		Assert.Equal(1500, ServerBase().PlayerMoney);
+		Assert.Equal(1500, m_game.ServerBase().PlayerMoney);
 	}
 }

@@ -63,6 +63,29 @@ public class LoggedInGame : IDisposable
 		}
 	}
 
+	/// <summary>The server's record of the test's account (its Player), from the server's own table.</summary>
+	public object ServerPlayer()
+	{
+		return ((System.Collections.IDictionary)typeof(GameServer.Server).GetField("m_players", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Server))["tester_1"];
+	}
+
+	/// <summary>The server's record of the player's base info (what its replies send).</summary>
+	public cs.BaseInfoType ServerBase()
+	{
+		object p = ServerPlayer();
+		return (cs.BaseInfoType)p.GetType().GetField("Base").GetValue(p);
+	}
+
+	/// <summary>Sets the player's gold and diamonds on the server and in the client, as a purchase elsewhere would have left them.</summary>
+	public void Purse(int gold, int diamonds)
+	{
+		cs.BaseInfoType b = ServerBase();
+		b.PlayerMoney = gold;
+		b.PlayerHardCurrency = diamonds;
+		DataCenter.Instance.itemData.Gold = gold;
+		DataCenter.Instance.itemData.Diamond = diamonds;
+	}
+
 	static void Check(bool ok, string stage)
 	{
 		if (!ok) throw new InvalidOperationException("LoggedInGame: the game did not reach the " + stage);
