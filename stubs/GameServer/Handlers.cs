@@ -136,6 +136,8 @@ namespace GameServer
 			RegisterBattles();
 			RegisterReports();
 			RegisterShops();
+			RegisterBoss();
+			RegisterTuto();
 		}
 
 		partial void RegisterView();
@@ -143,6 +145,8 @@ namespace GameServer
 		partial void RegisterBattles();
 		partial void RegisterReports();
 		partial void RegisterShops();
+		partial void RegisterBoss();
+		partial void RegisterTuto();
 
 		static BuildingInfo Building(Player p, int id)
 		{

@@ -65,11 +65,11 @@ namespace Player
 		static List<KeyValuePair<string, Entry[]>> s_AllScenes, s_AllPrefabs;
 		static List<KeyValuePair<string, Entry[]>> AllScenes
 		{
-			get { return s_AllScenes ?? (s_AllScenes = Scenes.Concat(ViewScenes).Concat(MainMapScenes).Concat(BattleScenes).Concat(PvpScenes).Concat(SocialScenes).Concat(ArmyScenes).Concat(ShopsScenes).ToList()); }
+			get { return s_AllScenes ?? (s_AllScenes = Scenes.Concat(ViewScenes).Concat(MainMapScenes).Concat(BattleScenes).Concat(PvpScenes).Concat(SocialScenes).Concat(ArmyScenes).Concat(ShopsScenes).Concat(BossScenes).Concat(TutoScenes).Concat(ReportsScenes).ToList()); }
 		}
 		static List<KeyValuePair<string, Entry[]>> AllPrefabs
 		{
-			get { return s_AllPrefabs ?? (s_AllPrefabs = Prefabs.Concat(ViewPrefabs).Concat(MainMapPrefabs).Concat(BattlePrefabs).Concat(PvpPrefabs).Concat(SocialPrefabs).Concat(ArmyPrefabs).Concat(ShopsPrefabs).ToList()); }
+			get { return s_AllPrefabs ?? (s_AllPrefabs = Prefabs.Concat(ViewPrefabs).Concat(MainMapPrefabs).Concat(BattlePrefabs).Concat(PvpPrefabs).Concat(SocialPrefabs).Concat(ArmyPrefabs).Concat(ShopsPrefabs).Concat(BossPrefabs).Concat(TutoPrefabs).Concat(ReportsPrefabs).ToList()); }
 		}
 
 		/// <summary>
