@@ -44,6 +44,7 @@ public class BossGridManager : MonoBehaviour
     public void GetBossListInfo()
     {
         CSGetBossListInfoReq msg = new CSGetBossListInfoReq();
+        Framework.GameKernel.Get<BussicnessServer>().SendMsg(10623u, msg, ReceiveGetBossListInfo, string.Empty);
     }
 
     private void ReceiveGetBossListInfo(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
