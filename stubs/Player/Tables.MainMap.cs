@@ -67,7 +67,8 @@ namespace Player
 						E("MallOneOj_" + i + "/MallTypePic", typeof(UISprite)), E("MallOneOj_" + i + "/MallTypeItemName", typeof(UILabel)) })).ToArray()),
 					// Buildings: the menu over a building, its dialog, and what a building shows (a full store's pile, an upgrade's bar and animation, tips).
 					S("Prefab/Dialog/BuildingMenu", new[] { E("BuildingMenu", typeof(OwnChildren), typeof(BuildingMenu)), E("background", typeof(UISprite)), E("lbName", typeof(UILabel)),
-						E("spriteIcon", typeof(UISprite)), E("spriteFree", typeof(UISprite)), E("btnContainer") }.Concat(Enumerable.Range(0, 6)
+						E("spriteIcon", typeof(UISprite)), E("spriteFree", typeof(UISprite)), E("btnContainer"), E("BtnItems/BtnUpgrade"), E("BtnItems/BtnInformation"),
+						E("BtnItems/BtnSpeedup"), E("BtnItems/BtnStudy") }.Concat(Enumerable.Range(0, 6)
 						.SelectMany(i => new[] { E("btnContainer/lstBtnItems_" + i, typeof(UISprite)), E("btnContainer/lstBtnItems_" + i + "/Label", typeof(UILabel)) })).ToArray()),
 					S("Prefab/Dialog/BuildingDialog", new[] { E("BuildingDialog", typeof(UIPanel), typeof(BuildingDialog)), E("lbTitle", typeof(UILabel)), E("lbLevel", typeof(UILabel)),
 						E("thumbSprite", typeof(UISprite)), E("objInformation"), E("objInformation/lbInformation", typeof(UILabel)),

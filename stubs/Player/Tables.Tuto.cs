@@ -15,18 +15,55 @@ namespace Player
 			{
 				// The tutorial's scripts are text assets (Resources.Load), shipped under Data/Resources, in the data folder as a build has them.
 				InstallResources(Path.Combine(AppContext.BaseDirectory, "Data", "Resources"));
-				// The tutorial battle's loader runs the script its object holds (GuideBattleComLoader.Initialize).
-				Entry loader = Scenes.Where(s => s.Key == "scene_tuto_micro").SelectMany(s => s.Value).First(e => e.Name == "GuideBattleComLoader");
-				if (!loader.Scripts.Contains(typeof(ScriptBehavior)))
-					loader.Scripts = loader.Scripts.Concat(new[] { typeof(ScriptBehavior) }).ToArray();
-				loader.With("ScriptAsset", Resources.Load<TextAsset>("TutoFight1"));
-				return new List<KeyValuePair<string, Entry[]>>();
+				// The tutorial battle's loader runs the script its object holds (GuideBattleComLoader.Initialize); the name screen's
+				// button is a UIButton that tells the scene's controller of an error.
+				AddScript("scene_tuto_micro", "GuideBattleComLoader", typeof(ScriptBehavior)).With("ScriptAsset", Resources.Load<TextAsset>("TutoMicroStart_1"));
+				AddScript("Login", "CreateNewProfilButton", typeof(UIButton)).With("Listener", "LoginSceneController");
+				return new List<KeyValuePair<string, Entry[]>>
+				{
+					// The point the tutorial's enemy squad is spawned at (SpawnAction's PositionTag).
+					S("scene_tuto_micro", E("SpawnPoints/SpawnEnemy")),
+					S("GuideGameCommon", E(BattleUI + "/PrisonnersParent")),
+					// The name screen the battle's script opens (TutoLoginAction): the name, its error line and the colour.
+					S("Login", E("newLabelPseudo", typeof(UILabel)), E("LabelError", typeof(UILabel)), E("SelectorGrid", typeof(UIGrid)),
+						E("SelectorGrid/ColorSelector", typeof(ColorSelector))),
+					// The map guide's text and hand (GuideManage.LoadHandRoot, GuideTextDrawer) and its finder of the map's objects (QuitGuide).
+					S("TutoMacroText", E("GuideFinder", typeof(GuideFinder)), E(Macro + "/Camera/Panel/bottom/container", typeof(SpriteAnimable)),
+						E(Macro + "/Camera/Panel/bottom/container/TutoValidButton", typeof(PauseButtonValider), typeof(BoxCollider)),
+						E(Macro + "/Camera/Panel/bottom/container/BG/TutoTxt", typeof(UILabel), typeof(UILabelParameters)), E(Macro + "/Hand", typeof(TutorialHandManager)).With("PointPrisonnerEnable", false),
+						E(Macro + "/Hand/Sprite", typeof(SpriteAnimable))),
+					S("CreationMap", E("GuideFinderHelper", typeof(GuideFinderInScenes))),
+				};
 			}
 		}
 
+		const string Macro = "HandRootMacro";
+
 		static List<KeyValuePair<string, Entry[]>> TutoPrefabs
 		{
-			get { return new List<KeyValuePair<string, Entry[]>>(); }
+			get
+			{
+				return new List<KeyValuePair<string, Entry[]>>
+				{
+					// The tutorial's hand (GuideBattleGamePlay.Awake), which the name screen's opening hides (ClassicGameplay.LoadLoginScene).
+					S("Tuto/HandTutoRoot", E("HandTutoUI"), E("HandTutoUI/Hand", typeof(SpriteAnimable))),
+					// The flag over a squad's leader (SoldierRender.InitFlag), as the tutorial's enemy squad has one.
+					S("Soldiers/flag", E("flag", typeof(SoldierFlag), typeof(TweenScale), typeof(MeshRenderer))),
+					// A leader hit down is held prisoner (Unit.HitToBubble).
+					S("Feedbacks/Prisonner", E("Prisonner", typeof(PrisonnerSoldier), typeof(SpriteAnimable)), E("FakeCollision", typeof(MedalFakeArea), typeof(BoxCollider))),
+					// The mark an enemy soldier leaves where it falls (UnitAnimationFade).
+					S("DeadRed", E("DeadRed", typeof(DeadSplash), typeof(exSprite), typeof(exSpriteAnimation), typeof(MeshRenderer))),
+					S("DeadRedBlack", E("DeadRedBlack", typeof(DeadSplash), typeof(exSprite), typeof(exSpriteAnimation), typeof(MeshRenderer))),
+				};
+			}
+		}
+
+		/// <summary>A script more on an object of the main table's scene (the Player makes an object for each entry).</summary>
+		static Entry AddScript(string scene, string name, Type script)
+		{
+			Entry e = Scenes.Where(s => s.Key == scene).SelectMany(s => s.Value).First(x => x.Name == name);
+			if (!e.Scripts.Contains(script)) e.Scripts = e.Scripts.Concat(new[] { script }).ToArray();
+			return e;
 		}
 
 		static void InstallResources(string shipped)
