@@ -23,7 +23,8 @@ namespace Player
 				{
 					// The point the tutorial's enemy squad is spawned at (SpawnAction's PositionTag).
 					S("scene_tuto_micro", E("SpawnPoints/SpawnEnemy")),
-					S("GuideGameCommon", E(BattleUI + "/PrisonnersParent")),
+					// The tutorial HUD: where a captured leader's bubble goes, and the level time the battle's end hides (GuideBattleGamePlay.DoBattleEnd).
+					S("GuideGameCommon", E(BattleUI + "/PrisonnersParent"), E("LevelTimeMgr")),
 					// The name screen the battle's script opens (TutoLoginAction): the name, its error line and the colour.
 					S("Login", E("newLabelPseudo", typeof(UILabel)), E("LabelError", typeof(UILabel)), E("SelectorGrid", typeof(UIGrid)),
 						E("SelectorGrid/ColorSelector", typeof(ColorSelector))),
