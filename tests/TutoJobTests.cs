@@ -1,0 +1,110 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The new player's tutorial, from its video: the scripted battle, the name screen it opens, the map guide.</summary>
+[Collection("Game")]
+public class TutoJobTests
+{
+	readonly LoggedInGame m_game;
+
+	public TutoJobTests(LoggedInGame game)
+	{
+		m_game = game;
+		NetworkTipsUI.EnableWaitingUI(false);
+	}
+
+	static bool Run(Func<bool> done, int frames = 1200)
+	{
+		return PlayerLoop.RunUntil(done, frames);
+	}
+
+	/// <summary>A click on a screen object a frame after it shows, as the Player sends it.</summary>
+	static void Click(string path, string method = "OnClick")
+	{
+		PlayerLoop.RunFrames(2);
+		GameObject.Find(path).SendMessage(method);
+	}
+
+	int Guidance()
+	{
+		object p = m_game.ServerPlayer();
+		return (int)p.GetType().GetField("GuidanceId").GetValue(p);
+	}
+
+	/// <summary>Runs the tutorial from its video (as a new player's login does), then gives back the battle level and mode it leaves set.</summary>
+	void FromTheVideo(Action job)
+	{
+		int level = BattleDataCenter.Instance.BattleLevel;
+		bool myself = VersusScene.attackMyself, skip = GlobalsVariables.Debug.IsSkipTuto;
+		try
+		{
+			Utility.LoadLevel("Video");
+			Assert.True(Run(() => GuideBattleGamePlay.Instance != null && GuideBattleGamePlay.Instance.IsStartBattleAnimationEnd(), 1800), "battle");
+			job();
+		}
+		finally
+		{
+			BattleDataCenter.Instance.BattleLevel = level;
+			VersusScene.attackMyself = myself;
+			GlobalsVariables.Debug.IsSkipTuto = skip;
+		}
+	}
+
+	/// <summary>
+	/// The battle's script (TutoMicroStart_1) reports its steps (20105: 1, 2), brings the initial soldier and runs TutoFight1: an
+	/// enemy squad fights it; its leader, hit down, is held in a bubble, and a click on the bubble finishes the squad (step 4);
+	/// TutoMicroStart_2 opens the name screen. On the map the guide (Guide rows) waits for the HQ: a click on another building
+	/// leaves it at step 1/1 (10001), the HQ moves it to 2/1 (20001), where it quits and marks itself done on the device.
+	/// </summary>
+	[Fact]
+	public void TutorialRunsFromItsVideoThroughItsBattleTheNameScreenAndTheMapGuide()
+	{
+		FromTheVideo(() =>
+		{
+			Assert.True(Run(() => Guidance() == 2), "steps 1, 2");
+			Assert.True(Run(() => GameObject.Find("Prisonner(Clone)") != null, 1800), "leader held");
+			Assert.True(SoldiersManager.Instance.Squads.Count(s => s.FactionsId != BattleDataCenter.Instance.CtrledPlayerFactionId) == 1);
+			Click("Prisonner(Clone)", "ClickPrisonner");
+			Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<LoginSceneController>() != null), "name screen");
+			Assert.Equal(4, Guidance());
+
+			GlobalsVariables.Debug.IsSkipTuto = false;
+			PlayerLoop.RunFrames(2);
+			UnityEngine.Object.FindObjectOfType<LoginSceneController>().LoginInput.text = DataCenter.Instance.player.playerName;
+			Click("ColorSelector");
+			Click("CreateNewProfilButton", "OnClickButton");
+			Assert.True(Run(() => GuideManage.Instance != null && Guidance() == 10001 && GameObject.Find("Building_2") != null, 1800), "map guide");
+			Click("Building_2");
+			PlayerLoop.RunFrames(30);
+			Assert.Equal(10001, Guidance());
+			Click("Building_1");
+			Assert.True(Run(() => GuideManage.Instance == null && Guidance() == 20001), "guide done");
+			Assert.True(PlayerPrefs.HasKey(DataCenter.Instance.player.playerID + "_GuideFinished"));
+		});
+	}
+
+	/// <summary>
+	/// Giving up the tutorial's battle: its award (10607, no landing, so no battle id) is a loss, and a loss plays the battle
+	/// again (GuideBattleGamePlay.StartSettlement) instead of going on; the test then leaves for the map.
+	/// </summary>
+	[Fact]
+	public void GivingUpTheTutorialsBattlePlaysItAgain()
+	{
+		FromTheVideo(() =>
+		{
+			GuideBattleGamePlay first = GuideBattleGamePlay.Instance;
+			int awarded = m_game.Server.Answered(10607);
+			Click("giveUp", "OnGiveUp");
+			Click("MessageValidationDlg(Clone)", "OnConfirmClick");
+			Assert.True(Run(() => m_game.Server.Answered(10607) > awarded), "award");
+			Assert.True(Run(() => GuideBattleGamePlay.Instance != null && GuideBattleGamePlay.Instance != first && GlobalsVariables.strCurLevelName == "scene_tuto_micro"), "again");
+			Assert.False(ScoringLevel.AwardScoringData.isWin);
+			Assert.True(ScoringLevel.AwardScoringData.isGiveup);
+			Assert.True(Run(() => GuideBattleGamePlay.Instance.IsStartBattleAnimationEnd()), "battle again");
+			MapController.Instance.EnterMap(DataCenter.Instance.player.playerID, MapController.EnumCreationType.PlayerCreation, 0);
+			Assert.True(Run(() => LevelCreation.Instance != null && MapController.Instance.isDone && GlobalsVariables.strCurLevelName == "CreationMap", 1800), "map");
+		});
+	}
+}
