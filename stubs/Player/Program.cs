@@ -39,7 +39,7 @@ namespace Player
 				E("LoginWindow", typeof(UIPanel), typeof(LoginWindow)), E("TextureModifier", typeof(TexturesModifier)),
 				E("/SuccesManager", typeof(SuccesManager))),
 			S("Video", E("VideoManager", typeof(VideoManager))),
-			S("Login", E("LoginSceneController", typeof(LoginSceneController)), E("CreateNewProfilButton", typeof(CreateNewProfilButton))),
+			S("Login", E("LoginSceneController", typeof(LoginSceneController)), E("CreateNewProfilButton", typeof(UIButton), typeof(CreateNewProfilButton)).With("Listener", "LoginSceneController")),
 			S("CreationMap", E("Code", typeof(LevelCreation), typeof(CreationCameraUpdater)), E("MusicsManager", typeof(MusicsManager)),
 				E("PlayerProgression", typeof(PlayerProgression)), E("LabelPseudo", typeof(UILabel)),
 				E("MinCameraEnd"), E("MaxCameraEnd")),
@@ -156,13 +156,19 @@ namespace Player
 			}
 		}
 
-		/// <summary>The files shipped with the game (StreamingAssets), in the data folder as a build has them (a newer build's replace them).</summary>
+		/// <summary>The files shipped with the game (StreamingAssets, and the text assets of Resources beside them), in the data folder as a build has them (a newer build's replace them).</summary>
 		public static void Install(string shipped)
+		{
+			Install(shipped, Application.streamingAssetsPath);
+			Install(Path.Combine(Path.GetDirectoryName(shipped), "Resources"), Resources.DataRoot);
+		}
+
+		static void Install(string shipped, string target)
 		{
 			if (!Directory.Exists(shipped)) return;
 			foreach (string f in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
 			{
-				string dst = Path.Combine(Application.streamingAssetsPath, Path.GetRelativePath(shipped, f));
+				string dst = Path.Combine(target, Path.GetRelativePath(shipped, f));
 				Directory.CreateDirectory(Path.GetDirectoryName(dst));
 				if (!File.Exists(dst) || !File.ReadAllBytes(dst).AsSpan().SequenceEqual(File.ReadAllBytes(f))) File.Copy(f, dst, true);
 			}

@@ -1,5 +1,7 @@
 // Stand-in for the Unity player: the scene objects and prefabs of the new player's tutorial.
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Player
@@ -8,12 +10,56 @@ namespace Player
 	{
 		static List<KeyValuePair<string, Entry[]>> TutoScenes
 		{
-			get { return new List<KeyValuePair<string, Entry[]>>(); }
+			get
+			{
+				// The tutorial battle's loader runs the script its object holds (GuideBattleComLoader.Initialize), a text asset (Resources.Load).
+				AddScript("scene_tuto_micro", "GuideBattleComLoader", typeof(ScriptBehavior)).With("ScriptAsset", Resources.Load<TextAsset>("TutoMicroStart_1"));
+				return new List<KeyValuePair<string, Entry[]>>
+				{
+					// The point the tutorial's enemy squad is spawned at (SpawnAction's PositionTag).
+					S("scene_tuto_micro", E("SpawnPoints/SpawnEnemy")),
+					// The tutorial HUD: where a captured leader's bubble goes, and the level time the battle's end hides (GuideBattleGamePlay.DoBattleEnd).
+					S("GuideGameCommon", E(BattleUI + "/PrisonnersParent"), E("LevelTimeMgr")),
+					// The name screen the battle's script opens (TutoLoginAction): the name, its error line and the colour.
+					S("Login", E("newLabelPseudo", typeof(UILabel)), E("LabelError", typeof(UILabel)), E("SelectorGrid", typeof(UIGrid)),
+						E("SelectorGrid/ColorSelector", typeof(ColorSelector))),
+					// The map guide's text and hand (GuideManage.LoadHandRoot, GuideTextDrawer) and its finder of the map's objects (QuitGuide).
+					S("TutoMacroText", E("GuideFinder", typeof(GuideFinder)), E(Macro + "/Camera/Panel/bottom/container", typeof(SpriteAnimable)),
+						E(Macro + "/Camera/Panel/bottom/container/TutoValidButton", typeof(PauseButtonValider), typeof(BoxCollider)),
+						E(Macro + "/Camera/Panel/bottom/container/BG/TutoTxt", typeof(UILabel), typeof(UILabelParameters)), E(Macro + "/Hand", typeof(TutorialHandManager)).With("PointPrisonnerEnable", false),
+						E(Macro + "/Hand/Sprite", typeof(SpriteAnimable))),
+					S("CreationMap", E("GuideFinderHelper", typeof(GuideFinderInScenes))),
+				};
+			}
 		}
+
+		const string Macro = "HandRootMacro";
 
 		static List<KeyValuePair<string, Entry[]>> TutoPrefabs
 		{
-			get { return new List<KeyValuePair<string, Entry[]>>(); }
+			get
+			{
+				return new List<KeyValuePair<string, Entry[]>>
+				{
+					// The tutorial's hand (GuideBattleGamePlay.Awake), which the name screen's opening hides (ClassicGameplay.LoadLoginScene).
+					S("Tuto/HandTutoRoot", E("HandTutoUI"), E("HandTutoUI/Hand", typeof(SpriteAnimable))),
+					// The flag over a squad's leader (SoldierRender.InitFlag), as the tutorial's enemy squad has one.
+					S("Soldiers/flag", E("flag", typeof(SoldierFlag), typeof(TweenScale), typeof(MeshRenderer))),
+					// A leader hit down is held prisoner (Unit.HitToBubble).
+					S("Feedbacks/Prisonner", E("Prisonner", typeof(PrisonnerSoldier), typeof(SpriteAnimable)), E("FakeCollision", typeof(MedalFakeArea), typeof(BoxCollider))),
+					// The mark an enemy soldier leaves where it falls (UnitAnimationFade).
+					S("DeadRed", E("DeadRed", typeof(DeadSplash), typeof(exSprite), typeof(exSpriteAnimation), typeof(MeshRenderer))),
+					S("DeadRedBlack", E("DeadRedBlack", typeof(DeadSplash), typeof(exSprite), typeof(exSpriteAnimation), typeof(MeshRenderer))),
+				};
+			}
+		}
+
+		/// <summary>A script more on an object of the main table's scene (the Player makes an object for each entry).</summary>
+		static Entry AddScript(string scene, string name, Type script)
+		{
+			Entry e = Scenes.Where(s => s.Key == scene).SelectMany(s => s.Value).First(x => x.Name == name);
+			if (!e.Scripts.Contains(script)) e.Scripts = e.Scripts.Concat(new[] { script }).ToArray();
+			return e;
 		}
 	}
 }
