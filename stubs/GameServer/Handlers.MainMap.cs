@@ -37,6 +37,17 @@ namespace GameServer
 				return ai(s, body);
 			};
 
+			// A defence layout saved (11201): kept as before, and its placed defences told (point = unit type).
+			Func<Peer, byte[], object> layout = m_handlers[11201];
+			m_handlers[11201] = (s, body) =>
+			{
+				CSSetDefenceInfoReq req = PackCodec.Deserialize<CSSetDefenceInfoReq>(body);
+				if (req.DefenceSet != null)
+					Log("defence layout of player " + s.Player.Id + "'s area " + req.DefenceSet.TerritoryId + " saved: "
+						+ string.Join(", ", req.DefenceSet.DefensePoint.FindAll(d => d.UnitId > 0).ConvertAll(d => "point " + d.Point + " = " + d.UnitId)));
+				return layout(s, body);
+			};
+
 			// A visit to a player's map: both players' base info and the territories he chose.
 			On<CSPreviewPlayerReq>(10615, (s, req) =>
 			{

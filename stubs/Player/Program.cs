@@ -120,6 +120,9 @@ namespace Player
 			{
 				PlayerLoop.Step();
 				Show();
+				// A drag under way moves the pointer a step each frame before anything else is sent.
+				if (s_Drag != null && s_Drag.MoveNext()) continue;
+				s_Drag = null;
 				// "<N>s" among the clicks waits that long before the next one.
 				double wait;
 				if (clicks.Count > 0 && clicks[0].EndsWith("s") && double.TryParse(clicks[0].TrimEnd('s'), NumberStyles.Float, CultureInfo.InvariantCulture, out wait))
@@ -171,6 +174,11 @@ namespace Player
 		/// <summary>The object a click names: "Name" (or a path "a/b"), or "Name#n" for the n-th active object of that name.</summary>
 		static GameObject Target(string click)
 		{
+			if (click.StartsWith("drag:"))
+			{
+				string[] ends = click.Substring(5).Split('>');
+				return ends.Length == 2 && Target(ends[1] + ".") != null ? Target(ends[0] + ".") : null;
+			}
 			int eq = click.IndexOf('=');
 			string target = eq > 0 ? click.Substring(0, eq) : click;
 			int i = target.LastIndexOf('.');
@@ -187,10 +195,44 @@ namespace Player
 		{
 			int eq = click.IndexOf('=');
 			if (eq > 0) return TypeInto(click.Substring(0, eq), click.Substring(eq + 1));
+			if (click.StartsWith("drag:"))
+			{
+				string[] ends = click.Substring(5).Split('>');
+				s_Drag = Drag(Target(ends[0] + "."), Target(ends[1] + "."));
+				return true;
+			}
 			GameObject go = Target(click);
 			if (go == null) return false;
 			go.SendMessage(click.Substring(click.LastIndexOf('.') + 1));
 			return true;
+		}
+
+		static IEnumerator s_Drag;
+
+		/// <summary>
+		/// A drag "drag:Object>Target": the mouse pressed on Object's screen point (Object gets OnPress), moved to Target's
+		/// over ten frames (Object gets OnDrag), then released there (OnPress false). A screen point is seen through the
+		/// camera above the object, else the main camera.
+		/// </summary>
+		static IEnumerator Drag(GameObject from, GameObject to)
+		{
+			Func<GameObject, Vector3> screen = go => (go.GetComponentInParent<Camera>() ?? Camera.main).WorldToScreenPoint(go.transform.position);
+			Vector3 start = screen(from), at = start;
+			Input.SetMouse(at, true);
+			yield return null;
+			from.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			for (int i = 1; i <= 10; i++)
+			{
+				Vector3 next = Vector3.Lerp(start, to != null ? screen(to) : at, i / 10f);
+				Input.SetMouse(next, true);
+				yield return null;
+				if (from != null) from.SendMessage("OnDrag", (Vector2)(next - at), SendMessageOptions.DontRequireReceiver);
+				at = next;
+			}
+			yield return null;
+			Input.SetMouse(at, false);
+			yield return null;
+			if (from != null) from.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		}
 
 		/// <summary>Typing or choosing: "Object.field=text" sets the label, input or popup list that field holds.</summary>

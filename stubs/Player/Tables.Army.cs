@@ -73,8 +73,8 @@ namespace Player
 						.Concat(Part("UnitShopCamera/AnchorCenter/BattleUnitDialog/unlockEffect", new[] { typeof(Inactive), typeof(UIUnlockEffectSkill) },
 							E("lbTitle", typeof(UILabel)), E("lbName", typeof(UILabel)), E("thumbSprite", typeof(UISprite)), E("objEffect", typeof(ParticleSystem), typeof(Renderer)))).ToArray()),
 					// A defence of the main map's defence bar (LevelCreation_Menu.ItemSelector): its picture, how many are left
-					// to place, its level, the marks of new ones, and the plus that opens the mall when none is left.
-					S("ItemSelector", E("ItemSelector", typeof(UIPlayTween), typeof(ItemSelector)), E("SpriteAdd", typeof(UISprite), typeof(TweenPosition)),
+					// to place, its level, the marks of new ones, and the plus that opens the mall when none is left; dragged up, it is placed.
+					S("ItemSelector", E("ItemSelector", typeof(UIPlayTween), typeof(ItemSelector), typeof(CustomDraggableItem)).With("UsePanelClipping", false), E("SpriteAdd", typeof(UISprite), typeof(TweenPosition)),
 						E("SpriteNew", typeof(UISprite)), E("Dengji"), E("Dengji/LabelLv", typeof(UILabel)), E("PlusSprite", typeof(UISprite), typeof(BoxCollider)),
 						E("NewItemCount", typeof(UILabel)), E("TweenScaleObj"), E("TweenScaleObj/ItemSelector", typeof(UISprite)),
 						E("TweenScaleObj/CountSprite", typeof(TweenScale)), E("TweenScaleObj/CountSprite/inventoryCount", typeof(UILabel)),

@@ -17,10 +17,12 @@ namespace Player
 			{
 				return new List<KeyValuePair<string, Entry[]>>
 				{
-					S("CreationMap", new[] { E("Code/MallSystemDialogField", typeof(MallSystemDialogField)), E("CameraObject", typeof(Camera)), E("ELOLabel", typeof(UILabel)), E("LabelTitle", typeof(UILabel)),
+					S("CreationMap", new[] { E("Code/MallSystemDialogField", typeof(MallSystemDialogField)), E("CameraObject", typeof(Camera), typeof(MapCamera)), E("ELOLabel", typeof(UILabel)), E("LabelTitle", typeof(UILabel)),
 						E("League", typeof(UISprite)), E("League/LeagueLogo", typeof(UISprite)), E("League/logo", typeof(UISprite)),
 						E("Star_0", typeof(UISprite)), E("Star_1", typeof(UISprite)), E("Star_2", typeof(UISprite)),
 						E("Menu", typeof(Inactive), typeof(LevelCreation_Menu)), E("Menu/ChooseItemGrid", typeof(UIGrid)),
+						// The defence bar's scroll panel, which holds a defence while it is dragged, and what reads the pointer.
+						E("Menu/ItemPanel", typeof(UIPanel), typeof(UIDraggablePanel)), E("Inputs", typeof(InputsMonoBehaviour)),
 						E("Root_Gameplay", typeof(UIRoot)), E("Root_Front", typeof(UIRoot)), E("UICameraObject", typeof(Camera)), E("AnchorCenter"),
 						E("BackgroundGrey", typeof(UISprite), typeof(BoxCollider)) }
 						.Concat(Enumerable.Range(1, 7).Select(id => E("Root_Gameplay/Anchor/Panel_area/Level" + id + "/Center")))
@@ -38,7 +40,7 @@ namespace Player
 						.Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { E("UICameraObject/previewInfoUI/StarAtt_" + i, typeof(UISprite)), E("UICameraObject/previewInfoUI/StarDef_" + i, typeof(UISprite)) }))
 						.Concat(new[] { 1, 2, 3, 4, 5, 13, 14 }.SelectMany(id => Part("Root_Gameplay/Anchor/Panel_building/Building_" + id, new[] { typeof(Inactive), typeof(BuildingBehavior), typeof(BoxCollider) },
 							E("effectSprite", typeof(UISprite)), E("animParent"), E("progressParent"), E("heapParent"), E("anchoParent")))).ToArray()),
-					S("MacroCommon", E("MacroLevelCommon", typeof(DefenceItemSlots), typeof(MacroLevelCommon)), E("LevelCreationDefense", typeof(LevelCreationDefense))),
+					S("MacroCommon", E("MacroLevelCommon", typeof(DefenceItemSlots), typeof(MacroLevelCommon)), E("LevelCreationDefense", typeof(LevelCreationDefense)).With("TileCurrent", null).With("MacroDropableCurrent", null)),
 				};
 			}
 		}
@@ -118,6 +120,10 @@ namespace Player
 					S("Macro3/Feedbacks/LabelChooseDifficulty", E("LabelChooseDifficulty"), E("Title", typeof(UISprite), typeof(TweenPosition)),
 						E("Title/Label", typeof(UILabel)), E("Title/Icon", typeof(UISprite))),
 					S("PreviewRightView", E("PreviewRightView", typeof(PreviewRightView))),
+					// A defence while it is dragged from the defence bar or off its tile, and one on a tile.
+					S("Macro3/UIDropableItem", E("UIDropableItem", typeof(UIDropableItem)).With("area", null), E("Sprite", typeof(UISprite), typeof(UIAtlas), typeof(DefenceSprites))),
+					S("Macro3/Macro_Item", E("Macro_Item", typeof(MacroDropableItem)), E("Visual", typeof(UISprite), typeof(UIAtlas), typeof(DefenceSprites)),
+						E("Smoke1", typeof(UISprite)), E("Smoke2", typeof(UISprite)), E("Smoke3", typeof(UISprite)), E("Dengji"), E("Dengji/LabelLv", typeof(UILabel))),
 					S("Macro3/TrainingButton", E("TrainingButton", typeof(UISprite), typeof(BoxCollider), typeof(AttackMyselfButton)), E("GameObject")),
 					S("SecondTypeOnePrefab", MallItem("SecondTypeOnePrefab")),
 					S("SecondTypeSecondPrefab", MallItem("SecondTypeSecondPrefab")),
@@ -134,10 +140,12 @@ namespace Player
 			return new[] { E(path, new[] { typeof(OwnChildren) }.Concat(scripts).ToArray()) }.Concat(children.Select(c => E(path + "/" + c.Name, c.Scripts))).ToArray();
 		}
 
-		/// <summary>An open territory's scenery: its centre, decorations and the defence points (tiles) of its area.</summary>
+		/// <summary>An open territory's scenery: its centre, decorations and the defence points (tiles, a unit apart) of its area.</summary>
 		static Entry[] Scenery(string name)
 		{
-			return new[] { E(name), E("Center"), E("Decorations"), E("Decorations_fix"), E("Points", typeof(AreaBehavior)), E("Points/Point_Start"), E("Points/Point1"), E("Points/Point2") };
+			return new[] { E(name), E("Center"), E("Decorations"), E("Decorations_fix"), E("Points", typeof(AreaBehavior)), E("Points/Point_Start"),
+				E("Points/Point1", typeof(Placed), typeof(TileMacro)).With("Index", 1).With("LocalPosition", new Vector3(-0.5f, 1f, 0f)),
+				E("Points/Point2", typeof(Placed), typeof(TileMacro)).With("Index", 2).With("LocalPosition", new Vector3(0.5f, 1f, 0f)) };
 		}
 
 		/// <summary>A mall cell: its labels and sprites are its own (blanks), the promotion's display takes clicks.</summary>
@@ -215,6 +223,39 @@ namespace Player
 		void Awake()
 		{
 			GetComponent<MacroLevelCommon>().Items = ResBinData.Instance.GetDefenceItemsArray().items.Select(_ => new ItemInfos()).ToList();
+		}
+	}
+
+	/// <summary>Stands in for where a scene or prefab puts its object (the tables place nothing), for objects the code measures distances to.</summary>
+	public class Placed : MonoBehaviour
+	{
+		public Vector3 LocalPosition;
+
+		void Awake()
+		{
+			transform.localPosition = LocalPosition;
+		}
+	}
+
+	/// <summary>Stands in for what the main map's scene stores of its camera: the main camera, orthographic (CreationCameraUpdater zooms it).</summary>
+	public class MapCamera : MonoBehaviour
+	{
+		void Awake()
+		{
+			gameObject.tag = "MainCamera";
+			GetComponent<Camera>().orthographic = true;
+		}
+	}
+
+	/// <summary>Stands in for the atlas of the defences' pictures that a defence's sprite holds: a blank picture a row of DefenceItems.</summary>
+	public class DefenceSprites : MonoBehaviour
+	{
+		void Awake()
+		{
+			UIAtlas atlas = GetComponent<UIAtlas>();
+			foreach (var row in ResBinData.Instance.GetDefenceItemsArray().items)
+				atlas.spriteList.Add(new UIAtlas.Sprite { name = row.TextureName });
+			GetComponent<UISprite>().atlas = atlas;
 		}
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): input devices (nothing is pressed or touched).
+// Stand-in for the Unity engine (UnityEngine): input devices (nothing is touched; the mouse is where the host puts it).
 using System;
 
 namespace UnityEngine
@@ -34,7 +34,9 @@ namespace UnityEngine
 	public static class Input
 	{
 		static readonly Gyroscope s_Gyro = new Gyroscope();
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		static Vector3 s_MousePosition;
+		static bool s_MouseDown;
+		public static Vector3 mousePosition { get { return s_MousePosition; } }
 		public static int touchCount { get { return 0; } }
 		public static Touch[] touches { get { return new Touch[0]; } }
 		public static Vector3 acceleration { get { return Vector3.zero; } }
@@ -46,7 +48,9 @@ namespace UnityEngine
 		public static bool GetKeyDown(string name) { return false; }
 		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static bool GetKeyUp(string name) { return false; }
-		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetMouseButton(int button) { return button == 0 && s_MouseDown; }
+		/// The host moves the pointer (the Player's drags): where the mouse is and whether its first button is held.
+		public static void SetMouse(Vector3 position, bool down) { s_MousePosition = position; s_MouseDown = down; }
 		public static bool GetMouseButtonDown(int button) { return false; }
 	}
 }
