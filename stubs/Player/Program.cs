@@ -177,7 +177,7 @@ namespace Player
 			if (click.StartsWith("drag:"))
 			{
 				string[] ends = click.Substring(5).Split('>');
-				return ends.Length == 2 && Target(ends[1] + ".") != null ? Target(ends[0] + ".") : null;
+				return ends.Length == 2 && Target(ends[1].Split('@')[0] + ".") != null ? Target(ends[0] + ".") : null;
 			}
 			int eq = click.IndexOf('=');
 			string target = eq > 0 ? click.Substring(0, eq) : click;
@@ -197,8 +197,8 @@ namespace Player
 			if (eq > 0) return TypeInto(click.Substring(0, eq), click.Substring(eq + 1));
 			if (click.StartsWith("drag:"))
 			{
-				string[] ends = click.Substring(5).Split('>');
-				s_Drag = Drag(Target(ends[0] + "."), Target(ends[1] + "."));
+				string[] ends = click.Substring(5).Split('>'), to = ends[1].Split('@'), by = to.Length > 1 ? to[1].Split(',') : new[] { "0", "0" };
+				s_Drag = Drag(Target(ends[0] + "."), Target(to[0] + "."), new Vector2(float.Parse(by[0], CultureInfo.InvariantCulture), float.Parse(by[1], CultureInfo.InvariantCulture)));
 				return true;
 			}
 			GameObject go = Target(click);
@@ -210,11 +210,11 @@ namespace Player
 		static IEnumerator s_Drag;
 
 		/// <summary>
-		/// A drag "drag:Object>Target": the mouse pressed on Object's screen point (Object gets OnPress), moved to Target's
-		/// over ten frames (Object gets OnDrag), then released there (OnPress false). A screen point is seen through the
-		/// camera above the object, else the main camera.
+		/// A drag "drag:Object>Target" or "drag:Object>Target@dx,dy": the mouse pressed on Object's screen point (Object gets
+		/// OnPress), moved to Target's (or that many pixels beside it) over ten frames (Object gets OnDrag), then released
+		/// there (OnPress false). A screen point is seen through the camera above the object, else the main camera.
 		/// </summary>
-		static IEnumerator Drag(GameObject from, GameObject to)
+		public static IEnumerator Drag(GameObject from, GameObject to, Vector2 by = default(Vector2))
 		{
 			Func<GameObject, Vector3> screen = go => (go.GetComponentInParent<Camera>() ?? Camera.main).WorldToScreenPoint(go.transform.position);
 			Vector3 start = screen(from), at = start;
@@ -223,7 +223,7 @@ namespace Player
 			from.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			for (int i = 1; i <= 10; i++)
 			{
-				Vector3 next = Vector3.Lerp(start, to != null ? screen(to) : at, i / 10f);
+				Vector3 next = Vector3.Lerp(start, to != null ? screen(to) + (Vector3)by : at, i / 10f);
 				Input.SetMouse(next, true);
 				yield return null;
 				if (from != null) from.SendMessage("OnDrag", (Vector2)(next - at), SendMessageOptions.DontRequireReceiver);
