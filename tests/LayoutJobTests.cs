@@ -39,7 +39,8 @@ public class LayoutJobTests
 		int level = DataCenter.Instance.player.level;
 		List<PlayerUnit> units = DataCenter.Instance.unitData;
 		Dictionary<int, LevelDefenseLayout> kept = (Dictionary<int, LevelDefenseLayout>)g.ServerPlayer().GetType().GetField("Defence").GetValue(g.ServerPlayer());
-		AreaBehavior area = MacroLevelCommon.Instance.Areas.Single(a => a.AreaId == 1);
+		Assert.True(PlayerLoop.RunUntil(() => MacroLevelCommon.Instance.Areas.Any(a => a != null && a.AreaId == 1), 300), "the first territory");
+		AreaBehavior area = MacroLevelCommon.Instance.Areas.First(a => a != null && a.AreaId == 1);
 		Transform turret = LevelCreation_Menu.Instance.ChooseItemGrid.transform.Find("Turret1");
 		try
 		{
