@@ -300,7 +300,7 @@ public class PVPComLoader : MonoBehaviour
 
         this.StartBattle(leftPos);
 
-        if (BattleDataCenter.Instance.PVPMode == BattleDataCenter.EnumPVPMode.PlayerVRobot)
+        if (BattleDataCenter.Instance.PVPMode == BattleDataCenter.EnumPVPMode.PlayerVRobot || BattleDataCenter.Instance.PVPMode == BattleDataCenter.EnumPVPMode.OffLine)
         {
             this.StartAI(rightPos);
         }
