@@ -58,7 +58,7 @@ public class PvpJobTests : IDisposable
 			DataCenter.Instance.player.level = 1;
 			button.StartTransition();
 			Assert.True(Run(() => Shows("BtnPvp_lock_Tip")), "lock tip");
-			Assert.Null(ButtonLaunchPVPWar.cachedPVPMatchScene);
+			Assert.True(ButtonLaunchPVPWar.cachedPVPMatchScene == null, "no match screen");
 		}
 		DataCenter.Instance.player.level = 3;
 		button.StartTransition();
@@ -79,7 +79,8 @@ public class PvpJobTests : IDisposable
 
 	/// <summary>
 	/// PvP offline: the match screen's offline button sets up the robot of PVPAIConfig (its card from the row's slot) and
-	/// opens its battle behind the versus screen; the battle's close button asks, and stopping goes back to the main map.
+	/// opens its battle behind the versus screen, where the robot starts with that card; the battle's close button asks,
+	/// and stopping goes back to the main map.
 	/// </summary>
 	[Fact]
 	public void OfflineTrainingOpensTheBattleAgainstTheRobotAndStopsBackToTheMap()
@@ -91,6 +92,9 @@ public class PvpJobTests : IDisposable
 		Assert.Equal(713, PVPComLoader.OpponentInfo.BattleCards.Single().Id);
 		Assert.True(Run(() => PVPGamePlay.Instance != null && PVPBattleUITop.Instance != null && PVPBattleUITop.Instance.RightNameLabel.text == "PvpAIName", 900), "battle");
 		Assert.Equal(4, UnityEngine.Object.FindObjectsOfType<TowerAoeMonoBehavior>().Length);
+		Func<AISystem.AIDataCenter> robot = () => GameKernel.Get<AISystem>().GetDataCenter(BattleDataCenter.Instance.GetOneCtrledPlayersEnemyId());
+		Assert.True(Run(() => robot().AIValidator != null && robot().AIValidator.soldierCards != null), "the robot plays");
+		Assert.Equal(713, robot().Cards.Single().Id);
 
 		PVPGamePlay.Instance.CloseButton.SendMessage("OnClick");
 		MessageLackDlg ask = null;
@@ -98,6 +102,29 @@ public class PvpJobTests : IDisposable
 		ask.OnConfirmClick();
 		Assert.True(Run(() => LevelCreation.Instance != null && GameObject.Find("ButtonPVP") != null && PVPGamePlay.Instance == null, 1800), "main map");
 		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<MessageLackDlg>() == null));
+	}
+
+	/// <summary>
+	/// PvP 3v3: a team match no one else waits for gets the server's robot (20601), opens Level_TriVTri as a robot match
+	/// with the robot's brain on; at the time limit (cut short) it ends the scoring error and goes back to the main map.
+	/// </summary>
+	[Fact]
+	public void ATeamMatchAloneIsFoughtAgainstTheServersRobot()
+	{
+		PVPMatchPlayerScene scene = OpenMatchScreen();
+		scene.ModePoplist.value = "3V3";
+		scene.BeginMatch();
+		scene.ModePoplist.value = "1V1_OLDMAP";
+		Assert.True(Run(() => TriVTriComLoader.Instance != null && TriVTriComLoader.Instance.AIValidator != null && TriVTriComLoader.Instance.AIValidator.soldierCards != null, 900), "3v3 battle, the robot's brain");
+		Assert.Equal(BattleDataCenter.EnumPVPMode.PlayerVRobot, BattleDataCenter.Instance.PVPMode);
+		Assert.Equal(EnmRobotType.ENM_ROBOT_TYPE_EASY, PVPComLoader.OpponentInfo.RobotType);
+		Assert.True(Run(() => ClassicGameplay.Instance.State == ClassicGameplay.GameState.Playing, 300), "fight");
+
+		TriVTriGamePlay.Instance.CoutdownTimer = 0.1f;
+		MessageValidationDlg end = null;
+		Assert.True(Run(() => (end = UnityEngine.Object.FindObjectOfType<MessageValidationDlg>()) != null && Shows("Pvp_scoring_error1")), "end");
+		end.SendMessage("OnConfirmClick");
+		Assert.True(Run(() => LevelCreation.Instance != null && GameObject.Find("ButtonPVP") != null && TriVTriGamePlay.Instance == null, 1800), "main map");
 	}
 
 	/// <summary>The PvP points shop: an item priced in diamonds is bought and charged; one priced above the points held shows its tip and asks nothing.</summary>

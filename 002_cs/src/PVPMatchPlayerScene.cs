@@ -1546,6 +1546,8 @@ public class PVPMatchPlayerScene : MonoBehaviour
         {
             return a.PVPBaseInfo.PlayerID.CompareTo(b.PVPBaseInfo.PlayerID);
         });
+        CSFighterInfo self = playersInfo.Find(f => f.PVPBaseInfo.PlayerID == DataCenter.Instance.player.playerID);
+        PVPComLoader.OpponentInfo = playersInfo.Find(f => f.TeamID != self.TeamID);
         int blueColorIndex = 0;
 		int redColorIndex = 0;
 		

@@ -15,6 +15,8 @@ namespace GameServer
 		public bool Fighting;
 		public List<byte[]> Frames = new List<byte[]>();
 		public List<byte[]> Pending = new List<byte[]>();
+		/// <summary>The robots that fill a team no one else waits for (the blue side).</summary>
+		public List<CSFighterInfo> Robots = new List<CSFighterInfo>();
 	}
 
 	public partial class Server
@@ -66,6 +68,7 @@ namespace GameServer
 					}
 					m_rooms.Add(r);
 				}
+				else if (size > 1) Robot(p);
 				return new CSMatchPVPRes();
 			});
 			On<CSCancelMatchReq>(20615, (s, req) =>
@@ -93,11 +96,12 @@ namespace GameServer
 					info.Points = (uint)Pvp(q).Points;
 					CSFighterInfo f = new CSFighterInfo();
 					f.PVPBaseInfo = info;
-					f.TeamID = i < r.Players.Count / 2 ? EnmPVPTeam.ENM_PVP_TEAM_RED : EnmPVPTeam.ENM_PVP_TEAM_BLUE;
+					f.TeamID = i < (r.Players.Count + r.Robots.Count) / 2 ? EnmPVPTeam.ENM_PVP_TEAM_RED : EnmPVPTeam.ENM_PVP_TEAM_BLUE;
 					f.RobotType = EnmRobotType.ENM_ROBOT_TYPE_NONE;
 					f.BattleCards.AddRange(q.BattleCards);
 					res.FighterList.Add(f);
 				}
+				res.FighterList.AddRange(r.Robots);
 				return res;
 			});
 			On<CSReadyPVPReq>(20605, (s, req) =>
@@ -146,6 +150,28 @@ namespace GameServer
 				res.Status = 0;
 				return res;
 			});
+		}
+
+		/// <summary>
+		/// A team match (3v3) no one else waits for: the player gets a room of its own against a robot, whose AI is the
+		/// PVPAIConfig row of the player's points, at the player's level.
+		/// </summary>
+		void Robot(Player p)
+		{
+			int points = Pvp(p).Points;
+			dataconfig.PVPAIConfig ai = Table<dataconfig.PVPAIConfigArray>("PVPAIConfig").items.Find(a => a.pointMin <= points && points <= a.pointMax);
+			if (ai == null) return;
+			Room r = new Room { Id = m_nextRoomId++ };
+			r.Players.Add(p);
+			PVPBaseInfoType info = new PVPBaseInfoType { PlayerID = m_nextPlayerId++, Name = "Robot", PlayerLevel = p.Base.PlayerLevel, Points = (uint)ai.pointCaculate, AIID = (uint)ai.id };
+			r.Robots.Add(new CSFighterInfo { PVPBaseInfo = info, TeamID = EnmPVPTeam.ENM_PVP_TEAM_BLUE, RobotType = EnmRobotType.ENM_ROBOT_TYPE_EASY });
+			m_matchQueue.Remove(p);
+			p.Room = r;
+			p.Ready = false;
+			p.LoadProc = 0;
+			p.PvpStatus = EnmPVPStatus.ENM_PVP_STATUS_WAIT_READY;
+			m_rooms.Add(r);
+			Log("PvP room " + r.Id + ": player " + p.Id + " against robot " + info.PlayerID + " (AI " + ai.id + ")");
 		}
 
 		/// <summary>20609: the command joins the next frame of the sender's room.</summary>
