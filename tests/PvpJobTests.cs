@@ -105,13 +105,16 @@ public class PvpJobTests : IDisposable
 	}
 
 	/// <summary>
-	/// PvP 3v3: a team match no one else waits for gets the server's robot (20601), opens Level_TriVTri as a robot match
-	/// with the robot's brain on; at the time limit (cut short) it ends the scoring error and goes back to the main map.
+	/// PvP 3v3: a team match no one else waits for gets the server's robot (20601) and opens Level_TriVTri as a robot
+	/// match (whatever match came before), the robot's brain on; at the time limit (cut short here) it ends with the
+	/// scoring error dialog, whose OK goes back to the main map.
 	/// </summary>
 	[Fact]
 	public void ATeamMatchAloneIsFoughtAgainstTheServersRobot()
 	{
 		PVPMatchPlayerScene scene = OpenMatchScreen();
+		// As a match against another player before it leaves the network mode.
+		PVPComLoader.PvpNetworkMode = PVPComLoader.NetworkMode.Online;
 		scene.ModePoplist.value = "3V3";
 		scene.BeginMatch();
 		scene.ModePoplist.value = "1V1_OLDMAP";

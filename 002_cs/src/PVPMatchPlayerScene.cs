@@ -1339,8 +1339,8 @@ public class PVPMatchPlayerScene : MonoBehaviour
             }
         }
         int playerType;
-        // PvpNetworkMode was set in Load1V1Config from the opponent's RobotType. Anything other
-        // than Online is recorded as a robot match.
+        // PvpNetworkMode was set in Load1V1Config or Load3V3Config from the opponent's RobotType.
+        // Anything other than Online is recorded as a robot match.
         if (PVPComLoader.PvpNetworkMode == PVPComLoader.NetworkMode.Online)
         {
             BattleDataCenter.Instance.PVPMode = BattleDataCenter.EnumPVPMode.PlayerVPlayer;
@@ -1548,6 +1548,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
         });
         CSFighterInfo self = playersInfo.Find(f => f.PVPBaseInfo.PlayerID == DataCenter.Instance.player.playerID);
         PVPComLoader.OpponentInfo = playersInfo.Find(f => f.TeamID != self.TeamID);
+        PVPComLoader.PvpNetworkMode = PVPComLoader.OpponentInfo.RobotType != EnmRobotType.ENM_ROBOT_TYPE_NONE ? PVPComLoader.NetworkMode.SinglePlayer : PVPComLoader.NetworkMode.Online;
         int blueColorIndex = 0;
 		int redColorIndex = 0;
 		
