@@ -47,8 +47,9 @@ public class BattleSceneTests
 		int gold = b.PlayerMoney, diamonds = b.PlayerHardCurrency;
 		float power = b.PlayerPower;
 		object army = typeof(GameServer.Server).GetMethod("Army", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_game.Server, new[] { m_game.ServerPlayer() });
-		IDictionary units = (IDictionary)army.GetType().GetField("Units").GetValue(army);
+		IDictionary units = (IDictionary)army.GetType().GetField("Units").GetValue(army), unlocks = (IDictionary)army.GetType().GetField("Unlocks").GetValue(army);
 		bool had = units.Contains(713);
+		object unlocked713 = unlocks[713];
 		bool unlocked = false;
 		GameKernel.Get<BussicnessServer>().SendMsg(10511u, new CSUnlockBattleUnitReq { Type = 713 }, (c, q, r, recv, sent) => unlocked = true, string.Empty);
 		Assert.True(Run(() => unlocked), "10511");
@@ -59,6 +60,8 @@ public class BattleSceneTests
 		finally
 		{
 			if (!had) units.Remove(713);
+			// The n-th unlock is priced by the n-th shop row: the count goes back too.
+			if (unlocked713 == null) unlocks.Remove(713); else unlocks[713] = unlocked713;
 			b.PlayerMoney = DataCenter.Instance.itemData.Gold = gold;
 			b.PlayerHardCurrency = DataCenter.Instance.itemData.Diamond = diamonds;
 			b.PlayerPower = power;
@@ -79,6 +82,12 @@ public class BattleSceneTests
 	}
 
 	void Training()
+	{
+		Training(null);
+	}
+
+	/// <summary>The training battle; <paramref name="fighting"/> looks at the field once the troop fights.</summary>
+	void Training(Action fighting)
 	{
 		BuildingData center = null;
 		Assert.True(Run(() => GameKernel.Get<BuildingsManager>().dicBuidings.TryGetValue(1, out center)), "10401");
@@ -104,6 +113,7 @@ public class BattleSceneTests
 		Assert.Equal(713, SummonManager.SelectedMercenaries.Single().SolderId);
 		Assert.True(Run(() => SoldiersManager.Instance != null && SoldiersManager.Instance.CurrentSquad != null && GameObject.Find("EnegrySystem/summonManager") != null, 1200), "fight");
 		Assert.Equal(power, m_game.ServerBase().PlayerPower);
+		if (fighting != null) fighting();
 
 		Click("giveUp", "OnGiveUp");
 		Assert.True(Run(() => Shows("chetuitishi")), "give-up dialog");
@@ -114,6 +124,40 @@ public class BattleSceneTests
 		Assert.True(Run(() => scoring.QuitButton.activeInHierarchy, 1200), "quit button");
 		scoring.OnScoringLevelOK();
 		Assert.True(Run(() => LevelCreation.Instance != null && MapController.Instance.isDone && GlobalsVariables.strCurLevelName == "CreationMap", 1200), "map");
+	}
+
+	/// <summary>
+	/// A defended territory: a turret at level 2 (bought and upgraded) on territory 2's saved layout (11201) stands in the
+	/// training battle at that level (10619's defence levels, BattleUnit 3032) and fights the troop.
+	/// </summary>
+	[Fact]
+	public void ATurretOnTheTrainingTerritoryFightsAtItsLevel()
+	{
+		object army = typeof(GameServer.Server).GetMethod("Army", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_game.Server, new[] { m_game.ServerPlayer() });
+		IDictionary units = (IDictionary)army.GetType().GetField("Units").GetValue(army);
+		IDictionary layouts = (IDictionary)m_game.ServerPlayer().GetType().GetField("Defence").GetValue(m_game.ServerPlayer());
+		object hadTurret = units[303], hadLayout = layouts[2];
+		units[303] = 2;
+		LevelDefenseLayout layout = new LevelDefenseLayout { TerritoryId = 2 };
+		layout.DefensePoint.Add(new DefensePoint { Point = 3, UnitId = 303 });
+		int saved = m_game.Server.Answered(11201);
+		MacroLevelCommon.Instance.SetDefenceInfoReq(new CSSetDefenceInfoReq { DefenceSet = layout });
+		Assert.True(Run(() => m_game.Server.Answered(11201) > saved), "11201");
+		try
+		{
+			WithSniper(() => Training(() =>
+			{
+				TurretMonoBehavior turret = UnityEngine.Object.FindObjectOfType<TurretMonoBehavior>();
+				Assert.NotNull(turret);
+				Assert.Equal(ResBinData.Instance.GetBattleUnit(3032).life, (float)turret.UnitInMono.InitialLife);
+				Assert.True(Run(() => turret.UnitInMono.Target != null, 1200), "turret fights");
+			}));
+		}
+		finally
+		{
+			if (hadTurret == null) units.Remove(303); else units[303] = hadTurret;
+			if (hadLayout == null) layouts.Remove(2); else layouts[2] = hadLayout;
+		}
 	}
 
 	/// <summary>
