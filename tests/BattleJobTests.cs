@@ -62,7 +62,10 @@ public class BattleJobTests
 		LevelDefenseLayout layout = new LevelDefenseLayout { TerritoryId = 2 };
 		layout.DefensePoint.Add(new DefensePoint { Point = 3, UnitId = 303 });
 		common.SetDefenceInfoReq(new CSSetDefenceInfoReq { DefenceSet = layout });
-		Assert.True(PlayerLoop.RunUntil(() => common.LevelDefenses.ContainsKey(2), 300));
+		LevelDefenseLayout kept = null;
+		Assert.True(PlayerLoop.RunUntil(() => common.LevelDefenses.TryGetValue(2, out kept) && kept == layout, 300));
+		// A territory refresh still on its way (10515, then 10517) from the map shown before is let through first.
+		PlayerLoop.RunFrames(30);
 
 		TerritoriesMgr territories = GameKernel.Get<TerritoriesMgr>();
 		territories.curDefenceList = null;

@@ -137,6 +137,8 @@ public class BattleSceneTests
 		IDictionary units = (IDictionary)army.GetType().GetField("Units").GetValue(army);
 		IDictionary layouts = (IDictionary)m_game.ServerPlayer().GetType().GetField("Defence").GetValue(m_game.ServerPlayer());
 		object hadTurret = units[303], hadLayout = layouts[2];
+		LevelDefenseLayout shown;
+		MacroLevelCommon.Instance.LevelDefenses.TryGetValue(2, out shown);
 		units[303] = 2;
 		LevelDefenseLayout layout = new LevelDefenseLayout { TerritoryId = 2 };
 		layout.DefensePoint.Add(new DefensePoint { Point = 3, UnitId = 303 });
@@ -157,6 +159,8 @@ public class BattleSceneTests
 		{
 			if (hadTurret == null) units.Remove(303); else units[303] = hadTurret;
 			if (hadLayout == null) layouts.Remove(2); else layouts[2] = hadLayout;
+			// The map shown again after the battle keeps the layout it was sent: the client's copy goes back too.
+			if (shown == null) MacroLevelCommon.Instance.LevelDefenses.Remove(2); else MacroLevelCommon.Instance.LevelDefenses[2] = shown;
 		}
 	}
 
