@@ -259,9 +259,10 @@ namespace GameServer
 				};
 				res.PlayerAttackSoldersInfo.AddRange(Troops(s.Player));
 				res.DefenderAttackSoldersInfo.AddRange(Troops(defender));
-				// The levels the layout's defences fight at (the loader's GetDefenceLevel): the player's defences (corpsConfig battleType 2).
+				// The levels the layout's defences fight at (the loader's GetDefenceLevel): like the layout (PlayerDefenseLayout), the
+				// defender's defences (corpsConfig battleType 2).
 				List<dataconfig.corpsConfig> corps = Table<dataconfig.corpsConfigArray>("corpsConfig").items;
-				res.PlayerDefenceSoldersInfo.AddRange(Troops(s.Player).FindAll(t => corps.Exists(c => c.corpType == t.SolderId && c.battleType == 2)));
+				res.PlayerDefenceSoldersInfo.AddRange(Troops(defender).FindAll(t => corps.Exists(c => c.corpType == t.SolderId && c.battleType == 2)));
 				if (defender != s.Player)
 				{
 					res.PillageMaxMoney = Pillage(defender.Base.PlayerMoney);
