@@ -17,7 +17,6 @@ namespace Player
 					S("GameCommon", BattleCommon()),
 					S("GuideGameCommon", BattleCommon()),
 					S("scene_tuto_micro", BattleLevel()),
-					S("scene_tuto_micro", E("Triggers/Defense")),
 					S("MainBattleLevel_", BattleLevel()),
 					S("Scoring", Scoring()),
 					// The attack button and the colour-war root it keeps across the match screen (a root of its own).

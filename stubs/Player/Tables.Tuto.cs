@@ -16,8 +16,14 @@ namespace Player
 				AddScript("scene_tuto_micro", "GuideBattleComLoader", typeof(ScriptBehavior)).With("ScriptAsset", Resources.Load<TextAsset>("TutoMicroStart_1"));
 				return new List<KeyValuePair<string, Entry[]>>
 				{
-					// The point the tutorial's enemy squad is spawned at (SpawnAction's PositionTag).
-					S("scene_tuto_micro", E("SpawnPoints/SpawnEnemy")),
+					// The point the tutorial's enemy squad is spawned at (SpawnAction's PositionTag), and its capture circle, the base
+					// (building 1): saved inactive and off, the loader shows it (LoadGuideBattleConfig) and TutoCapture turns it on
+					// (TriggerEnableAction); a trigger, so the squads that walk in are counted (TriggerBehavior), and the child whose
+					// colour a capture changes (CapturePoint.Capture).
+					S("scene_tuto_micro", E("SpawnPoints/SpawnEnemy"),
+						E("Triggers/Defense", typeof(SavedInactive), typeof(SavedPosition), typeof(SavedTrigger), typeof(CapturePoint), typeof(BoxCollider),
+							typeof(Rigidbody)).With("At", new Vector3(30, 0, 0)).With("id", 1).With("Enabled", false).With("LinkedPoint", null),
+						E("Triggers/Defense/Base", typeof(MeshRenderer))),
 					// The tutorial HUD: where a captured leader's bubble goes, and the level time the battle's end hides (GuideBattleGamePlay.DoBattleEnd).
 					S("GuideGameCommon", E(BattleUI + "/PrisonnersParent"), E("LevelTimeMgr")),
 					// The name screen the battle's script opens (TutoLoginAction): the name, its error line and the colour.
@@ -47,6 +53,8 @@ namespace Player
 					S("Soldiers/flag", E("flag", typeof(SoldierFlag), typeof(TweenScale), typeof(MeshRenderer))),
 					// A leader hit down is held prisoner (Unit.HitToBubble).
 					S("Feedbacks/Prisonner", E("Prisonner", typeof(PrisonnerSoldier), typeof(SpriteAnimable)), E("FakeCollision", typeof(MedalFakeArea), typeof(BoxCollider))),
+					// The coins a captured circle throws out (CapturePoint.SpawnPieces).
+					S("MicroPiece", E("MicroPiece", typeof(SpriteAnimable), typeof(Piece))),
 					// The mark an enemy soldier leaves where it falls (UnitAnimationFade).
 					S("DeadRed", E("DeadRed", typeof(DeadSplash), typeof(exSprite), typeof(exSpriteAnimation), typeof(MeshRenderer))),
 					S("DeadRedBlack", E("DeadRedBlack", typeof(DeadSplash), typeof(exSprite), typeof(exSpriteAnimation), typeof(MeshRenderer))),
@@ -60,6 +68,16 @@ namespace Player
 			Entry e = Scenes.Where(s => s.Key == scene).SelectMany(s => s.Value).First(x => x.Name == name);
 			if (!e.Scripts.Contains(script)) e.Scripts = e.Scripts.Concat(new[] { script }).ToArray();
 			return e;
+		}
+	}
+
+	/// <summary>Marks its object's collider as the scene saves it: a trigger, on the layer TriggerBehavior looks in ("Triggerable").</summary>
+	class SavedTrigger : MonoBehaviour
+	{
+		void Awake()
+		{
+			GetComponent<Collider>().isTrigger = true;
+			gameObject.layer = LayerMask.NameToLayer("Triggerable");
 		}
 	}
 }

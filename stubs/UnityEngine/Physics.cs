@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): physics and navigation (colliders, rigidbodies, ray casts that hit nothing, NavMesh).
+// Stand-in for the Unity engine (UnityEngine): physics and navigation (colliders, rigidbodies, ray casts that hit nothing, overlaps by box, NavMesh).
 using System;
 using System.Collections.Generic;
 
@@ -17,10 +17,14 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
+		// Every collider made, for the physics step and the overlap queries (PhysicsStep.cs).
+		internal static readonly List<Collider> s_All = new List<Collider>();
+		public Collider() { s_All.Add(this); }
 		bool m_Enabled = true;
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+		public bool isTrigger;
 		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
-		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
 	}
 
@@ -28,6 +32,18 @@ namespace UnityEngine
 	{
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
+		// The world-space box around the turned and scaled one.
+		public override Bounds bounds
+		{
+			get
+			{
+				Vector3 half = Vector3.Scale(transform.lossyScale, size) * 0.5f;
+				Quaternion r = transform.rotation;
+				Vector3 x = r * new Vector3(half.x, 0f, 0f), y = r * new Vector3(0f, half.y, 0f), z = r * new Vector3(0f, 0f, half.z);
+				Vector3 extents = new Vector3(Mathf.Abs(x.x) + Mathf.Abs(y.x) + Mathf.Abs(z.x), Mathf.Abs(x.y) + Mathf.Abs(y.y) + Mathf.Abs(z.y), Mathf.Abs(x.z) + Mathf.Abs(y.z) + Mathf.Abs(z.z));
+				return new Bounds(transform.TransformPoint(center), extents * 2f);
+			}
+		}
 	}
 
 	public class Rigidbody : Component
@@ -70,7 +86,7 @@ namespace UnityEngine
 		}
 	}
 
-	// No physics world: casts hit nothing.
+	// Casts hit nothing; overlaps are found by the colliders' boxes.
 	public static class Physics
 	{
 		public static bool Raycast(Vector3 origin, Vector3 direction) { return false; }
@@ -95,8 +111,12 @@ namespace UnityEngine
 		public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance) { return new RaycastHit[0]; }
 		public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance, int layerMask) { return new RaycastHit[0]; }
 		public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance, int layerMask) { return new RaycastHit[0]; }
-		public static Collider[] OverlapSphere(Vector3 position, float radius) { return new Collider[0]; }
-		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) { return new Collider[0]; }
+		public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, ~0); }
+		// The colliders of those layers whose box comes within radius of the point (triggers too).
+		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
+		{
+			return PhysicsStep.Live().FindAll(c => (layerMask & (1 << c.gameObject.layer)) != 0 && PhysicsStep.SqrDistance(c.bounds, position) <= radius * radius).ToArray();
+		}
 	}
 
 	// Navigation (pre-5.5 placement in UnityEngine): an open plane; paths are straight lines.

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): the player loop (messages, coroutines, Invoke, deferred Destroy, level loads) and Time.
+// Stand-in for the Unity engine (UnityEngine): the player loop (messages, coroutines, Invoke, the physics step, deferred Destroy, level loads) and Time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -72,6 +72,7 @@ namespace UnityEngine
 				{
 					s_FixedTime += s_FixedDelta;
 					ForEachRunning("FixedUpdate");
+					PhysicsStep.Step();
 					ResumeCoroutines(WaitKind.Fixed);
 				}
 				s_InFixed = false;
