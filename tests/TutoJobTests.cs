@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +35,13 @@ public class TutoJobTests
 		return (int)p.GetType().GetField("GuidanceId").GetValue(p);
 	}
 
+	/// <summary>Whether the battle takes the player's taps (UI.StartToBattle: its InputsGameplay.CanMove, internal to the game).</summary>
+	static bool TakesOrders()
+	{
+		object input = typeof(UI).GetProperty("InputsGameplay", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(UI.Instance);
+		return (bool)input.GetType().GetField("CanMove").GetValue(input);
+	}
+
 	/// <summary>Runs the tutorial from its video (as a new player's login does), then gives back the battle level and mode it leaves set.</summary>
 	void FromTheVideo(Action job)
 	{
@@ -55,8 +64,9 @@ public class TutoJobTests
 	/// <summary>
 	/// The battle's script (TutoMicroStart_1) reports its steps (20105: 1, 2), brings the initial soldier and runs TutoFight1: an
 	/// enemy squad fights it; its leader, hit down, is held in a bubble, and a click on the bubble finishes the squad (step 4);
-	/// TutoMicroStart_2 opens the name screen. On the map the guide (Guide rows) waits for the HQ: a click on another building
-	/// leaves it at step 1/1 (10001), the HQ moves it to 2/1 (20001), where it quits and marks itself done on the device.
+	/// TutoCapture turns the base's circle on: a tap on it sends the squad in, which takes it (step 15, the base counted
+	/// fallen), and TutoMicroStart_2 opens the name screen. On the map the guide (Guide rows) waits for the HQ: a click on
+	/// another building leaves it at step 1/1 (10001), the HQ moves it to 2/1 (20001), where it quits and marks itself done.
 	/// </summary>
 	[Fact]
 	public void TutorialRunsFromItsVideoThroughItsBattleTheNameScreenAndTheMapGuide()
@@ -67,8 +77,13 @@ public class TutoJobTests
 			Assert.True(Run(() => GameObject.Find("Prisonner(Clone)") != null, 1800), "leader held");
 			Assert.True(SoldiersManager.Instance.Squads.Count(s => s.FactionsId != BattleDataCenter.Instance.CtrledPlayerFactionId) == 1);
 			Click("Prisonner(Clone)", "ClickPrisonner");
+			Assert.True(Run(() => Guidance() == 4 && TakesOrders()), "orders taken");
+			GameObject circle = GameObject.Find("Triggers/Defense");
+			Assert.Null(CapturePoint.CurrentPoint);
+			for (IEnumerator tap = Player.Program.Drag(circle, circle); tap.MoveNext(); ) PlayerLoop.Step();
+			Assert.True(Run(() => Guidance() == 15), "circle taken");
+			Assert.Equal(new[] { 1 }, BattleDataCenter.Instance.GetBuildingDestroyOrderList());
 			Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<LoginSceneController>() != null), "name screen");
-			Assert.Equal(4, Guidance());
 
 			GlobalsVariables.Debug.IsSkipTuto = false;
 			PlayerLoop.RunFrames(2);
