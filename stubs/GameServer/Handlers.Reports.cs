@@ -42,6 +42,7 @@ namespace GameServer
 		/// <summary>When each player last fetched its reports (19011 tells of newer ones).</summary>
 		readonly Dictionary<int, DateTime> m_reportsSeen = new Dictionary<int, DateTime>();
 		int m_nextBattle = 1;
+		static readonly string[] RevengeStates = { "revenge open", "avenged", "revenge lost", "no revenge" };
 
 		/// <summary>Where clients upload recordings (the boot reply's BattleRecordURL) and download them from.</summary>
 		public string ReplayUrl { get { return HttpRoot + "/replay"; } }
@@ -110,13 +111,15 @@ namespace GameServer
 				Player p = s.Player;
 				m_reportsSeen[p.Id] = DateTime.UtcNow;
 				CSBattleReportRes res = new CSBattleReportRes();
+				bool defence = req.ReportType == 1;
+				List<string> listed = new List<string>();
 				// Type 1: the battles fought against the player; 2: those it fought. Newest first.
 				for (int i = m_reports.Count - 1; i >= 0; i--)
 				{
 					Report r = m_reports[i];
-					bool defence = req.ReportType == 1;
 					if (!r.Ended || (defence ? r.Defender : r.Attacker) != p) continue;
 					Player other = defence ? r.Attacker : r.Defender;
+					listed.Add(r.BattleId + " " + (other != null ? other.Base.Name : "?") + (defence ? ", " + RevengeStates[r.RevengeStatus] : "") + (r.Replay != null ? ", recorded" : ""));
 					res.BRPlayerInfo.Add(PlayerInfo(other, defence ? r.Attacker.Id : r.DefenderId));
 					res.BRRelevantInfo.Add(new CSBRRelevantInfo
 					{
@@ -126,6 +129,7 @@ namespace GameServer
 					res.BRAward.Add(r.Award);
 					res.BRSD.Add(r.Source);
 				}
+				Log((defence ? "defence" : "attack") + " reports of player " + p.Id + ": " + (listed.Count == 0 ? "none" : string.Join("; ", listed)));
 				return res;
 			});
 			On<CSInfoUpdateReq>(19011, (s, req) =>
@@ -145,6 +149,7 @@ namespace GameServer
 					res.BattleVersion = r.ReplayVersion;
 					res.BattleUrl = ReplayUrl + "/" + Uri.EscapeDataString(r.BattleId);
 				}
+				Log("replay of battle " + req.BattleId + (res.BattleUrlSpecified ? ": version " + res.BattleVersion + " at " + res.BattleUrl : ": no recording"));
 				return res;
 			});
 			// Revenge: on a player whose attack on this one is not yet answered; its territory, difficulty and AI pick the level.
@@ -160,6 +165,7 @@ namespace GameServer
 					res.AreaDifficulty = a.Difficulty;
 					res.AreaAI = a.Ai;
 				}
+				Log("revenge of player " + s.Player.Id + " on player " + req.PlayerID + (res.Flag == 1 ? " granted: area " + res.UnlockedMaxTerritoryID + ", difficulty " + res.AreaDifficulty + ", AI " + res.AreaAI : " refused: no defence report open to revenge"));
 				return res;
 			});
 

@@ -8,7 +8,14 @@ namespace Player
 	{
 		static List<KeyValuePair<string, Entry[]>> ReportsScenes
 		{
-			get { return new List<KeyValuePair<string, Entry[]>>(); }
+			get
+			{
+				return new List<KeyValuePair<string, Entry[]>>
+				{
+					// Another colour of the name screen: a second player of another colour is offered to the first one's search (revenge needs it).
+					S("IntroAnim", E("ColorSelector2", typeof(ColorSelector)).With("ColorIndex", 2)),
+				};
+			}
 		}
 
 		static List<KeyValuePair<string, Entry[]>> ReportsPrefabs
