@@ -119,7 +119,7 @@ namespace GameServer
 					Report r = m_reports[i];
 					if (!r.Ended || (defence ? r.Defender : r.Attacker) != p) continue;
 					Player other = defence ? r.Attacker : r.Defender;
-					listed.Add(r.BattleId + " " + (other != null ? other.Base.Name : "?") + (defence ? ", " + RevengeStates[r.RevengeStatus] : "") + (r.Replay != null ? ", recorded" : ""));
+					listed.Add(r.BattleId + " (" + (other != null ? other.Base.Name : "?") + ")" + (defence ? ", " + RevengeStates[r.RevengeStatus] : "") + (r.Replay != null ? ", recorded" : ""));
 					res.BRPlayerInfo.Add(PlayerInfo(other, defence ? r.Attacker.Id : r.DefenderId));
 					res.BRRelevantInfo.Add(new CSBRRelevantInfo
 					{
