@@ -58,7 +58,7 @@ public class PvpJobTests : IDisposable
 			DataCenter.Instance.player.level = 1;
 			button.StartTransition();
 			Assert.True(Run(() => Shows("BtnPvp_lock_Tip")), "lock tip");
-			Assert.Null(ButtonLaunchPVPWar.cachedPVPMatchScene);
+			Assert.True(ButtonLaunchPVPWar.cachedPVPMatchScene == null, "no match screen");
 		}
 		DataCenter.Instance.player.level = 3;
 		button.StartTransition();

@@ -38,7 +38,7 @@ public class ReportJobTests : IDisposable
 		DataCenter.Instance.player.playerID = game.PlayerId;
 	}
 
-	/// <summary>Leaves the game as found: the rival gone, the dialog closed, the stamina and Elo the battles took given back.</summary>
+	/// <summary>Leaves the game as found: the rival gone, the dialog closed, on the map, the stamina and Elo the battles took given back.</summary>
 	public void Dispose()
 	{
 		m_rival.Disconnect();
@@ -46,6 +46,12 @@ public class ReportJobTests : IDisposable
 		DataCenter.Instance.player.playerID = m_game.PlayerId;
 		CombatReportController dialog = UnityEngine.Object.FindObjectOfType<CombatReportController>();
 		if (dialog != null) dialog.OnClose();
+		// A battle or replay left by a failed step: back to the map, as the score's and the replay's buttons go.
+		if (GlobalsVariables.strCurLevelName != "CreationMap")
+		{
+			MapController.Instance.EnterMap(m_game.PlayerId, MapController.EnumCreationType.PlayerCreation, 0);
+			Run(() => LevelCreation.Instance != null && MapController.Instance.isDone && GlobalsVariables.strCurLevelName == "CreationMap", 1200);
+		}
 		m_game.ServerBase().PlayerPower = m_power;
 		DataCenter.Instance.player.Power = (int)m_power;
 		m_game.ServerBase().PlayerElo = m_elo;
