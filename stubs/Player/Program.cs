@@ -81,7 +81,8 @@ namespace Player
 		{
 			S("LoginPrefab", E("newLabelPseudo", typeof(UILabel)), E("LoginSceneController", typeof(LoginSceneController)),
 				E("LabelError", typeof(UILabel)),
-				E("CreateNewProfilButton", typeof(UIButton), typeof(CreateNewProfilButton)).With("Listener", "LoginSceneController"), E("ColorSelector", typeof(ColorSelector))),
+				E("CreateNewProfilButton", typeof(UIButton), typeof(CreateNewProfilButton)).With("Listener", "LoginSceneController"), E("ColorSelector", typeof(ColorSelector)),
+				E("ColorSelector2", typeof(ColorSelector)).With("ColorIndex", 2)),
 		};
 
 		/// <summary>
