@@ -18,6 +18,12 @@ namespace Player
 					S("GuideGameCommon", BattleCommon()),
 					S("scene_tuto_micro", BattleLevel()),
 					S("MainBattleLevel_", BattleLevel()),
+					// The headquarters' circle (building 1): saved inactive, the loader wakes it (InitPVEBuildingState); a trigger away
+					// from the drop point, so the squad sent in is counted (TriggerBehavior), with the child a capture colours; taken,
+					// its script ends the capture (EndCapture: the base counted fallen, which ends the fight).
+					S("MainBattleLevel_", E("Triggers/CapturePoint_1", typeof(SavedInactive), typeof(SavedPosition), typeof(SavedTrigger), typeof(CapturePoint),
+						typeof(BoxCollider), typeof(Rigidbody), typeof(ScriptBehavior)).With("At", new Vector3(30, 0, 0)).With("id", 1).With("LinkedPoint", null)
+						.With("ScriptAsset", Resources.Load<TextAsset>("CaptureBase")), E("Triggers/CapturePoint_1/Base", typeof(MeshRenderer))),
 					S("Scoring", Scoring()),
 					// The attack button and the colour-war root it keeps across the match screen (a root of its own).
 					S("CreationMap", E("ButtonColorWar", typeof(ButtonLaunchColorWar), typeof(BoxCollider)), E("/Root_ColorWar", typeof(UIRoot)),
@@ -147,7 +153,7 @@ namespace Player
 		/// </summary>
 		static Entry[] BattleLevel()
 		{
-			return new[] { E("Start_picto"), E("Triggers/CapturePoint_1", typeof(SavedInactive), typeof(HeadquartersCapturePoint), typeof(BoxCollider)), E("Triggers/CapturePoint_1/Base"),
+			return new[] { E("Start_picto"),
 				E("SpawnDefence"), E("SpawnDefence/SpawnDefence_1"), E("SpawnDefence/SpawnDefence_2"), E("SpawnDefence/SpawnDefence_3"),
 				E("SpawnDefence/SpawnDefence_4"), E("SpawnDefence/SpawnDefence_5"), E("SpawnDefence/SpawnDefence_6") };
 		}
@@ -248,15 +254,6 @@ namespace Player
 					f.SetValue(mb, v);
 				}
 			}
-		}
-	}
-
-	/// <summary>The level's headquarters circle: the capture point of building 1 (the id its scene sets).</summary>
-	class HeadquartersCapturePoint : CapturePoint
-	{
-		public HeadquartersCapturePoint()
-		{
-			id = 1;
 		}
 	}
 
