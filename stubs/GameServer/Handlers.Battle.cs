@@ -299,9 +299,10 @@ namespace GameServer
 				int taken = req.BRSD != null ? Math.Min(req.BRSD.UnlockLevel, 4) : 0;
 				bool win = req.BuildingInfo.Exists(i => i.BuildingId == 1 && i.BuildingStatus == 1);
 				CSBattleAwardRes res = new CSBattleAwardRes { IsWin = win, BattleRank = "DCBAS".Substring(taken, 1), SubRankInfo = new SubRank() };
+				int[] loot = { 0, 0, 0 };
 				if (b.Defender != s.Player)
 				{
-					int[] loot = { b.PillageMoney * taken / 4, b.PillageStone * taken / 4, b.PillageSteel * taken / 4 };
+					loot = new[] { b.PillageMoney * taken / 4, b.PillageStone * taken / 4, b.PillageSteel * taken / 4 };
 					s.Player.Base.PlayerMoney += loot[0];
 					s.Player.Base.PlayerStone += loot[1];
 					s.Player.Base.PlayerSteel += loot[2];
@@ -316,8 +317,8 @@ namespace GameServer
 					s.Player.Base.PlayerElo += res.AwardElo;
 					s.Player.Base.PlayerXp += res.AwardExp;
 				}
-				Log("battle " + b.Id + " award: " + (win ? "won" : "lost") + ", rank " + res.BattleRank + ", " + taken + " buildings taken, max hit " + req.MaxHit
-					+ ", energy " + req.ObtainedEnergy + " got, " + req.LossEnergy + " lost");
+				Log("battle " + b.Id + " award: " + (win ? "won" : "lost") + ", rank " + res.BattleRank + ", " + taken + " buildings taken, loot " + loot[0] + " gold, "
+					+ loot[1] + " stone, " + loot[2] + " steel, Elo " + res.AwardElo + ", max hit " + req.MaxHit + ", energy " + req.ObtainedEnergy + " got, " + req.LossEnergy + " lost");
 				return res;
 			});
 			// The battle's statistics: kept with the battle and logged.
