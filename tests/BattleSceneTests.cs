@@ -72,22 +72,27 @@ public class BattleSceneTests
 	/// <summary>
 	/// Training on one's own territory: with territory 2 open (the HQ at level 2), the defence view's training button
 	/// asks to validate; validating fetches the troops (10509: the unlocked sniper) and opens the territory's level; the
-	/// landing (10621) takes no stamina; giving up ends it with the score (a defeat), the award (10607) and the data report
-	/// (10613); its OK button goes back to the map.
+	/// landing (10621) takes no stamina; the squad dropped away from the headquarters' circle takes nothing until a tap on
+	/// the circle sends it in: held, the circle is taken (the base fallen), which ends it with the score (a victory), the
+	/// award (10607, won) and the data report (10613); its OK button goes back to the map.
 	/// </summary>
 	[Fact]
-	public void TrainingFromTheTerritorysButtonRunsToTheScoreAndBackToTheMap()
+	public void TrainingFromTheTerritorysButtonIsWonByTakingTheHeadquartersCircle()
 	{
-		WithSniper(Training);
+		WithSniper(() => Training(() =>
+		{
+			PlayerLoop.RunFrames(60);
+			Assert.Empty(BattleDataCenter.Instance.GetBuildingDestroyOrderList());
+			GameObject circle = GameObject.Find("Triggers/CapturePoint_1");
+			for (IEnumerator tap = Player.Program.Drag(circle, circle); tap.MoveNext(); ) PlayerLoop.Step();
+		}, true));
 	}
 
-	void Training()
-	{
-		Training(null);
-	}
-
-	/// <summary>The training battle; <paramref name="fighting"/> looks at the field once the troop fights.</summary>
-	void Training(Action fighting)
+	/// <summary>
+	/// The training battle; <paramref name="fighting"/> acts on the field once the troop fights; then, unless it
+	/// <paramref name="wins"/>, the player gives up.
+	/// </summary>
+	void Training(Action fighting, bool wins = false)
 	{
 		BuildingData center = null;
 		Assert.True(Run(() => GameKernel.Get<BuildingsManager>().dicBuidings.TryGetValue(1, out center)), "10401");
@@ -113,13 +118,17 @@ public class BattleSceneTests
 		Assert.Equal(713, SummonManager.SelectedMercenaries.Single().SolderId);
 		Assert.True(Run(() => SoldiersManager.Instance != null && SoldiersManager.Instance.CurrentSquad != null && GameObject.Find("EnegrySystem/summonManager") != null, 1200), "fight");
 		Assert.Equal(power, m_game.ServerBase().PlayerPower);
-		if (fighting != null) fighting();
+		fighting();
 
-		Click("giveUp", "OnGiveUp");
-		Assert.True(Run(() => Shows("chetuitishi")), "give-up dialog");
-		Click("MessageValidationDlg(Clone)", "OnConfirmClick");
-		Assert.True(Run(() => m_game.Server.Answered(10607) > awarded && m_game.Server.Answered(10613) > reported, 1200), "award");
-		Assert.True(Run(() => Shows("DEFEAT"), 1200), "score");
+		if (!wins)
+		{
+			Click("giveUp", "OnGiveUp");
+			Assert.True(Run(() => Shows("chetuitishi")), "give-up dialog");
+			Click("MessageValidationDlg(Clone)", "OnConfirmClick");
+		}
+		Assert.True(Run(() => m_game.Server.Answered(10607) > awarded && m_game.Server.Answered(10613) > reported, 1800), "award");
+		Assert.Equal(wins ? new[] { 1 } : new int[0], BattleDataCenter.Instance.GetBuildingDestroyOrderList());
+		Assert.True(Run(() => Shows(wins ? "VICTORY" : "DEFEAT"), 1200), "score");
 		ScoringLevel scoring = UnityEngine.Object.FindObjectOfType<ScoringLevel>();
 		Assert.True(Run(() => scoring.QuitButton.activeInHierarchy, 1200), "quit button");
 		scoring.OnScoringLevelOK();
