@@ -95,6 +95,11 @@ public class PvpJobTests : IDisposable
 		Func<AISystem.AIDataCenter> robot = () => GameKernel.Get<AISystem>().GetDataCenter(BattleDataCenter.Instance.GetOneCtrledPlayersEnemyId());
 		Assert.True(Run(() => robot().AIValidator != null && robot().AIValidator.soldierCards != null), "the robot plays");
 		Assert.Equal(713, robot().Cards.Single().Id);
+		// Its brain (PVPAIParam 1's script PvpRobot) summons once it has the energy its check asks: 3 units join its squad.
+		Assert.Equal(1, GameKernel.Get<AISystem>().GetDataCenter(BattleDataCenter.Instance.GetOneCtrledPlayersEnemyId()).Tree.m_children.Count);
+		Squad squad = SoldiersManager.Instance.GetPlayerSquadByFactionsId(BattleDataCenter.Instance.GetOneCtrledPlayersEnemyId());
+		int champion = squad.Units.Count;
+		Assert.True(Run(() => squad.Units.Count > champion, 900), "the robot summons: " + champion + " " + robot().AIValidator.AIEnergy + " " + robot().AIValidator.AICurFood + "/" + robot().AIValidator.AIFoodMax);
 
 		PVPGamePlay.Instance.CloseButton.SendMessage("OnClick");
 		MessageLackDlg ask = null;
