@@ -80,7 +80,7 @@ public class PvpJobTests : IDisposable
 	/// <summary>
 	/// PvP offline: the match screen's offline button sets up the robot of PVPAIConfig (its card from the row's slot) and
 	/// opens its battle behind the versus screen, where the robot starts with that card; the battle's close button asks,
-	/// and stopping goes back to the main map.
+	/// and stopping goes back to the main map. The robot's brain summons and attacks.
 	/// </summary>
 	[Fact]
 	public void OfflineTrainingOpensTheBattleAgainstTheRobotAndStopsBackToTheMap()
@@ -95,11 +95,17 @@ public class PvpJobTests : IDisposable
 		Func<AISystem.AIDataCenter> robot = () => GameKernel.Get<AISystem>().GetDataCenter(BattleDataCenter.Instance.GetOneCtrledPlayersEnemyId());
 		Assert.True(Run(() => robot().AIValidator != null && robot().AIValidator.soldierCards != null), "the robot plays");
 		Assert.Equal(713, robot().Cards.Single().Id);
-		// Its brain (PVPAIParam 1's script PvpRobot) summons once it has the energy its check asks: 3 units join its squad.
-		Assert.Equal(1, GameKernel.Get<AISystem>().GetDataCenter(BattleDataCenter.Instance.GetOneCtrledPlayersEnemyId()).Tree.m_children.Count);
+		// Its brain (PVPAIParam 1's script PvpRobot: a summon and an attack sequence) summons once it has the energy its check asks,
+		Assert.Equal(2, robot().Tree.m_children.Count);
 		Squad squad = SoldiersManager.Instance.GetPlayerSquadByFactionsId(BattleDataCenter.Instance.GetOneCtrledPlayersEnemyId());
 		int champion = squad.Units.Count;
-		Assert.True(Run(() => squad.Units.Count > champion, 900), "the robot summons: " + champion + " " + robot().AIValidator.AIEnergy + " " + robot().AIValidator.AICurFood + "/" + robot().AIValidator.AIFoodMax);
+		Assert.True(Run(() => squad.Units.Count > champion, 900), "the robot summons");
+		// and marches on the player's front tower; short of energy its summon is refused and the energy kept.
+		float start = squad.CenterOfMass.x;
+		Assert.True(Run(() => squad.CenterOfMass.x < start - 10, 600), "the robot attacks");
+		robot().AIValidator.AIEnergy = 5;
+		Assert.Equal(-1, robot().AIValidator.CanSummonSolider((EnmCorpsType)714, 1, 3));
+		Assert.Equal(5, robot().AIValidator.AIEnergy);
 
 		PVPGamePlay.Instance.CloseButton.SendMessage("OnClick");
 		MessageLackDlg ask = null;
