@@ -272,7 +272,7 @@ namespace Player
 		{
 			SpritebatchInfos = new List<SpriteBatchInfos>();
 			string[] soldier = { "_a", "_e", "_d", "_c", "_a_s", "_e_s", "_d_s", "_c_s", "POW_0001", "Machine_Gun_0001", "Machine_Gun_0002", "shadow" };
-			string[] shoot = { "shootYellow", "shootRed", "shootBlack" };
+			string[] shoot = { "shootYellow", "shootRed", "shootBlack", "shoot_circle" };
 			Dictionary<string, string[]> batches = new Dictionary<string, string[]>
 			{
 				{ "Soldiers", soldier }, { "SoldiersOppo", soldier }, { "Shoot", shoot }, { "ShootOppo", shoot }, { "Shadows", new[] { "Shoot_0006_0001" } },
