@@ -17,7 +17,7 @@ namespace Player
 		{
 			public string Name;
 			public Type[] Scripts;
-			/// <summary>Fields the scene sets otherwise (With): a value, the name of the object a reference points at, or null for none.</summary>
+			/// <summary>Fields the scene sets otherwise (With): a value, the name of the object a reference points at (of a text asset, its path), or null for none.</summary>
 			public Dictionary<string, object> Fields = new Dictionary<string, object>();
 			public Entry(string name, params Type[] scripts) { Name = name; Scripts = scripts; }
 			public Entry With(string field, object value) { Fields[field] = value; return this; }
@@ -385,6 +385,8 @@ namespace Player
 		static object Given(Type t, object value, List<GameObject> scene)
 		{
 			if (value == null || !typeof(UnityEngine.Object).IsAssignableFrom(t) || !(value is string)) return value == null || t.IsInstanceOfType(value) ? value : t.IsEnum ? Enum.ToObject(t, value) : Convert.ChangeType(value, t);
+			// A text asset by its path (Resources.Load), as the object is made.
+			if (t == typeof(TextAsset)) return Resources.Load<TextAsset>((string)value);
 			GameObject go = scene.FirstOrDefault(g => g.name == (string)value);
 			return go == null ? null : t == typeof(GameObject) ? go : (object)go.GetComponent(t);
 		}

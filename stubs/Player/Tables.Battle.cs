@@ -23,7 +23,7 @@ namespace Player
 					// its script ends the capture (EndCapture: the base counted fallen, which ends the fight).
 					S("MainBattleLevel_", E("Triggers/CapturePoint_1", typeof(SavedInactive), typeof(SavedPosition), typeof(SavedTrigger), typeof(CapturePoint),
 						typeof(BoxCollider), typeof(Rigidbody), typeof(ScriptBehavior)).With("At", new Vector3(30, 0, 0)).With("id", 1).With("LinkedPoint", null)
-						.With("ScriptAsset", Resources.Load<TextAsset>("CaptureBase")), E("Triggers/CapturePoint_1/Base", typeof(MeshRenderer))),
+						.With("ScriptAsset", "CaptureBase"), E("Triggers/CapturePoint_1/Base", typeof(MeshRenderer))),
 					S("Scoring", Scoring()),
 					// The attack button and the colour-war root it keeps across the match screen (a root of its own).
 					S("CreationMap", E("ButtonColorWar", typeof(ButtonLaunchColorWar), typeof(BoxCollider)), E("/Root_ColorWar", typeof(UIRoot)),

@@ -113,11 +113,11 @@ namespace Player
 				Tower("RightOne", TowerInfoMono.E_towerSide.Right, TowerInfoMono.E_towerRow.One, 30), Tower("RightTwo", TowerInfoMono.E_towerSide.Right, TowerInfoMono.E_towerRow.Two, 60) };
 		}
 
-		/// <summary>The 3v3 level: its loader (no skills of its own), the robot's brain (off until a robot match turns it on), both starts, four towers and a main tower a side.</summary>
+		/// <summary>The 3v3 level: its loader (no skills of its own), the robot's brain (its script PvpRobotTeam; off until a robot match turns it on), both starts, four towers and a main tower a side.</summary>
 		static Entry[] TriVTriLevel()
 		{
 			List<Entry> e = new List<Entry> { E("TriVTriComLoader", typeof(TriVTriComLoader)).With("availableSkills", new int[0]).With("opponentAI", "OpponentAI").With("AIValidator", null),
-				E("OpponentAI", typeof(SavedInactive), typeof(AIValidater)),
+				E("OpponentAI", typeof(SavedInactive), typeof(AIValidater), typeof(ScriptBehavior)).With("ScriptAsset", "PvpRobotTeam"),
 				E("LeftStart", typeof(SavedPosition)).With("At", new Vector3(-70, 0, 0)), E("RightStart", typeof(SavedPosition)).With("At", new Vector3(70, 0, 0)),
 				E("EnvironmentController", typeof(EnvironmentController)).With("CUR_PVP_TYPE", EnvironmentController.PVPType.TriVTri), E("SpawnController", typeof(SpawnController)),
 				E(TriVTriComLoader.LEFT_MAIN_TOWER, typeof(SavedPosition)).With("At", new Vector3(-60, 0, 0)), E(TriVTriComLoader.RIGHT_MAIN_TOWER, typeof(SavedPosition)).With("At", new Vector3(60, 0, 0)) };

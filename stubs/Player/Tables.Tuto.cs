@@ -13,7 +13,7 @@ namespace Player
 			get
 			{
 				// The tutorial battle's loader runs the script its object holds (GuideBattleComLoader.Initialize), a text asset (Resources.Load).
-				AddScript("scene_tuto_micro", "GuideBattleComLoader", typeof(ScriptBehavior)).With("ScriptAsset", Resources.Load<TextAsset>("TutoMicroStart_1"));
+				AddScript("scene_tuto_micro", "GuideBattleComLoader", typeof(ScriptBehavior)).With("ScriptAsset", "TutoMicroStart_1");
 				return new List<KeyValuePair<string, Entry[]>>
 				{
 					// The point the tutorial's enemy squad is spawned at (SpawnAction's PositionTag), and its capture circle, the base
