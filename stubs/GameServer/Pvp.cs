@@ -58,14 +58,7 @@ namespace GameServer
 				{
 					Room r = new Room { Id = m_nextRoomId++ };
 					r.Players.AddRange(alike.GetRange(0, 2 * size));
-					foreach (Player q in r.Players)
-					{
-						m_matchQueue.Remove(q);
-						q.Room = r;
-						q.Ready = false;
-						q.LoadProc = 0;
-						q.PvpStatus = EnmPVPStatus.ENM_PVP_STATUS_WAIT_READY;
-					}
+					foreach (Player q in r.Players) Seat(q, r);
 					m_rooms.Add(r);
 				}
 				else if (size > 1) Robot(p);
@@ -165,13 +158,19 @@ namespace GameServer
 			r.Players.Add(p);
 			PVPBaseInfoType info = new PVPBaseInfoType { PlayerID = m_nextPlayerId++, Name = "Robot", PlayerLevel = p.Base.PlayerLevel, Points = (uint)ai.pointCaculate, AIID = (uint)ai.id };
 			r.Robots.Add(new CSFighterInfo { PVPBaseInfo = info, TeamID = EnmPVPTeam.ENM_PVP_TEAM_BLUE, RobotType = EnmRobotType.ENM_ROBOT_TYPE_EASY });
+			Seat(p, r);
+			m_rooms.Add(r);
+			Log("PvP room " + r.Id + ": player " + p.Id + " against robot " + info.PlayerID + " (AI " + ai.id + ")");
+		}
+
+		/// <summary>A matched player leaves the queue for its room, where it waits to be ready.</summary>
+		void Seat(Player p, Room r)
+		{
 			m_matchQueue.Remove(p);
 			p.Room = r;
 			p.Ready = false;
 			p.LoadProc = 0;
 			p.PvpStatus = EnmPVPStatus.ENM_PVP_STATUS_WAIT_READY;
-			m_rooms.Add(r);
-			Log("PvP room " + r.Id + ": player " + p.Id + " against robot " + info.PlayerID + " (AI " + ai.id + ")");
 		}
 
 		/// <summary>20609: the command joins the next frame of the sender's room.</summary>

@@ -47,7 +47,7 @@ namespace Player
 			S("TechTree"),
 			S("ShopScene"),
 			S("LevelAttack", E("LevelAttack", typeof(LevelAttack))),
-			S("scene_tuto_micro", E("GuideBattleComLoader", typeof(GuideBattleComLoader))),
+			S("scene_tuto_micro", E("GuideBattleComLoader", typeof(GuideBattleComLoader), typeof(ScriptBehavior)).With("ScriptAsset", "TutoMicroStart_1")),
 			S("GuideGatlin", E("GuideBattleComLoader", typeof(GuideBattleComLoader))),
 			S("MainBattleLevel_", E("MatchBattleComLoader", typeof(MatchBattleComLoader))),
 			S("Level_Boss", E("MatchBattleComLoader", typeof(MatchBattleComLoader))),

@@ -1,7 +1,5 @@
 // Stand-in for the Unity player: the scene objects and prefabs of the new player's tutorial.
-using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 namespace Player
@@ -12,8 +10,6 @@ namespace Player
 		{
 			get
 			{
-				// The tutorial battle's loader runs the script its object holds (GuideBattleComLoader.Initialize), a text asset (Resources.Load).
-				AddScript("scene_tuto_micro", "GuideBattleComLoader", typeof(ScriptBehavior)).With("ScriptAsset", "TutoMicroStart_1");
 				return new List<KeyValuePair<string, Entry[]>>
 				{
 					// The point the tutorial's enemy squad is spawned at (SpawnAction's PositionTag), and its capture circle, the base
@@ -62,13 +58,6 @@ namespace Player
 			}
 		}
 
-		/// <summary>A script more on an object of the main table's scene (the Player makes an object for each entry).</summary>
-		static Entry AddScript(string scene, string name, Type script)
-		{
-			Entry e = Scenes.Where(s => s.Key == scene).SelectMany(s => s.Value).First(x => x.Name == name);
-			if (!e.Scripts.Contains(script)) e.Scripts = e.Scripts.Concat(new[] { script }).ToArray();
-			return e;
-		}
 	}
 
 	/// <summary>Marks its object's collider as the scene saves it: a trigger, on the layer TriggerBehavior looks in ("Triggerable").</summary>
