@@ -163,15 +163,18 @@ public class ViewJobTests
 
 	/// <summary>
 	/// A login from another device takes the account over: the game's relogin is refused and it asks
-	/// for a restart. (Then the game's own device takes it back, and the game logs in again.)
+	/// for a restart; the request it held goes out on a channel that never logged in and is answered with
+	/// the server's error. (Then the game's own device takes it back, and the game logs in again.)
 	/// </summary>
 	[Fact]
 	public void ReloginRefusedAfterATakeoverAsksForARestart()
 	{
 		LoginElsewhere("another-device");
-		Send(10401, new CSGetBuildingsInfoReq());
+		EnmStatusCode status = EnmStatusCode.ENM_STATUS_CODE_SUCC;
+		Send(10401, new CSGetBuildingsInfoReq(), (c, s, r, b, m) => status = r);
 		Assert.True(Frames(() => Shown("MessageValidationDlg(Clone)/GlobalWindow/Description") == "RESTART_TEXT", 600), "restart prompt");
 		Assert.Equal("Account logged in on another device", Shown("MessageNetErrorDlg(Clone)/GlobalWindow/Description"));
+		Assert.True(Frames(() => status == EnmStatusCode.ENM_STATUS_CODE_SERVER, 600), "10401 refused");
 		Close("MessageValidationDlg(Clone)");
 		Close("MessageNetErrorDlg(Clone)");
 
@@ -180,5 +183,7 @@ public class ViewJobTests
 		CSGetBuildingsInfoRes got = null;
 		Send(10401, new CSGetBuildingsInfoReq(), (c, s, r, b, m) => got = PackCodec.Deserialize<CSGetBuildingsInfoRes>(b));
 		Assert.True(Frames(() => got != null && got.Buildings.Count > 0, 600), "logged in again");
+		// The game's own requests on that channel meanwhile (e.g. the quest list) were refused too.
+		Close("MessageNetErrorDlg(Clone)");
 	}
 }

@@ -160,9 +160,10 @@ namespace GameServer
 				}
 				catch (Exception e)
 				{
-					// E.g. a player's request on a channel that has not logged in: the plain reply goes back.
+					// E.g. a player's request on a channel that has not logged in: the plain reply under the server's error status.
 					Log("request " + cmd + " failed: " + e.Message);
 					reply = NewReply(cmd + 1);
+					refusal = new Refusal(cs.EnmStatusCode.ENM_STATUS_CODE_SERVER);
 				}
 				// The player's base info (currencies, level...) rides along with the reply that changed it.
 				if (before != null && s.Player != null && !System.Linq.Enumerable.SequenceEqual(before, Serialize(s.Player.Base)))
