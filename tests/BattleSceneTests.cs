@@ -174,7 +174,7 @@ public class BattleSceneTests
 	}
 
 	/// <summary>
-	/// Attacking another player: the match screen's search (20103) offers a robot when no other player has a profile;
+	/// Attacking another player: the match screen's search (20103) offers one on each other colour, a robot where none has a profile;
 	/// without stamina its button shows the tip; with stamina it previews the robot's territory (10619: both plates, what
 	/// can be taken, the troop choice, where the player's unlocked sniper is chosen); the attack button lands (10621, a stamina
 	/// point taken) and the battle is fought with the chosen troop to its score; back on the map.
@@ -191,7 +191,7 @@ public class BattleSceneTests
 		int own = DataCenter.Instance.player.colorIndex, awarded = m_game.Server.Answered(10607);
 		GameObject.Find("ButtonColorWar").GetComponent<ButtonLaunchColorWar>().StartTransition();
 		Assert.True(Run(() => MatchPlayerScene.Instance != null && MatchPlayerScene.Instance.buttons.All(b => b.gameObject.activeInHierarchy)
-			&& MatchPlayerScene.Instance.buttons.Any(b => b.ColorID != own && b.player != null)), "search");
+			&& MatchPlayerScene.Instance.buttons.All(b => b.ColorID == own || b.player != null)), "search");
 		MatchPlayerButton target = MatchPlayerScene.Instance.buttons.First(b => b.ColorID != own && b.player != null);
 		Assert.StartsWith("Robot", target.NameLabel.text);
 

@@ -159,27 +159,31 @@ namespace GameServer
 		int m_nextRobot = 1;
 
 		/// <summary>
-		/// The opponents a search offers: the other players with a profile, one a colour (never the searcher's); with none
-		/// there, a robot that the server keeps as a player of its own.
+		/// The opponents a search offers, one for each colour but the searcher's (the match screen expects one on each): another
+		/// player with a profile of that colour; with none there, a robot of it that the server keeps as a player of its own.
 		/// </summary>
 		List<Player> Opponents(Player self)
 		{
 			List<Player> found = new List<Player>();
-			foreach (Player p in m_players.Values)
-				if (p != self && p.RoleState != 0 && p.Base.PlayerColor != self.Base.PlayerColor && !found.Exists(f => f.Base.PlayerColor == p.Base.PlayerColor))
-					found.Add(p);
-			if (found.Count == 0)
+			for (int i = 1; i < 6; i++)
 			{
-				Player robot = new Player { Id = m_nextPlayerId++, Account = "robot " + m_nextRobot, RoleState = 1 };
-				robot.Base.PlayerID = robot.Id;
-				robot.Base.Name = "Robot " + m_nextRobot++;
-				robot.Base.PlayerColor = (self.Base.PlayerColor + 1) % 6;
-				robot.Base.PlayerLevel = 1;
-				robot.Base.PlayerElo = 1000;
-				robot.Base.PlayerMoney = robot.Base.PlayerStone = robot.Base.PlayerSteel = 1000;
-				m_players[robot.Account] = robot;
-				Log("robot " + robot.Id + " made for player " + self.Id + "'s search");
-				found.Add(robot);
+				int color = (self.Base.PlayerColor + i) % 6;
+				Player p = System.Linq.Enumerable.FirstOrDefault(m_players.Values, o => o != self && o.RoleState != 0 && o.Base.PlayerColor == color);
+				if (p != null)
+					found.Add(p);
+				else
+				{
+					Player robot = new Player { Id = m_nextPlayerId++, Account = "robot " + m_nextRobot, RoleState = 1 };
+					robot.Base.PlayerID = robot.Id;
+					robot.Base.Name = "Robot " + m_nextRobot++;
+					robot.Base.PlayerColor = color;
+					robot.Base.PlayerLevel = 1;
+					robot.Base.PlayerElo = 1000;
+					robot.Base.PlayerMoney = robot.Base.PlayerStone = robot.Base.PlayerSteel = 1000;
+					m_players[robot.Account] = robot;
+					Log("robot " + robot.Id + " made for player " + self.Id + "'s search");
+					found.Add(robot);
+				}
 			}
 			return found;
 		}
