@@ -168,6 +168,11 @@ namespace Network
             if ((m_TcpClient != null) && (m_TcpClient.Connected == true))
             {
                 Logger.Log("disconnect", LogLevel.Normal, LOG_TAG);
+                // The reader is told to stop before its stream is closed under it.
+                if (m_Receiver != null)
+                {
+                    m_Receiver.SetTerminateFlag();
+                }
                 m_TcpClient.GetStream().Close();
                 m_TcpClient.Close();
                 m_TcpClient = null;
