@@ -23,6 +23,10 @@ public class ConfigTableTests
 			Assert.Equal(1, data.GetAreaListById(area)[0].areaLv);
 		Assert.Equal(11, data.GetBuildingById(14).type);
 		Assert.NotNull(data.GetBuildConfig(1, 1));
+		// The HQ reaches the level the second troop type's unlock asks for, and that level prices what is short in diamonds.
+		int hq = data.GetBattleUnitShopsByType(714)[0].centerLevel;
+		Assert.NotNull(data.GetBuildConfig(1, hq));
+		Assert.NotNull(data.GetResourcePriceInfoByID((uint)hq));
 		Assert.Equal(100, data.GetPlayerLevelInfoByLv(2).xp);
 		Assert.Equal(4500, data.GetMaxXp());
 		Assert.True(int.Parse(data.GetDictionary("recoveryInterval")) > 0);
