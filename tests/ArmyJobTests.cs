@@ -47,6 +47,8 @@ public class ArmyJobTests
 		foreach (string f in new[] { "m_army", "m_bought" })
 			((IDictionary)typeof(GameServer.Server).GetField(f, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(g.Server)).Remove(g.PlayerId);
 		DataCenter.Instance.unitData = new System.Collections.Generic.List<PlayerUnit>();
+		// The client has none now: the server's note of the units it last sent goes too, so the next change is sent.
+		((IDictionary)typeof(GameServer.Server).GetField("m_unitsSent", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(g.Server)).Clear();
 	}
 
 	static void CloseDialogs()
