@@ -155,7 +155,7 @@ public class SocialJobTests
 		CloseDialog();
 	}
 
-	/// <summary>Founding needs an insignia (a tip, nothing sent) and the creation price in gold (refused under its status).</summary>
+	/// <summary>Founding needs a name and an insignia (a tip each, nothing sent) and the creation price in gold (refused under its status).</summary>
 	[Fact]
 	public void FoundingNeedsAnInsigniaAndTheGold()
 	{
@@ -166,6 +166,12 @@ public class SocialJobTests
 		CloseDialog();
 		LevelCreation.Instance.LegionUIShow();
 		Assert.True(Run(() => Shown("LegionFoundContext/FoundButton")), "dialog");
+		// The dialog is kept between openings: its name box back on the placeholder it first shows.
+		LegionFoundTypeTag found = GameObject.Find("TagParent/TabFound").GetComponent<LegionFoundTypeTag>();
+		found.LegionName.text = GameTools.GetText("LegionNameInput");
+		Click("LegionFoundContext/FoundButton");
+		Assert.True(Run(() => Tip("Enter the alliance's name")), "name");
+		found.LegionName.text = "Iron Wolves";
 		Click("LegionFoundContext/FoundButton");
 		Assert.True(Run(() => Tip("Choose an insignia")), "insignia");
 		Assert.Equal(creates, m_game.Server.Answered(10903));
