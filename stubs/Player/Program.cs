@@ -133,7 +133,7 @@ namespace Player
 				}
 				if (DateTime.UtcNow < waitUntil) continue;
 				// One click a frame, once its object has been on screen a frame (its scripts have started) and while the game takes touches.
-				shown = clicks.Count > 0 && !UICamera.bDisableTouch && Target(clicks[0]) != null ? shown + 1 : 0;
+				shown = clicks.Count > 0 && !UICamera.bDisableTouch && Takes(clicks[0]) ? shown + 1 : 0;
 				if (shown > 1 && Click(clicks[0]))
 				{
 					clicks.RemoveAt(0);
@@ -198,6 +198,14 @@ namespace Player
 			return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == plain).Skip(n - 1).FirstOrDefault();
 		}
 
+		/// <summary>Whether a click's object takes it now: it is on screen, and its button, if it has one, is not turned off (UIButton.isEnabled).</summary>
+		static bool Takes(string click)
+		{
+			GameObject go = Target(click);
+			UIButton button = go != null ? go.GetComponent<UIButton>() : null;
+			return go != null && (button == null || button.enabled);
+		}
+
 		static bool Click(string click)
 		{
 			int eq = click.IndexOf('=');
@@ -242,7 +250,10 @@ namespace Player
 			if (from != null) from.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		}
 
-		/// <summary>Typing or choosing: "Object.field=text" sets the label, input or popup list that field holds.</summary>
+		/// <summary>
+		/// Typing or choosing: "Object.field=text" sets the label, input or popup list that field holds; a label that an input
+		/// shows (its label) is typed into through that input.
+		/// </summary>
 		static bool TypeInto(string target, string text)
 		{
 			int i = target.LastIndexOf('.');
@@ -250,11 +261,20 @@ namespace Player
 			if (go == null) return false;
 			object widget = go.GetComponents<MonoBehaviour>().Select(c => c.GetType().GetField(target.Substring(i + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				.Where(f => f != null).Select(f => f.GetValue(go.GetComponent(f.DeclaringType))).FirstOrDefault();
-			if (widget is UIInput) ((UIInput)widget).text = text;
-			else if (widget is UILabel) ((UILabel)widget).text = text;
+			UILabel label = widget as UILabel;
+			UIInput input = widget as UIInput ?? (label != null ? label.GetComponentInParent<UIInput>() : null);
+			if (input != null && (widget is UIInput || input.label == label)) TypeText(input, text);
+			else if (label != null) label.text = text;
 			else if (widget is UIPopupList) ((UIPopupList)widget).value = text;
 			else return false;
 			return true;
+		}
+
+		/// <summary>Typing into an input, as a keyboard does: its text changes, then its change callbacks run (onChange).</summary>
+		public static void TypeText(UIInput input, string text)
+		{
+			input.text = text;
+			EventDelegate.Execute(input.onChange);
 		}
 
 		public static KeyValuePair<string, int> ParseAddress(string hostPort)

@@ -1,10 +1,12 @@
-// Stand-in for NGUI: UIInput, a text field (keeps its text, cut to maxChars).
+// Stand-in for NGUI: UIInput, a text field (keeps its text, cut to maxChars), with the callbacks that typing into it runs (onChange).
+using System.Collections.Generic;
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
 	public UILabel label;
 	public int maxChars;
+	public List<EventDelegate> onChange = new List<EventDelegate>();
 	string mText = "";
 
 	public string text
