@@ -172,6 +172,49 @@ public class SocialScreenTests : IDisposable
 		}
 	}
 
+	/// <summary>VIP gift bag: the server refuses it to a non-member; a member's third card opens its dialog, whose buy is refused with
+	/// too few diamonds, then pays the bag's price and credits its diamonds and gold; a second bag is refused.</summary>
+	[Fact]
+	public void VipGiftBagIsBoughtOnceByAMember()
+	{
+		BaseInfoType b = m_game.ServerBase();
+		m_game.Purse(1000, 100);
+		try
+		{
+			int buys = m_game.Server.Answered(20005);
+			Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(20005u, new CSBuyVipGiftbagReq(), (c, q, r, m, s) => { }, string.Empty);
+			Assert.True(Run(() => m_game.Server.Answered(20005) == buys + 1), "not a member");
+			Assert.Equal(100, b.PlayerHardCurrency);
+
+			b.VipID = DataCenter.Instance.player.vipId = 1;
+			b.VipTime = DataCenter.Instance.player.vipTime = 2592000;
+			m_game.Purse(1000, 40);
+			Click("VIPControlCenter/VIPBtn");
+			Click("VIPShow/vip_show_contain/Card2/BtnGet2");
+			Click("VIPBuyDialog/BuyBtn");
+			Assert.True(Run(() => m_game.Server.Answered(20005) == buys + 2), "too few diamonds");
+			Assert.Equal(40, b.PlayerHardCurrency);
+
+			m_game.Purse(1000, 100);
+			Click("VIPShow/vip_show_contain/Card2/BtnGet2");
+			Click("VIPBuyDialog/BuyBtn");
+			Assert.True(Run(() => DataCenter.Instance.itemData.Diamond == 110 && DataCenter.Instance.itemData.Gold == 2000), "bought");
+			Assert.True(Run(() => GameObject.Find("VIPShow/vip_show_contain/Card2/BtnGet2/BtnText").GetComponent<UILabel>().text.EndsWith("Bought")), "shown");
+
+			Click("VIPBuyDialog/BuyBtn");
+			Assert.True(Run(() => m_game.Server.Answered(20005) == buys + 4), "already bought");
+			PlayerLoop.RunFrames(5);
+			Assert.Equal(110, b.PlayerHardCurrency);
+		}
+		finally
+		{
+			b.VipID = DataCenter.Instance.player.vipId = 0;
+			foreach (MessageNetErrorDlg dlg in UnityEngine.Object.FindObjectsOfType<MessageNetErrorDlg>()) UnityEngine.Object.Destroy(dlg.gameObject);
+			GameObject vip = GameObject.Find("VIPShow");
+			if (vip != null) vip.GetComponent<VipShowManager>().CloseView();
+		}
+	}
+
 	/// <summary>Stamina: the match screen's stamina bar opens the dialog, whose pay button buys the Power row's stamina for its diamonds
 	/// and the bar shows it; with too few diamonds the server refuses.</summary>
 	[Fact]

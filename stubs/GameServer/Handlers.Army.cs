@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: troop types (unlocks and levels, at the shipped tables' prices), PvP-skill levels, VIP claims and stamina buys that later replies show.
+// Stand-in for the game's servers: troop types (unlocks and levels, at the shipped tables' prices) and PvP-skill levels that later replies show; the VIP claims and stamina buys each player has made (Handlers.Shops.cs).
 using System;
 using System.Collections.Generic;
 using cs;
@@ -20,8 +20,6 @@ namespace GameServer
 
 	public partial class Server
 	{
-		/// <summary>Stamina buys allowed; a buy beyond them changes nothing.</summary>
-		public const int MaxPowerBuys = 5;
 		readonly Dictionary<int, Army> m_army = new Dictionary<int, Army>();
 
 		Army Army(Player p)
@@ -134,29 +132,6 @@ namespace GameServer
 					res.Skill.AddRange(SkillList(Army(s.Player)));
 					return res;
 				};
-
-			// VIP: the two daily awards (diamonds, resources) and the gift bag, each taken once.
-			On<CSGetVipInfoReq>(20001, (s, req) => VipInfo(Army(s.Player)));
-			On<CSGetVipAwardReq>(20003, (s, req) =>
-			{
-				if (req.AwardType < 1 || req.AwardType > 2) throw new ArgumentException("award type " + req.AwardType);
-				Army(s.Player).VipAwards[req.AwardType - 1] = true;
-				return NewReply(20004);
-			});
-			On<CSBuyVipGiftbagReq>(20005, (s, req) =>
-			{
-				Army(s.Player).VipGift = true;
-				return NewReply(20006);
-			});
-
-			// Stamina: the count of buys today against the cap; the stamina itself is the base info's.
-			On<CSGetPowerInfoReq>(20701, (s, req) => new CSGetPowerInfoRes { PowerInfo = PowerInfo(s.Player) });
-			On<CSBuyPowerReq>(20703, (s, req) =>
-			{
-				Army a = Army(s.Player);
-				if (a.PowerBuys < MaxPowerBuys) a.PowerBuys++;
-				return new CSBuyPowerRes { PowerInfo = PowerInfo(s.Player) };
-			});
 		}
 
 		/// <summary>Takes a unit's price; with CostFlag 2 the gold, stone and steel short are paid in diamonds.</summary>
@@ -209,19 +184,6 @@ namespace GameServer
 			List<CSPVPSkillInfo> list = new List<CSPVPSkillInfo>();
 			foreach (var k in a.Skills) list.Add(new CSPVPSkillInfo { Id = k.Key, Level = k.Value });
 			return list;
-		}
-
-		static CSGetVipInfoRes VipInfo(Army a)
-		{
-			CSGetVipInfoRes res = new CSGetVipInfoRes { Gift = new GiftInfo { IsAward = a.VipGift } };
-			res.AwardData.Add(new AwardInfo { IsAward = a.VipAwards[0], CurrencyType = EnmCurrencyType.DIAMOND });
-			res.AwardData.Add(new AwardInfo { IsAward = a.VipAwards[1], CurrencyType = EnmCurrencyType.GOLD });
-			return res;
-		}
-
-		CSPowerInfo PowerInfo(Player p)
-		{
-			return new CSPowerInfo { BuyCount = Army(p).PowerBuys, MaxBuyCount = MaxPowerBuys, CurrentNumber = p.Base.PlayerPower };
 		}
 	}
 }

@@ -74,6 +74,7 @@ namespace GameServer
 				a.VipGift = true;
 				s.Player.Base.PlayerHardCurrency -= vip.giftBagPrice;
 				foreach (VIPConfig.InternalType_gift g in vip.gift) Credit(s.Player, 1001, g.resourceType, g.@base + g.rate * s.Player.Base.PlayerLevel);
+				Log("player " + s.Player.Id + " bought the VIP gift bag for " + vip.giftBagPrice + " diamonds");
 				return NewReply(20006);
 			});
 

@@ -70,42 +70,6 @@ namespace GameServer
 				return new CSSetGuidanceIdRes();
 			});
 
-			// Buildings: an upgrade is done at once; later lists and status replies show the new level.
-			On<CSGetBuildingsInfoReq>(10401, (s, req) =>
-			{
-				CSGetBuildingsInfoRes res = new CSGetBuildingsInfoRes();
-				res.Buildings.AddRange(s.Player.Buildings.Values);
-				return res;
-			});
-			On<CSGetBuildingStatusReq>(10405, (s, req) =>
-			{
-				CSGetBuildingStatusRes res = new CSGetBuildingStatusRes();
-				res.Buildings.Add(Building(s.Player, req.BuildingId));
-				return res;
-			});
-			On<CSBuildingUpgradeReq>(10407, (s, req) =>
-			{
-				BuildingInfo b = Building(s.Player, req.BuildingId);
-				b.Level += 1;
-				b.Status = 0;
-				b.UpgradeRemainTime = 0;
-				CSBuildingUpgradeRes res = new CSBuildingUpgradeRes();
-				res.Buildings.Add(b);
-				return res;
-			});
-			On<CSBuildingBoostReq>(10409, (s, req) =>
-			{
-				CSBuildingBoostRes res = new CSBuildingBoostRes();
-				res.Buildings.Add(Building(s.Player, req.BuildingId));
-				return res;
-			});
-			On<CSCollectReq>(10403, (s, req) =>
-			{
-				CSCollectRes res = new CSCollectRes();
-				res.Buildings.Add(Building(s.Player, req.BuildingId));
-				return res;
-			});
-
 			// Defence layouts: what 11201 sets, 10515 and 10517 show.
 			On<CSSetDefenceInfoReq>(11201, (s, req) =>
 			{
