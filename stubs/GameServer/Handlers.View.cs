@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: ping, the GM console, logins that take an account over, notices and the files of a newer resource version.
+// Stand-in for the game's servers: ping, the GM console, logins that take an account over, notices, the map's Q&A, profile deletion and the files of a newer resource version.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,6 +16,9 @@ namespace GameServer
 	{
 		/// <summary>The boot call's notices (GAME_SERVER_NOTICE): "at login|on the map"; none when empty.</summary>
 		public string Notice = Environment.GetEnvironmentVariable("GAME_SERVER_NOTICE");
+
+		/// <summary>The map's Q&amp;A (GAME_SERVER_QA): "title|content|link"; none when empty.</summary>
+		public string QA = Environment.GetEnvironmentVariable("GAME_SERVER_QA");
 
 		/// <summary>
 		/// A newer resource version to publish (GAME_SERVER_RES): a folder with its ResVersion and the tables of that
@@ -65,6 +68,30 @@ namespace GameServer
 				else b.PlayerHardCurrency = Math.Max(0, b.PlayerHardCurrency + n);
 				return new GmDebugRes { Type = action };
 			});
+
+			// The map's Q&A, as the server was started with it.
+			On<CSGetQAInfoReq>(19001, (s, req) =>
+			{
+				if (string.IsNullOrEmpty(QA)) return new CSGetQAInfoRes();
+				string[] parts = QA.Split('|');
+				return new CSGetQAInfoRes { QAInfo = new QAInfo { title = parts[0], content = parts.Length > 1 ? parts[1] : "", link = parts.Length > 2 ? parts[2] : "" } };
+			});
+
+			// The options' profile deletion (Debug/Delete): the player of that name (the asker where two share it) is forgotten; his account starts anew at its next login.
+			Func<Peer, byte[], object> php = m_handlers[1];
+			m_handlers[1] = (s, body) =>
+			{
+				CSPhpReq req = PackCodec.Deserialize<CSPhpReq>(body);
+				if (req.Api != "Debug/Delete") return php(s, body);
+				string name = JSON.Parse(req.Params)["name"].Value;
+				Player p = null;
+				foreach (Player other in m_players.Values)
+					if (other.RoleState != 0 && other.Base.Name == name && (p == null || other == s.Player)) p = other;
+				if (p == null) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_NOT_FOUND, "no player named '" + name + "'");
+				m_players.Remove(p.Account);
+				Log("player " + p.Id + " '" + name + "' of account '" + p.Account + "' deleted");
+				return new CSPhpRes { Body = "{}" };
+			};
 		}
 
 		/// <summary>The resource version the boot call publishes: ResourceDir's, else the shipped one.</summary>
