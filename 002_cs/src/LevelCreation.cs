@@ -305,6 +305,7 @@ public class LevelCreation : MonoBehaviour
         GameTools.Player = new NetworkPlayer(DataCenter.Instance.player.playerName, string.Empty);
 
         PlayerPrefsX.SetColor("PlayerColor", DataCenter.Instance.player.color);
+        PlayerPrefs.SetString("PlayerName", DataCenter.Instance.player.playerName);
         if (MapController.Instance.enterCreationType == MapController.EnumCreationType.PlayerCreation)
         {
             GameObject.Find(@"LabelPseudo").GetComponent<UILabel>().text = DataCenter.Instance.player.playerName;
