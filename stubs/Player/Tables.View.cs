@@ -15,7 +15,10 @@ namespace Player
 					S("IntroAnim", E("ActivateWindow", typeof(UIPanel), typeof(ActivateWindow))),
 					// The grey layer behind the main map's dialogs takes input through its collider while a dialog shows.
 					S("CreationMap", E("CheatButton", typeof(CheatButton)),
-						E("CheatPanel", typeof(CheatPanel)).With("m_currrentSetGM", null), E("CheatPanel/RootParent"), E("NoticeButton", typeof(UIButton), typeof(NoticeButtonControl))),
+						E("CheatPanel", typeof(CheatPanel)).With("m_currrentSetGM", null), E("CheatPanel/RootParent"), E("NoticeButton", typeof(UIButton), typeof(NoticeButtonControl)),
+						E("NoticeButton/Pastille", typeof(NewPastilleBehavior))),
+					// The Q&A button, hidden until the server has a Q&A; its badge, saved hidden, shows for a new link.
+					S("CreationMap", E("QaBut", typeof(QaButtonControl)).With("Pastille", "QaPastille"), E("QaBut/QaPastille", typeof(SavedInactive), typeof(NewPastilleBehavior))),
 				};
 			}
 		}
@@ -38,11 +41,15 @@ namespace Player
 						E("Win_waiting"), E("Win_mask")),
 					S("UI/NewsRoot", E("NewsRoot", typeof(NewsPopup), typeof(UIPanel)), E("LabelTitle", typeof(UILabel)), E("LabelContent", typeof(UILabel)),
 						E("TextureNews", typeof(UITexture))),
+					// The Q&A panel: its buttons send OpenUrl and Close to it.
+					S("UI/QARoot", E("QARoot", typeof(QARoot), typeof(UIPanel)), E("LabelTitle", typeof(UILabel)), E("LabelContent", typeof(UILabel)),
+						E("TextureNews", typeof(UITexture))),
 					S("UI/ReedomRoot", E("ReedomRoot", typeof(ReedomRoot), typeof(UIPanel)), E("ReedomInput", typeof(UIInput)), E("ReedomInput/Label", typeof(UILabel))),
-					// The three switches share one coloured fill; each has its own thumb.
+					// The three switches share one coloured fill; each has its own thumb. Below them, log out and delete the profile.
 					S("Prefab/Dialog/OptionDialog", E("OptionDialog", typeof(OptionMenu)), E("SoundFXObject"), E("SoundFXObject/Switch", typeof(ToogleButtonVisual)),
 						E("MusicObject"), E("MusicObject/Switch", typeof(ToogleButtonVisual)), E("NotificationObject"),
-						E("NotificationObject/Switch", typeof(ToogleButtonVisual)), E("ColoredBG", typeof(UISprite))),
+						E("NotificationObject/Switch", typeof(ToogleButtonVisual)), E("ColoredBG", typeof(UISprite)),
+						E("LogoutButton", typeof(LogoutButton)), E("DeleteProfilButton", typeof(DeleteProfilButton))),
 					// The cheat panel's GM console (CheatPanel.SetGMPrefabs): typed commands go through GmInput into InputGm.
 					S("SetGMPrefabs", E("SetGMPrefabs", typeof(GmController)), E("GmInput", typeof(UIInput)), E("GmInput/InputGm", typeof(UILabel)),
 						E("textt", typeof(UILabel)), E("GmTrueEnter"), E("GmTrueBack"), E("RobotTypePoplist", typeof(UIPopupList))),
