@@ -87,7 +87,7 @@ public class TutoJobTests
 
 			GlobalsVariables.Debug.IsSkipTuto = false;
 			PlayerLoop.RunFrames(2);
-			UnityEngine.Object.FindObjectOfType<LoginSceneController>().LoginInput.text = DataCenter.Instance.player.playerName;
+			Player.Program.TypeText(UnityEngine.Object.FindObjectOfType<LoginSceneController>().LoginInput, DataCenter.Instance.player.playerName);
 			Click("ColorSelector");
 			Click("CreateNewProfilButton", "OnClickButton");
 			Assert.True(Run(() => GuideManage.Instance != null && Guidance() == 10001 && GameObject.Find("Building_2") != null, 1800), "map guide");

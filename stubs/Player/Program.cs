@@ -39,7 +39,8 @@ namespace Player
 				E("LoginWindow", typeof(UIPanel), typeof(LoginWindow)), E("TextureModifier", typeof(TexturesModifier)),
 				E("/SuccesManager", typeof(SuccesManager))),
 			S("Video", E("VideoManager", typeof(VideoManager))),
-			S("Login", E("LoginSceneController", typeof(LoginSceneController)), E("CreateNewProfilButton", typeof(UIButton), typeof(CreateNewProfilButton)).With("Listener", "LoginSceneController")),
+			S("Login", E("LoginSceneController", typeof(LoginSceneController)), LoginInput, E("LoginInput/Label", typeof(UILabel)),
+				E("CreateNewProfilButton", typeof(UIButton), typeof(CreateNewProfilButton)).With("Listener", "LoginSceneController")),
 			S("CreationMap", E("Code", typeof(LevelCreation), typeof(CreationCameraUpdater)), E("MusicsManager", typeof(MusicsManager)),
 				E("PlayerProgression", typeof(PlayerProgression)), E("LabelPseudo", typeof(UILabel)),
 				E("MinCameraEnd"), E("MaxCameraEnd")),
@@ -80,10 +81,16 @@ namespace Player
 		public static readonly List<KeyValuePair<string, Entry[]>> Prefabs = new List<KeyValuePair<string, Entry[]>>
 		{
 			S("LoginPrefab", E("newLabelPseudo", typeof(UILabel)), E("LoginSceneController", typeof(LoginSceneController)),
-				E("LabelError", typeof(UILabel)),
+				E("LabelError", typeof(UILabel)), LoginInput, E("LoginInput/Label", typeof(UILabel)),
 				E("CreateNewProfilButton", typeof(UIButton), typeof(CreateNewProfilButton)).With("Listener", "LoginSceneController"), E("ColorSelector", typeof(ColorSelector)),
 				E("ColorSelector2", typeof(ColorSelector)).With("ColorIndex", 2)),
 		};
+
+		/// <summary>The name input: its change callback (TextEditVirtual) checks the name as it is typed and shows it in newLabelPseudo, which the join button reads.</summary>
+		static Entry LoginInput
+		{
+			get { return E("LoginInput", typeof(SceneValues), typeof(UIInput), typeof(TextEditVirtual)).With("Listener", "LoginSceneController").With("Label", "newLabelPseudo"); }
+		}
 
 		/// <summary>
 		/// Usage: Player [frames | &lt;seconds&gt;s] [Object.Method | Object.field=text | &lt;seconds&gt;s ...]; each Object.Method

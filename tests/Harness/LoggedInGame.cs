@@ -50,7 +50,7 @@ public class LoggedInGame : IDisposable
 			// The name screen IntroAnimScene shows a new player: type the name, pick a colour, create.
 			Check(PlayerLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<LoginSceneController>() != null, 60), "name screen");
 			PlayerLoop.RunFrames(2);
-			UnityEngine.Object.FindObjectOfType<LoginSceneController>().LoginInput.text = "Tester";
+			Player.Program.TypeText(UnityEngine.Object.FindObjectOfType<LoginSceneController>().LoginInput, "Tester");
 			PlayerLoop.RunFrames(1);
 			UnityEngine.Object.FindObjectOfType<ColorSelector>().SendMessage("OnClick");
 			UnityEngine.Object.FindObjectOfType<CreateNewProfilButton>().OnClickButton();
