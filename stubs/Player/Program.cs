@@ -205,7 +205,7 @@ namespace Player
 			return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == plain).Skip(n - 1).FirstOrDefault();
 		}
 
-		/// <summary>Whether a click's object takes it now: it is on screen, and its button, if it has one, is not turned off (UIButton.isEnabled).</summary>
+		/// <summary>Whether a click's object takes it now: it is on screen, and its button, if it has one, is not turned off (the game sets UIButton.isEnabled, which turns the component off).</summary>
 		static bool Takes(string click)
 		{
 			GameObject go = Target(click);
