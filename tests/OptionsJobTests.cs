@@ -54,7 +54,7 @@ public class OptionsJobTests
 		{
 			Assert.True(Frames(() => UnityEngine.Object.FindObjectOfType<LoginSceneController>() != null, 600), "name screen");
 			PlayerLoop.RunFrames(2);
-			UnityEngine.Object.FindObjectOfType<LoginSceneController>().LoginInput.text = "Tester";
+			Player.Program.TypeText(UnityEngine.Object.FindObjectOfType<LoginSceneController>().LoginInput, "Tester");
 			PlayerLoop.RunFrames(1);
 			UnityEngine.Object.FindObjectOfType<ColorSelector>().SendMessage("OnClick");
 			UnityEngine.Object.FindObjectOfType<CreateNewProfilButton>().OnClickButton();
@@ -131,7 +131,7 @@ public class OptionsJobTests
 			Assert.False(qa.Pastille.gameObject.activeSelf);
 			Assert.Equal("Questions?", Shown("QARoot/LabelTitle"));
 			Assert.Equal("Ask us anything", Shown("QARoot/LabelContent"));
-			GameObject.Find("QARoot").GetComponent<QARoot>().OpenUrl();
+			GameObject.Find("QARoot/OpenButton").SendMessage("OnClick");
 			Assert.Equal("http://127.0.0.1/qa", WebviewComponent.m_view.url);
 			Assert.True(Frames(() => GameObject.Find("QARoot") == null), "panel closed");
 

@@ -41,9 +41,9 @@ namespace Player
 						E("Win_waiting"), E("Win_mask")),
 					S("UI/NewsRoot", E("NewsRoot", typeof(NewsPopup), typeof(UIPanel)), E("LabelTitle", typeof(UILabel)), E("LabelContent", typeof(UILabel)),
 						E("TextureNews", typeof(UITexture))),
-					// The Q&A panel: its buttons send OpenUrl and Close to it.
-					S("UI/QARoot", E("QARoot", typeof(QARoot), typeof(UIPanel)), E("LabelTitle", typeof(UILabel)), E("LabelContent", typeof(UILabel)),
-						E("TextureNews", typeof(UITexture))),
+					// The Q&A panel: its two buttons send OpenUrl and Close to it (Tables.Social.cs, SceneValues).
+					S("UI/QARoot", E("QARoot", typeof(SceneValues), typeof(QARoot), typeof(UIPanel)), E("LabelTitle", typeof(UILabel)), E("LabelContent", typeof(UILabel)),
+						E("TextureNews", typeof(UITexture)), E("OpenButton", typeof(UIEventListener)), E("CloseButton", typeof(UIEventListener))),
 					S("UI/ReedomRoot", E("ReedomRoot", typeof(ReedomRoot), typeof(UIPanel)), E("ReedomInput", typeof(UIInput)), E("ReedomInput/Label", typeof(UILabel))),
 					// The three switches share one coloured fill; each has its own thumb. Below them, log out and delete the profile.
 					S("Prefab/Dialog/OptionDialog", E("OptionDialog", typeof(OptionMenu)), E("SoundFXObject"), E("SoundFXObject/Switch", typeof(ToogleButtonVisual)),
