@@ -94,30 +94,9 @@ public class BattleSceneTests
 	/// </summary>
 	void Training(Action fighting, bool wins = false)
 	{
-		BuildingData center = null;
-		Assert.True(Run(() => GameKernel.Get<BuildingsManager>().dicBuidings.TryGetValue(1, out center)), "10401");
-		if (center.level < 2)
-		{
-			m_game.ServerBase().PlayerMoney = DataCenter.Instance.itemData.Gold = 1000;
-			m_game.ServerBase().PlayerHardCurrency = DataCenter.Instance.itemData.Diamond = 100;
-			center.DoUpgradeBuilding(1);
-			Assert.True(Run(() => center.IsUpgradeNow()), "10407");
-			center.DoAccelerate(1);
-			Assert.True(Run(() => center.level == 2), "10409");
-		}
-		Assert.True(Run(() => GameObject.Find("AreaUIRoot_2") != null && MapController.Instance.isDone && !LevelCreation.Instance.BlockMapModification, 1200), "territory 2");
-		int landed = m_game.Server.Answered(10621), awarded = m_game.Server.Answered(10607), reported = m_game.Server.Answered(10613);
-		float power = m_game.ServerBase().PlayerPower;
-
-		Click("Code", "OnShowDefence");
-		Assert.True(Run(() => GameObject.Find("AreaUIRoot_2/TrainPoint/TrainingButton(Clone)") != null), "training button");
-		Click("AreaUIRoot_2/TrainPoint/TrainingButton(Clone)");
-		Assert.True(Run(() => GameObject.Find("ButtonValidateTraining(Clone)") != null), "validate button");
-		Click("ButtonValidateTraining(Clone)");
-		Assert.True(Run(() => m_game.Server.Answered(10621) > landed, 1800), "landing");
-		Assert.Equal(713, SummonManager.SelectedMercenaries.Single().SolderId);
-		Assert.True(Run(() => SoldiersManager.Instance != null && SoldiersManager.Instance.CurrentSquad != null && GameObject.Find("EnegrySystem/summonManager") != null, 1200), "fight");
-		Assert.Equal(power, m_game.ServerBase().PlayerPower);
+		int awarded = m_game.Server.Answered(10607), reported = m_game.Server.Answered(10613);
+		EnterTraining();
+		Assert.True(Run(Fighting, 1200), "fight");
 		fighting();
 
 		if (!wins)
@@ -132,7 +111,85 @@ public class BattleSceneTests
 		ScoringLevel scoring = UnityEngine.Object.FindObjectOfType<ScoringLevel>();
 		Assert.True(Run(() => scoring.QuitButton.activeInHierarchy, 1200), "quit button");
 		scoring.OnScoringLevelOK();
-		Assert.True(Run(() => LevelCreation.Instance != null && MapController.Instance.isDone && GlobalsVariables.strCurLevelName == "CreationMap", 1200), "map");
+		Assert.True(Run(OnTheMap, 1200), "map");
+	}
+
+	static bool Fighting()
+	{
+		return SoldiersManager.Instance != null && SoldiersManager.Instance.CurrentSquad != null && GameObject.Find("EnegrySystem/summonManager") != null;
+	}
+
+	static bool OnTheMap()
+	{
+		return LevelCreation.Instance != null && MapController.Instance.isDone && GlobalsVariables.strCurLevelName == "CreationMap";
+	}
+
+	/// <summary>The training battle opened from territory 2's button (the HQ raised to level 2 first), up to its landing (10621, no stamina taken).</summary>
+	void EnterTraining()
+	{
+		BuildingData center = null;
+		Assert.True(Run(() => GameKernel.Get<BuildingsManager>().dicBuidings.TryGetValue(1, out center)), "10401");
+		if (center.level < 2)
+		{
+			m_game.ServerBase().PlayerMoney = DataCenter.Instance.itemData.Gold = 1000;
+			m_game.ServerBase().PlayerHardCurrency = DataCenter.Instance.itemData.Diamond = 100;
+			center.DoUpgradeBuilding(1);
+			Assert.True(Run(() => center.IsUpgradeNow()), "10407");
+			center.DoAccelerate(1);
+			Assert.True(Run(() => center.level == 2), "10409");
+		}
+		Assert.True(Run(() => GameObject.Find("AreaUIRoot_2") != null && MapController.Instance.isDone && !LevelCreation.Instance.BlockMapModification, 1200), "territory 2");
+		int landed = m_game.Server.Answered(10621);
+		float power = m_game.ServerBase().PlayerPower;
+
+		Click("Code", "OnShowDefence");
+		Assert.True(Run(() => GameObject.Find("AreaUIRoot_2/TrainPoint/TrainingButton(Clone)") != null), "training button");
+		Click("AreaUIRoot_2/TrainPoint/TrainingButton(Clone)");
+		Assert.True(Run(() => GameObject.Find("ButtonValidateTraining(Clone)") != null), "validate button");
+		Click("ButtonValidateTraining(Clone)");
+		Assert.True(Run(() => m_game.Server.Answered(10621) > landed, 1800), "landing");
+		Assert.Equal(713, SummonManager.SelectedMercenaries.Single().SolderId);
+		Assert.Equal(power, m_game.ServerBase().PlayerPower);
+	}
+
+	/// <summary>
+	/// The battle's pause menu: a pause before the fight (the squad still landing) is ignored; in the fight it stops the
+	/// battle's time behind the grey cover and shows resume and give-up in its place; resume runs it again; the grid's
+	/// give-up asks in its window, whose confirm goes back to the map unscored.
+	/// </summary>
+	[Fact]
+	public void ThePauseMenuStopsTheBattlesTimeUntilResumedAndItsGiveUpGoesBackToTheMap()
+	{
+		WithSniper(() =>
+		{
+			int awarded = m_game.Server.Answered(10607);
+			EnterTraining();
+			GameObject pause = GameObject.Find("PauseButton");
+			Assert.NotEqual(ClassicGameplay.GameState.Playing, ClassicGameplay.Instance.State);
+			pause.SendMessage("OnClick");
+			Assert.True(pause.activeSelf);
+			Assert.False(ClassicGameplay.Instance.GameplayPaused);
+			Assert.True(Run(Fighting, 1200), "fight");
+
+			Click("PauseButton");
+			PlayerLoop.RunFrames(10);
+			float time = Time.time;
+			PlayerLoop.RunFrames(30);
+			Assert.Equal(time, Time.time);
+			Assert.False(pause.activeSelf);
+			Click("GridResumeGiveUp/Resume", "OnResume");
+			PlayerLoop.RunFrames(30);
+			Assert.True(Time.time > time + 0.5f);
+			Assert.Null(GameObject.Find("GridResumeGiveUp"));
+			Assert.Equal(0f, GameObject.Find("Grey").GetComponent<UISprite>().alpha);
+
+			Click("PauseButton");
+			Click("GridResumeGiveUp/GiveUp");
+			Click("GiveUpWindow/Confirm", "OnGiveUpConfirmed");
+			Assert.True(Run(() => !ClassicGameplay.IsGamePlaying && OnTheMap(), 1200), "map");
+			Assert.Equal(1f, Time.timeScale);
+			Assert.Equal(awarded, m_game.Server.Answered(10607));
+		});
 	}
 
 	/// <summary>
@@ -222,6 +279,43 @@ public class BattleSceneTests
 		Assert.True(Run(() => scoring.QuitButton.activeInHierarchy, 1200), "quit button");
 		scoring.OnScoringLevelOK();
 		Assert.True(Run(() => LevelCreation.Instance != null && MapController.Instance.isDone && GlobalsVariables.strCurLevelName == "CreationMap", 1200), "map");
+	}
+
+	/// <summary>
+	/// Back from the attack's preview: its back button stops the preview's timer and opens the match screen again with the
+	/// search's opponents (no second 20103); another colour previews its own opponent; back again, the home button goes
+	/// back to the player's own map.
+	/// </summary>
+	[Fact]
+	public void ThePreviewsBackButtonShowsTheSearchsOpponentsAgain()
+	{
+		WithSniper(() =>
+		{
+			Assert.True(Run(() => MapController.Instance.isDone && !LevelCreation.Instance.BlockMapModification), "map");
+			int own = DataCenter.Instance.player.colorIndex, searched = m_game.Server.Answered(20103);
+			Func<bool> matched = () => MatchPlayerScene.Instance != null && MatchPlayerScene.Instance.buttons.All(b => b.gameObject.activeInHierarchy)
+				&& MatchPlayerScene.Instance.buttons.All(b => b.ColorID == own || b.player != null);
+			GameObject.Find("ButtonColorWar").GetComponent<ButtonLaunchColorWar>().StartTransition();
+			Assert.True(Run(matched), "search");
+			string[] names = MatchPlayerScene.Instance.buttons.Select(b => b.NameLabel.text).ToArray();
+			int[] colours = MatchPlayerScene.Instance.buttons.Where(b => b.ColorID != own).Take(2).Select(b => b.ColorID).ToArray();
+			m_game.ServerBase().PlayerPower = 5;
+			DataCenter.Instance.player.Power = 5;
+
+			foreach (int colour in colours)
+			{
+				MatchPlayerButton target = MatchPlayerScene.Instance.buttons.Single(b => b.ColorID == colour);
+				target.OnClick();
+				Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<PreBattleChooseDlg>() != null && Shows(target.player.Name), 1200), "preview");
+				Click("PreviewBack", "PreviewBackToMatchPlayer");
+				Assert.Null(GameKernel.Get<PreviewBattleChoose>().dialog.GetComponent<PreBattleChooseDlg>().m_timeProgress);
+				Assert.True(Run(matched), "match screen again");
+				Assert.Equal(names, MatchPlayerScene.Instance.buttons.Select(b => b.NameLabel.text).ToArray());
+			}
+			Assert.Equal(searched + 1, m_game.Server.Answered(20103));
+			MatchPlayerScene.Instance.Back();
+			Assert.True(Run(() => OnTheMap() && MapController.Instance.playerID == m_game.PlayerId, 1200), "own map");
+		});
 	}
 
 	/// <summary>

@@ -15,6 +15,7 @@ namespace Player
 				return new List<KeyValuePair<string, Entry[]>>
 				{
 					S("GameCommon", BattleCommon()),
+					S("GameCommon", PauseMenu()),
 					S("GuideGameCommon", BattleCommon()),
 					S("scene_tuto_micro", BattleLevel()),
 					S("MainBattleLevel_", BattleLevel()),
@@ -46,6 +47,21 @@ namespace Player
 				E("EnegrySystem/summonManager", typeof(SummonManager)), E("EnegrySystem/summonManager/dragPanel", typeof(UIPanel)),
 				E("EnegrySystem/summonManager/dragPanel/grid", typeof(UIGrid)), E("EnegrySystem/enegryBoard", typeof(UISprite)),
 				E("TargetCamera"), E("FadeFireworks", typeof(MeshRenderer)), E("TexturesModifier", typeof(TexturesModifier)), E("MusicsManager", typeof(MusicsManager)) };
+		}
+
+		/// <summary>
+		/// The battle's pause menu beside the give-up button: the pause button, the grid it shows in its place (resume, and the
+		/// give-up that opens its window: UIButtonActivate, with no fade before), the window's confirm, and the grey cover they fade.
+		/// </summary>
+		static Entry[] PauseMenu()
+		{
+			return new[] { E(BattleUI + "/Panel/AnchorTopLeft/PauseButton", typeof(PauseScript), typeof(BoxCollider)),
+				E(BattleUI + "/Panel/AnchorTopLeft/GridResumeGiveUp", typeof(SavedInactive), typeof(UIGrid)),
+				E(BattleUI + "/Panel/AnchorTopLeft/GridResumeGiveUp/Resume", typeof(ResumeScript), typeof(BoxCollider)),
+				E(BattleUI + "/Panel/AnchorTopLeft/GridResumeGiveUp/GiveUp", typeof(UIButtonActivate), typeof(BoxCollider)).With("target", "GiveUpWindow")
+					.With("UnderTargetAnimation", null),
+				E(BattleUI + "/GiveUpWindow", typeof(SavedInactive)), E(BattleUI + "/GiveUpWindow/Confirm", typeof(GiveUpConfirmation), typeof(BoxCollider)),
+				E(BattleUI + "/Grey", typeof(UISprite)) };
 		}
 
 		/// <summary>The battle's result: victory or defeat, the road taken, the ranks, the rewards, the troops lost and killed.</summary>
@@ -90,11 +106,11 @@ namespace Player
 			return e.ToArray();
 		}
 
-		/// <summary>The attack's preview on the opponent's map (its plates are the main map's): the attack and back buttons (saved inactive), the front camera the troop choice sits under.</summary>
+		/// <summary>The attack's preview on the opponent's map (its plates are the main map's): the attack and back buttons (saved inactive; back to the match screen), the front camera the troop choice sits under.</summary>
 		static Entry[] PreviewOpponent()
 		{
 			return new[] { E("UICameraObject/AnchorRight/PreviewAttack", typeof(SavedInactive), typeof(EnterBattleScene), typeof(UISprite), typeof(BoxCollider)),
-				E("UICameraObject/AnchorRight/PreviewBack", typeof(SavedInactive)), E("Root_Front/CameraUI", typeof(Camera)) };
+				E("UICameraObject/AnchorRight/PreviewBack", typeof(SavedInactive), typeof(PreviewToBack), typeof(UISprite), typeof(BoxCollider)), E("Root_Front/CameraUI", typeof(Camera)) };
 		}
 
 		/// <summary>The robot editor: the account's labels, its buttons, and the settings (money, six stores, Elo; two switches, the robot type).</summary>
@@ -114,7 +130,8 @@ namespace Player
 
 		/// <summary>
 		/// The match screen: six colour buttons (each its own labels, layouts and stars), the info and line of each colour, the
-		/// home, rematch and stamina buttons; "code" last, once the buttons are awake.
+		/// home, rematch and stamina buttons; "code" last, once the buttons are awake (under the UI root, where the preview's back
+		/// button finds it).
 		/// </summary>
 		static Entry[] MatchPlayerRoot()
 		{
@@ -136,7 +153,7 @@ namespace Player
 				foreach (string layout in new[] { "GoldLayoutGroup", "StoneLayoutGroup", "WaterLayoutGroup" }) e.Add(E(button + "/" + layout, typeof(UILayoutGroup)));
 				for (int star = 0; star < 3; star++) e.AddRange(new[] { E(button + "/SpriteStars_" + star, typeof(UISprite)), E(button + "/SpriteStars_" + star + "/on") });
 			}
-			e.Add(E("code", typeof(SceneManager), typeof(MatchPlayerScene)).With("ContainerColorWar", "MatchContainer").With("matchcam", "Camera"));
+			e.Add(E("UI Root (2D)/code", typeof(SceneManager), typeof(MatchPlayerScene)).With("ContainerColorWar", "MatchContainer").With("matchcam", "Camera"));
 			return e.ToArray();
 		}
 
