@@ -7,7 +7,7 @@ using Network;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs of the PvP group: the match screen, the points shop, combat reports with their replays, revenge.</summary>
+/// <summary>Jobs of the PvP group: the match screen, the population upgrade, the points shop, combat reports with their replays, revenge.</summary>
 [Collection("Game")]
 public class PvpJobTests : IDisposable
 {
@@ -113,6 +113,54 @@ public class PvpJobTests : IDisposable
 		ask.OnConfirmClick();
 		Assert.True(Run(() => LevelCreation.Instance != null && GameObject.Find("ButtonPVP") != null && PVPGamePlay.Instance == null, 1800), "main map");
 		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<MessageLackDlg>() == null));
+	}
+
+	/// <summary>
+	/// PvP 1v1, the population upgrade (against the robot): the panel's click goes through the lockstep; with the energy of
+	/// the next PvpPopulation row it is spent and the row's population added to the limit (its label, its pip); short of
+	/// energy the tip shows and nothing is spent; at the last row the button is gone and a click spends nothing.
+	/// </summary>
+	[Fact]
+	public void ThePopulationUpgradeSpendsTheNextLevelsEnergyOnItsPopulation()
+	{
+		PVPMatchPlayerScene scene = OpenMatchScreen();
+		scene.OfflineStartBtn.SendMessage("OnClick");
+		Assert.True(Run(() => ClassicGameplay.IsGamePlaying && PVPGamePlay.Instance != null && PvpEnergyDataManager.Instance.CurEnegryNum > 0, 900), "battle");
+		PVPGamePlay game = PVPGamePlay.Instance;
+		PvpEnergyDataManager energy = PvpEnergyDataManager.Instance;
+		PopulationUpgradeMono panel = UnityEngine.Object.FindObjectOfType<PopulationUpgradeMono>();
+		dataconfig.PvpPopulation first = ResBinData.Instance.GetPvpPopulationConfigByLv(1), last = ResBinData.Instance.GetPvpPopulationConfigByLv(2);
+		int limit = game.maxFoodLimit;
+		// The energy held still, so what each click spends shows.
+		energy.SetNewGrowthSpeed(0);
+		energy.SetCurEnergyNum(first.EnergyCost + 10);
+		panel.SendMessage("OnUpgrade");
+		panel.SendMessage("OnUpgrade");
+		Assert.True(Run(() => Shows("能量不足")), "too little energy");
+		Assert.Equal(10, energy.CurEnegryNum);
+		Assert.Equal(limit + first.ExtraPopulation, game.maxFoodLimit);
+		Assert.Equal(last.EnergyCost.ToString(), panel.LbCost.text);
+		Assert.True(panel.LvTransform.Find("lv1/pro").gameObject.activeSelf);
+		Assert.False(panel.LvTransform.Find("lv2/pro").gameObject.activeSelf);
+
+		energy.SetCurEnergyNum(last.EnergyCost + 10);
+		panel.SendMessage("OnUpgrade");
+		Assert.True(Run(() => game.extraFoodLimitLv == 2 && panel.LbPoPuData.text.Contains("/" + game.maxFoodLimit)), "last level");
+		Assert.Equal(10, energy.CurEnegryNum);
+		Assert.Equal(limit + first.ExtraPopulation + last.ExtraPopulation, game.maxFoodLimit);
+		Assert.True(panel.LvTransform.Find("lv2/pro").gameObject.activeSelf);
+		Assert.False(panel.BugUpgrade.activeSelf);
+		energy.SetCurEnergyNum(100);
+		panel.SendMessage("OnUpgrade");
+		PlayerLoop.RunFrames(30);
+		Assert.Equal(2, game.extraFoodLimitLv);
+		Assert.Equal(100, energy.CurEnegryNum);
+
+		game.CloseButton.SendMessage("OnClick");
+		MessageLackDlg ask = null;
+		Assert.True(Run(() => (ask = UnityEngine.Object.FindObjectOfType<MessageLackDlg>()) != null), "stop now?");
+		ask.OnConfirmClick();
+		Assert.True(Run(() => LevelCreation.Instance != null && GameObject.Find("ButtonPVP") != null && PVPGamePlay.Instance == null, 1800), "main map");
 	}
 
 	/// <summary>

@@ -138,8 +138,9 @@ namespace Player
 
 		/// <summary>
 		/// What a PvP battle's common scene holds beside StartCommon: the battle camera (UI), the HUD, the energy system (energy,
-		/// reserve, summon cards), the top bar with the four towers' rings, skills, the robot's counters and the last-minute warnings;
-		/// in 3v3 they count as such. The texture modifier waits off until the loader turns it on; in 3v3 it would also paint the
+		/// reserve with the hand and light that point at the cards when all troops are lost, summon cards; in 1v1 the population
+		/// upgrade), the top bar with the four towers' rings, skills, the robot's counters and the last-minute warnings; in 3v3
+		/// they count as such. The texture modifier waits off until the loader turns it on; in 3v3 it would also paint the
 		/// soldiers' skins, textures the tables don't have (looks): there it is switched off.
 		/// </summary>
 		static Entry[] PvpCommon(bool triVTri)
@@ -150,14 +151,27 @@ namespace Player
 				E("PVPEnegrySystem", typeof(PvpEnergyDataManager)).With("CUR_PVP_TYPE", triVTri ? PvpEnergyDataManager.PVPType.TriVTri : PvpEnergyDataManager.PVPType.OneVOne),
 				E("PVPEnegrySystem/reserveManager", typeof(PVPReserveManager), typeof(UISprite)).With("CUR_PVP_TYPE", triVTri ? PVPReserveManager.PVPType.TriVTri : PVPReserveManager.PVPType.OneVOne),
 				E("PVPEnegrySystem/reserveManager/Reserve2", typeof(UISprite)), E("PVPEnegrySystem/reserveManager/Reserve2/reserveLabel", typeof(UILabel)),
+				E("PVPEnegrySystem/reserveManager/deathHelperHand", typeof(SavedInactive), typeof(UISprite)), E("PVPEnegrySystem/reserveManager/deathHelperHighLight", typeof(SavedInactive), typeof(UISprite)),
 				E("PVPEnegrySystem/reserveManager/lbTextValue", typeof(UILabel), typeof(TweenScale), typeof(TweenColor)),
 				E("PVPEnegrySystem/summonManager", typeof(PvpSummonManager)), E("PVPEnegrySystem/summonManager/grid", typeof(UIGrid)), E("PVPEnegrySystem/enegryBoard", typeof(UISprite)), E("PVPEnegrySystem/enegryBoard/glass"),
 				E("TopBattleUI", typeof(PVPBattleUITop)).With("CUR_PVP_TYPE", triVTri ? PVPBattleUITop.PVPType.TriVTri : PVPBattleUITop.PVPType.OneVOne), E("TopBattleUI/GamObjectShow"), E("TopBattleUI/LeftNameLabel", typeof(UILabel)), E("TopBattleUI/RightNameLabel", typeof(UILabel)),
 				E("TopBattleUI/netsprite", typeof(UISprite)), E("TopBattleUI/netlabel", typeof(UILabel)),
-			}.Concat(TopTowers()).Concat(new[] {
+			}.Concat(triVTri ? new Entry[0] : PopulationPanel()).Concat(TopTowers()).Concat(new[] {
 				E("InitiativeSkillManage", typeof(InitiativeSkillManage)), E("OppoValidater", typeof(OppoValidater)).With("CUR_PVP_TYPE", triVTri ? OppoValidater.PVPType.TriVTri : OppoValidater.PVPType.OneVOne),
 				E("TargetCamera"), E("FadeFireworks", typeof(MeshRenderer)), E("LastWarning"), E("LastWarning/Label1", typeof(UILabel)), E("LastWarning/Label2", typeof(UILabel)),
 				E("TexturesModifier", typeof(SavedInactive), typeof(TexturesModifier)).With("DisableModification", triVTri), E("MusicsManager", typeof(MusicsManager)) }).ToArray();
+		}
+
+		/// <summary>
+		/// The 1v1 energy bar's population upgrade (a click on it buys the next level): the limit, the next level's population and
+		/// cost, its button, the level pips (one a PvpPopulation row) and the ring that fills with energy.
+		/// </summary>
+		static Entry[] PopulationPanel()
+		{
+			const string panel = "PVPEnegrySystem/PopulationUpgrade";
+			return new[] { E(panel, typeof(PopulationUpgradeMono), typeof(BoxCollider)), E(panel + "/LbIcon", typeof(UISprite)),
+				E(panel + "/SprSelect", typeof(SavedInactive), typeof(UISprite)), E(panel + "/LbPoPuData", typeof(UILabel)), E(panel + "/LbNextLvPopo", typeof(UILabel)),
+				E(panel + "/BugUpgrade"), E(panel + "/Cost/LbCost", typeof(UILabel)), E(panel + "/LvTransform/lv1/pro"), E(panel + "/LvTransform/lv2/pro") };
 		}
 
 		/// <summary>The top bar's four towers (left back, left front, right front, right back): icon, name, health ring.</summary>
