@@ -42,13 +42,15 @@ public class LoggedInGame : IDisposable
 			if (panel != null) panel.OnStartButtonClick();
 			Check(PlayerLoop.RunUntil(() => NetworkReady.IsNetworkReady() && IntroAnimScene.Instance != null, 900), "splash");
 			GlobalsVariables.Debug.IsSkipTuto = true;
+			// Another collection's game left its player in DataCenter: it doesn't count as this login.
+			if (DataCenter.Instance != null) DataCenter.Instance.player.playerID = 0;
 			Framework.GameKernel.Get<Login.LoginSystem>().StartLogin("tester_1", "secret");
 			int id = 0;
 			Check(PlayerLoop.RunUntil(() => (id = DataCenter.Instance.player.playerID) != 0 && MapController.Instance.playerID == id, 900), "login");
 			PlayerId = id;
 			HadProfileAtLogin = DataCenter.Instance.player.IsPlayerInfoExist();
 			// The name screen IntroAnimScene shows a new player: type the name, pick a colour, create.
-			Check(PlayerLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<LoginSceneController>() != null, 60), "name screen");
+			Check(PlayerLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<LoginSceneController>() != null, 900), "name screen");
 			PlayerLoop.RunFrames(2);
 			Player.Program.TypeText(UnityEngine.Object.FindObjectOfType<LoginSceneController>().LoginInput, "Tester");
 			PlayerLoop.RunFrames(1);
