@@ -120,6 +120,9 @@ public class OptionsJobTests
 	[Fact]
 	public void QaButtonShowsTheServersQaAndOpensItsLink()
 	{
+		// The map that a test before opened may still wait for its Q&A's answer, which would save the link first.
+		MapReady();
+		PlayerLoop.RunFrames(30);
 		GamePref.QaUrl = "";
 		m_game.Server.QA = "Questions?|Ask us anything|http://127.0.0.1/qa";
 		try
