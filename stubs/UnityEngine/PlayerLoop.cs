@@ -142,6 +142,8 @@ namespace UnityEngine
 			lock (s_Ops) s_Ops.Clear();
 			s_Frame = 0;
 			s_Time = s_Unscaled = s_FixedTime = s_LevelLoadTime = 0f;
+			// Paced frames wait for real time from here on, not from the first start.
+			s_Clock.Restart();
 			s_TimeScale = 1f;
 			QuitRequested = false;
 			s_QuitSent = false;
