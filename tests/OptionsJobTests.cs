@@ -18,12 +18,6 @@ public class OptionsJobTests
 
 	static bool Frames(Func<bool> done, int max = 300) { return PlayerLoop.RunUntil(done, max); }
 
-	static string Shown(string path)
-	{
-		GameObject go = GameObject.Find("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/" + path);
-		return go != null ? go.GetComponent<UILabel>().text : null;
-	}
-
 	/// <summary>The map takes touches once its opening is over (a new scene asked for before then is dropped).</summary>
 	static void MapReady()
 	{
@@ -53,11 +47,7 @@ public class OptionsJobTests
 		if (nameScreen)
 		{
 			Assert.True(Frames(() => UnityEngine.Object.FindObjectOfType<LoginSceneController>() != null, 600), "name screen");
-			PlayerLoop.RunFrames(2);
-			Player.Program.TypeText(UnityEngine.Object.FindObjectOfType<LoginSceneController>().LoginInput, "Tester");
-			PlayerLoop.RunFrames(1);
-			UnityEngine.Object.FindObjectOfType<ColorSelector>().SendMessage("OnClick");
-			UnityEngine.Object.FindObjectOfType<CreateNewProfilButton>().OnClickButton();
+			LoggedInGame.CreateProfile();
 		}
 		Assert.True(Frames(() => LevelCreation.Instance != null && GameObject.Find("LabelPseudo") != null && GameObject.Find("LabelPseudo").GetComponent<UILabel>().text == "Tester", 1800), "map");
 	}
@@ -89,7 +79,7 @@ public class OptionsJobTests
 		Assert.Equal("Tester", PlayerPrefs.GetString("PlayerName"));
 		PlayerPrefs.SetString("PlayerName", "Nobody");
 		ClickInOptions("DeleteProfilButton");
-		Assert.True(Frames(() => Shown("MessageNetErrorDlg(Clone)/GlobalWindow/Description") == "no player named 'Nobody'"), "refused");
+		Assert.True(Frames(() => LoggedInGame.Shown("MessageNetErrorDlg(Clone)/GlobalWindow/Description") == "no player named 'Nobody'"), "refused");
 		UnityEngine.Object.Destroy(GameObject.Find("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/MessageNetErrorDlg(Clone)"));
 		Assert.NotNull(m_game.ServerPlayer());
 		LogIn(false);
@@ -132,8 +122,8 @@ public class OptionsJobTests
 			Assert.True(qa.Pastille.gameObject.activeSelf);
 			qa.OpenQaButton();
 			Assert.False(qa.Pastille.gameObject.activeSelf);
-			Assert.Equal("Questions?", Shown("QARoot/LabelTitle"));
-			Assert.Equal("Ask us anything", Shown("QARoot/LabelContent"));
+			Assert.Equal("Questions?", LoggedInGame.Shown("QARoot/LabelTitle"));
+			Assert.Equal("Ask us anything", LoggedInGame.Shown("QARoot/LabelContent"));
 			GameObject.Find("QARoot/OpenButton").SendMessage("OnClick");
 			Assert.Equal("http://127.0.0.1/qa", WebviewComponent.m_view.url);
 			Assert.True(Frames(() => GameObject.Find("QARoot") == null), "panel closed");

@@ -49,12 +49,6 @@ public class StartTests
 		return root;
 	}
 
-	static string Shown(string path)
-	{
-		GameObject go = GameObject.Find("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/" + path);
-		return go != null ? go.GetComponent<UILabel>().text : null;
-	}
-
 	/// <summary>The version config as the login asks for it (boot), to its callback.</summary>
 	static bool Boot()
 	{
@@ -72,7 +66,7 @@ public class StartTests
 		int logins = m_game.Server.Answered(10101);
 		screen.transform.Find("LoginWindow/m_passwordInput").GetComponent<UIInput>().text = "a";
 		screen.GetComponentInChildren<LoginWindow>().OnLoginButtonClick();
-		Assert.Equal("密码长度不能少于2个字符", Shown("MessageTips(Clone)/BoardSprte/ContentLabel"));
+		Assert.Equal("密码长度不能少于2个字符", LoggedInGame.Shown("MessageTips(Clone)/BoardSprte/ContentLabel"));
 		PlayerLoop.RunFrames(10);
 		Assert.Equal(logins, m_game.Server.Answered(10101));
 		UnityEngine.Object.Destroy(screen);
@@ -85,7 +79,7 @@ public class StartTests
 		GameObject screen = Build(new Player.Program.Entry("ActivateWindow", typeof(UIPanel), typeof(ActivateWindow)));
 		int calls = m_game.Server.Answered(1);
 		screen.GetComponentInChildren<ActivateWindow>().OnActivateClick();
-		Assert.Equal("Activate_2", Shown("MessageValidationDlg(Clone)/GlobalWindow/Description"));
+		Assert.Equal("Activate_2", LoggedInGame.Shown("MessageValidationDlg(Clone)/GlobalWindow/Description"));
 		PlayerLoop.RunFrames(10);
 		Assert.Equal(calls, m_game.Server.Answered(1));
 		UnityEngine.Object.Destroy(screen);
@@ -104,7 +98,7 @@ public class StartTests
 		Assert.Equal("Maintenance at two", notices.m_loginContent);
 
 		UnityEngine.Object.FindObjectOfType<NoticeButtonControl>().OpenNoticeButton();
-		Assert.Equal("Double gold this weekend", Shown("NewsRoot(Clone)/LabelContent"));
+		Assert.Equal("Double gold this weekend", LoggedInGame.Shown("NewsRoot(Clone)/LabelContent"));
 		PlayerLoop.RunFrames(20);
 		notices.m_noticeUI.Close();
 		Assert.False(notices.m_noticeUI.gameObject.activeSelf);
@@ -139,7 +133,7 @@ public class StartTests
 			// A server behind the client's version: the update is refused with its dialog.
 			File.WriteAllText(Path.Combine(dir, "ResVersion"), version.ToString());
 			Assert.False(Boot());
-			Assert.Equal("Wrong! Resource version in client is larger than the version in server", Shown("MessageValidationDlg(Clone)/GlobalWindow/Description"));
+			Assert.Equal("Wrong! Resource version in client is larger than the version in server", LoggedInGame.Shown("MessageValidationDlg(Clone)/GlobalWindow/Description"));
 			Assert.Equal(version + 1, GamePref.ResVersion);
 			UnityEngine.Object.Destroy(GameObject.Find("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/MessageValidationDlg(Clone)"));
 		}

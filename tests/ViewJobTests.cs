@@ -23,13 +23,6 @@ public class ViewJobTests
 
 	static bool Frames(Func<bool> done, int max = 300) { return PlayerLoop.RunUntil(done, max); }
 
-	/// <summary>The text a label under ComRootUI's centre anchor shows, at path below it (null when none shows).</summary>
-	static string Shown(string path)
-	{
-		GameObject go = GameObject.Find("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/" + path);
-		return go != null ? go.GetComponent<UILabel>().text : null;
-	}
-
 	static void Close(string dialog)
 	{
 		foreach (Transform t in ComRootUI.Instance.GetAnchor().transform.Cast<Transform>().Where(t => t.name == dialog).ToList())
@@ -79,11 +72,11 @@ public class ViewJobTests
 		ReedomRoot redeem = ComRootUI.Instance.GetAnchor().GetComponentInChildren<ReedomRoot>();
 		Assert.False(LevelCreation.MenuActivated);
 		redeem.ReedomInput.text = "GIFT-1";
-		Assert.Equal("GIFT-1", Shown("ReedomRoot/ReedomInput/Label"));
+		Assert.Equal("GIFT-1", LoggedInGame.Shown("ReedomRoot/ReedomInput/Label"));
 		redeem.Reedom();
 		Assert.True(Frames(() => m_game.Server.Answered(10107) > sent), "10107");
 		// A code the server doesn't know is refused, in the net-error dialog.
-		Assert.True(Frames(() => Shown("MessageNetErrorDlg(Clone)/GlobalWindow/Description") == "ENM_STATUS_CODE_GET_GIFTCODE"), "refused code");
+		Assert.True(Frames(() => LoggedInGame.Shown("MessageNetErrorDlg(Clone)/GlobalWindow/Description") == "ENM_STATUS_CODE_GET_GIFTCODE"), "refused code");
 		Close("MessageNetErrorDlg(Clone)");
 		redeem.Close();
 		PlayerPrefs.DeleteKey("FXVolume");
@@ -121,8 +114,8 @@ public class ViewJobTests
 	public void ARefusedRequestShowsTheNetErrorDialog()
 	{
 		Send(30007, new GmDebugReq { Action = "onehigh" });
-		Assert.True(Frames(() => Shown("MessageNetErrorDlg(Clone)/GlobalWindow/Description") != null), "net-error dialog");
-		Assert.Equal("GM action not carried out: onehigh", Shown("MessageNetErrorDlg(Clone)/GlobalWindow/Description"));
+		Assert.True(Frames(() => LoggedInGame.Shown("MessageNetErrorDlg(Clone)/GlobalWindow/Description") != null), "net-error dialog");
+		Assert.Equal("GM action not carried out: onehigh", LoggedInGame.Shown("MessageNetErrorDlg(Clone)/GlobalWindow/Description"));
 		Close("MessageNetErrorDlg(Clone)");
 	}
 
@@ -172,8 +165,8 @@ public class ViewJobTests
 		LoginElsewhere("another-device");
 		EnmStatusCode status = EnmStatusCode.ENM_STATUS_CODE_SUCC;
 		Send(10401, new CSGetBuildingsInfoReq(), (c, s, r, b, m) => status = r);
-		Assert.True(Frames(() => Shown("MessageValidationDlg(Clone)/GlobalWindow/Description") == "RESTART_TEXT", 600), "restart prompt");
-		Assert.Equal("Account logged in on another device", Shown("MessageNetErrorDlg(Clone)/GlobalWindow/Description"));
+		Assert.True(Frames(() => LoggedInGame.Shown("MessageValidationDlg(Clone)/GlobalWindow/Description") == "RESTART_TEXT", 600), "restart prompt");
+		Assert.Equal("Account logged in on another device", LoggedInGame.Shown("MessageNetErrorDlg(Clone)/GlobalWindow/Description"));
 		Assert.True(Frames(() => status == EnmStatusCode.ENM_STATUS_CODE_SERVER, 600), "10401 refused");
 		Close("MessageValidationDlg(Clone)");
 		Close("MessageNetErrorDlg(Clone)");

@@ -51,11 +51,7 @@ public class LoggedInGame : IDisposable
 			HadProfileAtLogin = DataCenter.Instance.player.IsPlayerInfoExist();
 			// The name screen IntroAnimScene shows a new player: type the name, pick a colour, create.
 			Check(PlayerLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<LoginSceneController>() != null, 900), "name screen");
-			PlayerLoop.RunFrames(2);
-			Player.Program.TypeText(UnityEngine.Object.FindObjectOfType<LoginSceneController>().LoginInput, "Tester");
-			PlayerLoop.RunFrames(1);
-			UnityEngine.Object.FindObjectOfType<ColorSelector>().SendMessage("OnClick");
-			UnityEngine.Object.FindObjectOfType<CreateNewProfilButton>().OnClickButton();
+			CreateProfile();
 			Check(PlayerLoop.RunUntil(() => Server.Answered(10515) > 0 && Server.Answered(10401) > 0, 1800), "main map");
 		}
 		catch
@@ -63,6 +59,23 @@ public class LoggedInGame : IDisposable
 			Dispose();
 			throw;
 		}
+	}
+
+	/// <summary>On the name screen that shows: types the name Tester, picks the first colour and creates the profile.</summary>
+	public static void CreateProfile()
+	{
+		PlayerLoop.RunFrames(2);
+		Player.Program.TypeText(UnityEngine.Object.FindObjectOfType<LoginSceneController>().LoginInput, "Tester");
+		PlayerLoop.RunFrames(1);
+		UnityEngine.Object.FindObjectOfType<ColorSelector>().SendMessage("OnClick");
+		UnityEngine.Object.FindObjectOfType<CreateNewProfilButton>().OnClickButton();
+	}
+
+	/// <summary>The text a label under ComRootUI's centre anchor shows, at path below it (null when none shows).</summary>
+	public static string Shown(string path)
+	{
+		GameObject go = GameObject.Find("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/" + path);
+		return go != null ? go.GetComponent<UILabel>().text : null;
 	}
 
 	/// <summary>The server's record of the test's account (its Player), from the server's own table.</summary>
