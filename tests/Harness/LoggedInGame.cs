@@ -50,7 +50,7 @@ public class LoggedInGame : IDisposable
 			PlayerId = id;
 			HadProfileAtLogin = DataCenter.Instance.player.IsPlayerInfoExist();
 			// The name screen IntroAnimScene shows a new player: type the name, pick a colour, create.
-			Check(PlayerLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<LoginSceneController>() != null, 900), "name screen");
+			Check(PlayerLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<LoginSceneController>() != null, 60), "name screen");
 			CreateProfile();
 			Check(PlayerLoop.RunUntil(() => Server.Answered(10515) > 0 && Server.Answered(10401) > 0, 1800), "main map");
 		}
