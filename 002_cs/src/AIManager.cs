@@ -150,10 +150,14 @@ public class AIManager : MonoBehaviour
 		}
 
 		//Already playing
-		if (GetNamedBehaviorTree(behaviorTreeName) != null)
+		var playingTree = GetNamedBehaviorTree(behaviorTreeName);
+		if (playingTree != null && !playingTree.Done)
 		{
 			return;
 		}
+
+		// Copies stopped but not yet removed by LogicUpdate are dropped before playing again.
+		m_namedBehaviorTree.RemoveAll(t => t != null && t.Name == behaviorTreeName && t.Done);
 
 		var behaviorTree = m_storedBehaviorTree[behaviorTreeName];
 		behaviorTree.Name = behaviorTreeName;
