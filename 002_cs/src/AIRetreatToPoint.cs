@@ -106,7 +106,7 @@ public class AIRetreatToPoint : BehaviorNode
     private Vector3 GetNextPoint(Vector3 curPos)
     {
         var centerSquad = PVPComLoader.Instance.GetAliveTower(BattleDataCenter.Instance.GetOneCtrledPlayersEnemyId());
-        if (centerSquad == null || centerSquad.Count == 0)
+        if (centerSquad == null || centerSquad.Count == 0 || m_patrolPoints.Count == 0)
         {
             return curPos;
         }
@@ -130,7 +130,7 @@ public class AIRetreatToPoint : BehaviorNode
             }
         }
 
-        // This requires at least one patrol point to have been found.
+        // At least one patrol point exists here; with none, the squad's own position was returned above.
         return m_patrolPoints[m_patrolIndex];
     }
 
