@@ -624,7 +624,8 @@ public class AchievementManager : IInitializeable
         else if (dayspan.TotalHours > 24)//day=0;
         {
             setAchievementValue(AchievementOption.APN007.ToString(), 0);
-            PlayerPrefsX.SetLong(AchievementOption.APN007.ToString(),0);
+            PlayerPrefsX.SetLong(AchievementOption.APN007.ToString(), DateTime.Now.Ticks);
+            Messenger.Broadcast<int>(AchievementOption.APN007.ToString(), 1);
         }
 
         DoSaveAchievement();
