@@ -33,7 +33,12 @@ public class AnimableObjectAnimations : MonoBehaviour
             go.transform.localRotation = InitialTransformByGo [go].localRotation;
             go.transform.localScale = InitialTransformByGo [go].localScale;
 
-            anim.InternalUpdate ();
+            i--;
+        }
+
+        i = m_currentAnimations.Count - 1;
+        while (i > -1) {
+            m_currentAnimations [i].InternalUpdate ();
             i--;
         }
 
