@@ -236,7 +236,7 @@ public class Apocalypse : Unit
 		UnityEngine.Vector3 dir = waypoint - Position;
 		dir.y = 0;
 		
-		float angle = GenericTool.AngleSigned(m_tankRotation, dir, UnityEngine.Vector3.up);
+		float angle = GenericTool.AngleSigned(m_turretRotation, dir, UnityEngine.Vector3.up);
 		float step = vehiceRotSpeed * dt;
 		
 		float targetAngle = 0;
