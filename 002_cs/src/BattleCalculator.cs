@@ -325,7 +325,7 @@ public static class BattleCalculator
         // The minimum damage coefficient is read once from config and cached for all later calls.
         if (!s_init)
         {
-            s_minDamageCoef = (FInt)float.Parse(ResBinData.Instance.GetDictionary("MinDamageCoef"));
+            s_minDamageCoef = (FInt)float.Parse(ResBinData.Instance.GetDictionary("MinDamageCoef"), System.Globalization.CultureInfo.InvariantCulture);
             s_init = true;
         }
 

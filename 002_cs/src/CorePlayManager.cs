@@ -696,8 +696,8 @@ public class CorePlayManager : MonoBehaviour
             var durationStr = ResBinData.Instance.GetPVPDictionary("InitialSoldiersMoveSpeedAuraDuration");
             // The aura percentage and duration come from config strings. float.Parse throws if
             // they are missing or malformed.
-            Instance.BuffDebuffMgr.CreateMoveSpeedAura(squad2, FInt.Create(float.Parse(movespeedStr)),
-                float.Parse(durationStr));
+            Instance.BuffDebuffMgr.CreateMoveSpeedAura(squad2, FInt.Create(float.Parse(movespeedStr, System.Globalization.CultureInfo.InvariantCulture)),
+                float.Parse(durationStr, System.Globalization.CultureInfo.InvariantCulture));
         }
         if (factionsId == BattleDataCenter.Instance.CtrledPlayerFactionId)
         {
@@ -1312,8 +1312,8 @@ public class CorePlayManager : MonoBehaviour
         
         var movespeedStr = ResBinData.Instance.GetPVPDictionary("InitialSoldiersMoveSpeedAuraPercent");
         var durationStr = ResBinData.Instance.GetPVPDictionary("InitialSoldiersMoveSpeedAuraDuration");
-        Instance.BuffDebuffMgr.CreateMoveSpeedAura(squad2, FInt.Create(float.Parse(movespeedStr)),
-            float.Parse(durationStr));
+        Instance.BuffDebuffMgr.CreateMoveSpeedAura(squad2, FInt.Create(float.Parse(movespeedStr, System.Globalization.CultureInfo.InvariantCulture)),
+            float.Parse(durationStr, System.Globalization.CultureInfo.InvariantCulture));
 
         if (EnvironmentController.Instance != null)
         {

@@ -215,9 +215,9 @@ public class PVPGamePlay : MonoBehaviour
         else
         {
             string a = ResBinData.Instance.GetPVPDictionary("AssistKillPercent");
-            float c = float.Parse(a);
+            float c = float.Parse(a, System.Globalization.CultureInfo.InvariantCulture);
             string b = ResBinData.Instance.GetPVPDictionary("AssistKillRange");
-            float d = float.Parse(b);
+            float d = float.Parse(b, System.Globalization.CultureInfo.InvariantCulture);
             // Assist energy is a fraction of the kill energy and is paid only near the killer's
             // squad center. Example: 20 at 0.5 gives 10, and a range of 8 is compared as 64
             // against the squared distance.

@@ -208,7 +208,7 @@ public class PvpSkillCard : MonoBehaviour
         // The shared cooldown length is read once and cached; 0 means not yet loaded.
         if (CDTime == 0)
         {
-            CDTime = float.Parse(ResBinData.Instance.GetDictionary("PVPPublicCDTime"));
+            CDTime = float.Parse(ResBinData.Instance.GetDictionary("PVPPublicCDTime"), System.Globalization.CultureInfo.InvariantCulture);
         }
         ifCDing = true;
         leftTime = CDTime;

@@ -203,7 +203,7 @@ public class PvpSummonSoliderManager : MonoBehaviour {
         // not numeric.
         if (CDTime==0)
         {
-            CDTime = float.Parse(ResBinData.Instance.GetDictionary("PVPPublicCDTime"));
+            CDTime = float.Parse(ResBinData.Instance.GetDictionary("PVPPublicCDTime"), System.Globalization.CultureInfo.InvariantCulture);
         }
         ifCDing = true;
         leftTime = CDTime;

@@ -64,7 +64,7 @@ public class SummonSoliderManager : MonoBehaviour {
 		int costBase = ResBinData.Instance.GetCorpsConfig(m_soliderID, 1).summonCost;
 
         int costParm = ResBinData.Instance.GetLevelInfoByID(BattleDataCenter.Instance.BattleLevel).costParm;
-        float costParmFactor = float.Parse(ResBinData.Instance.GetLevelInfoByID(BattleDataCenter.Instance.BattleLevel).costParmFactor);
+        float costParmFactor = float.Parse(ResBinData.Instance.GetLevelInfoByID(BattleDataCenter.Instance.BattleLevel).costParmFactor, System.Globalization.CultureInfo.InvariantCulture);
         // Cost is base times the level factor plus a flat parameter, truncated; 40 * 1.5 + 5 = 65.
         m_summonEnegryNum = (int)(costBase * 1f * (1f * costParmFactor) + costParm);
 	
@@ -201,7 +201,7 @@ public class SummonSoliderManager : MonoBehaviour {
         // Read from config once, on the first summon, and then kept.
         if (CDTime == 0)
         {
-            CDTime = float.Parse(ResBinData.Instance.GetDictionary("PVPPublicCDTime"));
+            CDTime = float.Parse(ResBinData.Instance.GetDictionary("PVPPublicCDTime"), System.Globalization.CultureInfo.InvariantCulture);
         }
         
 
