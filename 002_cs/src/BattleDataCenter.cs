@@ -553,7 +553,7 @@ public class BattleDataCenter
         // so an exact match and a "both" match add up. Example: 0.1 from state 1 plus 0.05 from
         // state 99 returns 0.15.
         m_corpsTechRef.SoldierState = 99;
-        if (dicTemp.ContainsKey(m_corpsTechRef))
+        if (soliderState != 99 && dicTemp.ContainsKey(m_corpsTechRef))
         {
             num += dicTemp[m_corpsTechRef];
         }
