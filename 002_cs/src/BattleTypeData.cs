@@ -124,7 +124,7 @@ public class BattleTypeData : IComparable<BattleTypeData>
             {
                 // Shortfall example: costing 500 gold while holding 320 asks the converter to
                 // price 180 gold in diamonds.
-                int gold = this.attackConfig.upNeedMoney - DataCenter.Instance.itemData.Gold;
+                int gold = (this.attackConfig != null ? this.attackConfig.upNeedMoney : GetDefenceUnlockMoney()) - DataCenter.Instance.itemData.Gold;
                 int tip = EconomicConversionTool.SourceConversionDiamond(gold, EnmCurrencyType.GOLD);
                 string info = GameTools.GetText("unit_unlock_res", tip);
                 MessageValidationDlg.CreatePayValidation(string.Empty, info,MessageValidationDlg.PurchaseType.Diamond,tip, () =>
