@@ -185,7 +185,20 @@ public class BattleUITop : MonoBehaviour {
                 AnimationOb.transform.localScale = new Vector3(100, 100, 0);
                 _mcBehaviour = AnimationOb.GetComponent<MovieClipBehaviour>();
                 StartCoroutine(DelayRender());
-                Initializ(AnimationAfter);
+                // Each flag keeps its own object and id, and its listener runs once, at the last frame.
+                GameObject flag = AnimationOb;
+                MovieClipBehaviour flagClip = _mcBehaviour;
+                Action<CEvent> onFlagEnd = null;
+                onFlagEnd = e =>
+                {
+                    if (flagClip.movieClip.currentFrame == flagClip.movieClip.totalFrames)
+                    {
+                        flagClip.movieClip.removeEventListener(CEvent.ENTER_FRAME, onFlagEnd);
+                        AnimationOb = flag;
+                        AnimationAfter(index);
+                    }
+                };
+                flagClip.movieClip.addEventListener(CEvent.ENTER_FRAME, onFlagEnd);
        
                 break;
             }
