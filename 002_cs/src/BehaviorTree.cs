@@ -97,6 +97,9 @@ public class BehaviorTree : IScriptOwner
 
     public void Update(float dt)
     {
+        if (Done && m_needReset)
+            InternalReset();
+
         if (Done)
             return;
 
