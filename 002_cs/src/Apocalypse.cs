@@ -719,6 +719,7 @@ public class Apocalypse : Unit
 		// The death sequence itself runs in the next LogicUpdate.
 		m_animationState = AnimationState.Death;
 		AudioController.Stop("Fol_Veh_Tank0" + m_apocalypseMonoBehavior.TankLevel + "_Static_Lp");
+		AudioController.Stop("Fol_Veh_Tank0" + m_apocalypseMonoBehavior.TankLevel + "_Run_Lp");
 		AudioController.Play("Fol_Veh_Tank0" + m_apocalypseMonoBehavior.TankLevel + "_Death");
 		m_render.ResetColorVehicle();
 	}

@@ -538,6 +538,7 @@ public class Boss : Unit
 
         m_animationState = AnimationState.Death;
         AudioController.Stop("Fol_Veh_Tank0" + m_bossMonoBehavior.TankLevel + "_Static_Lp");
+        AudioController.Stop("Fol_Veh_Tank0" + m_bossMonoBehavior.TankLevel + "_Run_Lp");
         AudioController.Play("Fol_Veh_Tank0" + m_bossMonoBehavior.TankLevel + "_Death");
 
         ResetColorVehicle();
