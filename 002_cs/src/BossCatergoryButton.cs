@@ -49,5 +49,6 @@ public class BossCatergoryButton : MonoBehaviour
         Thumbnail.depth = !active ? 96 : 1003;
         Outline.depth = !active ? 94 : 1002;
         ProgressBar_BG.depth = !active ? 150 : 1010;
+        ProgressBar_FG.depth = ProgressBar_BG.depth + 1;
     }
 }
