@@ -100,6 +100,11 @@ public class BossGridManager : MonoBehaviour
             container.transform.SetSiblingIndex(i);
             container.gameObject.SetActive(true);
         }
+        foreach (KeyValuePair<string, BossUIContainer> kv in Containers)
+        {
+            if (!bossInfoList.Exists(x => x.ID == kv.Key))
+                kv.Value.gameObject.SetActive(false);
+        }
         GetComponent<UIGrid>().repositionNow = true;
     }
 
