@@ -167,8 +167,18 @@ public class BossUIContainer : MonoBehaviour
             go.SetActive(isOn);
         }
 
-        // The state objects are only switched on here, never off, so a reused board can keep a
-        // stamp from an earlier state.
+        // The state objects are switched off first, then only those of the current state are
+        // switched on.
+        DefeatedObj.SetActive(false);
+        AwardedObj.SetActive(false);
+        NotInvovledObj.SetActive(false);
+        OngoingObj.SetActive(false);
+        OngoingObj.transform.FindChild("SpriteIcon1").gameObject.GetComponent<UIButton>().enabled = true;
+        OngoingObj.transform.FindChild("SpriteIcon1/Icon1").gameObject.GetComponent<UISprite>().color = Color.white;
+        RewardButton.gameObject.SetActive(false);
+        objReward1.SetActive(false);
+        objReward2.SetActive(false);
+        Description.gameObject.SetActive(true);
         if (this.bossInfo.State == BossInfoStatus.Defeated)
         {
             InitialiseDefeatedState();
