@@ -150,9 +150,9 @@ public class BuildingAnimation : MonoBehaviour
             _anim = target.AddComponent<BuildingAnimation>();
         }
 
-        // The animation is rebuilt only when none is loaded or the new name does not start with
+        // The animation is rebuilt only when none is loaded or the new name differs from
         // the current one, so the same swf is reused.
-        if (string.IsNullOrEmpty(_anim.animationName) || !animation.StartsWith(_anim.animationName))
+        if (string.IsNullOrEmpty(_anim.animationName) || animation.Replace(".swf", string.Empty) != _anim.animationName)
         {
             _anim.CreateAnimation(animation);
         }
