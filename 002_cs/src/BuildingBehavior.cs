@@ -125,7 +125,8 @@ public class BuildingBehavior : MonoBehaviour
 
         // The building effect is hidden while upgrading; on End it scales back in after 0.95
         // seconds over 0.3 seconds.
-        _buildingEffect.SetScale(0, 0);
+        if (_buildingEffect != null)
+            _buildingEffect.SetScale(0, 0);
         
         if (status == UpgradeStatus.End)
         {
@@ -137,7 +138,8 @@ public class BuildingBehavior : MonoBehaviour
     private IEnumerator showBuildingEffect()
     {
         yield return new WaitForSeconds(0.95f);
-        _buildingEffect.SetScale(1, 0.3f);
+        if (_buildingEffect != null)
+            _buildingEffect.SetScale(1, 0.3f);
     }
 
     public void PlayUnlockAnim()
