@@ -94,10 +94,12 @@ public class BuildingsManager : Framework.IInitializeable
     }
 
     private bool _isInitialize = false;
+    private bool _isListening = false;
 
     public void Initialize()
     {
         dicBuidings = new Dictionary<int, BuildingData>();
+        _isListening = true;
         Messenger.AddListener<cs.EnmStatusType>("MSG_DATACENTER_GAMESTATUS_CHANGED", OnGameStatusChanged);
         Messenger.AddListener<int>("MSG_TERRITORY_UNLOCK_EFFECT_FINISHED", OnTerritoryUnlock);
     }
@@ -112,13 +114,26 @@ public class BuildingsManager : Framework.IInitializeable
 
     public void InitData(int playerId)
     {
+        if (playerId != _playerID)
+        {
+            dicBuidings.Clear();
+            _isInitialize = false;
+            _isNeedUpdate = true;
+        }
         _playerID = playerId;
         // Viewing another player's base drops the unlock listeners, so no unlock animation is
-        // triggered there. They are only re-added by Initialize.
-        if (!isSelf)  // 非己方内城不需要监听相关事件
+        // triggered there. They are re-added when the own base is viewed again.
+        if (!isSelf && _isListening)  // 非己方内城不需要监听相关事件
         {
             Messenger.RemoveListener<cs.EnmStatusType>("MSG_DATACENTER_GAMESTATUS_CHANGED", OnGameStatusChanged);
             Messenger.RemoveListener<int>("MSG_TERRITORY_UNLOCK_EFFECT_FINISHED", OnTerritoryUnlock); 
+            _isListening = false;
+        }
+        else if (isSelf && !_isListening)
+        {
+            Messenger.AddListener<cs.EnmStatusType>("MSG_DATACENTER_GAMESTATUS_CHANGED", OnGameStatusChanged);
+            Messenger.AddListener<int>("MSG_TERRITORY_UNLOCK_EFFECT_FINISHED", OnTerritoryUnlock);
+            _isListening = true;
         }
         // Redraws from cached data at once, then refreshes from the server if _isNeedUpdate is
         // set.
@@ -260,7 +275,8 @@ public class BuildingsManager : Framework.IInitializeable
         {
             BuildingUnlockEffect effect = BuildingUnlockEffect.Create();
             // Create can return null when Panel_area is not in the scene.
-            effect.StartAnimation(needUnlockedBuildingData);
+            if (effect != null)
+                effect.StartAnimation(needUnlockedBuildingData);
         }
 
         // Broadcast even when the count is zero, so listeners always get a result.
@@ -406,9 +422,11 @@ public class BuildingsManager : Framework.IInitializeable
             if (data.IsUnlock())
             {
                 string army = "0";
-                // Every unlocked building maps to key 0, so a second unlocked building makes Add
-                // throw on the duplicate key.
-                dicArmy.Add(int.Parse(army), data.store);
+                // Every unlocked building maps to key 0, so their stores are summed under that key.
+                int key = int.Parse(army);
+                int count;
+                dicArmy.TryGetValue(key, out count);
+                dicArmy[key] = count + data.store;
             }
         }
         return dicArmy;
