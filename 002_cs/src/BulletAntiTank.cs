@@ -52,6 +52,7 @@ public class BulletAntiTank : MonoBehaviour, IBullet, IPartsContainerHolder
     public void Initial(Vector3 direction, Unit source, Unit target, int attackIndex)
     {
         Messenger.AddListener<float>("MSG_COREPLAY_LOGIC_UPDATE", LogicUpdate);
+        m_isWorking = true;
 
         Bullet.Initial(transform.position, source, target, attackIndex, this);
 
