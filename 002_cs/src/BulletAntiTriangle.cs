@@ -108,7 +108,7 @@ public class BulletAntiTriangle : MonoBehaviour
             // ground plane.
             foreach (var unit in Target.Squad.Units)
             {
-                var distance = unit.Position - Target.Position;
+                var distance = unit.Position - transform.position;
                 distance.y = 0f;
                 if (distance.sqrMagnitude < AOERange*AOERange)
                 {
