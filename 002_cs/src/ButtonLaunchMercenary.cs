@@ -90,12 +90,19 @@ public class ButtonLaunchMercenary : MonoBehaviour
 	private Texture2D CaptureScreen()
 	{
 		// RGB24 with no mipmaps and linear colour space; a new texture is made for every capture
-		// and none is destroyed.
+		// and the previous capture is destroyed.
+		if (lastCapturedTexture != null)
+		{
+			UnityEngine.Object.Destroy(lastCapturedTexture);
+		}
 		Texture2D texture2D = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false, true);
+		lastCapturedTexture = texture2D;
 		texture2D.ReadPixels(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), 0, 0);
 		texture2D.Apply();
 		return texture2D;
 	}
 
 	public static GameObject cachedPVPMatchScene;
+
+	private static Texture2D lastCapturedTexture;
 }
