@@ -60,6 +60,7 @@ public class Apocalypse : Unit
 		if (config == null)
 		{
 			Logger.LogError(string.Format("defense {0},level {1} create error!!!", (EnmCorpsType)type, level));
+			return null;
 		}
 		Squad soldiersSquad = SoldiersManager.Instance.CreateASquadOfVer2(config.unitId, factionsId, UnitTeamType.Computer, 
 		                                                                  position, null, 0, true, string.Empty, false, false, true);

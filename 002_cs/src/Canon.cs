@@ -23,8 +23,9 @@ internal class Canon : Unit
         corpsConfig defenseConfig = ResBinData.Instance.GetCorpsConfig(itemType, itemUpgrade);
         if (defenseConfig == null)
         {
-            // Only logs the error; the next line still dereferences defenseConfig.
+            // Logs the error and creates no squad.
             Debug.LogError(string.Format("defense {0},level {1} create error!!!", (EnmCorpsType)itemType, itemUpgrade));
+            return null;
         }
         Squad canonSquad = SoldiersManager.Instance.CreateASquadOfVer2(defenseConfig.unitId, factionsId, UnitTeamType.Computer,
                                                                        position, null, 0, true, string.Empty, false, false, true);

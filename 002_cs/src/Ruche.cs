@@ -78,13 +78,12 @@ public class Ruche : Unit
 	public bool WaveAttacked;
 
 	/// <summary>
-	/// Logs when no corps config exists, but still dereferences it, so a missing config ends in an
-	/// exception after the log line.
+	/// Logs when no corps config exists and creates no squad.
 	/// </summary>
 	public static Squad Create(int factionsId, UnityEngine.Vector3 position, int itemType, int itemUpgrade)
 	{
 		dataconfig.corpsConfig corpsCfg = ResBinData.Instance.GetCorpsConfig(itemType, itemUpgrade);
-		if (corpsCfg == null) { UnityEngine.Logger.LogError(string.Format("defense {0},level {1} create error!!!", (cs.EnmCorpsType)itemType, itemUpgrade)); }
+		if (corpsCfg == null) { UnityEngine.Logger.LogError(string.Format("defense {0},level {1} create error!!!", (cs.EnmCorpsType)itemType, itemUpgrade)); return null; }
 
 		Squad squad = SoldiersManager.Instance.CreateASquadOfVer2(corpsCfg.unitId, factionsId, UnitTeamType.Computer,
 			UnityEngine.Vector3.zero, null, 0, true, string.Empty, false, false, true);

@@ -30,8 +30,11 @@ internal class Sniper : Unit
     {
         global::dataconfig.corpsConfig corpsConfig = ResBinData.Instance.GetCorpsConfig(itemType, itemUpgrade);
         if (corpsConfig == null)
+        {
             Logger.LogError(string.Format("defense {0},level {1} create error!!!", (cs.EnmCorpsType)itemType,
                 itemUpgrade));
+            return null;
+        }
 
         Squad squad = SoldiersManager.Instance.CreateASquadOfVer2(corpsConfig.unitId, factionsId,
             UnitTeamType.Computer, position, null, 0, true, string.Empty, false, false, true);

@@ -33,11 +33,11 @@ public class Van : Unit
 	public static Squad Create(int factionsId, UnityEngine.Vector3 position, int itemType, int itemUpgrade)
 	{
 		dataconfig.corpsConfig corpsConfig = ResBinData.Instance.GetCorpsConfig(itemType, itemUpgrade);
-		// A null config is only logged, and the next line still reads corpsConfig.unitId, so
-		// creation cannot continue past a missing config.
+		// A null config is logged and no squad is created.
 		if (corpsConfig == null)
 		{
 			UnityEngine.Logger.LogError(string.Format("defense {0},level {1} create error!!!", (cs.EnmCorpsType)itemType, itemUpgrade), UnityEngine.LogLevel.Error, "NONE");
+			return null;
 		}
 		Squad squad = SoldiersManager.Instance.CreateASquadOfVer2(corpsConfig.unitId, factionsId, UnitTeamType.Computer, position, null, 0, true, string.Empty, false, false, true);
 		return squad;
