@@ -170,11 +170,11 @@ public class CanonFeedback
     }
     
     /// <summary>
-    /// This ignores z, measuring only in the x/y plane.
+    /// This measures the full distance over x, y and z.
     /// </summary>
     private float CalculateDistanceBetweenTwoPoints(Vector3 p1,Vector3 p2)
     {
-        return Mathf.Sqrt((p2.x - p1.x)*(p2.x - p1.x) + (p2.y-p1.y)*(p2.y- p1.y) );
+        return Mathf.Sqrt((p2.x - p1.x)*(p2.x - p1.x) + (p2.y-p1.y)*(p2.y- p1.y) + (p2.z-p1.z)*(p2.z-p1.z) );
     }
 
     /// <summary>
