@@ -246,6 +246,8 @@ public class CapturePoint : TriggerBehavior
                 {
                     if (m_capturePercent > 0)
                         AudioController.Play("Gui_CaptureCamp_Lp");
+                    else
+                        AudioController.Stop("Gui_CaptureCamp_Lp");
                     AudioController.Stop("Gui_CaptureCamp_Reverse_Lp");
                 }
                 else
@@ -253,6 +255,8 @@ public class CapturePoint : TriggerBehavior
                     AudioController.Stop("Gui_CaptureCamp_Lp");
                     if (m_capturePercent > 0)
                         AudioController.Play("Gui_CaptureCamp_Reverse_Lp");
+                    else
+                        AudioController.Stop("Gui_CaptureCamp_Reverse_Lp");
                 }
             }
             if(m_captureState == CaptureState.Capturing)
