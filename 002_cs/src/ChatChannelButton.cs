@@ -79,9 +79,10 @@ public class ChatChannelButton : MonoBehaviour
             else
             {
                 chatNewContextItem = GameObjectAddChild(data, i);
-                // chatBackContextItem is not advanced here, so every later item is placed against
-                // the first one only.
+                // chatBackContextItem is advanced after each placement, so every later item is placed against
+                // the previous one.
                 SetLocalPosition(chatBackContextItem, chatNewContextItem);
+                chatBackContextItem = chatNewContextItem;
             }
             i++;
         }
