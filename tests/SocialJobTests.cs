@@ -123,6 +123,25 @@ public class SocialJobTests
 		PlayerLoop.RunFrames(10);
 	}
 
+	/// <summary>A world pull still pending when an alliance pull starts: the world's answer is read as the world's and saves its read position.</summary>
+	[Fact]
+	public void OverlappingWorldAndAlliancePullsKeepTheirChannels()
+	{
+		ChatMgr chat = ChatMgr.Instance();
+		int sent = m_game.Server.Answered(20303);
+		chat.GetChatInfo((list, world, legion) => { }, 1, chat.GetChatInfoExam(1, "both pulls"));
+		Assert.True(Run(() => m_game.Server.Answered(20303) > sent), "sent");
+		string position = DataCenter.Instance.player.playerID + "ChatWorld";
+		PlayerPrefs.SetString(position, "0");
+		chat.ChatOneTime = false;
+		int pulled = m_game.Server.Answered(20305);
+		chat.OnCSPullChatReq(EnmChatChannel.ENM_CHAT_CHANNEL_WORLD);
+		chat.OnCSPullChatReq(EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE);
+		Assert.True(Run(() => m_game.Server.Answered(20305) >= pulled + 2), "pulls");
+		PlayerLoop.RunFrames(5);
+		Assert.NotEqual("0", PlayerPrefs.GetString(position));
+	}
+
 	/// <summary>Alliance: one founded in the alliance dialog is found by name and its members tab lists the player as president.</summary>
 	[Fact]
 	public void AllianceFoundedInTheDialogShowsItsPresident()

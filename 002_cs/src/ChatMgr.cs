@@ -250,8 +250,8 @@ public class ChatMgr
             }
 
             req.ChatNum = worldChannelNum;
-            // Only one pending channel is remembered, so overlapping world and alliance pulls can
-            // assign a response to the wrong channel.
+            // Each request remembers its channel, and its response restores it before it is
+            // handled, so overlapping world and alliance pulls keep their own channel.
             tempEnumChatChannel = EnmChatChannel.ENM_CHAT_CHANNEL_WORLD;
         }
 
@@ -291,7 +291,12 @@ public class ChatMgr
             req.ChatNum = legionChannelNum;
             tempEnumChatChannel = EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE;
         }
-        this.m_netWork.SendMsg(20305u, req, new Network.CMsgDelegate(OnCSPullChatRes), "GetChatInfo");
+        EnmChatChannel pendingChannel = tempEnumChatChannel;
+        this.m_netWork.SendMsg(20305u, req, new Network.CMsgDelegate((c, s, r, recv, sent) =>
+        {
+            tempEnumChatChannel = pendingChannel;
+            OnCSPullChatRes(c, s, r, recv, sent);
+        }), "GetChatInfo");
 
     }
 
@@ -455,6 +460,13 @@ public class ChatMgr
             if (tempEnumChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE)
             {
                 ChatOneTimeLegion = false;
+            }
+            // A response for the channel that is not open is kept in that channel's list, which
+            // the next update of that channel shows.
+            if (tempEnumChatChannel != (ChannelIndex == 2 ? EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE : EnmChatChannel.ENM_CHAT_CHANNEL_WORLD))
+            {
+                (tempEnumChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_WORLD ? WorldChannelList : SociatyChannelList).AddRange(temlList);
+                return;
             }
             // Both grid switch flags receive the same scroll flag.
             m_saveCallBack(temlList, UpdateFlagScrool, UpdateFlagScrool);
