@@ -161,7 +161,10 @@ public class CollectionBoard : MonoBehaviour
 				if (flag)
 				{
 					num2 += GetPartPrice(Item.Parts[i]);
-					CreateNewCardMenu(num, i, Item.Parts[i], false);
+					if (!HasNewCardMenu(Item.Parts[i]))
+					{
+						CreateNewCardMenu(num, i, Item.Parts[i], false);
+					}
 				}
 				// An unlocked part closes the current locked run, so its right border is placed
 				// before the run state is reset.
@@ -581,6 +584,18 @@ public class CollectionBoard : MonoBehaviour
 		}
 		// Unknown rarity uses the silver card art.
 		return 1;
+	}
+
+	private bool HasNewCardMenu(CollectionPart part)
+	{
+		foreach (GameObject uICard in m_UICardList)
+		{
+			if (uICard != null && uICard.GetComponent<NewCardInUI>().Part == part)
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	private IEnumerator MoneyAnimation(BuyCardButton cardButon, CollectionPart part)
