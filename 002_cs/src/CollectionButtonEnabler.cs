@@ -24,7 +24,7 @@ public class CollectionButtonEnabler : MonoBehaviour
 		}
 		if (GlobalsVariables.Collection != null)
 		{
-			base.GetComponent<UIButton>().enabled = GlobalsVariables.Collection.UnlockedPartCount() > 0;
+			base.GetComponent<UIButton>().enabled = GlobalsVariables.Collection.UnlockedPartCount() > 0 && AllowEnable;
 		}
 		else
 		{
