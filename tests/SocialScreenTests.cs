@@ -104,6 +104,10 @@ public class SocialScreenTests : IDisposable
 		CloseDialog();
 		LevelCreation.Instance.ShowCollection();
 		Assert.True(Run(() => Shown("Collection_01/CollectButton")), "boards");
+		// The board's artwork, matched back by its asset name, is loaded once the boards are built.
+		Assert.True(Run(() => Shown("Collection_01/CollectionIllu/Illu")
+			&& GameObject.Find("Collection_01/CollectionIllu/Illu").GetComponent<UITexture>().mainTexture != null
+			&& GameObject.Find("Collection_01/CollectionIllu/Illu").GetComponent<UITexture>().mainTexture.name == "Illus_01"), "artwork");
 		PlayerLoop.RunFrames(30);
 		Assert.Equal("35", GameObject.Find("Collection_01/CollectButton/BuySprites/Price").GetComponent<UILabel>().text);
 		Click("Collection_01/CollectButton", "ButtonClic");

@@ -148,9 +148,10 @@ public class CollectionManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Splits the text on '\n' and each line on ';'. Every row is sized by the number of lines, not
-    /// the number of fields, so a line with more fields than the file has lines throws. A trailing
-    /// '\r' stays on the last field of each line.
+    /// Splits the text on '\n' and each line on ';'. Every row is sized by the larger of the number
+    /// of header fields and the number of its own fields, so a short line, such as the empty one
+    /// after a final '\n', reads as empty cells. A trailing '\r' stays on the last field of each
+    /// line.
     /// </summary>
     public void CreateCellsFromCSV(TextAsset CSVFile)
     {
@@ -161,7 +162,7 @@ public class CollectionManager : MonoBehaviour
 
         for (int i = 0; i < lines.Length; i++)
         {
-            m_cells[i] = new string[lines.Length];
+            m_cells[i] = new string[Math.Max(lines[0].Split(';').Length, lines[i].Split(';').Length)];
 
             for (int j = 0; j < lines[i].Split(';').Length; j++)
             {
@@ -786,12 +787,15 @@ public class CollectionManager : MonoBehaviour
             CollectionBoard board = m_boardNeedTexture[i];
 
             // Paths are "Illus/Illus_" followed by the item's IlluName, which BuildCollection sets
-            // to the item ID. A texture that is missing adds null to the list.
+            // to the item ID. A texture that is missing is not added to the list.
             ResourceRequest request = Resources.LoadAsync("Illus/Illus_" + board.Item.IlluName);
 
             yield return request;
 
-            m_loadedTextures.Add(request.asset as Texture);
+            if (request.asset as Texture != null)
+            {
+                m_loadedTextures.Add(request.asset as Texture);
+            }
             
             if (m_state != LoadingState.LOADING)
             {
