@@ -1286,18 +1286,22 @@ public class CorePlayManager : MonoBehaviour
 
         if (TriVTriGamePlay.Instance != null)
         {
-            if (TriVTriModeValidator(factionsId, corpsType, corpsLevel, soldiersNum) == -1)
+            var enableCount = TriVTriModeValidator(factionsId, corpsType, corpsLevel, soldiersNum);
+            if (enableCount == -1)
             {
                 return;
             }
+            soldiersNum = enableCount;
         }
 
         if (PVPGamePlay.Instance != null)
         {
-            if (PVPModeValidator(factionsId, corpsType, corpsLevel, soldiersNum) == -1)
+            var enableCount = PVPModeValidator(factionsId, corpsType, corpsLevel, soldiersNum);
+            if (enableCount == -1)
             {
                 return;
             }
+            soldiersNum = enableCount;
         }
         
         Squad squad2 = null;
