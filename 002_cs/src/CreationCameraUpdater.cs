@@ -294,7 +294,7 @@ public class CreationCameraUpdater : MonoBehaviour
             {
                 bool IsValidHoverObject = UICamera.hoveredObject != null;
 
-                if (!IsValidHoverObject)
+                if (IsValidHoverObject)
                 {
                     if (UICamera.hoveredObject != null)
                     {
