@@ -58,6 +58,8 @@ public class DailyTaskControl : MonoBehaviour {
 		
 	public void EnablePastille ()
 	{
+		if (sys == null)
+			sys = Framework.GameKernel.Get<DailyTaskSystem>();
 		bool hasNewtask = Framework.GameKernel.Get<DailyTaskSystem>().isNewTask; /// whether a new quest has been created
 
 		// The badge shows when a quest is finished or a new one arrived, but only while the
