@@ -598,6 +598,10 @@ public class DailyTaskSystem : IInitializeable, IUpdateable {
 
             GameKernel.Get<DailyTaskSystem>().RefreshDailyTask(descProto.Quest, descProto.Time);
         }
+        else
+        {
+            GameKernel.StartMonoCoroutine(DoRequestDelay(GetTaskData, 60f));
+        }
     }
 
     /// <summary>
@@ -625,8 +629,7 @@ public class DailyTaskSystem : IInitializeable, IUpdateable {
             {
                 GameKernel.StartMonoCoroutine(DoRequestDelay(PushDailyTask, 60f));
             }
-            // OnGetTaskResponse retries nothing itself, so this branch only runs if the get
-            // request was sent with this callback.
+            // This branch only runs if the get request was sent with this callback.
             if (cmdId == CMD_GET_QUEST_DATA)
             {
                 GameKernel.StartMonoCoroutine(DoRequestDelay(GetTaskData, 60f));
