@@ -306,8 +306,8 @@ public class DalleTrapFieldBehavior : UnitMonoBehaviour
 	}
 
 	/// <summary>
-	/// Puts the plate into its launched look without changing state, so it must be able to fill the
-	/// shared textures itself.
+	/// Puts the plate into its launched look and stops its logic, so it never triggers again. It must
+	/// be able to fill the shared textures itself.
 	/// </summary>
 	public void Disable()
 	{
@@ -317,6 +317,7 @@ public class DalleTrapFieldBehavior : UnitMonoBehaviour
 			this.InitializeEjection();
 		}
         this.PlayJumpAnimation();
+		this.m_disabled = true;
 	}
 
 	private void DoExecute()
