@@ -31,6 +31,7 @@ public class DebugPanelInSpash : MonoBehaviour
         InitPvpLog();
         InitSummonLog();
         InitHpPro();
+        InitPvpGuideDebug();
     }
 
     /// <summary>
