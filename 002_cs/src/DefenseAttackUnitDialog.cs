@@ -368,8 +368,8 @@ public class DefenseAttackUnitDialog : UIDialog {
 	public GameObject ChooseItemGrid;
 
 	private void InitBottomSelectorData(int TypeId){
-		// Destroy is deferred until the end of the frame, so the old children are still in the
-		// grid when the new items are added and repositioned.
+		// Destroy is deferred until the end of the frame, so the old children are detached from
+		// the grid first and are not laid out when the new items are added and repositioned.
 		ClearGrid ();
 		AddItemToInstantiate (TypeId);
 		ChooseItemGrid.GetComponent<UIGrid>().Reposition();
@@ -450,8 +450,9 @@ public class DefenseAttackUnitDialog : UIDialog {
 	}
 
 	private void ClearGrid(){
-		for(int i = 0; i < ChooseItemGrid.transform.childCount; i++){
+		for(int i = ChooseItemGrid.transform.childCount - 1; i >= 0; i--){
 			Transform child = ChooseItemGrid.transform.GetChild(i);
+			child.parent = null;
 			Destroy(child.gameObject);
 		}
 	}
