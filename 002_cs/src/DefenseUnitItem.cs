@@ -5,6 +5,7 @@ public class DefenseUnitItem : MonoBehaviour
 	public DefenseUnitStruct UnitStruct;
 	public DefenseAttackUnitDialog MainDefenseSystem;
 	DefenseAttackUnitMgr  defenseAttackUnitMgr;
+	private Coroutine displayCoroutine;
 	public void Start ()
 	{
 		//注册按钮事件
@@ -17,8 +18,10 @@ public class DefenseUnitItem : MonoBehaviour
 			MainDefenseSystem.tempUnitData = UnitStruct;
 			// Stopping before starting keeps a second tap from running two display coroutines at
 			// once.
-			StopCoroutine (MainDefenseSystem.SetDisplayPanle ());
-			StartCoroutine (MainDefenseSystem.SetDisplayPanle ());
+			if (displayCoroutine != null) {
+				StopCoroutine (displayCoroutine);
+			}
+			displayCoroutine = StartCoroutine (MainDefenseSystem.SetDisplayPanle ());
 			//在主信息面板做动画表现
 			TweenBumpBounce (MainDefenseSystem.DefenseAttackDialog, Vector3.one);
 			defenseAttackUnitMgr = Framework.GameKernel.Get<DefenseAttackUnitMgr> ();
