@@ -43,7 +43,7 @@ public class EnegryDataManager : MonoBehaviour {
         m_EnegryGetParm = ResBinData.Instance.GetLevelInfoByID(BattleDataCenter.Instance.BattleLevel).getParm;
         // getParmFactor is stored as text and parsed here; a malformed string throws and leaves
         // m_EnegryGetParm set but the factor at zero.
-        m_EnegryGetParmFactor = float.Parse(ResBinData.Instance.GetLevelInfoByID(BattleDataCenter.Instance.BattleLevel).getParmFactor);
+        m_EnegryGetParmFactor = float.Parse(ResBinData.Instance.GetLevelInfoByID(BattleDataCenter.Instance.BattleLevel).getParmFactor, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     void OnDestroy()
