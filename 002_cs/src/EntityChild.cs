@@ -217,9 +217,9 @@ public abstract class EntityChild : IComparable<EntityChild>
 		case EnumAxisVector.AxisZ:
 			return vector.z;
 		case EnumAxisVector.AxisMax:
-			return Math.Max(vector.x, vector.y);
+			return Math.Max(Math.Max(vector.x, vector.y), vector.z);
 		case EnumAxisVector.AxisMin:
-			return Math.Min(vector.x, vector.y);
+			return Math.Min(Math.Min(vector.x, vector.y), vector.z);
 		default:
 			return 0f;
 		}
