@@ -466,6 +466,21 @@ public class EnvironmentController : MonoBehaviour
 
         #endregion
 
+        #region Tower update
+        for (int i = 0; i < TowerInfoList.Count; ++i)
+        {
+            if (TowerInfoList[i].done)
+            {
+                continue;
+            }
+            if (passedTimeSinceGameStarted >= TowerInfoList[i].time)
+            {
+                SetTowerValue(TowerInfoList[i].type);
+                TowerInfoList[i].done = true;
+            }
+        }
+        #endregion
+
         #region Tips update
 
         for (int i = 0; i < TipsList.Count; ++i)
