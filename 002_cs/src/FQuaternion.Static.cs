@@ -216,7 +216,7 @@ public partial struct FQuaternion
         // weights are used instead.
         if (FInt.OneF - num2 > FInt.Create(0.1))
         {
-            var num3 = FInt.Acos(num1);
+            var num3 = FInt.Acos(num2);
             var num4 = FInt.OneF/FInt.Sin(num3);
             scale1 = FInt.Sin((FInt.OneF - t)*num3)*num4;
             scale2 = FInt.Sin(t*num3)*num4;
