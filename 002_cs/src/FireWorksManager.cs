@@ -189,19 +189,17 @@ public class FireWorksManager
         // Relies on Unit's own ordering so thinning below removes units evenly across that order.
         units.Sort();
 
-        // Caps the count near 30 by removing roughly every removeStep-th unit from the end;
-        // integer division, e.g. 40 units gives 40/11 = 3.
+        // Caps the count at 30 by removing countToRemove units spread evenly from the end: a unit
+        // goes wherever (i * countToRemove) / unitCount steps up, e.g. every fourth of 40 units.
         if (units.Count > 30)
         {
             int countToRemove = units.Count - 30;
-            float removeStep = units.Count / (countToRemove + 1); ;
-            int localstep = 0;
-            for (int i = units.Count - 1; i > 0; localstep++, i--)
+            int unitCount = units.Count;
+            for (int i = units.Count - 1; i > 0; i--)
             {
-                if (localstep > removeStep)
+                if ((i * countToRemove) / unitCount != ((i + 1) * countToRemove) / unitCount)
                 {
                     units.RemoveAt(i);
-                    localstep = 0;
                 }
             }
         }
