@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public static class FormationsManager
@@ -105,10 +106,10 @@ public static class FormationsManager
         for (int i = 0; i < num; i++)
         {
             Vector2 position;
-            // Parsed with the current culture, so a decimal comma locale would read "0.5"
-            // differently.
-            position.x = float.Parse(file[1 + i*2]);
-            position.y = float.Parse(file[1 + i * 2 + 1]);
+            // Parsed with the invariant culture, so "0.5" reads the same under a decimal comma
+            // locale.
+            position.x = float.Parse(file[1 + i*2], CultureInfo.InvariantCulture);
+            position.y = float.Parse(file[1 + i * 2 + 1], CultureInfo.InvariantCulture);
 
             formation.Offsets.Add(position);
         }
