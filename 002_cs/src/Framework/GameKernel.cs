@@ -129,6 +129,7 @@ namespace Framework
 			// Sort Create Service
 			SortServiceInOrder<IInitializeable> (_inializeablesOrder, ref _orderedInitializeableList);
 			SortServiceInOrder<IUpdateable> (_updateablesOrder, ref _orderedUpdateableList);
+			SortServiceInOrder<ILateUpdateable> (_lateupdateablesOrder, ref _orderedLateUpdateableList);
 			SortServiceInOrder<IFixedUpdateable> (_fixedupdateablesOrder, ref _orderedFixedUpdateableList);
 
 			
