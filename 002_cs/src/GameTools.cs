@@ -152,7 +152,7 @@ public static class GameTools
             //"iPhone OS X.X.X", so we need substring
             float version = -1;
             var osString = SystemInfo.operatingSystem.Replace("iPhone OS ", String.Empty);
-            float.TryParse(osString.Substring(0, 1), out version);
+            float.TryParse(osString.Split('.')[0], out version);
             return version;
         }
     }
