@@ -11,11 +11,11 @@ public static class GameplayHelper
     static List<Transform> s_spawnParent = new List<Transform>();
     public static Transform GetSpawnPoint(string name)
     {
-        // Rebuilds the cache when the main parent was destroyed or the list was emptied; clearing
-        // first drops extra parents registered against the old scene.
+        // Rebuilds the cache when the main parent was destroyed or the list was emptied; destroyed
+        // parents from the old scene are dropped while parents registered since are kept.
         if (s_mainSpawnParent == null || s_spawnParent == null || s_spawnParent.Count == 0)
         {
-            s_spawnParent.Clear();
+            s_spawnParent.RemoveAll(p => p == null);
             GameObject spawnPointParent = GameObject.Find("SpawnPoints");
             if (spawnPointParent == null )
             {
@@ -23,7 +23,7 @@ public static class GameplayHelper
                 return null;
             }
             s_mainSpawnParent = spawnPointParent.transform;
-            s_spawnParent.Add(s_mainSpawnParent);
+            s_spawnParent.Insert(0, s_mainSpawnParent);
         }
 
 
