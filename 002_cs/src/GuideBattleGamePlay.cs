@@ -401,7 +401,7 @@ public class GuideBattleGamePlay : MonoBehaviour
         if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             // Only the first successful award reply starts the settlement; a duplicate reply is
-            // dropped, and an error reply starts nothing.
+            // dropped, and an error reply plays the battle again, as a loss does (StartSettlement).
             if (!battleAwardGot)
             {
                 cs.CSBattleAwardRes res = Network.PackCodec.Deserialize<CSBattleAwardRes>(RecvMsg);
@@ -409,6 +409,11 @@ public class GuideBattleGamePlay : MonoBehaviour
                 GameKernel.StartMonoCoroutine(DealBattleSettlement(res));
                 battleAwardGot = true;
             }
+        }
+        else if (!battleAwardGot)
+        {
+            battleAwardGot = true;
+            Utility.LoadLevel("scene_tuto_micro");
         }
     }
 
