@@ -193,10 +193,14 @@ public class BattleGuideManage : MonoBehaviour
     IEnumerator LoadHandRoot()
     {
 
-        // Loads the hand scene additively and waits a fixed second for it to appear, instead of
-        // waiting for the load to finish.
+        // Loads the hand scene additively, waits a second, then keeps waiting until GuideFinder can
+        // find the hand root.
         Utility.LoadLevelAdditive("TutoMacroText");
         yield return new WaitForSeconds(1.0f);
+        while (GuideFinder == null)
+        {
+            yield return null;
+        }
         HandRoot = GuideFinder.HandRootMacro;
         // Kept alive across scene loads, because the hand and text drawer are reused between
         // scenes.

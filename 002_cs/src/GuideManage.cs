@@ -541,10 +541,13 @@ public class GuideManage : MonoBehaviour
             
             Utility.LoadLevelAdditive("TutoMacroText");
 
-            // Waits a fixed second for the additively loaded scene, so that GuideFinder can find
-            // the hand root. If loading takes longer, the lines below run against a finder that is
-            // not there yet.
+            // Waits a second for the additively loaded scene, then keeps waiting until GuideFinder
+            // can find the hand root.
             yield return new WaitForSeconds(1.0f);
+            while (GuideFinder == null)
+            {
+                yield return null;
+            }
 
 
             HandRoot = GuideFinder.HandRootMacro;
@@ -572,6 +575,10 @@ public class GuideManage : MonoBehaviour
             Utility.LoadLevelAdditive("TutoMacroText");
 
             yield return new WaitForSeconds(1.0f);
+            while (GuideFinder == null)
+            {
+                yield return null;
+            }
 
 
             HandRoot = GuideFinder.HandRootMacro;
@@ -1054,7 +1061,11 @@ public class GuideManage : MonoBehaviour
 
         if (validNum == 0)
         {
-            Logger.LogError("Error parameter in showMsg");
+            validNum = parameters.Length;
+            if (validNum == 0)
+            {
+                Logger.LogError("Error parameter in showMsg");
+            }
         }
 
 
