@@ -14,6 +14,7 @@ public class ResDownload
     public static string URL = "http://192.168.3.200:8089/index.php";
     private Action<bool, string> _callback;
     private int _resCount;
+    private bool _decompressError;
 
     public void Download(Action<bool, string> callback)
     {
@@ -83,6 +84,11 @@ public class ResDownload
 
                 File.WriteAllBytes(path, www.bytes);
                 DecompressFile(path);
+                if (_decompressError)
+                {
+                    Callback(true);
+                    yield break;
+                }
                 _resCount--;
                 Callback(_resCount <= 0, ver);
             }
@@ -108,6 +114,7 @@ public class ResDownload
 		
 		File.Delete(path);
 
+		_decompressError = zr.Errors;
 		if (zr.Errors)
 		{
 			Logger.LogError("Decompress file error : " + path);
