@@ -104,7 +104,7 @@ public class ImageCache
                 // rewritten from itself.
                 if (!useCachedFile)
                 {
-                    SaveTextureFile(pictureName, localUrl, www.texture);
+                    SaveTextureFile(pictureName, localUrl, booster.BoosterIllu);
                 }
 
             }
@@ -142,12 +142,13 @@ public class ImageCache
                 yield return www;
                 if (string.IsNullOrEmpty(www.error))
                 {
-                    SaveTextureFile(pictureName, localUrl, www.texture);
+                    var texture = www.texture;
+                    SaveTextureFile(pictureName, localUrl, texture);
                     UnityEngine.Logger.Log("End Preload picture " + pictureName, LogLevel.Info, Predefine.LOG_FILETER_SHOP);
 
                     // Preloading only fills the device cache. Nothing keeps this texture, so it is
                     // destroyed at once.
-                    UnityEngine.Object.Destroy(www.texture);
+                    UnityEngine.Object.Destroy(texture);
                 }
             }
 
