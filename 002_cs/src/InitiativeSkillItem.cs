@@ -327,7 +327,7 @@ public abstract class InitiativeSkillItem
         {
             Unit unit = s_comUsedList[i];
 
-            DoDamageToTarget(unit);
+            DoDamageToTarget(unit, pos);
         }
         return ret;
     }
@@ -342,7 +342,7 @@ public abstract class InitiativeSkillItem
         {
             Unit unit = s_comUsedList[i];
 
-            DoDamageToTarget(unit);
+            DoDamageToTarget(unit, center);
         }
         return ret;
     }
@@ -358,6 +358,19 @@ public abstract class InitiativeSkillItem
             return;
 
         var directionProjectile = Vector3.zero;
+        directionProjectile.y = 0;
+        directionProjectile.Normalize();
+
+        ApplyDamage(targetUnit, directionProjectile);
+    }
+
+    // Range hits push the unit away from the attack's centre.
+    void DoDamageToTarget(Unit targetUnit, Vector3 center)
+    {
+        if (targetUnit == null || targetUnit.IsDead)
+            return;
+
+        var directionProjectile = targetUnit.Position - center;
         directionProjectile.y = 0;
         directionProjectile.Normalize();
 
