@@ -158,8 +158,11 @@ public class SocialJobTests
 		found.LegionDescriptionInput.text = "all welcome";
 		PlayerLoop.RunFrames(2);
 		Click("LegionFoundContext/SigniaItemParent/2");
+		// Paging on after the pick keeps the picked insignia: slot 2 of the first page is 3.
+		Click("LegionFoundContext/InsigniaForwardButton");
 		Click("LegionFoundContext/FoundButton");
 		Assert.True(Run(() => Shown("RememberDiary/LegionRemeberItem(Clone)")), "members");
+		Assert.Equal(3, legion.AllianceInfoSelf.AllianceSignet);
 		Assert.Equal(gold - 500, DataCenter.Instance.itemData.Gold);
 		Assert.NotEqual(0, DataCenter.Instance.player.LegionID);
 		AllianceMemInfoType me = Assert.Single(legion.AllianceMem);

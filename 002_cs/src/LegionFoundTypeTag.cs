@@ -168,6 +168,7 @@ public class LegionFoundTypeTag : LegionBaseTag
         LegionFoundContext.SetActive(true);
         LegionSystemMgr.Instance().ForwardGameObjectContext = LegionFoundContext;
 
+        AdtionIndex = 0;
         LeginAddtionLabel.text = AddtionTag[0];
 
         LegionDescription.maxLineCount = LegionSystemMgr.Instance().Notice_Num;
@@ -306,7 +307,7 @@ public class LegionFoundTypeTag : LegionBaseTag
             if (SignialItemIndex != -1)
             {
                 // Insignia is sent as an absolute number in 1..60 (page * 5 + slot + 1).
-                pLegionCreationStruct.LegionSignal = SignialItemIndex + 1 + InsigniaIndex * 5;
+                pLegionCreationStruct.LegionSignal = Index;
                 pLegionCreationStruct.AddtionIndex = AdtionIndex;
                 if (!string.IsNullOrEmpty(LegionDescription.text))
                 {
