@@ -230,7 +230,7 @@ public class LevelCreationDefense : MonoBehaviour
     /// </summary>
     PlayerUnit RandSetDefenseUnit()
     {
-        for (int i = 0; i < NewListUnit.Count; i++)
+        while (NewListUnit.Count > 0)
         {
             int rand = Random.Range(0, NewListUnit.Count);
             unitDefense = NewListUnit[rand];
@@ -260,7 +260,7 @@ public class LevelCreationDefense : MonoBehaviour
             curAreaList.Add(MapController.Instance.GetManager<TerritoriesMgr>().curAreaList[i]);
         }
         
-        for (int i = 0; i < curAreaList.Count; i++)
+        while (curAreaList.Count > 0)
         {
             if (curAreaList != null && curAreaList.Count != 0)
             {
