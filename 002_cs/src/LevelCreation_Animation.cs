@@ -68,6 +68,11 @@ public class LevelCreation_Animation : MonoBehaviour
         Messenger.RemoveListener<int, int>(MSG_DEFINE.MSG_TECHTREENEW_STATE, OnTechUpgrade);
     }
 
+    void OnDisable()
+    {
+        IsXpAniEnable = false;
+    }
+
     void OnItemChanged(int type, int subType, int num)
     {
         // Counters refresh only while the creation map is visible; showing the map refreshes them
