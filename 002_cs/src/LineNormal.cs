@@ -348,6 +348,11 @@ public class LineNormal
 		int num = 1 + (int)(m_length / stepDistance);
 		if (num < 2)
 		{
+			if (sourcePoints != m_linePoints)
+			{
+				m_linePoints.Clear();
+				m_linePoints.AddRange(sourcePoints);
+			}
 			return;
 		}
 		int count = sourcePoints.Count;
@@ -377,6 +382,8 @@ public class LineNormal
 			AddPoint(newList, item);
 		}
 		item = new LinePointNormal(sourcePoints[sourcePoints.Count - 1]);
+		item.DistanceFromPrevious = Vector3.Distance(lastPos, item.Position);
+		m_length += item.DistanceFromPrevious;
 		newList.Add(item);
 		m_linePoints.Clear();
 		m_linePoints.AddRange(newList);
