@@ -21,6 +21,7 @@ namespace LockStep
         private static LockStepManager s_lockStepMgr;
 
         private static bool s_paused;
+        private static int s_tickVersion;
 
         public static void Start()
         {
@@ -32,6 +33,7 @@ namespace LockStep
             s_timer = 0;
             s_paused = false;
 
+            s_tickVersion++;
             GameKernel.StartMonoCoroutine(Tick());
         }
 
@@ -61,7 +63,8 @@ namespace LockStep
 
         private static IEnumerator Tick()
         {
-            while (s_isRunning)
+            int version = s_tickVersion;
+            while (s_isRunning && version == s_tickVersion)
             {
                 if (!s_paused)
                 {
