@@ -178,7 +178,7 @@ namespace LockStep
             else
             {
                 m_pvpReq.Cmd = cmdData;
-                m_pvpReq.FrameIndex = CorePlayManager.Instance.NextKeyFrameIndex * CLIENT_FPS_TO_SERVER_FPS;
+                m_pvpReq.FrameIndex = CorePlayManager.Instance.NextKeyFrameIndex / SERVER_FPS_TO_CLIENT_FPS;
                 m_debug_cmdResTimeDic.Add(seqId, Time.realtimeSinceStartup);
                 if(GlobalsVariables.Debug.UseUdp)
                 {
@@ -319,8 +319,8 @@ namespace LockStep
             if (progressDelta >= SERVER_FPS_TO_CLIENT_FPS)
             {
                 Logger.LogWarning(string.Format("Found frames gap: {0} to {1}", MaxAvailableFrameIndex, m_keyFrameIndexList[endIndex]));
-                int startFrame = MaxAvailableFrameIndex / CLIENT_FPS_TO_SERVER_FPS + 1;
-                int endFrame = m_keyFrameIndexList[endIndex] / CLIENT_FPS_TO_SERVER_FPS - 1;
+                int startFrame = MaxAvailableFrameIndex / SERVER_FPS_TO_CLIENT_FPS + 1;
+                int endFrame = m_keyFrameIndexList[endIndex] / SERVER_FPS_TO_CLIENT_FPS - 1;
                 PullFrames(startFrame, endFrame);
             }
         }
@@ -359,7 +359,7 @@ namespace LockStep
                 }
                 else
                 {
-                    PullFrames(CorePlayManager.Instance.NextKeyFrameIndex / CLIENT_FPS_TO_SERVER_FPS, -1);
+                    PullFrames(CorePlayManager.Instance.NextKeyFrameIndex / SERVER_FPS_TO_CLIENT_FPS, -1);
                 }
             }
             else
