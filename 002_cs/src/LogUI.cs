@@ -69,9 +69,9 @@ public class LogUI : MonoBehaviour
 	
 	void OnApplicationPause(bool paused)
 	{
-		if( paused )
+		if( paused && null != textWriter )
 		{
-			FlushLogWriter();
+			textWriter.Flush();
 		}
 	}
 
