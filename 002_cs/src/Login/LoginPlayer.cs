@@ -148,6 +148,7 @@ namespace Login
 
         private System.Collections.IEnumerator TimeUpdateDlgEffect(string text, float leftTime)
         {
+            System.Action<bool> callback = m_callback;
             string strText = ResBinData.Instance.GetLanguage(text);
 
             string strYes = ResBinData.Instance.GetLanguage("YES");
@@ -174,6 +175,7 @@ namespace Login
             if (true == m_waitingTime)
             {
                 dlg.OnConfirmClick();
+                m_callback = callback;
                 RequestLogin(GameKernel.Get<DataCenter>().account.strUID, GameKernel.Get<DataCenter>().account.strPassword);
             }
         }
