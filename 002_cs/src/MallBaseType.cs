@@ -520,6 +520,7 @@ public class MallBaseType : MonoBehaviour {
         TweenPosition tween1 = TweenPosition.Begin(showingMallMgr.ParentSecondMenuTwoGrid.gameObject, 0.3f, new Vector3((showingMallMgr.posX1), 143.15f, 0));
         tween1.delay = 0.1f;
         // On finish, the defence popout message goes out before the mask is cleared.
+        tween1.onFinished.Clear();
         tween1.onFinished.Add(new EventDelegate(this, "PopoutMallDialog"));
 
         tween1.onFinished.Add(new EventDelegate(this, "OnSetSencondMask"));
