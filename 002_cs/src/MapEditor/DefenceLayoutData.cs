@@ -97,7 +97,7 @@ namespace MapEditor {
             // directly.
             get { return m_data.BooleanTagList; }
             set {
-                List<bool> newValue = value;
+                List<bool> newValue = new List<bool>(value);
                 m_data.BooleanTagList.Clear();
                 for (int i = 0; i < newValue.Count; i++) {
                     m_data.BooleanTagList.Add(newValue[i]);
