@@ -620,14 +620,13 @@ public class GuideBattleGamePlay : MonoBehaviour
         DestroyInfo2.BuildingId = 2;
         DestroyInfo2.BuildingStatus = 0;
 
-        // A destroy order longer than two entries matches neither branch, so both records keep ids
-        // 1 and 2 with status 0.
+        // Only the first two entries of the destroy order are reported.
         if (destroyOrderList.Count == 1)
         {
             DestroyInfo1.BuildingId = destroyOrderList[0];
             DestroyInfo1.BuildingStatus = 1;
         }
-        else if (destroyOrderList.Count == 2)
+        else if (destroyOrderList.Count >= 2)
         {
             DestroyInfo1.BuildingId = destroyOrderList[0];
             DestroyInfo1.BuildingStatus = 1;

@@ -412,7 +412,7 @@ public class MatchBattleGamePlay : MonoBehaviour
 		if (result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
 		{
 			// A repeated success reply must not start a second settlement, so only the first one
-			// is handled. Failed replies are ignored, and nothing retries them.
+			// is handled. A failed reply returns the player to their map.
 			if (!battleAwardGot)
 			{
 				cs.CSBattleAwardRes re = Network.PackCodec.Deserialize<cs.CSBattleAwardRes>(RecvMsg);
@@ -420,6 +420,10 @@ public class MatchBattleGamePlay : MonoBehaviour
 				Framework.GameKernel.StartMonoCoroutine(DealBattleSettlement(re));
 				battleAwardGot = true;
 			}
+		}
+		else if (!battleAwardGot)
+		{
+			MapController.Instance.EnterMap(DataCenter.Instance.player.playerID, MapController.EnumCreationType.PlayerCreation, 0);
 		}
 	}
 
@@ -600,8 +604,7 @@ public class MatchBattleGamePlay : MonoBehaviour
 
 	/// <summary>
 	/// Always returns exactly two entries, with ids 1 and 2 and status 0 as defaults. Only the
-	/// first two destroyed ids are reported, and only when one or two buildings fell. Three or more
-	/// leave both defaults untouched.
+	/// first two destroyed ids are reported.
 	/// </summary>
 	List<cs.CSBuildingInfo> GetDestroyInfo()
 	{
@@ -620,7 +623,7 @@ public class MatchBattleGamePlay : MonoBehaviour
 			buildingInfo1.BuildingId = destroyIds[0];
 			buildingInfo1.BuildingStatus = 1;
 		}
-		else if (destroyIds.Count == 2)
+		else if (destroyIds.Count >= 2)
 		{
 			buildingInfo1.BuildingId = destroyIds[0];
 			buildingInfo1.BuildingStatus = 1;
