@@ -507,8 +507,8 @@ public class MatchPlayerScene : MonoBehaviour
     }
     private void ReceiveGuidePlayer(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
-        // On failure neither isReloading nor isReMatchSuccess is changed here, so the wait loop in
-        // RematchWithoutFadeAway keeps polling while isReloading stays true.
+        // On failure isReloading is cleared and isReMatchSuccess set false, so the wait loop in
+        // RematchWithoutFadeAway ends and the buttons are re-enabled.
         if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
         {
             CSGuidanceMatchTargetRes res = PackCodec.Deserialize<CSGuidanceMatchTargetRes>(RecvMsg);
@@ -525,6 +525,8 @@ public class MatchPlayerScene : MonoBehaviour
         else
         {
             Logger.LogError("guidance match targets Error");
+            isReloading = false;
+            isReMatchSuccess = false;
         }
     }
 
