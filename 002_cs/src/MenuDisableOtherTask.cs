@@ -72,11 +72,15 @@ public class MenuDisableOtherTask : MonoBehaviour
             {
                 treeRoot.UpdatePlayerInfo();
 
-                // The close button's panel starts 200 above its rest position, and the tween
-                // brings it down. Any old tween is removed so it cannot fight the new one.
+                // When PlayTween is set, the close button's panel starts 200 above its rest
+                // position, and the tween brings it down. Any old tween is removed so it cannot
+                // fight the new one.
                 GameObject fixUIPanel = treeRoot.CloseButton.transform.parent.gameObject;
 
-                fixUIPanel.transform.localPosition += new Vector3(0, 200, 0);
+                if (PlayTween)
+                {
+                    fixUIPanel.transform.localPosition += new Vector3(0, 200, 0);
+                }
 
                 TweenPosition tweener = fixUIPanel.GetComponent<TweenPosition>();
 
@@ -272,7 +276,7 @@ public class MenuDisableOtherTask : MonoBehaviour
 
         GameObject fixUIPanel = GetComponent<TechLabGraphic>().CloseButton.transform.parent.gameObject;
         Vector3 fixUIBasePosition = fixUIPanel.transform.position;
-        TweenPosition.Begin(fixUIPanel, 0.5f, fixUIPanel.transform.position + new Vector3(0, 200, 0));
+        TweenPosition.Begin(fixUIPanel, 0.5f, fixUIPanel.transform.localPosition + new Vector3(0, 200, 0));
 
         yield return new WaitForSeconds(0.5f);
 
