@@ -218,6 +218,8 @@ public class MercenaryAntiGeyser : Mercenary
 
 		if (m_geysersToDestroy == null)
 		{
+			m_state = AntiMineState.ShootDone;
+			TweenAlpha.Begin(m_shadow, 0.3f, 1);
 			yield break;
 		}
 
