@@ -249,6 +249,7 @@ public class MercenaryAntiMine : Mercenary
 			}
 			else
 			{
+				m_bombIndex = m_bombsToDestroy.IndexOf(bombToDestroy);
 				m_bombsToDestroy.Remove(bombToDestroy);
 				bombToDestroy = null;
 				bombToDestroy = GetBombToDestroy(m_bombIndex++);
