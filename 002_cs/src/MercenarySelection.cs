@@ -9,8 +9,7 @@ public class MercenarySelection : object
 	public Action<List<cs.CSBattleCard>> m_overCallBack;
 
 	/// <summary>
-	/// limitTime is not passed on, so CreateDialog always receives its default of 0 and no
-	/// countdown is shown.
+	/// limitTime is passed on to CreateDialog, which uses it for the countdown.
 	/// </summary>
 	public void StartSelection(Action<List<cs.CSBattleCard>> callBack, List<cs.CSBattleCard> unlockedSolders, List<cs.CSBattleCard> selectedSolders, int selectionNum = 5, int limitTime = 60)
 	{
@@ -22,7 +21,7 @@ public class MercenarySelection : object
 		}
 		else
 		{
-			CreateDialog(m_unlockedMercenaries, selectedSolders, selectionNum);
+			CreateDialog(m_unlockedMercenaries, selectedSolders, selectionNum, limitTime);
 		}
 	}
 
