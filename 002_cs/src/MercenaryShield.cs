@@ -147,6 +147,11 @@ public class MercenaryShield : Mercenary
             m_shield.Disappear();
             m_shield = null;
         }
+        if(m_isPlayingShootTesla)
+        {
+            AudioController.Stop("Fight_Merc_UFO_X_Beam_Lp");
+            m_isPlayingShootTesla = false;
+        }
         m_shadow.SetActive(false);
         base.DisappearAndDestroy();
     }
