@@ -167,12 +167,10 @@ public class MercenaryVersion3FiveBullet : Mercenary
         }
 
 
-        // The search runs again only once the list is empty. Canons that die stay in the list, and
-        // their line distance still counts.
-        if (m_canonList.Count == 0)
-        {
-            FindCanon();
-        }
+        // The list is emptied and searched again every update, so canons that die drop out and
+        // new canons are picked up.
+        m_canonList.Clear();
+        FindCanon();
 
         // The shield is "on line" when this unit is within ShieldRange of the line of any listed
         // canon.
