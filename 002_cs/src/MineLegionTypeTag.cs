@@ -510,13 +510,17 @@ public class MineLegionTypeTag : LegionBaseTag
         LoopScrollViewCollection3.ScrollView.gameObject.SetActive(true);
         LoopScrollViewCollection3.ScrollBarBg.transform.parent.gameObject.SetActive(true);
         // The requests view is remembered so that an apply push (MSG_LEGION_APPLYITEM) can rebuild
-        // it. A push that arrives before this tab has ever been opened passes null.
+        // it. A push that arrives before this tab has ever been opened is skipped.
         LoopScrollViewCollectionUpdate = LoopScrollViewCollection3;
         GenerateLegionApplyItem(LoopScrollViewCollection3);
     }
 
     void LegionApplyItemUpdate()
     {
+        if (LoopScrollViewCollectionUpdate == null)
+        {
+            return;
+        }
         GenerateLegionApplyItem(LoopScrollViewCollectionUpdate);
     }
 
