@@ -81,6 +81,12 @@ public class Missile : MonoBehaviour
             return;
         }
 
+        if (TargetGameObject == null)
+        {
+            Explode();
+            return;
+        }
+
         var direction = TargetGameObject.transform.position - transform.position;
         var targetRotation = Quaternion.LookRotation(direction);
 
