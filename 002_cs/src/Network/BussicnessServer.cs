@@ -189,6 +189,9 @@ namespace Network
                 InitReloginReq();
 
                 m_bEnableHello = true;
+
+                m_bEnableUpdateSecretKey = true;
+                m_SecretKeyInterval = m_SecretKeyIntervalMax;
             }
         }
 
@@ -273,8 +276,8 @@ namespace Network
 
         void UpdateSecretKey(float delayTime)
         {
-            // Key refresh runs only after a successful login, and only once
-            // m_bEnableUpdateSecretKey has been set by an earlier reply.
+            // Key refresh runs only after a successful login, and only while
+            // m_bEnableUpdateSecretKey is set, at login and by each reply.
             if (m_bEnableHello)
             {
                 if (m_bEnableUpdateSecretKey)
