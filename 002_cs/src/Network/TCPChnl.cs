@@ -309,7 +309,7 @@ namespace Network
 
         /// <summary>
         /// Only terminate flags are set on the threads, and they exit on their next loop check. The
-        /// socket is not closed here.
+        /// socket is closed here as well.
         /// </summary>
         private void ClearConnect()
         {
@@ -328,6 +328,10 @@ namespace Network
                 m_Receiver = null;
             }
 
+            if (m_TcpClient != null)
+            {
+                m_TcpClient.Close();
+            }
             m_TcpClient = null;
             m_Sender = null;
             m_Receiver = null;
