@@ -74,9 +74,9 @@ namespace Network
 
         public void Update()
         {
-            // When the socket is not connected, Update returns before pumping it, so the connect
-            // timeout below never counts down for a socket that has not connected.
-            if (!m_UdpClient.IsConnected)
+            // When the socket is not connected, Update returns before pumping it, unless a connect
+            // is in progress, so the connect timeout below still counts down.
+            if (!m_UdpClient.IsConnected && m_eChnlState != NetChnl.ConnectState.e_connecting)
                 return;
 
             m_UdpClient.Update();
