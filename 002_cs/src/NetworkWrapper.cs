@@ -26,7 +26,7 @@ public class NetworkWrapper : MonoBehaviour
 
     public static bool InstanceExists { get { return s_instance != null; } }
 
-    private string m_apiKey = string.Empty;
+    private string m_apiKey = "abcde12345";
 
     // Gameplay
     public int SessionID;
@@ -514,7 +514,7 @@ public class NetworkWrapper : MonoBehaviour
 
 	private string GetApiKeyField()
 	{
-        return "APIKEY=abcde12345";
+        return "APIKEY=" + m_apiKey;
 	}
 
 	/// <summary>
