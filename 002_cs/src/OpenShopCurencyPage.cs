@@ -81,7 +81,8 @@ public class OpenShopCurencyPage : MonoBehaviour {
 		Camera.main.targetTexture = null;
 
 		// Scoring camera in scoring scene
-		Camera scoringCamera = GameObject.Find("ScoringCamera").GetComponent<Camera>();
+		GameObject scoringObject = GameObject.Find("ScoringCamera");
+		Camera scoringCamera = scoringObject != null ? scoringObject.GetComponent<Camera>() : null;
 		if(scoringCamera != null)
 		{
 			scoringCamera.targetTexture = renderTexture;
@@ -89,7 +90,8 @@ public class OpenShopCurencyPage : MonoBehaviour {
 			scoringCamera.targetTexture = null;
 		}
 
-		Camera validationCamera = GameObject.Find("ValidationCamera").GetComponent<Camera>();
+		GameObject validationObject = GameObject.Find("ValidationCamera");
+		Camera validationCamera = validationObject != null ? validationObject.GetComponent<Camera>() : null;
 		if(validationCamera != null)
 		{
 			validationCamera.targetTexture = renderTexture;
