@@ -82,7 +82,7 @@ public class PVPBurstAction : BehaviorNode
         controller.Target = behavior.transform.position;
 
         // A mine owner that is not a UnitMonoBehaviour is looked up as a PVPMineFieldBehavior.
-        // parentObj must end up non-null.
+        // For mines, parentObj must end up non-null.
         var parentObj = CurrentOwner as UnitMonoBehaviour;
         if (parentObj == null)
         {
@@ -93,7 +93,7 @@ public class PVPBurstAction : BehaviorNode
             }
         }
 
-        Unit parentUnit = parentObj.UnitInMono;
+        Unit parentUnit = parentObj != null ? parentObj.UnitInMono : null;
 
         controller.AreaDamage = Area;
         float detonateTime = burstDelay;
