@@ -314,10 +314,8 @@ public class PvpEnergyDataManager : MonoBehaviour
             m_curEnegryNum = Mathf.Clamp(m_curEnegryNum, 0, GetMaxEnegryNum());
         }
 
-        // The faction's validator is charged whatever faction pays, and the cost event fires again
-        // for it.
+        // The faction's validator is charged whatever faction pays.
         OppoValidater.Instance.validatersDic[factionId].CurEnergy -= enegryNum;
-        Messenger.Broadcast<int>("MSG_ENERGY_COST", enegryNum);
         OppoValidater.ValidaterData data = OppoValidater.Instance.validatersDic[factionId];
         // Clamped to the local maximum, not a per-faction one.
         OppoValidater.Instance.validatersDic[factionId].CurEnergy = Mathf.Clamp(data.CurEnergy, 0, GetMaxEnegryNum());
