@@ -179,7 +179,7 @@ public class PVPMatchContainer : MonoBehaviour {
         // reveal.
         if (IsButtonAnimationShows)
         {
-            BackButton.SetActive(true);
+            returnButton.SetActive(true);
             MercenaryButton.SetActive(true);
             StartMatchButton.SetActive(true);
             IntegralBar.SetActive(true);
@@ -335,12 +335,14 @@ public class PVPMatchContainer : MonoBehaviour {
         TweenPosition.Begin(OffLineButton, 0.3f, new Vector3(90, 340, 0));
         TweenPosition.Begin(MercenaryButton, 0.3f, new Vector3(900, 155, 0));
         TweenPosition.Begin(StartMatchButton, 0.3f, new Vector3(0, -550, 0));
+        TweenPosition.Begin(StartOfflineButton, 0.3f, new Vector3(0, -550, 0));
         SeasonData.GetComponent<SeasonDataButton>().HideSessionView();
         // Widgets are deactivated only after their 0.3 second slide out, so they do not vanish
         // mid-tween.
         yield return new WaitForSeconds(0.3f);
         OffLineButton.SetActive(false);
         MercenaryButton.SetActive(false);
+        StartOfflineButton.SetActive(false);
         SeasonData.SetActive(false);
         MatchContainer.SetActive(false);
         returnButton.SetActive(false);
