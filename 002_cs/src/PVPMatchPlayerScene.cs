@@ -1265,7 +1265,8 @@ public class PVPMatchPlayerScene : MonoBehaviour
 
     /// <summary>
     /// Polls the lock-step server state every frame. WAIT_READY ends the wait and locks
-    /// IsButtonDown so Back and BeginMatch do nothing until the screen is re-enabled. NONE means
+    /// IsButtonDown so Back and BeginMatch do nothing until the screen is re-enabled or the fight
+    /// request fails. NONE means
     /// the match timed out. A false m_IsMatching means a cancel arrived elsewhere. Both of the last
     /// two tear down through PostMatchCanceled.
     /// </summary>
@@ -1310,9 +1311,17 @@ public class PVPMatchPlayerScene : MonoBehaviour
         this.MatchButton.enabled = false;
 
         // OnLoadPVPConfig sets this flag only on success. On failure it calls PostMatchCanceled,
-        // which does not set the flag, so this loop keeps waiting.
+        // which clears m_IsMatching, so this loop ends and the buttons are unlocked.
         while (!m_isLoadBattleConfigDone)
+        {
+            if (!m_IsMatching)
+            {
+                IsButtonDown = false;
+                this.MatchButton.enabled = true;
+                yield break;
+            }
             yield return null;
+        }
 
         WaitTime.transform.parent.gameObject.SetActive(false);
         FindOppo.gameObject.SetActive(true);
