@@ -123,6 +123,17 @@ public class PVPMineFieldBehavior : UnitMonoBehaviour
 
         float hidingRange = UnitInMono.GetBattleStatsByBasicValue(CorePlayStatsAttributeType.Mine_HidingRange, (FInt)HidingRange).FloatValue;
         float sqrHidingRange = hidingRange * hidingRange;
+        m_checkDisappearTimer = 0f;
+
+        if (nearestSqrDistance < sqrHidingRange)
+        {
+            if (!m_isDisappear)
+                FadeOut();
+        }
+        else if (m_isDisappear)
+        {
+            FadeIn();
+        }
     }
 
     private void SetTextureOn()
