@@ -220,23 +220,24 @@ public class PartBullet : Part
 
                 // don't repel enemies if bullet is of this type
                 // or target is enemy / not a hero
-                if (IgnorePush || targetUnit as Mercenary == null)
+                if (IgnorePush || unit as Mercenary == null)
                     continue;
 
+                float splashDist = res.magnitude;
                 res.Normalize();
                 // Only squadmates standing ahead of the shot, within about 60 degrees of its
                 // direction (dot > 0.5), get pushed.
                 if (Vector3.Dot(res, directionProjectile) > 0.5f)
                 {
                     Vector3 iniPos = unit.Position;
-                    Mercenary merc = targetUnit as Mercenary;
+                    Mercenary merc = unit as Mercenary;
 
                     if (merc.PushForce != null)
                         iniPos = merc.PushForce.InitialPosition;
 
                     // The push fades with distance: with base 10 and range 4, a unit 1 away gets
                     // 10 - 2.5 = 7.5.
-                    float basePushForce = Mathf.Lerp(0, merc.TeamInformation.PushBaseForce, res.magnitude / m_splashRange);
+                    float basePushForce = Mathf.Lerp(0, merc.TeamInformation.PushBaseForce, splashDist / m_splashRange);
                     basePushForce = merc.TeamInformation.PushBaseForce - basePushForce;
                     if (unit.IsLeader)
                         basePushForce /= (float)10;
