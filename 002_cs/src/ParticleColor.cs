@@ -45,8 +45,14 @@ public class ParticleColor : MonoBehaviour {
         GL.Clear(true, true, new Color(1f, 1f, 1f, 0f));
         Graphics.DrawTexture(new Rect(0, 0, maskTexture.width, maskTexture.height), mainTexture, 0, 0, 0, 0, modifyMaterial);
         GL.PopMatrix();
-        // Replaces the shared material's texture without releasing the previous render texture.
+        // Replaces the shared material's texture and releases the previous render texture.
+        RenderTexture previous = mat.mainTexture as RenderTexture;
         mat.mainTexture = cls;
+        if (previous != null && previous != mainTexture)
+        {
+            previous.Release();
+            Destroy(previous);
+        }
         RenderTexture.active = null;
         modifyMaterial.SetTexture("_MainTex", null);
         modifyMaterial.SetTexture("_MaskTex", null);
