@@ -15,11 +15,11 @@ public class PauseListener : MonoBehaviour {
 	    if (ClassicGameplay.Instance == null)
 	        return;
 
-	    // Compares with TutoPause but stores GameplayPaused; if the two differ, this branch runs
-	    // again each frame.
+	    // Compares with TutoPause and stores TutoPause, so this branch runs only when the
+	    // tutorial pause changes.
 	    if (m_currentTutoState != ClassicGameplay.Instance.TutoPause)
 	    {
-	        m_currentTutoState = ClassicGameplay.Instance.GameplayPaused;
+	        m_currentTutoState = ClassicGameplay.Instance.TutoPause;
 
 	        GetComponent<UIPlayTween>().Play(m_currentTutoState);
 
