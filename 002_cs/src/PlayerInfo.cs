@@ -226,7 +226,7 @@ public class PlayerInfo
         }
         if (league == 3)
         {
-            count = (elo - 3500) / 500;
+            count = (elo - 1800) / 500;
         }
         count = Mathf.Clamp(count, 0, 3);
         return count;
