@@ -36,6 +36,32 @@ public class PlayerItemsView : MonoBehaviour {
     }
 
 
+    private void OnDisable()
+    {
+        // Deactivation stops the running coroutines, so the animation state is unwound here.
+        if (!IsMoneyAniEnable)
+        {
+            return;
+        }
+        IsMoneyAniEnable = false;
+        GuideCondition.CreationMap_FeedbackCount--;
+        switch (type)
+        {
+            case EnmCurrencyType.DIAMOND:
+                AudioController.Stop("Gui_Macro_Scoring_Prism_Lp");
+                break;
+            case EnmCurrencyType.GOLD:
+                AudioController.Stop("Gui_Macro_Scoring_Medal_Lp");
+                break;
+            case EnmCurrencyType.STONE:
+                AudioController.Stop("collect_metal");
+                break;
+            case EnmCurrencyType.STEEL:
+                AudioController.Stop("collect_paints");
+                break;
+        }
+    }
+
     public void SetView()
     {
         if (GetItemAmount() < 0)
