@@ -205,7 +205,7 @@ public class SocialScreenTests : IDisposable
 			Assert.True(Run(() => DataCenter.Instance.itemData.Diamond == 110 && DataCenter.Instance.itemData.Gold == 2000), "bought");
 			Assert.True(Run(() => GameObject.Find("VIPShow/vip_show_contain/Card2/BtnGet2/BtnText").GetComponent<UILabel>().text.EndsWith("Bought")), "shown");
 
-			Click("VIPBuyDialog/BuyBtn");
+			Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(20005u, new CSBuyVipGiftbagReq(), (c, q, r, m, s) => { }, string.Empty);
 			Assert.True(Run(() => m_game.Server.Answered(20005) == buys + 4), "already bought");
 			PlayerLoop.RunFrames(5);
 			Assert.Equal(110, b.PlayerHardCurrency);
@@ -237,6 +237,7 @@ public class SocialScreenTests : IDisposable
 			Assert.True(Run(() => Shown("AnchorCenter/PowerBuyDialog/BuyPowerNumlb") && GameObject.Find("AnchorCenter/PowerBuyDialog/BuyPowerNumlb").GetComponent<UILabel>().text != ""), "dialog");
 			Click("AnchorCenter/PowerBuyDialog/PayButton");
 			Assert.True(Run(() => PowerReduceMgr.powerInfo.BuyCount > buys), "bought");
+			Assert.True(Run(() => !Shown("AnchorCenter/PowerBuyDialog/PayButton")), "closed");
 			Assert.Equal(100 - ResBinData.Instance.GetPowerConfigsList()[buys].diamond, DataCenter.Instance.itemData.Diamond);
 			Assert.Equal(power + 10, m_game.ServerBase().PlayerPower);
 			Assert.True(Run(() => GameObject.Find("PowerBar/powerlb").GetComponent<UILabel>().text.StartsWith(((int)power + 10).ToString())), "shown");

@@ -23,6 +23,7 @@ public class PowerBuyDialog : UIDialog
     private int power_num;
     private int buy_num;
     private int max_buy_num;
+    private bool m_hiding;
 
 
     private static Vector3 ShowPos = new Vector3(0, 0, -150);
@@ -50,6 +51,7 @@ public class PowerBuyDialog : UIDialog
     }
     public override void OnCreate()
     {
+        m_hiding = false;
         Framework.GameKernel.StartMonoCoroutine(AnimationShow());
         //发送请求
         CSGetPowerInfoReq req = new CSGetPowerInfoReq();
@@ -88,6 +90,12 @@ public class PowerBuyDialog : UIDialog
         TweenScale.Begin(this.gameObject, 0.15f, Vector3.one * 0.95f);
         TweenAlpha.Begin(this.gameObject, 0.15f, 0);
         yield return new WaitForSeconds(0.15f);
+        // Moved off screen and deactivated, unless it was opened again meanwhile.
+        if (m_hiding)
+        {
+            base.transform.localPosition = HidePos;
+            this.gameObject.SetActive(false);
+        }
     }
 
     void RefreshViews()
@@ -162,7 +170,11 @@ public class PowerBuyDialog : UIDialog
     }
     void onClickExitButton(GameObject go)
     {
-        // AnimationHide only fades and shrinks; the object stays active and in place.
+        // AnimationHide fades and shrinks, then moves the object off screen and deactivates it.
+        // A second close (the buy reply after the pay click) is ignored until it opens again.
+        if (m_hiding)
+            return;
+        m_hiding = true;
         Framework.GameKernel.StartMonoCoroutine(AnimationHide());
     }
 

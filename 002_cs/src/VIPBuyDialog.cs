@@ -22,6 +22,7 @@ public class VipBuyDialog : UIDialog {
 	public UILabel dye_txt;
 
 	int price_num;
+	bool m_hiding;
 	List<GameObject> currency_list = new List<GameObject>();
 	List<Vector3> currency_pos_list = new List<Vector3>();
 
@@ -44,6 +45,7 @@ public class VipBuyDialog : UIDialog {
 	
 	public override void OnCreate()
 	{
+		m_hiding = false;
 		Framework.GameKernel.StartMonoCoroutine(AnimationShow());
 		SetViews ();
 	}
@@ -107,6 +109,11 @@ public class VipBuyDialog : UIDialog {
 		TweenScale.Begin(gameObject, 0.15f, Vector3.one * 0.95f);
 		TweenAlpha.Begin(gameObject, 0.15f, 0);
 		yield return new WaitForSeconds(0.15f);
+		// Moved off screen and deactivated, unless it was opened again meanwhile.
+		if (m_hiding) {
+			transform.localPosition = HidePos;
+			gameObject.SetActive(false);
+		}
 	}
 	void Start () {
 		UIEventListener.Get (BuyBtn).onClick = this.onClickPayButton;
@@ -131,6 +138,7 @@ public class VipBuyDialog : UIDialog {
 	}
 	void onClickExitButton(GameObject go)
 	{
+		m_hiding = true;
 		Framework.GameKernel.StartMonoCoroutine(AnimationHide());
 	}
 	void onClickPayButton(GameObject go)
