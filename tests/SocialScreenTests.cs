@@ -260,6 +260,34 @@ public class SocialScreenTests : IDisposable
 		}
 	}
 
+	/// <summary>Stamina regeneration: power held at the cap keeps the full countdown, so power spent there comes back only after the
+	/// recovery interval, not at once.</summary>
+	[Fact]
+	public void StaminaSpentAtTheCapComesBackOnlyAfterTheInterval()
+	{
+		int asked = m_game.Server.Answered(20701);
+		GameObject root = UnityEngine.Object.Instantiate(Resources.Load("Prefab/MatchPlayer/MatchPlayerRoot")) as GameObject;
+		root.name = "MatchPlayerRoot";
+		try
+		{
+			Assert.True(Run(() => m_game.Server.Answered(20701) > asked && GameObject.Find("PowerBar/powerlb").GetComponent<UILabel>().text != ""), "bar");
+			PlayerLoop.RunFrames(5);
+			int limit = int.Parse(ResBinData.Instance.GetDictionary("recoveryLimit"));
+			int spent = int.Parse(ResBinData.Instance.GetDictionary("recoveryNumber"));
+			DataCenter.Instance.player.Power = limit;
+			PlayerLoop.RunFrames(5);
+			DataCenter.Instance.player.Power = limit - spent;
+			PlayerLoop.RunFrames(5);
+			Assert.Equal(limit - spent, DataCenter.Instance.player.Power);
+		}
+		finally
+		{
+			MatchPlayerScene screen = root.GetComponentInChildren<MatchPlayerScene>();
+			if (screen != null) screen.Back(); else UnityEngine.Object.Destroy(root);
+			PlayerLoop.RunFrames(2);
+		}
+	}
+
 	/// <summary>
 	/// Gift code: the box's award address, pointed at the server stand-in, gives a code's award once; the client keeps the
 	/// codes used and sends none twice, nor an empty one.

@@ -180,12 +180,12 @@ public class PowerReduceMgr : MonoBehaviour
 
     void Update()
     {
-        // At or above the cap the countdown is zeroed and no regeneration happens.
+        // At or above the cap the countdown is held at the full interval and no regeneration happens.
         if (CurCountdownSecond > 0)
         {
             if (DataCenter.Instance.player.Power >= ReducePowerLimit)
             {// 体力超过限定值 则不再倒计时
-                CurCountdownSecond = 0;
+                CurCountdownSecond = PeacePowerSecond;
                 return;
             }
             timer -= Time.deltaTime;
