@@ -234,7 +234,7 @@ public class PreBattleChooseDlg : MonoBehaviour {
                 if (parent.transform.GetChild(i).gameObject.activeInHierarchy && parent.transform.GetChild(i).childCount > 0)
                 {
                     PreSelectedSoilder item = parent.transform.GetChild(i).GetComponentInChildren<PreSelectedSoilder>();
-                    if (item.CopId == copId)
+                    if (item != null && item.CopId == copId)
                     {
                         dropItem.SetParentNGUI(item.transform.parent.gameObject);
                         dropItem.transform.localPosition = new Vector3(0, 30, 0);
