@@ -137,7 +137,10 @@ public class PreSelectedSoilder : MonoBehaviour
 			return;
 		}
 
-		StartDragging();
+		if (state)
+		{
+			StartDragging();
+		}
 	}
 
 	public void SetData(SoldersInfo s, PreBattleChooseDlg root)
