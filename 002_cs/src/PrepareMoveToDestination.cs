@@ -44,8 +44,8 @@ public class PrepareMoveToDestination : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        // The copy is built as a SquadSpecialAction with the same two values.
-        var copy = new SquadSpecialAction { SpecialActionName = SpecialActionName, IsBlockingAction = IsBlockingAction };
+        // The copy is built as a PrepareMoveToDestination with the same two values.
+        var copy = new PrepareMoveToDestination { SpecialActionName = SpecialActionName, IsBlockingAction = IsBlockingAction };
         return copy;
     }
 }
