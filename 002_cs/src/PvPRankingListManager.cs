@@ -21,6 +21,8 @@ public class PvPRankingListManager : MonoBehaviour
 
     private List<GameObject> item_list;
 
+    private Dictionary<int, int> rank_change_index = new Dictionary<int, int>();
+
     public PvPRankingController.ListType CurRankType = PvPRankingController.ListType.POINT_LIST;
 
     public UILabel					userRanklb;
@@ -71,6 +73,7 @@ public class PvPRankingListManager : MonoBehaviour
                 for (int i = 0; i < point_data.PvPPointsInfo.Count; i++)
                 {
                     PvPPointsInfo tempData = point_data.PvPPointsInfo[i];
+                    rank_change_index[tempData.PlayerID] = (int)GetRankChangeTypeOfPlayer(tempData.PlayerID, tempData.Rank);
                     LoopItemDataPVPPointRank data = new LoopItemDataPVPPointRank(tempData);
                     listData.Add(data);
                 }
@@ -84,6 +87,7 @@ public class PvPRankingListManager : MonoBehaviour
                 for (int i = 0; i < percent_data.PvPWinPercentInfo.Count; i++)
                 {
                     PvPWinPercentInfo tempData = percent_data.PvPWinPercentInfo[i];
+                    rank_change_index[tempData.PlayerID] = (int)GetRankChangeTypeOfPlayer(tempData.PlayerID, tempData.Rank);
                     LoopItemDataPVPWinPercentRank data = new LoopItemDataPVPWinPercentRank(tempData);
                     listData.Add(data);
                 }
@@ -97,6 +101,7 @@ public class PvPRankingListManager : MonoBehaviour
                 for (int i = 0; i < streak_data.PvPWinStreakInfo.Count; i++)
                 {
                     PvPWinStreakInfo tempData = streak_data.PvPWinStreakInfo[i];
+                    rank_change_index[tempData.PlayerID] = (int)GetRankChangeTypeOfPlayer(tempData.PlayerID, tempData.Rank);
                     LoopItemDataPVPWinStreakRank data = new LoopItemDataPVPWinStreakRank(tempData);
                     listData.Add(data);
                 }
@@ -194,9 +199,9 @@ public class PvPRankingListManager : MonoBehaviour
                 playerName	= mylist_point.Name;
                 ranknum		= mylist_point.Rank;
                 colorIndex	= mylist_point.Color;
-				// The change is computed before the cache is overwritten, so it compares against
-				// the previous load's rank for this player.
-				changeIndex = (int)GetRankChangeTypeOfPlayer(playerid, ranknum);
+				// The change is computed when the load arrives, before any row overwrites the cache,
+				// so it compares against the previous load's rank for this player.
+				changeIndex = rank_change_index.ContainsKey(playerid) ? rank_change_index[playerid] : (int)GetRankChangeTypeOfPlayer(playerid, ranknum);
 
                 if (PvPRankingController.Instance.point_data.ContainsKey(playerid))
                 {
@@ -226,7 +231,7 @@ public class PvPRankingListManager : MonoBehaviour
                 playerName	= mylist_percent.Name;
                 ranknum		= mylist_percent.Rank; 
                 colorIndex	= mylist_percent.Color;
-				changeIndex = (int)GetRankChangeTypeOfPlayer(playerid, ranknum);
+				changeIndex = rank_change_index.ContainsKey(playerid) ? rank_change_index[playerid] : (int)GetRankChangeTypeOfPlayer(playerid, ranknum);
 
                 if (PvPRankingController.Instance.winpercent_data.ContainsKey(playerid))
                 {
@@ -248,7 +253,7 @@ public class PvPRankingListManager : MonoBehaviour
                 playerName	= mylist_streak.Name;
                 ranknum		= mylist_streak.Rank;
                 colorIndex	= mylist_streak.Color;
-				changeIndex = (int)GetRankChangeTypeOfPlayer(playerid, ranknum);
+				changeIndex = rank_change_index.ContainsKey(playerid) ? rank_change_index[playerid] : (int)GetRankChangeTypeOfPlayer(playerid, ranknum);
 				
                 if (PvPRankingController.Instance.winstreak_data.ContainsKey(playerid))
                 {
