@@ -165,15 +165,17 @@ public class RankingMgr {
 				MyWorldRankingInfoAge[0] = MyWorldRankingInfo[0];
 			}
 			
-			// Called with no null check, so requests must pass a callback.
-			m_saveCallBack();
+			// Skipped when the request passed no callback.
+			if(m_saveCallBack != null)
+				m_saveCallBack();
 		}
 		else if(result == cs.EnmStatusCode.ENM_STATUS_CLIENT_TIMEOUT)
 		{
-			// Throws KeyNotFoundException if a timeout comes before any successful reply has
-			// filled key 1 or 0.
-			MyWorldRankingInfo[0] = MyWorldRankingInfoAge[0];
-			m_saveCallBack();
+			// Restores only when an earlier successful reply has filled the backup.
+			if(MyWorldRankingInfoAge.ContainsKey(0))
+				MyWorldRankingInfo[0] = MyWorldRankingInfoAge[0];
+			if(m_saveCallBack != null)
+				m_saveCallBack();
 		}
 	}
 	public void GetWorldRankInfo(ResFunction callFunction = null)
@@ -197,11 +199,14 @@ public class RankingMgr {
 				MyWorldRankingInfo.Add(1,ResInfo);
 				MyWorldRankingInfoAge[1] = MyWorldRankingInfo[1];
 			}
-			m_saveCallBack();
+			if(m_saveCallBack != null)
+				m_saveCallBack();
 		}else if(result == cs.EnmStatusCode.ENM_STATUS_CLIENT_TIMEOUT)
 		{
-			MyWorldRankingInfo[1] = MyWorldRankingInfoAge[1];
-			m_saveCallBack();
+			if(MyWorldRankingInfoAge.ContainsKey(1))
+				MyWorldRankingInfo[1] = MyWorldRankingInfoAge[1];
+			if(m_saveCallBack != null)
+				m_saveCallBack();
 			// The error is logged only on the timeout path.
 			Debug.LogError("Res failed! StatusCode: " + result);
 		}
@@ -418,7 +423,8 @@ public class RankingMgr {
 		if(AnimationRank != null){
 			UnityEngine.GameObject.Destroy(AnimationRank);
 			AnimationRank = null;
-			LevelCreation.Instance.UnSetGreyBackGround();
+			if(LevelCreation.Instance != null)
+				LevelCreation.Instance.UnSetGreyBackGround();
 		}
 		UISprite sprite_4 =  GameObject.Find("League").GetComponent<UISprite>();
 		if(DataCenter.Instance.player.Rank == 0){
