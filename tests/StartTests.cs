@@ -143,4 +143,35 @@ public class StartTests
 			GamePref.ResVersion = version;
 		}
 	}
+
+	/// <summary>
+	/// A hot update whose file can't be saved (a folder holds its place): the update fails with its dialog and the
+	/// stored resource version stays, so the next start asks for the update again.
+	/// </summary>
+	[Fact]
+	public void AFailedHotUpdateKeepsTheResourceVersion()
+	{
+		int version = GamePref.ResVersion;
+		string dir = Path.Combine(Application.temporaryCachePath, "UnsavedResources");
+		Directory.CreateDirectory(dir);
+		File.WriteAllText(Path.Combine(dir, "dataconfig_unsaved.bytes"), "x");
+		File.WriteAllText(Path.Combine(dir, "ResVersion"), (version + 1).ToString());
+		string blocked = ResManager.DOWNLOAD_RES_URL + "dataconfig_unsaved.bytes";
+		Directory.CreateDirectory(blocked);
+
+		m_game.Server.ResourceDir = dir;
+		try
+		{
+			Assert.False(Boot());
+			PlayerLoop.RunFrames(10);
+			Assert.Equal(version, GamePref.ResVersion);
+		}
+		finally
+		{
+			UnityEngine.Object.Destroy(GameObject.Find("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/MessageValidationDlg(Clone)"));
+			m_game.Server.ResourceDir = null;
+			Directory.Delete(blocked);
+			GamePref.ResVersion = version;
+		}
+	}
 }

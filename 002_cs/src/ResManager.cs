@@ -96,7 +96,10 @@ public class ResManager : IInitializeable
                 m_isUpdateComplete = true;
                 m_cb(true, null);
             }
-            GamePref.ResVersion = resVersionInServer;
+            if (m_isUpdateComplete)
+            {
+                GamePref.ResVersion = resVersionInServer;
+            }
         }
         else if (resVersionInServer < GamePref.ResVersion)
         {
