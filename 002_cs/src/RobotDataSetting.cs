@@ -204,6 +204,7 @@ public class RobotDataSetting : MonoBehaviour
                     checkType = checkType - 1000;
                     RobotMoneyToggle.GetComponent<ButtonItem>().ClickBool = true;
                     SetButtonELO(checkType);
+                    if (checkType >= 100) { checkType = checkType - 100; }
                     // A stored value of only flags (base 0) has no enum name and falls back to
                     // GuideRobot.
                     if (checkType == 0)
@@ -217,6 +218,7 @@ public class RobotDataSetting : MonoBehaviour
                 {
                     RobotMoneyToggle.GetComponent<ButtonItem>().ClickBool = false;
                     SetButtonELO(checkType);
+                    if (checkType >= 100) { checkType = checkType - 100; }
                     if (checkType == 0)
                     {
                         type = 1102;
@@ -232,9 +234,8 @@ public class RobotDataSetting : MonoBehaviour
                 RobotELOToggle.SetActive(false);
             }
 
-            // If the decoded number still carries the Elo offset (e.g. 108), the cast has no
-            // matching name and ToString gives the number rather than an item in the list.
-            PopupRobotTypeItem = (TypeRobot)type;
+            // The popup shows the decoded base type; the full value with its flag offsets is sent.
+            PopupRobotTypeItem = (TypeRobot)((type == 1102 || type == 1103) ? type : checkType);
             RobotTypePoplist.value = PopupRobotTypeItem.ToString();
             Send.RobotType = type;
             RobotMgr.Instance().IndexType = type;
