@@ -31,7 +31,7 @@ public class RotateToDestination : BehaviorNode {
 
         // Non-blocking nodes succeed at once; blocking ones wait until the local yaw is within
         // AnglePrecision degrees of the goal.
-        if (!IsBlockingAction || Mathf.Abs(m_transformToRotate.localRotation.eulerAngles.y % 360 - m_angleDestination) % 180 < AnglePrecision) {
+        if (!IsBlockingAction || Mathf.Abs(Mathf.DeltaAngle(m_transformToRotate.localRotation.eulerAngles.y, m_angleDestination)) < AnglePrecision) {
             return NodeState.Success;
         }
         return NodeState.Running;
