@@ -65,11 +65,11 @@ public class RotoTank : Unit
 	public static Squad Create(int factionsId, Vector3 position, int itemType, int itemUpgrade)
 	{
 		global::dataconfig.corpsConfig corpsConfig = ResBinData.Instance.GetCorpsConfig(itemType, itemUpgrade);
-		// The error is only logged; a null config still fails on the next line when unitId is
-		// read.
+		// A missing config is logged and no squad is created.
 		if (corpsConfig == null)
 		{
 			Logger.LogError($"defense {(cs.EnmCorpsType)itemType},level {itemUpgrade} create error!!!");
+			return null;
 		}
 		return SoldiersManager.Instance.CreateASquadOfVer2(corpsConfig.unitId, factionsId, UnitTeamType.Computer, position, null, 0, addLeader: true, string.Empty, latePresenceBuild: false, noSquadCollider: false, displayCross: true);
 	}
