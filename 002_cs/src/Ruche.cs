@@ -357,8 +357,8 @@ public class Ruche : Unit
 	}
 
 	/// <summary>
-	/// Returns early without updating flight whenever any enemy squad is outside the guard range or
-	/// has no unit in the guard group, so one far squad stops the whole update.
+	/// Returns early without updating flight when enemy squads exist but none is inside the guard
+	/// range with a unit in the guard group.
 	/// </summary>
 	public override void LogicUpdate(Boolean stopMove, float dt)
 	{
@@ -371,6 +371,8 @@ public class Ruche : Unit
 			FinishInitialization();
 		}
 
+		bool anyOutOfRange = false;
+		bool anyInRange = false;
 		for (int i = 0; i < SoldiersManager.Instance.Squads.Count; ++i)
 		{
 			Squad playerSquad = SoldiersManager.Instance.Squads[i];
@@ -381,9 +383,15 @@ public class Ruche : Unit
 			m_distanceFromPlayer = (playerSquad.CenterOfMass - Position).sqrMagnitude;
 			if (m_distanceFromPlayer > DistanceMaxTargetingPlayerSqr || !IsInGuradUnitList(playerSquad))
 			{
-				ComeBack = true;
-				return;
+				anyOutOfRange = true;
+				continue;
 			}
+			anyInRange = true;
+		}
+		if (anyOutOfRange && !anyInRange)
+		{
+			ComeBack = true;
+			return;
 		}
 		// The first batch spawns at once; later batches, after all helicopters are lost, wait
 		// DeadSpawnTime. The delay flag keeps each frame from queuing another coroutine while
@@ -562,6 +570,7 @@ public class Ruche : Unit
 		// Looks at the sampled point for the current percent and up to three points after it, and
 		// takes the one nearest the helicopter, so small timing drift does not drag it backward.
 		int index = Mathf.FloorToInt(helico.CurvePercent * m_curvePositionsArray.Count);
+		index = Mathf.Min(index, m_curvePositionsArray.Count - 1);
 
 		UnityEngine.Vector3 position = m_curvePositionsArray[index];
 		for (int i = index + 1; i < m_curvePositionsArray.Count && i < index + 4; ++i)
