@@ -763,7 +763,7 @@ public class ScoringLevel : MonoBehaviour
         float wayLength = 0.0f;
         if (Win)
         {
-            wayLength = Mathf.Clamp(m_currentFillAmount * 200f, 0, MaxPointLength[stoppt]);
+            wayLength = Mathf.Clamp(m_currentFillAmount * 200f, 0, MaxPointLength[Math.Min(stoppt, MaxPointLength.Length - 1)]);
         }
         else
         {
