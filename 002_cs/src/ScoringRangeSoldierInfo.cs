@@ -46,9 +46,8 @@ public class ScoringRangeSoldierInfo : MonoBehaviour
 	
 	public void InitWithSacrifice(List<TroopsType> data)
 	{
-		// One row for up to three entries, two for up to six, three for up to nine. Above nine no
-		// branch matches, the layout is left unchanged and the fill loop below indexes past the
-		// nine slots.
+		// One row for up to three entries, two for up to six, three above that. Only the first
+		// nine entries are shown, since there are nine slots.
 		if(data.Count <= 3){
 			GetComponent<UISprite>().height = 140;
 			transform.Find("content").transform.localPosition = new Vector3(16,70,0);
@@ -60,7 +59,7 @@ public class ScoringRangeSoldierInfo : MonoBehaviour
 			transform.Find("content/holder_row1").gameObject.SetActive(true);
 			transform.Find("content/holder_row2").gameObject.SetActive(true);
 		}
-		else if (data.Count <= 9){
+		else {
 			GetComponent<UISprite>().height = 330;
 			transform.Find("content").transform.localPosition = new Vector3(16,263,0);
 			transform.Find("content/holder_row1").gameObject.SetActive(true);
@@ -79,7 +78,7 @@ public class ScoringRangeSoldierInfo : MonoBehaviour
 			transform.Find("Info").gameObject.SetActive(true);
 		}
 		else {
-	        for (int i = 0; i < data.Count; i++)
+	        for (int i = 0; i < data.Count && i < 9; i++)
 	        {
 	            soldiers[i].SetActive(true);
 
@@ -145,7 +144,7 @@ public class ScoringRangeSoldierInfo : MonoBehaviour
 			transform.Find("content/holder_row1").gameObject.SetActive(true);
 			transform.Find("content/holder_row2").gameObject.SetActive(true);
 		}
-		else if (processedList.Count <= 9){
+		else {
 			GetComponent<UISprite>().height = 330;
 			transform.Find("content").transform.localPosition = new Vector3(16,263,0);
 			transform.Find("content/holder_row1").gameObject.SetActive(true);
@@ -164,7 +163,7 @@ public class ScoringRangeSoldierInfo : MonoBehaviour
 		}
 		else
 		{
-	        for (int i = 0; i < keyslist.Count; i++)
+	        for (int i = 0; i < keyslist.Count && i < 9; i++)
 	        {
 	            soldiers[i].SetActive(true);
 
