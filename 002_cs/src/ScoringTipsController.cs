@@ -12,7 +12,7 @@ public class ScoringTipsController : MonoBehaviour {
 	void OnPress(bool isOver)
 	{
 #if UNITY_STANDALONE
-		if(!Input.GetMouseButton(0))
+		if(isOver && !Input.GetMouseButton(0))
 		{
 			return;
 		}
