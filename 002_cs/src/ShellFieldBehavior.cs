@@ -89,15 +89,15 @@ public class ShellFieldBehavior : MonoBehaviour, IBullet, IPartsContainerHolder
 
     IEnumerator Animation()
     {
-        // Each loop takes two periods but takes only one off the timer, so the blinking lasts
-        // about twice Duration.
+        // Each loop takes two periods and takes both off the timer, so the blinking lasts
+        // about Duration.
         while (m_timer > 0)
         {
             SetTextureOn();
             yield return new WaitForSeconds(m_period);
             SetTextureOff();
             yield return new WaitForSeconds(m_period);
-            m_timer -= m_period;
+            m_timer -= 2 * m_period;
         }
         Explode();
     }
