@@ -182,9 +182,9 @@ public class ShootManager : IStateHash
         }
         shoot.Speed = bullet.speed;
         shoot.Disappear = disappear;
-        // Destination uses the raw bullet.lifeTime, not the derived one. When lifeTime is unset,
-        // Destination equals position.
-        shoot.Destination = position + direction * bullet.speed * bullet.lifeTime;
+        // Destination uses the derived lifeTime, so an unset lifeTime still yields a point along
+        // direction.
+        shoot.Destination = position + direction * bullet.speed * lifeTime;
 
         shoot.Bullet.Velocity = direction * bullet.speed;
         shoot.HasExplodeEffect = bullet.hasExplodeEffect;
