@@ -53,6 +53,9 @@ public class ShopRootUI : MonoBehaviour
     public GameObject Grey;
 
     private string m_apiKey;
+
+    private Dictionary<GameObject, bool> m_colliderStates = new Dictionary<GameObject, bool>();
+    private Dictionary<GameObject, int> m_colliderTokens = new Dictionary<GameObject, int>();
     
 
     private void Awake() {
@@ -140,14 +143,26 @@ public class ShopRootUI : MonoBehaviour
         // The collider is disabled for 0.4 seconds, covering the 0.2 second delay plus the 0.2
         // second tween, so taps during the animation are ignored; its earlier state is restored
         // afterwards.
+        int token = 0;
         if (obj.collider != null)
-            oldCollider = obj.collider.enabled;
+        {
+            if (!m_colliderStates.ContainsKey(obj))
+                m_colliderStates[obj] = obj.collider.enabled;
+            oldCollider = m_colliderStates[obj];
+            int current;
+            m_colliderTokens.TryGetValue(obj, out current);
+            token = current + 1;
+            m_colliderTokens[obj] = token;
+        }
 
         if (obj.collider != null)
             obj.collider.enabled = false;
         yield return new WaitForSeconds(0.4f);
-        if (obj.collider != null)
+        if (obj.collider != null && m_colliderTokens.ContainsKey(obj) && m_colliderTokens[obj] == token)
+        {
             obj.collider.enabled = oldCollider;
+            m_colliderStates.Remove(obj);
+        }
     }
 
     public void OnPreviousPressed()
