@@ -75,6 +75,7 @@ public class ShowingMallMgr :IInitializeable
 		csShopBuyReq.GoodsId = GoodsId;
 		itemId = GoodsId;
 		itemPic = itemPicName;
+		m_saveCallBack = null;
 		if(itemIdentify.ToLower() == "vip" || itemIdentify.ToLower() == "defence" )
         {
 			// Only one pending callback is kept; a second buy before the reply replaces the first
@@ -187,7 +188,9 @@ public class ShowingMallMgr :IInitializeable
 	public void ShopTransformBuyReq(int GoodsId, string itemIdentify, string itemPicName, ResFunctionVip callFunction = null ) {
 		CSShopBuyReq csShopBuyReq = new CSShopBuyReq();
 		csShopBuyReq.GoodsId = GoodsId;
+		itemId = GoodsId;
 		itemPic = itemPicName;
+		m_saveCallBack = null;
         csShopBuyReq.AutoConvHD = true;
 		if(itemIdentify.ToLower() == "vip" || itemIdentify.ToLower() == "defence" )
         {
