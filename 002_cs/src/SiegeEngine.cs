@@ -423,21 +423,22 @@ public class SiegeEngine : Unit
 		// state stays Aiming and the check is retried on each tick.
 		if(distance < 0.1f) return;
 		
-        Vector3 angle = m_siegeMonoBehavior.transform.rotation.eulerAngles;
-        Vector3 target = Quaternion.LookRotation(direction).eulerAngles;
-
-
-        if (Mathf.Abs( (target.y - m_siegeMonoBehavior.Turret.transform.localRotation.eulerAngles.y) % 360) > 5 )
-        {
-            m_siegeMonoBehavior.Turret.transform.localRotation = Quaternion.RotateTowards(m_siegeMonoBehavior.Turret.transform.localRotation, Quaternion.Euler(target), float.MaxValue);
-        }
-
         FInt rotationSpeed = this.GetBattleStatsByBasicValue(CorePlayStatsAttributeType.Tank_VeerSpeed, m_siegeMonoBehavior.RotationSpeed);
 
         float angleDifference = Mathf.Abs(GenericTool.AngleSigned(direction, this.GameObject.transform.rotation * Vector3.forward, Vector3.up));
         if (angleDifference > 5)
         {
             this.GameObject.transform.rotation = Quaternion.LookRotation(direction);
+        }
+
+        Vector3 angle = m_siegeMonoBehavior.transform.rotation.eulerAngles;
+        Vector3 target = Quaternion.LookRotation(direction).eulerAngles;
+        target.y -= angle.y;
+
+
+        if (Mathf.Abs( (target.y - m_siegeMonoBehavior.Turret.transform.localRotation.eulerAngles.y) % 360) > 5 )
+        {
+            m_siegeMonoBehavior.Turret.transform.localRotation = Quaternion.RotateTowards(m_siegeMonoBehavior.Turret.transform.localRotation, Quaternion.Euler(target), float.MaxValue);
         }
 
 
@@ -723,6 +724,7 @@ public class SiegeEngine : Unit
         m_animationState = AnimationState.Death;
 
 		AudioController.Stop("skill_tank_moving");
+		AudioController.Stop("Fol_Veh_Tank0"+ m_siegeMonoBehavior.TankLevel +"_Run_Lp");
 		AudioController.Stop("Fol_Veh_Tank0"+ m_siegeMonoBehavior.TankLevel +"_Static_Lp");
 		AudioController.Play("Fol_Veh_Tank0"+ m_siegeMonoBehavior.TankLevel +"_Death");
 
