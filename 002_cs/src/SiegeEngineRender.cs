@@ -118,14 +118,14 @@ public class SiegeEngineRender : UnitRender
             m_siegeMonoBehavior.hitEffect.Play();
         }
 
-        if (m_isRenderHitColor)  //播放过就不再播放了
+        if (m_isRenderHitColor || m_siegeMonoBehavior.hitEffect == null)  //播放过就不再播放了
         {
             return;
         }
 
         m_isRenderHitColor = true;
-        // Hit colours are applied only once per unit, and Kill clears the flag. This dereferences
-        // hitEffect even when the null check above skipped it.
+        // Hit colours are applied only once per unit, and Kill clears the flag. Units without a
+        // hit effect are not coloured.
         SetColor(m_siegeMonoBehavior.hitEffect.transform);
     }
 
