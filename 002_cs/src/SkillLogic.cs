@@ -53,10 +53,10 @@ public class SkillLogic
 			{
 				mecenaryArr[index].TryReleaseSkill();
 			}
-			else
+			else if (mecenaryArr.Exists(m => !m.IsReleasingSkill))
 			{
-				// The pick is retried on a busy member, with no bound. If every member is already
-				// casting, this recurses until the stack overflows.
+				// The pick is retried on a busy member while some member is still free. If every
+				// member is already casting, nobody casts.
 				RandomReleaseSkill(mecenaryArr);
 			}
 		}
