@@ -241,7 +241,7 @@ public class SkillTypeData : IComparable<SkillTypeData>
         {
             return true;
         }
-        else if (res5 != false && res6 != false && res7 != false && res8 != false)
+        else if (skillUnit.upgradeMode2.Count != 0 && res5 != false && res6 != false && res7 != false && res8 != false)
         {
             return res9;
         }
