@@ -132,11 +132,12 @@ public class SniperLaserRender : UnitRender
     }
 
     /// <summary>
-    /// Only call this after the lines have been created, since it reads m_line and m_lineShadow
-    /// without checking them.
+    /// Does nothing if the lines have not been created yet.
     /// </summary>
     public void Kill ()
     {
+        if (m_line == null || m_lineShadow == null)
+            return;
         m_line.active = false;
         m_lineShadow.active = false;
 
