@@ -169,6 +169,7 @@ public class SoldierMovementEven : SoldierMovement
         if (wantedPositionsCount != order.Count)
         {
             wantedPositionsCount = 0;
+            usedPositions.Clear ();
             m_helpUsedPointsList.Clear ();
             var usedPoints = m_helpUsedPointsList;
             float newStep = 0;
