@@ -755,16 +755,16 @@ public class SoldiersManager : MonoBehaviour, IStateHash
             while (--i >= 0 )
             {
                 // Only units on the positive side of the line's first normal move to the new
-                // squad, and at least one unit always stays behind. Because the loop breaks only
-                // once numberToSplit drops below zero, up to Count / 2 + 1 units can move, for
-                // example 4 from a squad of 6.
+                // squad, and at least one unit always stays behind. Because the loop breaks once
+                // numberToSplit reaches zero, at most Count / 2 units can move, for
+                // example 3 from a squad of 6.
                 if (squad.Count > 1 && candidates[i].m_matchingFactor > 0.0f)
                 {
                     Unit unit = squad[candidates[i].m_id];
                     newSquad.Add(unit);
                     indiciesToRemove.Add(candidates[i].m_id);
                     numberToSplit--;
-                    if (numberToSplit < 0)
+                    if (numberToSplit <= 0)
                         break;
                 }
             }
