@@ -26,8 +26,8 @@ public class SpawnPrefabs : BehaviorNode
     public SpawnPrefabs(string pathName, string spawnTagName, bool currentCapturePoint)
     {
         PathName = pathName;
-        // The spawn tag is always "BossSpawnPoint", whatever argument is passed.
-        SpawnTagName = "BossSpawnPoint";
+        // The spawn tag is taken from the passed argument.
+        SpawnTagName = spawnTagName;
         CurrentCapturePoint = currentCapturePoint;
     }
 
