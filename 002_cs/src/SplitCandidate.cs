@@ -24,7 +24,7 @@ public class SplitCandidate : System.IComparable<SplitCandidate>
     }
 
     /// <summary>
-    /// Never returns 0, so equal factors order arbitrarily; ascending sort puts the lowest factor
+    /// Returns 0 for equal factors; ascending sort puts the lowest factor
     /// first.
     /// </summary>
     public int CompareTo(SplitCandidate other) 
@@ -34,6 +34,6 @@ public class SplitCandidate : System.IComparable<SplitCandidate>
             return 1;
         }
 
-	    return -1;
+	    return m_matchingFactor.CompareTo(other.m_matchingFactor);
 	}    
 }
