@@ -110,6 +110,7 @@ public class SpriteBatchInfos
         if(Elements == null)
         {
             Logger.LogError("error : " + Name + " can't find " + name);
+            return null;
         }
 
         foreach (var resource in Elements)
