@@ -80,7 +80,7 @@ public class SpritePartAnimable
 					m_transform.localRotation = Quaternion.Euler(m_spriteInitialLocalRotation+angle*RotationAxis);
 				}
 				else
-					m_transform.rotation = Quaternion.Euler(m_transform.rotation.eulerAngles.x, m_transform.rotation.eulerAngles.z, angle);
+					m_transform.rotation = Quaternion.Euler(m_transform.rotation.eulerAngles.x, m_transform.rotation.eulerAngles.y, angle);
 			}
 		}
 		
