@@ -30,13 +30,13 @@ public class SquadOrderAction : BehaviorNode
     }
 
     /// <summary>
-    /// Wraps the children in a new sequence each tick and hands it to the last created squad. It
+    /// Wraps copies of the children in a new sequence each tick and hands it to the last created squad. It
     /// always succeeds at once.
     /// </summary>
     protected override NodeState UpdateInternal(float dt)
     {
         var orderSeq = new Sequence();
-        orderSeq.AddRange(m_behaviorNodes);
+        orderSeq.AddRange(m_behaviorNodes.Select(node => node.Copy()).ToList());
         SpawnAction.LastCreatedSquad.AddBehaviorNode(orderSeq, 0.2f);
 
         return NodeState.Success;
