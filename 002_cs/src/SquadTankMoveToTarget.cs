@@ -82,9 +82,9 @@ public class SquadTankMoveToTarget : BehaviorNode {
         // Overshoots past the target by DistanceContinueMove along the approach direction.
         m_destination += vector.normalized * DistanceContinueMove;
 
-        // This is the distance from the world origin, not from the unit, but it is compared below
+        // This is the distance from the unit to the extended destination, and it is compared below
         // with a distance measured from the unit.
-        var originalLength = m_destination.magnitude;
+        var originalLength = (m_destination - m_unit.Position).magnitude;
 
         var ray = new Ray(m_unit.Position, vector);
         // Only colliders on the Camera layer are tested, over the unextended distance to the
