@@ -13,6 +13,7 @@ public class SquadTurtleCheckLifeLine
 	private bool m_initTimerDeathFrequency;
 	private int m_lastUnitToKillCount;
 	private float m_timerAfterDeath;
+	private float m_timerDeathFrequency;
 	private List<Unit> m_multipleUnitsToDie = new List<Unit>();
 
 	public SquadTurtleCheckLifeLine()
@@ -63,7 +64,8 @@ public class SquadTurtleCheckLifeLine
 		{
 			if (m_multipleUnitsToDie.Count > 0)
 			{
-				bool isTimerInit = dt >= DeathFrequency;
+				m_timerDeathFrequency += dt;
+				bool isTimerInit = m_timerDeathFrequency >= DeathFrequency;
 				m_initTimerDeathFrequency = !isTimerInit;
 				// LSRandom is the lockstep random source, which keeps the choice identical across
 				// simulations.
@@ -80,6 +82,7 @@ public class SquadTurtleCheckLifeLine
 						unitToDie.Kill(true, 0, null, Int32.MinValue, UnitTeamType.Computer);
 						m_multipleUnitsToDie.Remove(unitToDie);
 						m_initTimerDeathFrequency = true;
+						m_timerDeathFrequency = 0f;
 					}
 
 					// The one second pause holds the sound change until after the last kill has
