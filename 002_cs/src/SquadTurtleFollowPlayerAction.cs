@@ -155,6 +155,7 @@ public class SquadTurtleFollowPlayerAction : BehaviorNode
 					if (m_stateMovement == StateMovement.Move)
 					{
 						m_stateMovement = StateMovement.Wait;
+						m_stateTimer = WaitDuration;
 					}
 					else if (m_stateMovement != StateMovement.Wait)
 					{
