@@ -172,6 +172,9 @@ public class SquadTurtleFollowShootAction : BehaviorNode, IInableBehavior
 						// it reopens only after following ends.
 						if (turtle.ForceFollower)
 						{
+							if (turtle.IsOpenDoor)
+								stateShootUnit.m_stateTimer = -1f;
+
 							CloseDoor(turtle);
 
 							stateShootUnit.m_stateShoot = StateShoot.OpenDoor;
@@ -233,9 +236,11 @@ public class SquadTurtleFollowShootAction : BehaviorNode, IInableBehavior
 
 		foreach (var unitInfo in m_unitsAlive)
 		{
-			// The node succeeds once every alive unit is back at OpenDoor with no target, meaning
-			// all doors have closed and nothing is left to shoot.
-			if (m_stateShootByUnit[unitInfo].m_stateShoot == StateShoot.OpenDoor && unitInfo.Target == null)
+			// The node succeeds once every alive unit is back at OpenDoor, or has no state entry,
+			// with no target, meaning all doors have closed and nothing is left to shoot.
+			UnitInfo info;
+			bool doorAtRest = !m_stateShootByUnit.TryGetValue(unitInfo, out info) || info.m_stateShoot == StateShoot.OpenDoor;
+			if (doorAtRest && unitInfo.Target == null)
 				gatesClosed++;
 		}
 		
@@ -323,14 +328,14 @@ public class SquadTurtleFollowShootAction : BehaviorNode, IInableBehavior
 	}
 
 	/// <summary>
-	/// While the timer is still positive the unit moves to ShootWait, so Shoot only fires once the
-	/// timer has gone below zero and a target exists.
+	/// Once the timer has gone below zero, or without a target, the unit moves to ShootWait, so Shoot
+	/// fires while the timer is still running and a target exists.
 	/// </summary>
 	private void Shoot(Turtle turtle)
 	{
 		var t = m_stateShootByUnit[turtle].m_stateTimer;
 
-		if (t < 0 && TargetLineFound)
+		if (t >= 0 && TargetLineFound)
 		{
 			turtle.Shoot();
 			return;
@@ -385,13 +390,19 @@ public class SquadTurtleFollowShootAction : BehaviorNode, IInableBehavior
 	}
 
 	/// <summary>
-	/// The Move2 to Move7 settings are not copied, so a copy uses their field defaults.
+	/// All settings, including Move2 to Move7, are copied to the new node.
 	/// </summary>
 	protected override BehaviorNode CopyInternal()
 	{
 		SquadTurtleFollowShootAction node = new SquadTurtleFollowShootAction();
 		node.IsBlockingAction = this.IsBlockingAction;
 		node.Move1RotateAllSquad = this.Move1RotateAllSquad;
+		node.Move2NormalSpeed = this.Move2NormalSpeed;
+		node.Move3FollowSpeed = this.Move3FollowSpeed;
+		node.Move4WaitDuration = this.Move4WaitDuration;
+		node.Move5FollowDuration = this.Move5FollowDuration;
+		node.Move6WaitDeathDuration = this.Move6WaitDeathDuration;
+		node.Move7LineRepositionSpeed = this.Move7LineRepositionSpeed;
 		node.UnitDeathFrequency = UnitDeathFrequency;
 		node.NumberUnitShooting = this.NumberUnitShooting;
 		node.Shoot1Duration = this.Shoot1Duration;
