@@ -39,7 +39,7 @@ public class SquadTurtleReposition : BehaviorNode
 
 			// The slide waits until killing has ended and the unit count is a whole number of
 			// lines; until then the goal positions are resampled every update.
-			if (!squad.ForceKillUnits && squad.Units.Count % NumberUnitPerLine == 0)
+			if (!squad.ForceKillUnits && squad.Units.Count % NumberUnitPerLine == 0 && m_presentUnitsPosition.Count == squad.Units.Count)
 			{
 				// The index steps by two, so only every other unit moves; the goal list matches
 				// squad.Units index for index.
