@@ -9,6 +9,8 @@ public class SquadTurtleShootTarget : BehaviorNode, IInableBehavior
 	public float Latency = 2.0f;
 	private bool m_initTimerDuration = false;
 	private bool m_initTimerLatency = false;
+	private float m_timerDuration = 0.0f;
+	private float m_timerLatency = 0.0f;
 
 	public SquadTurtleShootTarget()
 	{}
@@ -24,20 +26,26 @@ public class SquadTurtleShootTarget : BehaviorNode, IInableBehavior
 
 		if (m_initTimerLatency)
 		{
-			// These checks compare a single frame's dt, not accumulated time, with Duration and
+			// These checks compare accumulated time with Duration and
 			// Latency.
-			bool timeIsUpLatency = dt >= Latency;
+			m_timerLatency += dt;
+			bool timeIsUpLatency = m_timerLatency >= Latency;
 			m_initTimerLatency = !timeIsUpLatency;
 
 		}
 		else
 		{
-			bool timeIsUpDuration = dt >= Duration;
+			if (m_initTimerDuration)
+			{
+				m_timerDuration += dt;
+			}
+			bool timeIsUpDuration = m_timerDuration >= Duration;
 
 			if (timeIsUpDuration && m_initTimerDuration)
 			{
 				m_initTimerDuration = false;
 				m_initTimerLatency = true;
+				m_timerLatency = 0.0f;
 			}
 			else
 			{
@@ -52,6 +60,7 @@ public class SquadTurtleShootTarget : BehaviorNode, IInableBehavior
 							if (!m_initTimerDuration)
 							{
 								m_initTimerDuration = true;
+								m_timerDuration = 0.0f;
 							}
 						}
 						else
