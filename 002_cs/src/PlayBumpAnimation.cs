@@ -23,6 +23,8 @@ public class PlayBumpAnimation : BehaviorNode
     {
 
         GameObject go = GameObject.Find(objName);
+        if (go == null)
+            return NodeState.Fail;
         Vector3 finalScale = go.transform.localScale;
       
         // Tweens from 60% of the current scale back to that scale, with z starting at 0, looping.

@@ -27,6 +27,8 @@ public class StopBumpAnimation : BehaviorNode
 	protected override NodeState UpdateInternal(float dt)
 	{
         GameObject gameobject = GameObject.Find(objName);
+        if (gameobject == null)
+            return NodeState.Fail;
         TweenScale tween = gameobject.GetComponent<TweenScale>();
         if (tween != null)
             tween.enabled = false;
