@@ -334,8 +334,11 @@ public class SuccessUIContainer : MonoBehaviour
 	private void successRewardFinish()
 	{
 		RewardButton.enabled = false;
-		StartCoroutine(SuccessAnimation());
+		if( gameObject.activeInHierarchy )
+			StartCoroutine(SuccessAnimation());
 		AudioController.Play("Gui_Paint_Loot");
-		GetComponentInParent<SuccesGridManager>().VerifyUnlockedAchievment();
+		SuccesGridManager gridManager = GetComponentInParent<SuccesGridManager>();
+		if( gridManager != null )
+			gridManager.VerifyUnlockedAchievment();
 	}
 }
