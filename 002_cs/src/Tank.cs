@@ -225,7 +225,7 @@ public class Tank : Unit
         toWaypoint.y = 0;
 
         //转向
-        float angle = GenericTool.AngleSigned(m_tankRotation, toWaypoint, Vector3.up);
+        float angle = GenericTool.AngleSigned(m_turretRotation, toWaypoint, Vector3.up);
         float maxRotation = rotationSpeed * dt;
         float rotation = 0;
         if (Mathf.Abs(angle) > maxRotation)
@@ -649,6 +649,7 @@ public class Tank : Unit
 
         m_animationState = AnimationState.Death;
         AudioController.Stop("Fol_Veh_Tank0" + m_tankMonoBehavior.TankLevel + "_Static_Lp");
+        AudioController.Stop("Fol_Veh_Tank0" + m_tankMonoBehavior.TankLevel + "_Run_Lp");
         AudioController.Play("Fol_Veh_Tank0" + m_tankMonoBehavior.TankLevel + "_Death");
         m_render.Kill();
     }
