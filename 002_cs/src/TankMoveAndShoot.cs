@@ -118,9 +118,9 @@ public class TankMoveAndShoot : BehaviorNode {
 
         m_destination += vector.normalized * DistanceContinueMove;
 
-        // This is the distance from the world origin, compared below with a distance measured from
+        // This is the distance from the unit, compared below with a distance also measured from
         // the unit.
-        var originalLength = m_destination.magnitude;
+        var originalLength = (m_destination - m_unit.Position).magnitude;
 
         var ray = new Ray(m_unit.Position, vector);
         var hits = Physics.SphereCastAll(ray, 0.2f, vector.magnitude, 1 << LayerMask.NameToLayer("Camera"));
