@@ -318,7 +318,8 @@ public class TechBranchGraphic : MonoBehaviour {
 		}
 		else
 		{
-			yield return null;
+			DragPanel.GetComponent<UIPanel>().clipRange = cliprange;
+			yield break;
 		}
 
 		TweenPosition UITweener = DragPanel.GetComponent<TweenPosition>();
