@@ -77,7 +77,7 @@ public class TechNodeDescriptor : MonoBehaviour{
 
         string levStr = (node.m_curLv != 0) ? node.m_curLv.ToString() : string.Empty;
         m_titleText.text = string.Format("{0}{1}", GameTools.GetText(node.m_nameKey), levStr);
-        m_descText.text = node.m_decKey;
+        m_descText.text = GameTools.GetText(node.m_decKey);
         m_curEffText.text =GetCurEffText();
         m_nextEffText.text =GetNextEffText();
 
@@ -188,6 +188,7 @@ public class TechNodeDescriptor : MonoBehaviour{
                 // The free speed-up button is shown only when the diamond cost at this moment is
                 // 0; it is not recomputed while the timer runs.
                 m_FreeGo.SetActive((num <= 0));
+                m_NoFreeGo.SetActive((num > 0));
                
 				break;
             case EN_designState.max:
