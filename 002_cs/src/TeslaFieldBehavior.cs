@@ -295,16 +295,14 @@ public class TeslaFieldBehavior : UnitMonoBehaviour
         {
             yield return CorePlayManager.CoroutineMgr.WaitForSeconds(m_thunder.DelayBetweenThunder);
 
-            if (OnScreen == false)
-                continue;
-
             bullet.speed = Speed;
             // The bolt lifetime matches the gap, so each bolt fades as it reaches the next tower.
             bullet.lifeTime = (m_thunder.Distance - 1) / Speed;
             bullet.size = 1;
             ShootSpecial shoot = CorePlayManager.Instance.ShootMgr.AddSpecialShoot(bullet, m_thunder.StartPosition, UnitInMono, null, 0, m_thunder.Distance, m_thunder.Direction, "Shoot_0006_0003", DamageRadius, true);
             shoot.Bullet.AtkerStamp = AttackerStamp.Trap;
-            shoot.Render.ShowShadow(20, 0.4f, m_staticThunder.ShadowPositionOffset);
+            if (OnScreen)
+                shoot.Render.ShowShadow(20, 0.4f, m_staticThunder.ShadowPositionOffset);
         }
     }
     #endregion
