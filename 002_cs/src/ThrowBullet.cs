@@ -77,6 +77,7 @@ public class ThrowBullet : BehaviorNode {
     protected override BehaviorNode CopyInternal()
     {
         var node = new ThrowBullet(BulletSpeedMin, m_source, m_attackIndex, Distance, Offset, SpawnPositionReferenceName, MovingDirection, PlaySound);
+        node.DamageRadius = DamageRadius;
         return node;
     }
 }
