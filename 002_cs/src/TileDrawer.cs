@@ -84,7 +84,7 @@ public class TileDrawer : MonoBehaviour
         // Rows are sqrt(3)/2 tile sizes apart on z, e.g. z of 1.732 with size 1 gives row 2.
         int row = (int)Mathf.Round(z / (m_TileSize * Mathf.Sqrt(3) / 2));
 
-        float byOffset = m_TileSize * ((row + 2000) % 2) * 1f / 2f;
+        float byOffset = ((row + 2000) % 2) * 1f / 2f;
 
         int column = (int)Mathf.Round(
             (transform.localPosition.x) /
