@@ -59,7 +59,10 @@ public class TilesManager : MonoBehaviour
 
         // Edit drawing is switched off once play starts, so Update falls through to drawing the
         // single combined mesh.
-        m_drawEditMode = false;
+        if (Application.isPlaying)
+        {
+            m_drawEditMode = false;
+        }
         if (m_atlas == null)
         {
             UnityEngine.Logger.LogWarning("Tile manager bad Configuration");
@@ -275,6 +278,10 @@ public class TilesManager : MonoBehaviour
 
     void RepaintGeneratedMesh()
     {
+        if (m_generatedMesh == null)
+        {
+            return;
+        }
         materialProperty.Clear();
         Graphics.DrawMesh(m_generatedMesh, transform.position, transform.rotation, m_atlas.material, 0, null, 0, materialProperty);
     }
@@ -466,7 +473,7 @@ public class TilesManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Inverts cellToWorld approximately, using m_TileSize, and then picks the nearest of four
+    /// Inverts cellToWorld approximately, using m_TileMeshGrid, and then picks the nearest of four
     /// candidate cells. Truncation toward zero plus the sign step gives the two integers that
     /// bracket each coordinate, including negative ones.
     /// </summary>
@@ -474,9 +481,9 @@ public class TilesManager : MonoBehaviour
     {
         Vector3 localWorldPosition = worldPosition - transform.position;
         localWorldPosition = Rotate(localWorldPosition, -transform.eulerAngles.y * Mathf.PI / 180);
-        float tempXY = localWorldPosition.z / (1.5f * m_TileSize);
+        float tempXY = localWorldPosition.z / (1.5f * m_TileMeshGrid);
         float tempYZ = (localWorldPosition.x / Mathf.Sqrt(3)) - (localWorldPosition.z * Mathf.Sin(Mathf.PI / 6)) / 1.5f;
-        tempYZ /= m_TileSize;
+        tempYZ /= m_TileMeshGrid;
 
         Vector2 pair1 = new Vector2((int)tempYZ, (int)tempYZ + Mathf.Sign(tempYZ));
         Vector2 pair2 = new Vector2((int)tempXY, (int)tempXY + Mathf.Sign(tempXY));
