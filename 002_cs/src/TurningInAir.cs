@@ -29,6 +29,7 @@ public class TurningInAir : HelicopterState
 	public void Reset()
 	{
 		m_initialized = false;
+		m_turningTimer = 0f;
 	}
 
 	public bool UpdateInternal(float dt)
