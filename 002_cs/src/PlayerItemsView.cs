@@ -45,6 +45,12 @@ public class PlayerItemsView : MonoBehaviour {
         }
         IsMoneyAniEnable = false;
         GuideCondition.CreationMap_FeedbackCount--;
+        StopLoopSound();
+    }
+
+    // Stops the looping sound that the currency's animation plays.
+    private void StopLoopSound()
+    {
         switch (type)
         {
             case EnmCurrencyType.DIAMOND:
@@ -294,18 +300,7 @@ public class PlayerItemsView : MonoBehaviour {
         SetContent();
         scale.enabled = false;
         flash.localScale = new Vector3(0, 0, 1);
-        switch (type)
-        {
-            case EnmCurrencyType.GOLD:
-                AudioController.Stop("Gui_Macro_Scoring_Medal_Lp");
-                break;
-            case EnmCurrencyType.STONE:
-                AudioController.Stop("collect_metal");
-                break;
-            case EnmCurrencyType.STEEL:
-                AudioController.Stop("collect_paints");
-                break;
-        }
+        StopLoopSound();
 
     }
 
