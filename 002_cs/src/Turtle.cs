@@ -663,9 +663,8 @@ public class Turtle : Unit
             m_waypoints = null;
         }
 
-        // The previous Destination is saved for the duplicate check before the new one overwrites
-        // it.
-        m_oldDestination = Destination;
+        // The requested target is saved for the duplicate check on the next call.
+        m_oldDestination = TheoryDestination;
         Destination = destination;
 
         this.State = AnimationState.Moving;
