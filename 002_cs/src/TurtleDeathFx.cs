@@ -12,8 +12,8 @@ public class TurtleDeathFx : MonoBehaviour
 
     public void SetTransform(Transform transform)
     {
-        transform.localPosition = transform.position;
-        transform.localRotation = transform.rotation;
+        this.transform.localPosition = transform.position;
+        this.transform.localRotation = transform.rotation;
     }
 
     private void Enable()
