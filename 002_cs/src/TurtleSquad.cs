@@ -227,11 +227,14 @@ public class TurtleSquad : MonoBehaviour
             {
                 var playerSquad = SoldiersManager.Instance.GetPlayerSquadByFactionsId(BattleDataCenter.Instance.CtrledPlayerFactionId);
 
-                targetDirection = playerSquad.FirstUnit.Position - transform.position;
-                targetDirection.y = 0;
+                if (playerSquad.FirstUnit != null)
+                {
+                    targetDirection = playerSquad.FirstUnit.Position - transform.position;
+                    targetDirection.y = 0;
 
-                targetAngle = Mathf.Atan2(-targetDirection.z, targetDirection.x) + Mathf.PI / 2;
-                distanceAngle = GenericTool.GetDistanceAngle(currentAngle, targetAngle);
+                    targetAngle = Mathf.Atan2(-targetDirection.z, targetDirection.x) + Mathf.PI / 2;
+                    distanceAngle = GenericTool.GetDistanceAngle(currentAngle, targetAngle);
+                }
             }
 
             var veerSpeed = 2.5f;

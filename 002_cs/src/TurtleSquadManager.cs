@@ -80,7 +80,7 @@ public class TurtleSquadManager : MonoBehaviour
         for (int i = 0; i < m_squads.Count; ++i)
         {
             var squad = m_squads[i];
-            if (squad != null && squad.Squad.FirstUnit != null && currentPlayerSquad != null)
+            if (squad != null && squad.Squad.FirstUnit != null && currentPlayerSquad != null && currentPlayerSquad.FirstUnit != null)
             {
                 // Squared distance, used only for ordering, so no square root is needed.
                 var distance = (squad.Squad.FirstUnit.Position - currentPlayerSquad.FirstUnit.Position).sqrMagnitude;
