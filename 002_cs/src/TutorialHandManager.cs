@@ -203,7 +203,7 @@ public class TutorialHandManager : MonoBehaviour
 		}
 
 		UpdateScreenTarget();
-		if (!PointPrisonnerEnable)
+		if (!PointPrisonnerEnable || m_prisonnersParent == null)
 			return;
 
 		m_checkFrequency -= Time.deltaTime;
