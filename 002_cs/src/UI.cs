@@ -35,9 +35,9 @@ public class UI : MonoBehaviour
             UnityEngine.Logger.LogError("No SoldierManagerFound");
         }
         m_inputsManager = InputsManager.Instance;
-        // Line 93 subtracts the inspector CameraOffset value from the new camera position, so
-        // m_cameraOffset ends up as the gap between the camera and the ground point under the
-        // screen centre, plus that inspector offset.
+        // Line 94 subtracts the inspector CameraOffset value from the gap between the new camera
+        // position and the ground point under the screen centre, and m_cameraOffset keeps the
+        // result.
         m_inputsGameplay = new InputsGameplay();
 
         if (lineMaterial == null)
@@ -91,7 +91,7 @@ public class UI : MonoBehaviour
         // under the screen centre. The ray cast from the screen centre has to run before this
         // move.
         Camera.main.transform.position = ComputeWorldPos(ScreenCenter()) - Camera.main.transform.forward * 100f;
-        m_cameraOffset = Camera.main.transform.position - m_cameraOffset;
+        m_cameraOffset = Camera.main.transform.position - ComputeWorldPos(ScreenCenter()) - CameraOffset;
 
         this.FeedbackKillManager.Initialize();
         this.PVPFeedbackKillManager.Initialize();
