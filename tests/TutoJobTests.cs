@@ -101,6 +101,46 @@ public class TutoJobTests
 	}
 
 	/// <summary>
+	/// The attack study's unit shop opened during the map guide: the dialog's guide setup (UIDialog.AnimationShow) finds no
+	/// unlock button by the guide's name on the shop's rows, and still tells the guide the dialog is out (MSG_UIDIALOG_POPOUT).
+	/// </summary>
+	[Fact]
+	public void UnitShopOpenedDuringTheMapGuideTellsTheGuide()
+	{
+		string finished = DataCenter.Instance.player.playerID + "_GuideFinished";
+		bool skip = GlobalsVariables.Debug.IsSkipTuto, wasFinished = PlayerPrefs.HasKey(finished), popout = false;
+		Callback heard = () => popout = true;
+		// The game's messenger is internal to it.
+		Type messenger = typeof(Callback).Assembly.GetType("Messenger");
+		object[] listener = { "MSG_UIDIALOG_POPOUT", heard };
+		try
+		{
+			GlobalsVariables.Debug.IsSkipTuto = false;
+			PlayerPrefs.DeleteKey(finished);
+			// A guide earlier in this game left its text scene's finder, which would keep the new guide from loading its steps.
+			GameObject finder = GameObject.Find("GuideFinder");
+			if (finder != null) UnityEngine.Object.DestroyImmediate(finder);
+			MapController.Instance.EnterMap(DataCenter.Instance.player.playerID, MapController.EnumCreationType.PlayerCreation, 0);
+			Assert.True(Run(() => GuideManage.Instance != null && Guidance() == 10001 && GameObject.Find("Building_2") != null, 1800), "map guide");
+			messenger.GetMethod("AddListener", new[] { typeof(string), typeof(Callback) }).Invoke(null, listener);
+			Click("Building_2");
+			Click("BuildingMenu(Clone)", "OnStudyClick");
+			Assert.True(Run(() => popout, 300), "popout");
+		}
+		finally
+		{
+			messenger.GetMethod("RemoveListener", new[] { typeof(string), typeof(Callback) }).Invoke(null, listener);
+			UIBattleUnitShop shop = UnityEngine.Object.FindObjectOfType<UIBattleUnitShop>();
+			if (shop != null) shop.OnClose();
+			LevelCreation.MenuActivated = false;
+			if (GuideManage.Instance != null) GuideManage.Instance.QuitGuide();
+			PlayerLoop.RunFrames(2);
+			if (!wasFinished) PlayerPrefs.DeleteKey(finished);
+			GlobalsVariables.Debug.IsSkipTuto = skip;
+		}
+	}
+
+	/// <summary>
 	/// Giving up the tutorial's battle: its award (10607, no landing, so no battle id) is a loss, and a loss plays the battle
 	/// again (GuideBattleGamePlay.StartSettlement) instead of going on; the test then leaves for the map.
 	/// </summary>

@@ -85,8 +85,8 @@ public abstract class UIDialog : MonoBehaviour {
         if(GuideManage.Instance != null) {
             GuideFinderInScenes finder = GuideManage.Instance.GuideFinderHelper;
             
-            // ShopCam keeps its previous value when this dialog has no UnitShopCamera child, yet
-            // the lookups below go through it.
+            // ShopCam keeps its previous value when this dialog has no UnitShopCamera child, so
+            // the lookups below go through the child itself.
             Transform shopcamera = gameObject.transform.Find("UnitShopCamera");
             if(shopcamera != null) {
                 finder.ShopCam = shopcamera.GetComponent<Camera>();
@@ -95,14 +95,16 @@ public abstract class UIDialog : MonoBehaviour {
             GameObject ob1 = null;
             
             //Lack of attack
-            if(GameObject.Find("AnchorCenter/Container/AttackView")) {
-                ob1 = finder.ShopCam.gameObject.transform.Find("AnchorCenter/Container/AttackView/ItemView_713/BtnUnlock").gameObject;
-                GameObject ob2 = finder.ShopCam.gameObject.transform.Find("AnchorCenter/Container/AttackView/ItemView_712/BtnUpgrade_List").gameObject;
-                finder.ShopButtons.Add(ob2);
+            if(shopcamera != null && GameObject.Find("AnchorCenter/Container/AttackView")) {
+                Transform t1 = shopcamera.Find("AnchorCenter/Container/AttackView/ItemView_713/BtnUnlock");
+                Transform t2 = shopcamera.Find("AnchorCenter/Container/AttackView/ItemView_712/BtnUpgrade_List");
+                if(t1 != null) ob1 = t1.gameObject;
+                if(t2 != null) finder.ShopButtons.Add(t2.gameObject);
             }
             //Lack of defend
-            else if(GameObject.Find("AnchorCenter/Container/DefenseView")) {
-                ob1 = finder.ShopCam.gameObject.transform.Find("AnchorCenter/Container/DefenseView/ItemView_303/BtnUnlock").gameObject;
+            else if(shopcamera != null && GameObject.Find("AnchorCenter/Container/DefenseView")) {
+                Transform t1 = shopcamera.Find("AnchorCenter/Container/DefenseView/ItemView_303/BtnUnlock");
+                if(t1 != null) ob1 = t1.gameObject;
             }
             
             finder.ShopButtons.Add(ob1);
