@@ -166,7 +166,7 @@ public class UILayoutGroup : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Lays out twice: first to measure total size, then again with offset set to minus half of it
+	/// Lays out twice: first to measure total size, then again with offset moved half of it left or up
 	/// so the group centres on its origin.
 	/// </summary>
 	public void SetCenter()
@@ -181,7 +181,7 @@ public class UILayoutGroup : MonoBehaviour {
 			break;
 
 		case LayoutType.Vertical :
-			_offset.y = -bounds.extents.y;
+			_offset.y = bounds.extents.y;
 			break;
 		}
 
