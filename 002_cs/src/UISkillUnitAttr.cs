@@ -124,6 +124,10 @@ public class UISkillUnitAttr : MonoBehaviour
                 iconSprite.MakePixelPerfect();
                 lbAttrValue.text = String.Format("Lv{0} [00E637]-> Lv{1}[-]", curCorp.level, nextCorp.level);
             }
+            else
+            {
+                lbAttrValue.text = String.Format("Lv{0}", curCorp.level);
+            }
               
         }
              
