@@ -426,8 +426,8 @@ public class UISkillUnitDialog : MonoBehaviour
                                 //否则
                                 else
                                 {
-                                    objBtnUnlockGold.SetActive(true);
-                                    objBtnUnlockDmd.SetActive(true);
+                                    objBtnUnlockGold.SetActive(!string.IsNullOrEmpty(pvpSkillShop.currency));
+                                    objBtnUnlockDmd.SetActive(!string.IsNullOrEmpty(pvpSkillShop.currency2));
                                     objUpgradeFactor.SetActive(false);
                                 }
                             }
@@ -440,8 +440,8 @@ public class UISkillUnitDialog : MonoBehaviour
                             }
                             else
                             {
-                                objBtnUnlockGold.SetActive(true);
-                                objBtnUnlockDmd.SetActive(true);
+                                objBtnUnlockGold.SetActive(!string.IsNullOrEmpty(pvpSkillShop.currency));
+                                objBtnUnlockDmd.SetActive(!string.IsNullOrEmpty(pvpSkillShop.currency2));
                                 objUpgradeFactor.SetActive(false);
                             }
                         }
