@@ -85,10 +85,10 @@ internal class UnitAddHalo : UnitAnimation
 		if (m_timer > m_timeToWait + 0.3f)
 		{
 			m_durabilityTimer += deltaTime;
-			ApplyEffect(unit);
+			return ApplyEffect(unit);
 		}
 
-		// Always reports itself active, even after ApplyEffect removed the sprite.
+		// Reports itself active while waiting for the halo to start.
 		return true;
 	}
 
