@@ -132,9 +132,9 @@ internal class UnitBumpSaucerAnimation : UnitAnimation
             // the timer has reached it.
             float timerPercent = m_durabilityTimer / m_durability;
             float value = m_bumpCurve.Evaluate(timerPercent);
-            // The ray gets the raw offset, which sits at zero at both ends of the curve, while the
-            // ending branch resets it to 1.
-            m_mercenary.RescaleRay(value);
+            // The ray gets the offset around 1, which sits at 1 at both ends of the curve, matching
+            // the ending branch.
+            m_mercenary.RescaleRay(1f + value);
             unit.Position = m_defaultPosition + new Vector3(0f, value, 0f);
         }
         return true;
