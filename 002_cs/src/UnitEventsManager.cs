@@ -78,7 +78,7 @@ public class UnitEventsManager : MonoBehaviour
 			if(sound.PlayOutOfScreen || (!sound.PlayOutOfScreen && unit.PartsContainer.GetPart<PartGenericUnit>().OnScreen))
 			{
 				// "{0}" becomes the unit level, so "shot_{0}" plays "shot_2" for a level 2 unit.
-				string soundName = sound.SoundName.Replace("{0}", unit.PartsContainer.GetPart<PartGenericUnit>().Level.ToString());
+				string soundName = sound.SoundName.Contains("{0}") ? sound.SoundName.Replace("{0}", unit.PartsContainer.GetPart<PartGenericUnit>().Level.ToString()) : sound.SoundName;
 				retval.SoundsName.Add(soundName);
 				retval.Sounds.Add(AudioController.Play(soundName));
 			}
