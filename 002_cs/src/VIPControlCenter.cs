@@ -116,7 +116,8 @@ public class VIPControlCenter : MonoBehaviour {
 			// A changed id means membership ended or changed: warn, copy id and time, and refresh
 			// the shop view with null data.
 			if(res.BaseInfo.VipID != DataCenter.Instance.player.vipId) {
-				MessageTips.CreateWarningTips(string.Format(GameTools.GetText("Vip_Outoftime"),VipShowManager.Instance.xmlData.name), null);
+				object vipName = (VipShowManager.Instance != null && VipShowManager.Instance.xmlData != null) ? (object)VipShowManager.Instance.xmlData.name : string.Empty;
+				MessageTips.CreateWarningTips(string.Format(GameTools.GetText("Vip_Outoftime"),vipName), null);
 				DataCenter.Instance.player.vipId = res.BaseInfo.VipID;
 				DataCenter.Instance.player.vipTime = res.BaseInfo.VipTime;
 				if(VIPBuy!= null){
@@ -126,8 +127,10 @@ public class VIPControlCenter : MonoBehaviour {
 					// Falls back to the object named VIPShow created by ShowVIPList; this lookup
 					// fails if the shop was never opened.
 					VIPBuy = GameObject.Find("VIPShow");
-					VIPBuy.GetComponent <VipShowManager>().RefreshDatas(null);
-					VIPBuy.GetComponent <VipShowManager>().ResetVIPListViews(null);
+					if(VIPBuy != null){
+						VIPBuy.GetComponent <VipShowManager>().RefreshDatas(null);
+						VIPBuy.GetComponent <VipShowManager>().ResetVIPListViews(null);
+					}
 				}
 				//成为白金VIP右上角弹窗失效
 				if(DataCenter.Instance.player.vipId == 0) {
