@@ -13,10 +13,13 @@ public class VertHandler : MonoBehaviour
         ClearAll();
         mesh = this.GetComponent<MeshFilter>().mesh;
         verts = mesh.vertices;
-        foreach(Vector3 v in verts)
+        handles = new GameObject[verts.Length];
+        for(int i=0;i<verts.Length;i++)
         {
+            Vector3 v = verts[i];
             vertPos = this.transform.TransformPoint(v);
             GameObject handle = new GameObject("handle");
+            handles[i] = handle;
             handle.transform.position = vertPos;
             handle.transform.parent = this.transform;
             handle.tag = "handle";
@@ -33,9 +36,7 @@ public class VertHandler : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Handles are found by tag, so the mapping to vertices depends on the order in which they
-        // are found and on there being at least as many handles as vertices.
-        handles = GameObject.FindGameObjectsWithTag("handle");
+        // Handles are kept in the order they were created, one per vertex of this object's mesh.
         for(int i=0;i<verts.Length;i++)
         {
             verts[i] = handles[i].transform.localPosition;
@@ -47,11 +48,14 @@ public class VertHandler : MonoBehaviour
 
     private void ClearAll()
     {
-        // Every object tagged "handle" in the scene is destroyed, not only this object's children.
-        GameObject[] handles = GameObject.FindGameObjectsWithTag("handle");
-        foreach (GameObject go in handles)
+        // Only this object's children tagged "handle" are destroyed.
+        for (int i = this.transform.childCount - 1; i >= 0; i--)
         {
-            DestroyImmediate(go);
+            GameObject go = this.transform.GetChild(i).gameObject;
+            if (go.CompareTag("handle"))
+            {
+                DestroyImmediate(go);
+            }
         }
     }
 }
