@@ -295,8 +295,8 @@ public class VipShowManager : MonoBehaviour
             // hold at least ItemCount + 1 entries.
             title_lb.text = VIPGridMgr.Instance.items_data[VIPGridMgr.CUR_INDEX + 1].name;
 
-            // At the first and last index only one arrow is active; between them the alpha and
-            // enabled state from the previous branch stay as they were.
+            // At the first and last index only one arrow is active; between them both arrows are
+            // active.
             if (VIPGridMgr.CUR_INDEX == 0)
             {
                 BtnNext.GetComponent<UISprite>().alpha = 1.0f;
@@ -309,6 +309,13 @@ public class VipShowManager : MonoBehaviour
                 BtnNext.GetComponent<UISprite>().alpha = 0.6f;
                 BtnForward.GetComponent<UISprite>().alpha = 1.0f;
                 BtnNext.GetComponent<UIButton>().enabled = false;
+                BtnForward.GetComponent<UIButton>().enabled = true;
+            }
+            else
+            {
+                BtnNext.GetComponent<UISprite>().alpha = 1.0f;
+                BtnForward.GetComponent<UISprite>().alpha = 1.0f;
+                BtnNext.GetComponent<UIButton>().enabled = true;
                 BtnForward.GetComponent<UIButton>().enabled = true;
             }
         }
@@ -376,8 +383,8 @@ public class VipShowManager : MonoBehaviour
                 gift_info.text = ResBinData.Instance.GetLanguage(xmlData.giftdesc);
 
                 // Card 2 reads giftInfo, which is set only by a server response; before that it is
-                // null here.
-                if (!giftInfo.IsAward)
+                // null here and the card shows as bought.
+                if (giftInfo != null && !giftInfo.IsAward)
                 {
                     btn_text.text = GameTools.GetText("Vip_BuyText");
                     SetButtonView(rw_contain.gameObject, null);
@@ -525,7 +532,7 @@ public class VipShowManager : MonoBehaviour
                 break;
 			case "BtnGet2":
 			{
-				if (!giftInfo.IsAward)
+				if (giftInfo != null && !giftInfo.IsAward)
 				{
 					tweenCard = go.transform.parent.gameObject;
 					ShowVIPBagBuyDialog();
