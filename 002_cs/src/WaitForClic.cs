@@ -26,12 +26,16 @@ public class WaitForClic : BehaviorNode
         // Test pause
         if (!ClassicGameplay.Instance.GameplayPaused)
         {
-            // The flag is never cleared here, so once the game has been unpaused this node keeps
-            // returning Success.
+            // The flag is cleared by Reset, so a run after the tree resets this node waits again.
             NextFrameValidation = true;
         }
         return NodeState.Running;
     }  
+
+    public override void Reset()
+    {
+        NextFrameValidation = false;
+    }
 
 
     protected override BehaviorNode CopyInternal()
