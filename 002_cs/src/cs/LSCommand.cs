@@ -220,6 +220,8 @@ namespace cs
 
 		public static void Serialize(Stream stream, LSCommand instance)
 		{
+			if (stack == null)
+				stack = new ThreadUnsafeStack();
 			var ms = stack.Pop();
 			
 			
