@@ -185,6 +185,8 @@ namespace cs
 		/// </summary>
 		public static void Serialize(System.IO.Stream stream, LSCommandClickSoldierBubble instance)
 		{
+			if (stack == null)
+				stack = new ThreadUnsafeStack();
 			var ms = stack.Pop();
 			if (instance.WorldPosition == null)
 				throw new ProtocolBufferException("WorldPosition is required by the proto specification.");
