@@ -181,6 +181,8 @@ namespace cs
 		/// </summary>
 		public static void Serialize(Stream stream, LSCommandMoveLastFormation instance)
 		{
+			if (stack == null)
+				stack = new ThreadUnsafeStack();
 			var ms = stack.Pop();
 			
 			
