@@ -120,7 +120,8 @@ namespace cs
                 instance.x = new List<int>();
             if (instance.z == null)
                 instance.z = new List<int>();
-            long limit = stream.Position + (long)SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+            long limit = (long)SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
             while (true)
             {
                 // Landing exactly on the limit ends the message. Passing it means a field ran over
@@ -210,6 +211,8 @@ namespace cs
 
         static public void Serialize(System.IO.Stream stream, LSCommandMoveSquadByLine instance)
         {
+            if (stack == null)
+                stack = new SilentOrbit.ProtocolBuffers.ThreadUnsafeStack();
             var msField = stack.Pop();
 
             if (instance.x != null)
