@@ -181,6 +181,8 @@ namespace cs
 		/// </summary>
 		public static void Serialize(Stream stream, LSCommandMoveSquadByPosition instance)
 		{
+			if (stack == null)
+				stack = new ThreadUnsafeStack();
 			var ms = stack.Pop();
 			
 			
