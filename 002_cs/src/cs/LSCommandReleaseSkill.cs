@@ -110,7 +110,8 @@ namespace cs
 
         static public LSCommandReleaseSkill DeserializeLengthDelimited(System.IO.Stream stream, LSCommandReleaseSkill instance)
         {
-            long limit = stream.Position + (long)SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+            long limit = (long)SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
             while (true)
             {
                 // The message must end exactly on its declared length; overshooting it throws.
@@ -208,6 +209,8 @@ namespace cs
         /// </summary>
         static public void Serialize(System.IO.Stream stream, LSCommandReleaseSkill instance)
         {
+            if (stack == null)
+                stack = new SilentOrbit.ProtocolBuffers.ThreadUnsafeStack();
             var msField = stack.Pop();
 
             stream.WriteByte((byte)8);
