@@ -237,6 +237,8 @@ namespace cs
 		/// </summary>
 		public static void Serialize(System.IO.Stream stream, LSCommandSummonInitUnits instance)
 		{
+			if (stack == null)
+				stack = new ThreadUnsafeStack();
 			var ms = stack.Pop();
 			if (instance.Position == null)
 				throw new ProtocolBufferException("Position is required by the proto specification.");
