@@ -102,7 +102,8 @@ namespace cs
 
         static public LSCommandSummonUnits DeserializeLengthDelimited(System.IO.Stream stream, LSCommandSummonUnits instance)
         {
-            long limit = stream.Position + (long)SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+            long limit = (long)SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+            limit += stream.Position;
             while (true)
             {
                 // Decoding stops only at exactly the limit; overshooting it means the data is
@@ -195,6 +196,8 @@ namespace cs
         /// </summary>
         static public void Serialize(System.IO.Stream stream, LSCommandSummonUnits instance)
         {
+            if (stack == null)
+                stack = new SilentOrbit.ProtocolBuffers.ThreadUnsafeStack();
             var msField = stack.Pop();
 
             stream.WriteByte((byte)8);
