@@ -144,6 +144,8 @@ namespace cs
 		/// </summary>
 		public static void Serialize(System.IO.Stream stream, LSCommandUpgradePopulationLimit instance)
 		{
+			if (stack == null)
+				stack = new ThreadUnsafeStack();
 			var ms = stack.Pop();
 			
 			stack.Push(ms);
