@@ -13,7 +13,7 @@ namespace cs
 		
 		/// <summary>
 		/// ThreadStatic runs this initializer only on the first thread to touch the type, so on any
-		/// other thread stack stays null and Serialize fails there.
+		/// other thread Serialize creates the stack when it finds it null.
 		/// </summary>
 		[ThreadStatic]
 		private static MemoryStreamStack stack = new ThreadUnsafeStack();
@@ -211,6 +211,8 @@ namespace cs
 		{
 			// The scratch stream is taken and returned unused; writes go straight to the target
 			// stream.
+			if (stack == null)
+				stack = new ThreadUnsafeStack();
 			var ms = stack.Pop();
 			
 			
