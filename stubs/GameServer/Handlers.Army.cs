@@ -41,19 +41,19 @@ namespace GameServer
 			// Troops: the n-th unlock of a type is priced by its n-th BattleUnitShop row (gold or diamonds, HQ level
 			// centerLevel); an upgrade by the corpsConfig row of its level (needGold, needStone, needSteel, barracks level
 			// buildingLevel). CostFlag 2 pays what is short in diamonds at resourcePriceConvert's rates.
-			On<CSGetBattleUnitInfoReq>(10509, (s, req) =>
+			On<CSGetBattleUnitInfoReq>((uint)EnmCmdID.CS_GET_BATTLE_UNIT_INFO_REQ, (s, req) =>
 			{
 				CSGetBattleUnitInfoRes res = new CSGetBattleUnitInfoRes();
 				res.info.AddRange(UnitList(Army(s.Player).Units));
 				return res;
 			});
-			On<CSGetDefenceUnitInfoReq>(10527, (s, req) =>
+			On<CSGetDefenceUnitInfoReq>((uint)EnmCmdID.CS_GET_DEFENCE_UNIT_INFO_REQ, (s, req) =>
 			{
 				CSGetDefenceUnitInfoRes res = new CSGetDefenceUnitInfoRes();
 				res.Unit.AddRange(UnitList(Army(s.Player).Units));
 				return res;
 			});
-			On<CSUnlockBattleUnitReq>(10511, (s, req) =>
+			On<CSUnlockBattleUnitReq>((uint)EnmCmdID.CS_UNLOCK_BATTLE_UNIT_REQ, (s, req) =>
 			{
 				Player p = s.Player;
 				Army a = Army(p);
@@ -73,7 +73,7 @@ namespace GameServer
 				a.Units[req.Type] = Math.Max(lv, 1);
 				return new CSUnlockBattleUnitRes { unit = new CSBattleUnitInfo { Type = req.Type, Level = a.Units[req.Type] } };
 			});
-			On<CSUpgradeBattleUnitReq>(10513, (s, req) =>
+			On<CSUpgradeBattleUnitReq>((uint)EnmCmdID.CS_UPGRADE_BATTLE_UNIT_REQ, (s, req) =>
 			{
 				Player p = s.Player;
 				SortedDictionary<int, int> units = Army(p).Units;
@@ -92,13 +92,13 @@ namespace GameServer
 			// PvP skills: bought in the PvP shop (11107, Handlers.Reports.cs) at level 1, listed by 10851 and the base info; 10853
 			// upgrades one at its level's PvpSkillData price: upgradeMode1 (Flag 1) or upgradeMode2 (Flag 2), each "n_currency_amount"
 			// (1 diamonds, 2 gold, 3 steel, 4 stone, 5 honour).
-			On<CSGetPVPSkillInfoReq>(10851, (s, req) =>
+			On<CSGetPVPSkillInfoReq>((uint)EnmCmdID.CS_GET_PVP_SKILL_INFO_REQ, (s, req) =>
 			{
 				CSGetPVPSkillInfoRes res = new CSGetPVPSkillInfoRes();
 				res.Info.AddRange(SkillList(Army(s.Player)));
 				return res;
 			});
-			On<CSUpgradePVPSkillReq>(10853, (s, req) =>
+			On<CSUpgradePVPSkillReq>((uint)EnmCmdID.CS_UPGRADE_PVP_SKILL_REQ, (s, req) =>
 			{
 				Player p = s.Player;
 				SortedDictionary<int, int> skills = Army(p).Skills;
@@ -125,8 +125,8 @@ namespace GameServer
 				return new CSUpgradePVPSkillRes { Skill = new CSPVPSkillInfo { Id = req.Id, Level = lv + 1 } };
 			});
 			Func<Peer, byte[], object> baseInfo;
-			if (m_handlers.TryGetValue(10201, out baseInfo))
-				m_handlers[10201] = (s, body) =>
+			if (m_handlers.TryGetValue((uint)EnmCmdID.CS_GET_BASEINFO_REQ, out baseInfo))
+				m_handlers[(uint)EnmCmdID.CS_GET_BASEINFO_REQ] = (s, body) =>
 				{
 					CSGetBaseInfoRes res = (CSGetBaseInfoRes)baseInfo(s, body);
 					res.Skill.AddRange(SkillList(Army(s.Player)));

@@ -84,23 +84,23 @@ namespace GameServer
 		void RegisterBattle()
 		{
 			// The area and defence replies of Handlers.cs get the areas' choices and highest difficulties.
-			Func<Peer, byte[], object> creationArea = m_handlers[10515], defence = m_handlers[10517];
-			m_handlers[10515] = (s, body) =>
+			Func<Peer, byte[], object> creationArea = m_handlers[(uint)EnmCmdID.CS_GET_CREATION_AREA_INFO_REQ], defence = m_handlers[(uint)EnmCmdID.CS_GET_DEFENCE_INFO_REQ];
+			m_handlers[(uint)EnmCmdID.CS_GET_CREATION_AREA_INFO_REQ] = (s, body) =>
 			{
 				CSGetCreationAreaInfoRes res = (CSGetCreationAreaInfoRes)creationArea(s, body);
 				foreach (Area a in Areas(s.Player).Values) res.CurAreaList.Add(Choice(a));
 				return res;
 			};
-			m_handlers[10517] = (s, body) =>
+			m_handlers[(uint)EnmCmdID.CS_GET_DEFENCE_INFO_REQ] = (s, body) =>
 			{
 				CSGetDefenceInfoRes res = (CSGetDefenceInfoRes)defence(s, body);
 				foreach (Area a in Areas(s.Player).Values)
 					res.MaxDiffcultyInfo.Add(new MaxUnlockDiffculty { AreaID = a.Id, MaxDiffculty = a.Unlocked[a.Unlocked.Count - 1].DifficultId });
 				return res;
 			};
-			On<CSGetSingleAreaInfoReq>(10525, (s, req) => new CSGetSingleAreaInfoRes { SingleAreaInfo = Unlocks(Area(s.Player, req.AreaID)) });
+			On<CSGetSingleAreaInfoReq>((uint)EnmCmdID.CS_GET_SINGLE_AREA_INFO_REQ, (s, req) => new CSGetSingleAreaInfoRes { SingleAreaInfo = Unlocks(Area(s.Player, req.AreaID)) });
 			// A new difficulty opens with AI 1 and becomes the area's choice.
-			On<CSUnLockAreaDiffcultyReq>(10519, (s, req) =>
+			On<CSUnLockAreaDiffcultyReq>((uint)EnmCmdID.CS_UNLOCK_AREA_DIFFCULTY_REQ, (s, req) =>
 			{
 				Area a = Area(s.Player, req.AreaID);
 				int next = a.Unlocked[a.Unlocked.Count - 1].DifficultId + 1;
@@ -112,7 +112,7 @@ namespace GameServer
 				return res;
 			});
 			// An AI level opens in the chosen difficulty.
-			On<CSUnLockAreaAiReq>(10521, (s, req) =>
+			On<CSUnLockAreaAiReq>((uint)EnmCmdID.CS_UNLOCK_AREA_AI_REQ, (s, req) =>
 			{
 				Area a = Area(s.Player, req.AreaID);
 				if (!a.Current.UnlockAI.Contains(req.Ai)) a.Current.UnlockAI.Add(req.Ai);
@@ -120,7 +120,7 @@ namespace GameServer
 				res.UnlockArea.Add(Unlocks(a));
 				return res;
 			});
-			On<CSChangeAreaReq>(10523, (s, req) =>
+			On<CSChangeAreaReq>((uint)EnmCmdID.CS_CHANGE_AREA_REQ, (s, req) =>
 			{
 				Area a = Area(s.Player, req.CurArea);
 				if (a.Current.UnlockAI.Contains(req.CurAI)) a.Ai = req.CurAI;
@@ -195,7 +195,7 @@ namespace GameServer
 		partial void RegisterBattles()
 		{
 			// The robot editor: an account's robot settings, as saved or else as the account stands (FromPlayer 0).
-			On<GetRobotInfoReq>(30001, (s, req) =>
+			On<GetRobotInfoReq>((uint)EnmCmdID.GET_ROBOT_INFO_REQ, (s, req) =>
 			{
 				Player p = PlayerById(req.PlayerID) ?? s.Player;
 				SetRobotInfoReq r;
@@ -209,7 +209,7 @@ namespace GameServer
 					Store4 = r.Store4, Store5 = r.Store5, Store6 = r.Store6 };
 			});
 			// Saving keeps the settings; "save as another" (IsSave 1) also makes a robot of them, which the opponent search then offers.
-			On<SetRobotInfoReq>(30003, (s, req) =>
+			On<SetRobotInfoReq>((uint)EnmCmdID.SET_ROBOT_INFO_REQ, (s, req) =>
 			{
 				Player p = PlayerById(req.PlayerID) ?? s.Player;
 				m_robotSettings[p.Id] = req;
@@ -236,7 +236,7 @@ namespace GameServer
 				return new SetRobotInfoRes();
 			});
 			// The opponent search: each opponent with what can be taken from it and the territory an attack lands on (2, the first after the headquarters').
-			On<CSMatchtargetReq>(20103, (s, req) =>
+			On<CSMatchtargetReq>((uint)EnmCmdID.CS_MATCHTARGET_REQ, (s, req) =>
 			{
 				CSMatchtargetRes res = new CSMatchtargetRes();
 				foreach (Player p in Opponents(s.Player))
@@ -250,7 +250,7 @@ namespace GameServer
 				return res;
 			});
 			// The preview of a battle: both players, the defender's layout of that area with its chosen difficulty and AI, what can be taken.
-			On<CSPullBattlePreviewInfoReq>(10619, (s, req) =>
+			On<CSPullBattlePreviewInfoReq>((uint)EnmCmdID.CS_PULL_BATTLE_PREVIEW_INFO_REQ, (s, req) =>
 			{
 				Player defender = PlayerById(req.DefenderPlayerID) ?? s.Player;
 				Area area = Area(defender, req.DefenderAreaId > 0 ? req.DefenderAreaId : 1);
@@ -278,7 +278,7 @@ namespace GameServer
 				return res;
 			});
 			// The landing opens the battle of the last preview against that defender.
-			On<CSStartLandReq>(10621, (s, req) =>
+			On<CSStartLandReq>((uint)EnmCmdID.CS_START_LAND_REQ, (s, req) =>
 			{
 				Battle b;
 				if (!m_previews.TryGetValue(s.Player.Id, out b) || b.Defender.Id != req.DefenderPlayerID)
@@ -294,7 +294,7 @@ namespace GameServer
 			});
 			// The award, from what the battle sent: the headquarters (building 1) taken wins; each building taken brings a quarter
 			// of what the preview said could be taken, Elo and experience. Training on one's own territory brings nothing.
-			On<CSBattleAwardReq>(10607, (s, req) =>
+			On<CSBattleAwardReq>((uint)EnmCmdID.CS_BATTLE_AWARD_REQ, (s, req) =>
 			{
 				Battle b;
 				if (!m_battles.TryGetValue(req.BattleId ?? "", out b) || b.Attacker != s.Player || b.Awarded)
@@ -326,7 +326,7 @@ namespace GameServer
 				return res;
 			});
 			// The battle's statistics: kept with the battle and logged.
-			On<CSBattleDataReportReq>(10613, (s, req) =>
+			On<CSBattleDataReportReq>((uint)EnmCmdID.CS_BATTLE_DATA_REPORT_REQ, (s, req) =>
 			{
 				Log("battle " + req.BattleId + " data: " + req.UserZdxwData.Count + " summons, " + req.SkillData.Count + " skills, energy "
 					+ (req.IZhandouIdData != null ? req.IZhandouIdData.IAddPower + " got, " + req.IZhandouIdData.IPower + " spent" : "none"));

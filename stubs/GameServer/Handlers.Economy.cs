@@ -30,10 +30,10 @@ namespace GameServer
 		void RegisterEconomy()
 		{
 			// The base info is settled first (the territories the HQ opens).
-			Func<Peer, byte[], object> baseInfo = m_handlers[10201];
-			m_handlers[10201] = (s, body) => { Settle(s.Player); return baseInfo(s, body); };
+			Func<Peer, byte[], object> baseInfo = m_handlers[(uint)EnmCmdID.CS_GET_BASEINFO_REQ];
+			m_handlers[(uint)EnmCmdID.CS_GET_BASEINFO_REQ] = (s, body) => { Settle(s.Player); return baseInfo(s, body); };
 			// The building list and status show the asked player's buildings (another's on a visit) as of now.
-			On<CSGetBuildingsInfoReq>(10401, (s, req) =>
+			On<CSGetBuildingsInfoReq>((uint)EnmCmdID.CS_GET_BUILDINGS_INFO_REQ, (s, req) =>
 			{
 				Player p = PlayerById(req.PlayerId) ?? s.Player;
 				Settle(p);
@@ -41,7 +41,7 @@ namespace GameServer
 				res.Buildings.AddRange(p.Buildings.Values);
 				return res;
 			});
-			On<CSGetBuildingStatusReq>(10405, (s, req) =>
+			On<CSGetBuildingStatusReq>((uint)EnmCmdID.CS_GET_BUILDING_STATUS_REQ, (s, req) =>
 			{
 				Player p = PlayerById(req.PlayerId) ?? s.Player;
 				Settle(p);
@@ -52,7 +52,7 @@ namespace GameServer
 
 			// An upgrade takes the level's upNeedTime and costs its resources (CostFlag 1), or what the player has of them and
 			// diamonds for the rest (CostFlag 2, at resourcePriceConvert's rates for the HQ's level).
-			On<CSBuildingUpgradeReq>(10407, (s, req) =>
+			On<CSBuildingUpgradeReq>((uint)EnmCmdID.CS_BUILDING_UPGRADE_REQ, (s, req) =>
 			{
 				Player p = s.Player;
 				Settle(p);
@@ -81,7 +81,7 @@ namespace GameServer
 				return res;
 			});
 			// Boost 1 finishes the upgrade at once, for the diamonds BoostInstantlyDone prices its remaining time at.
-			On<CSBuildingBoostReq>(10409, (s, req) =>
+			On<CSBuildingBoostReq>((uint)EnmCmdID.CS_BUILDING_BOOST_REQ, (s, req) =>
 			{
 				Player p = s.Player;
 				Settle(p);
@@ -100,7 +100,7 @@ namespace GameServer
 				return res;
 			});
 			// Collecting moves the store into the player's resources and starts production again.
-			On<CSCollectReq>(10403, (s, req) =>
+			On<CSCollectReq>((uint)EnmCmdID.CS_COLLECT_REQ, (s, req) =>
 			{
 				Player p = s.Player;
 				Settle(p);
@@ -116,14 +116,14 @@ namespace GameServer
 			});
 
 			// Tech: research takes the next level's study_time; 10503 and 10507 settle or finish it.
-			On<CSGetTechTreeInfoReq>(10501, (s, req) =>
+			On<CSGetTechTreeInfoReq>((uint)EnmCmdID.CS_GET_TECHTREE_INFO_REQ, (s, req) =>
 			{
 				CSGetTechTreeInfoRes res = new CSGetTechTreeInfoRes();
 				foreach (int id in new List<int>(Of(m_techLevels, s.Player).Keys)) res.PlayerTechInfo.Add(Tech(s.Player, id));
 				return res;
 			});
 			// Research costs the next level's use_coin in gold (short of it, ASSETS_LESS); one at a time, up to max_level.
-			On<CSUpgradeTechReq>(10505, (s, req) =>
+			On<CSUpgradeTechReq>((uint)EnmCmdID.CS_UPGRADE_TECH_REQ, (s, req) =>
 			{
 				Player p = s.Player;
 				int id = int.Parse(req.TechKey);
@@ -136,9 +136,9 @@ namespace GameServer
 				Of(m_techEnds, p)[id] = EconomyNow.AddSeconds(next.study_time);
 				return new CSUpgradeTechRes { PlayerTechInfo = Tech(p, id) };
 			});
-			On<CSRefreshTechInfoReq>(10503, (s, req) => new CSRefreshTechInfoRes { PlayerTechInfo = Tech(s.Player, int.Parse(req.TechKey)) });
+			On<CSRefreshTechInfoReq>((uint)EnmCmdID.CS_REFRESH_TECH_INFO_REQ, (s, req) => new CSRefreshTechInfoRes { PlayerTechInfo = Tech(s.Player, int.Parse(req.TechKey)) });
 			// Finishing a research at once costs the diamonds BoostInstantlyDone (type 2) prices its remaining time at.
-			On<CSRapidupGradeTechReq>(10507, (s, req) =>
+			On<CSRapidupGradeTechReq>((uint)EnmCmdID.CS_RAPID_UPGRADE_TECH_REQ, (s, req) =>
 			{
 				Player p = s.Player;
 				int id = int.Parse(req.TechKey);

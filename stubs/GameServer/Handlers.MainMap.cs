@@ -16,8 +16,8 @@ namespace GameServer
 		{
 			// A territory's next difficulty (10519) and an AI level of its chosen difficulty (10521) cost what their
 			// AreaLevelConfig and AreaAiConfig conditions say; short of it, they are refused.
-			Func<Peer, byte[], object> difficulty = m_handlers[10519], ai = m_handlers[10521];
-			m_handlers[10519] = (s, body) =>
+			Func<Peer, byte[], object> difficulty = m_handlers[(uint)EnmCmdID.CS_UNLOCK_AREA_DIFFCULTY_REQ], ai = m_handlers[(uint)EnmCmdID.CS_UNLOCK_AREA_AI_REQ];
+			m_handlers[(uint)EnmCmdID.CS_UNLOCK_AREA_DIFFCULTY_REQ] = (s, body) =>
 			{
 				CSUnLockAreaDiffcultyReq req = PackCodec.Deserialize<CSUnLockAreaDiffcultyReq>(body);
 				Area a = Area(s.Player, req.AreaID);
@@ -27,7 +27,7 @@ namespace GameServer
 				PayConditions(s.Player, row.lvCondition);
 				return difficulty(s, body);
 			};
-			m_handlers[10521] = (s, body) =>
+			m_handlers[(uint)EnmCmdID.CS_UNLOCK_AREA_AI_REQ] = (s, body) =>
 			{
 				CSUnLockAreaAiReq req = PackCodec.Deserialize<CSUnLockAreaAiReq>(body);
 				Area a = Area(s.Player, req.AreaID);
@@ -38,8 +38,8 @@ namespace GameServer
 			};
 
 			// A defence layout saved (11201): kept as before, and its placed defences told (point = unit type).
-			Func<Peer, byte[], object> layout = m_handlers[11201];
-			m_handlers[11201] = (s, body) =>
+			Func<Peer, byte[], object> layout = m_handlers[(uint)EnmCmdID.CS_SET_DEFENCE_INFO_REQ];
+			m_handlers[(uint)EnmCmdID.CS_SET_DEFENCE_INFO_REQ] = (s, body) =>
 			{
 				CSSetDefenceInfoReq req = PackCodec.Deserialize<CSSetDefenceInfoReq>(body);
 				if (req.DefenceSet != null)
@@ -49,7 +49,7 @@ namespace GameServer
 			};
 
 			// A visit to a player's map: both players' base info and the territories he chose.
-			On<CSPreviewPlayerReq>(10615, (s, req) =>
+			On<CSPreviewPlayerReq>((uint)EnmCmdID.CS_PREVIEW_PLAYER_REQ, (s, req) =>
 			{
 				Player target = PlayerById(req.PlayerID);
 				if (target == null) throw new Refusal(EnmStatusCode.ENM_STATUS_CODE_NOT_FIND_PLAYER);
@@ -60,7 +60,7 @@ namespace GameServer
 			});
 
 			// The mall: a goods row's price in its currency; its goods go to the player (resources, or a troop or defence type).
-			On<CSShopBuyReq>(11101, (s, req) =>
+			On<CSShopBuyReq>((uint)EnmCmdID.CS_SHOP_BUY_REQ, (s, req) =>
 			{
 				Player p = s.Player;
 				shopSencondCategory row = Table<shopSencondCategoryArray>("shopSencondCategory").items.Find(r => r.goodsId == req.GoodsId);
@@ -86,7 +86,7 @@ namespace GameServer
 				}
 				return new CSShopBuyRes { Status = 0 };
 			});
-			On<CSSGetBuyDenfenceReq>(11103, (s, req) =>
+			On<CSSGetBuyDenfenceReq>((uint)EnmCmdID.CS_GET_BUY_DENFENCE_REQ, (s, req) =>
 			{
 				CSSGetBuyDenfenceRes res = new CSSGetBuyDenfenceRes();
 				res.ItemTypeId.AddRange(Bought(s.Player));

@@ -62,8 +62,8 @@ namespace GameServer
 		partial void RegisterReports()
 		{
 			// The landing (10621) opens a battle against the defender; its award (10607) ends it.
-			Func<Peer, byte[], object> land = Handler(10621), award = Handler(10607), pvpEnd = Handler(20611), buy = Handler(11107);
-			m_handlers[10621] = (s, body) =>
+			Func<Peer, byte[], object> land = Handler((uint)EnmCmdID.CS_START_LAND_REQ), award = Handler((uint)EnmCmdID.CS_BATTLE_AWARD_REQ), pvpEnd = Handler((uint)EnmCmdID.CS_PVP_END_REQ), buy = Handler((uint)EnmCmdID.CS_SHOPPVP_BUY_REQ);
+			m_handlers[(uint)EnmCmdID.CS_START_LAND_REQ] = (s, body) =>
 			{
 				CSStartLandRes res = (CSStartLandRes)land(s, body);
 				CSStartLandReq req = PackCodec.Deserialize<CSStartLandReq>(body);
@@ -72,7 +72,7 @@ namespace GameServer
 					m_reports.Add(new Report { BattleId = res.BattleId, Attacker = s.Player, DefenderId = req.DefenderPlayerID, Defender = PlayerById(req.DefenderPlayerID) });
 				return res;
 			};
-			m_handlers[10607] = (s, body) =>
+			m_handlers[(uint)EnmCmdID.CS_BATTLE_AWARD_REQ] = (s, body) =>
 			{
 				CSBattleAwardRes res = (CSBattleAwardRes)award(s, body);
 				CSBattleAwardReq req = PackCodec.Deserialize<CSBattleAwardReq>(body);
@@ -98,7 +98,7 @@ namespace GameServer
 				}
 				return res;
 			};
-			m_handlers[20611] = (s, body) =>
+			m_handlers[(uint)EnmCmdID.CS_PVP_END_REQ] = (s, body) =>
 			{
 				Room room = s.Player.Room;
 				CSPVPEndRes res = (CSPVPEndRes)pvpEnd(s, body);
@@ -106,7 +106,7 @@ namespace GameServer
 				return res;
 			};
 
-			On<CSBattleReportReq>(10611, (s, req) =>
+			On<CSBattleReportReq>((uint)EnmCmdID.CS_BATTLE_REPORT_REQ, (s, req) =>
 			{
 				Player p = s.Player;
 				m_reportsSeen[p.Id] = DateTime.UtcNow;
@@ -132,7 +132,7 @@ namespace GameServer
 				Log((defence ? "defence" : "attack") + " reports of player " + p.Id + ": " + (listed.Count == 0 ? "none" : string.Join("; ", listed)));
 				return res;
 			});
-			On<CSInfoUpdateReq>(19011, (s, req) =>
+			On<CSInfoUpdateReq>((uint)EnmCmdID.CS_INFO_UPDATE_REQ, (s, req) =>
 			{
 				DateTime seen;
 				m_reportsSeen.TryGetValue(s.Player.Id, out seen);
@@ -140,7 +140,7 @@ namespace GameServer
 				return new CSInfoUpdateRes { BattleReportIsUpdate = fresh ? 1 : 0 };
 			});
 			// The replay of a report's battle: its version and address once it was uploaded, else version 0 and no address.
-			On<CSBattleCheckDownloadReq>(19009, (s, req) =>
+			On<CSBattleCheckDownloadReq>((uint)EnmCmdID.CS_BATTLE_CHECK_DOWNLOAD_REQ, (s, req) =>
 			{
 				Report r = FindReport(req.BattleId);
 				CSBattleCheckDownloadRes res = new CSBattleCheckDownloadRes();
@@ -153,7 +153,7 @@ namespace GameServer
 				return res;
 			});
 			// Revenge: on a player whose attack on this one is not yet answered; its territory, difficulty and AI pick the level.
-			On<CSBatteRevengeReq>(10617, (s, req) =>
+			On<CSBatteRevengeReq>((uint)EnmCmdID.CS_BATTLE_REVENGE_REQ, (s, req) =>
 			{
 				CSBatteRevengeRes res = new CSBatteRevengeRes();
 				Player target = PlayerById(req.PlayerID);
@@ -169,9 +169,9 @@ namespace GameServer
 				return res;
 			});
 
-			On<CSGetPvPPlayerBaseInfoReq>(20625, (s, req) => PvpInfo(s.Player));
+			On<CSGetPvPPlayerBaseInfoReq>((uint)EnmCmdID.CS_PVP_GET_PLAYER_DATA_REQ, (s, req) => PvpInfo(s.Player));
 			// The PvP points shop: the row's price in diamonds (HD) or honour, then what it sells; goods the shipped table lacks go to the older handler.
-			On<CSShoppvpBuyReq>(11107, (s, req) =>
+			On<CSShoppvpBuyReq>((uint)EnmCmdID.CS_SHOPPVP_BUY_REQ, (s, req) =>
 			{
 				BaseInfoType b = s.Player.Base;
 				shopPvp row = Table<shopPvpArray>("shopPvp").items.Find(r => r.goodsId == req.GoodsId);

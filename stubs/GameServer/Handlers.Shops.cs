@@ -27,8 +27,8 @@ namespace GameServer
 
 		partial void RegisterShops()
 		{
-			Func<Peer, byte[], object> login = m_handlers[10101];
-			m_handlers[10101] = (s, body) =>
+			Func<Peer, byte[], object> login = m_handlers[(uint)EnmCmdID.CS_LOGIN_REQ];
+			m_handlers[(uint)EnmCmdID.CS_LOGIN_REQ] = (s, body) =>
 			{
 				object res = login(s, body);
 				m_devices[Network.PackCodec.Deserialize<CSLoginReq>(body).Token ?? ""] = s.Player;
@@ -36,8 +36,8 @@ namespace GameServer
 			};
 
 			// Stamina: the Power row of the buys made so far prices the next buy in diamonds and gives its power.
-			On<CSGetPowerInfoReq>(20701, (s, req) => new CSGetPowerInfoRes { PowerInfo = Stamina(s.Player) });
-			On<CSBuyPowerReq>(20703, (s, req) =>
+			On<CSGetPowerInfoReq>((uint)EnmCmdID.CS_GET_POWER_INFO_REQ, (s, req) => new CSGetPowerInfoRes { PowerInfo = Stamina(s.Player) });
+			On<CSBuyPowerReq>((uint)EnmCmdID.CS_BUY_POWER_REQ, (s, req) =>
 			{
 				Army a = Army(s.Player);
 				List<Power> rows = Table<PowerArray>("Power").items;
@@ -52,8 +52,8 @@ namespace GameServer
 			});
 
 			// VIP: a member takes each daily award once (1: VIPConfig's diamonds, 2: its first resource) and buys the gift bag once.
-			On<CSGetVipInfoReq>(20001, (s, req) => VipRewards(s.Player));
-			On<CSGetVipAwardReq>(20003, (s, req) =>
+			On<CSGetVipInfoReq>((uint)EnmCmdID.CS_GET_VIP_INFO_REQ, (s, req) => VipRewards(s.Player));
+			On<CSGetVipAwardReq>((uint)EnmCmdID.CS_GET_VIP_AWARD_REQ, (s, req) =>
 			{
 				VIPConfig vip = Vip(s.Player);
 				bool[] taken = Army(s.Player).VipAwards;
@@ -63,9 +63,9 @@ namespace GameServer
 				AwardInfo award = VipRewards(s.Player).AwardData[i];
 				Credit(s.Player, 1001, (int)award.CurrencyType, award.AwardNum);
 				Log("player " + s.Player.Id + " took the VIP award of " + award.AwardNum + " " + award.CurrencyType);
-				return NewReply(20004);
+				return NewReply((uint)EnmCmdID.CS_GET_VIP_AWARD_RES);
 			});
-			On<CSBuyVipGiftbagReq>(20005, (s, req) =>
+			On<CSBuyVipGiftbagReq>((uint)EnmCmdID.CS_BUY_VIP_GIFT_BAG_REQ, (s, req) =>
 			{
 				VIPConfig vip = Vip(s.Player);
 				Army a = Army(s.Player);
@@ -75,13 +75,13 @@ namespace GameServer
 				s.Player.Base.PlayerHardCurrency -= vip.giftBagPrice;
 				foreach (VIPConfig.InternalType_gift g in vip.gift) Credit(s.Player, 1001, g.resourceType, g.@base + g.rate * s.Player.Base.PlayerLevel);
 				Log("player " + s.Player.Id + " bought the VIP gift bag for " + vip.giftBagPrice + " diamonds");
-				return NewReply(20006);
+				return NewReply((uint)EnmCmdID.CS_BUY_VIP_GIFT_BAG_RES);
 			});
 
 			// VIP membership, sold in the mall (its goods of identify "VIP", itemId the VIPConfig id): paid as any goods, then the
 			// player is a member of that level for its validTime, with the day's awards and the gift bag still to take.
-			Func<Peer, byte[], object> mall = m_handlers[11101];
-			m_handlers[11101] = (s, body) =>
+			Func<Peer, byte[], object> mall = m_handlers[(uint)EnmCmdID.CS_SHOP_BUY_REQ];
+			m_handlers[(uint)EnmCmdID.CS_SHOP_BUY_REQ] = (s, body) =>
 			{
 				shopSencondCategory row = Table<shopSencondCategoryArray>("shopSencondCategory").items.Find(r => r.goodsId == Network.PackCodec.Deserialize<CSShopBuyReq>(body).GoodsId);
 				shopItemType item = row == null ? null : row.goods.Select(g => Table<shopItemTypeArray>("shopItemType").items.Find(i => i.itemTypeId == g.itemTypeId))
@@ -102,8 +102,8 @@ namespace GameServer
 
 			// The PvP record also lists the soldiers the player has unlocked (his attack units, BattleUnit mainType 2): the match
 			// screen's mercenary selection offers them.
-			Func<Peer, byte[], object> pvpInfo = m_handlers[20625];
-			m_handlers[20625] = (s, body) =>
+			Func<Peer, byte[], object> pvpInfo = m_handlers[(uint)EnmCmdID.CS_PVP_GET_PLAYER_DATA_REQ];
+			m_handlers[(uint)EnmCmdID.CS_PVP_GET_PLAYER_DATA_REQ] = (s, body) =>
 			{
 				CSGetPvPPlayerBaseInfoRes res = (CSGetPvPPlayerBaseInfoRes)pvpInfo(s, body);
 				List<BattleUnit> kinds = Table<BattleUnitArray>("BattleUnit").items;
@@ -115,7 +115,7 @@ namespace GameServer
 			};
 
 			// Gift codes typed in the redeem screen.
-			On<CSReedemCodeReq>(10107, (s, req) =>
+			On<CSReedemCodeReq>((uint)EnmCmdID.CS_REEDEM_CODE_REQ, (s, req) =>
 			{
 				string refused = Redeem(s.Player, req.Code ?? "");
 				if (refused != null) throw new Refusal(GiftCodes.ContainsKey(req.Code ?? "") ? EnmStatusCode.ENM_STATUS_CODE_USED_ERR : EnmStatusCode.ENM_STATUS_CODE_GET_GIFTCODE);

@@ -200,14 +200,14 @@ namespace GameServer
 		void RegisterSocial()
 		{
 			// The base info carries the achievements, which the client keeps from login on.
-			Func<Peer, byte[], object> baseInfo = m_handlers[10201];
-			m_handlers[10201] = (s, body) =>
+			Func<Peer, byte[], object> baseInfo = m_handlers[(uint)EnmCmdID.CS_GET_BASEINFO_REQ];
+			m_handlers[(uint)EnmCmdID.CS_GET_BASEINFO_REQ] = (s, body) =>
 			{
 				CSGetBaseInfoRes res = (CSGetBaseInfoRes)baseInfo(s, body);
 				res.Achieves.AddRange(Achievements(s.Player).Values);
 				return res;
 			};
-			foreach (uint login in new uint[] { 10101, 10105 })
+			foreach (uint login in new uint[] { (uint)EnmCmdID.CS_LOGIN_REQ, (uint)EnmCmdID.CS_RELOGIN_REQ })
 			{
 				Func<Peer, byte[], object> old = m_handlers[login];
 				m_handlers[login] = (s, body) =>
@@ -222,7 +222,7 @@ namespace GameServer
 
 			// Chat: a message is kept in its channel and announced to the channel's other players; a pull
 			// returns the messages after the reader's position and the channel's count.
-			On<CSChatReq>(20303, (s, req) =>
+			On<CSChatReq>((uint)EnmCmdID.CS_CHAT_REQ, (s, req) =>
 			{
 				List<ChatInfoType> list = Channel(s.Player, req.ChannelID);
 				if (list != null)
@@ -239,7 +239,7 @@ namespace GameServer
 				}
 				return new CSChatRes { Msg = req.Msg };
 			});
-			On<CSPullChatReq>(20305, (s, req) =>
+			On<CSPullChatReq>((uint)EnmCmdID.CS_PULL_CHAT_REQ, (s, req) =>
 			{
 				List<ChatInfoType> list = Channel(s.Player, req.ChannelID) ?? new List<ChatInfoType>();
 				CSPullChatRes res = new CSPullChatRes { ChatNum = (uint)list.Count };
@@ -248,7 +248,7 @@ namespace GameServer
 			});
 
 			// Alliances; founding one costs AllianceConfig's price in gold.
-			On<CSAllianceCreateReq>(10903, (s, req) =>
+			On<CSAllianceCreateReq>((uint)EnmCmdID.CS_ALLIANCE_CREATE_REQ, (s, req) =>
 			{
 				AllianceConfig config = Table<AllianceConfigArray>("AllianceConfig").items.FirstOrDefault();
 				int price = config != null ? config.creat_money : 0;
@@ -264,7 +264,7 @@ namespace GameServer
 				Log("alliance " + a.Info.AllianceId + " '" + a.Info.AllianceName + "' founded by player " + s.Player.Id + " for " + price + " gold");
 				return new CSAllianceCreateRes { AllianceID = a.Info.AllianceId };
 			});
-			On<CSAllianceSearchByNameReq>(10905, (s, req) =>
+			On<CSAllianceSearchByNameReq>((uint)EnmCmdID.CS_ALLIANCE_SEARCH_BY_NAME_REQ, (s, req) =>
 			{
 				CSAllianceSearchByNameRes res = new CSAllianceSearchByNameRes();
 				string name = req.AllianceName ?? "";
@@ -272,14 +272,14 @@ namespace GameServer
 				Log("alliance search '" + name + "': " + string.Join(", ", res.AllianceInfo.Select(a => a.AllianceName)));
 				return res;
 			});
-			On<CSAllianceRecommendReq>(10915, (s, req) =>
+			On<CSAllianceRecommendReq>((uint)EnmCmdID.CS_ALLIANCE_RECOMMEND_REQ, (s, req) =>
 			{
 				CSAllianceRecommendRes res = new CSAllianceRecommendRes();
 				res.AllianceInfo.AddRange(m_alliances.Values.Where(a => a.Info.AllianceId != s.Player.Base.AllianceId && a.Members.Count < AllianceMemMax &&
 					a.Info.AllianceJoinCond != EnmAllianceJoinCond.ENM_ALLIANCE_JOIN_COND_FORBID).Take(10).Select(a => a.Info));
 				return res;
 			});
-			On<CSAllianceJoinReq>(10907, (s, req) =>
+			On<CSAllianceJoinReq>((uint)EnmCmdID.CS_ALLIANCE_JOIN_REQ, (s, req) =>
 			{
 				Alliance a;
 				CSAllianceJoinRes res = new CSAllianceJoinRes { AllianceID = req.AllianceID };
@@ -303,9 +303,9 @@ namespace GameServer
 				}
 				return res;
 			});
-			On<CSGetAllianceInfoReq>(10917, (s, req) =>
+			On<CSGetAllianceInfoReq>((uint)EnmCmdID.CS_ALLIANCE_INFO_REQ, (s, req) =>
 			{
-				CSGetAllianceInfoRes res = (CSGetAllianceInfoRes)NewReply(10918);
+				CSGetAllianceInfoRes res = (CSGetAllianceInfoRes)NewReply((uint)EnmCmdID.CS_ALLIANCE_INFO_RES);
 				Alliance a = AllianceOf(s.Player);
 				res.AllianceMemMax = AllianceMemMax;
 				if (a == null) return res;
@@ -324,22 +324,22 @@ namespace GameServer
 				}
 				return res;
 			});
-			On<CSAllianceQuitReq>(10909, (s, req) =>
+			On<CSAllianceQuitReq>((uint)EnmCmdID.CS_ALLIANCE_QUIT_REQ, (s, req) =>
 			{
 				Alliance a = AllianceOf(s.Player);
 				if (a != null) AllianceLeave(a, s.Player, (uint)EnmCmdID.CS_ALLIANCE_UPDATE_PUSH);
-				return NewReply(10910);
+				return NewReply((uint)EnmCmdID.CS_ALLIANCE_QUIT_RES);
 			});
-			On<CSAllianceKickReq>(10911, (s, req) =>
+			On<CSAllianceKickReq>((uint)EnmCmdID.CS_ALLIANCE_KICK_REQ, (s, req) =>
 			{
 				Alliance a = AllianceOf(s.Player);
 				Player p = PlayerById(req.PlayerId);
 				int type;
 				if (a != null && p != null && p != s.Player && a.Members.TryGetValue(s.Player.Id, out type) && type != (int)EnmAllianceMember.ENM_ALLIANCE_MEMBER_ORDINARY)
 					AllianceLeave(a, p, (uint)EnmCmdID.CS_ALLIANCE_KICK_PUSH);
-				return NewReply(10912);
+				return NewReply((uint)EnmCmdID.CS_ALLIANCE_KICK_RES);
 			});
-			On<CSAllianceChgMemberReq>(10913, (s, req) =>
+			On<CSAllianceChgMemberReq>((uint)EnmCmdID.CS_ALLIANCE_CHG_MEMBER_REQ, (s, req) =>
 			{
 				Alliance a = AllianceOf(s.Player);
 				Player p = PlayerById(req.PlayerId);
@@ -349,17 +349,17 @@ namespace GameServer
 					a.Members[p.Id] = (int)req.Type;
 					p.Base.AllianceMemType = (int)req.Type;
 				}
-				return NewReply(10914);
+				return NewReply((uint)EnmCmdID.CS_ALLIANCE_CHG_MEMBER_RES);
 			});
-			On<CSAllianceHandleApplyReq>(10919, (s, req) =>
+			On<CSAllianceHandleApplyReq>((uint)EnmCmdID.CS_ALLIANCE_HANDLE_APPLY_REQ, (s, req) =>
 			{
 				Alliance a = AllianceOf(s.Player);
 				Player p = PlayerById(req.PlayerID);
 				if (a != null && p != null && a.Applies.Remove(p.Id) && req.Action == (int)EnmHandleAllianceApplyType.ENM_HANDLE_ALLIANCE_APPLY_ALLOW && p.Base.AllianceId == 0)
 					AllianceJoin(a, p, EnmAllianceMember.ENM_ALLIANCE_MEMBER_ORDINARY);
-				return NewReply(10920);
+				return NewReply((uint)EnmCmdID.CS_ALLIANCE_HANDLE_APPLY_RES);
 			});
-			On<CSAllianceChgInfoReq>(10921, (s, req) =>
+			On<CSAllianceChgInfoReq>((uint)EnmCmdID.CS_ALLIANCE_CHG_INFO_REQ, (s, req) =>
 			{
 				Alliance a = AllianceOf(s.Player);
 				if (a != null)
@@ -368,11 +368,11 @@ namespace GameServer
 					if (req.AllianceIntroSpecified) a.Info.AllianceIntro = req.AllianceIntro;
 					if (req.AllianceSignetSpecified) a.Info.AllianceSignet = req.AllianceSignet;
 				}
-				return NewReply(10922);
+				return NewReply((uint)EnmCmdID.CS_ALLIANCE_CHG_INFO_RES);
 			});
 
 			// Rankings by Elo.
-			On<CSPullTopRankListReq>(10303, (s, req) =>
+			On<CSPullTopRankListReq>((uint)EnmCmdID.CS_PULL_TOP_RANK_LIST_REQ, (s, req) =>
 			{
 				List<PlayerRankInfo> all = Ranking();
 				CSPullTopRankListRes res = new CSPullTopRankListRes { PlayerRank = all.FirstOrDefault(r => r.PlayerID == s.Player.Id) ?? new PlayerRankInfo() };
@@ -380,7 +380,7 @@ namespace GameServer
 				Log("world ranking: " + string.Join(", ", res.RankList.Select(r => r.Rank + ". " + r.Name + " " + r.PlayerElo)));
 				return res;
 			});
-			On<CSPullMyRankListReq>(10301, (s, req) =>
+			On<CSPullMyRankListReq>((uint)EnmCmdID.CS_PULL_MY_RANK_LIST_REQ, (s, req) =>
 			{
 				List<PlayerRankInfo> all = Ranking();
 				int i = all.FindIndex(r => r.PlayerID == s.Player.Id);
@@ -391,13 +391,13 @@ namespace GameServer
 			});
 
 			// Activities: the player's progress on each activityConfig row; a reached one can be claimed once, for its rewards.
-			On<CSGetActivityInfoReq>(19003, (s, req) =>
+			On<CSGetActivityInfoReq>((uint)EnmCmdID.CS_GET_ACTIVITY_INFO_REQ, (s, req) =>
 			{
 				CSGetActivityInfoRes res = new CSGetActivityInfoRes();
 				res.activities.AddRange(Table<activityConfigArray>("activityConfig").items.Select(r => Activity(s.Player, r)));
 				return res;
 			});
-			On<CSGetActivityAwardReq>(19005, (s, req) =>
+			On<CSGetActivityAwardReq>((uint)EnmCmdID.CS_GET_ACTIVITY_AWARD_REQ, (s, req) =>
 			{
 				activityConfig row = Table<activityConfigArray>("activityConfig").items.Find(r => r.act_id == req.id);
 				if (row == null) return new CSGetActivityAwardRes();
@@ -411,13 +411,13 @@ namespace GameServer
 
 			// Daily quests: progress pushed by the client finishes a quest at its quantity (state 1); its
 			// reward can then be taken once (state 2, status 0).
-			On<CSGetQuestListReq>(10705, (s, req) =>
+			On<CSGetQuestListReq>((uint)EnmCmdID.CS_GET_QUESTLIST_REQ, (s, req) =>
 			{
 				CSGetQuestListRes res = new CSGetQuestListRes { Time = QuestTimeLeft() };
 				res.Quest.AddRange(Quests(s.Player).Values);
 				return res;
 			});
-			On<CSPushQuestDataReq>(10707, (s, req) =>
+			On<CSPushQuestDataReq>((uint)EnmCmdID.CS_PUSH_QUESTDATA_REQ, (s, req) =>
 			{
 				Dictionary<string, QuestInfo> qs = Quests(s.Player);
 				List<QuestList> rows = Table<QuestListArray>("QuestList").items;
@@ -433,7 +433,7 @@ namespace GameServer
 				res.Quest.AddRange(qs.Values);
 				return res;
 			});
-			On<CSGetQuestRewardReq>(10709, (s, req) =>
+			On<CSGetQuestRewardReq>((uint)EnmCmdID.CS_GET_QUESTREWARD_REQ, (s, req) =>
 			{
 				Dictionary<string, QuestInfo> qs = Quests(s.Player);
 				QuestInfo q;
@@ -455,13 +455,13 @@ namespace GameServer
 
 			// Achievements: pushed progress unlocks a step at its needValue (status 1); claiming moves to the
 			// next step, or completes the last one (status 2).
-			On<CSGetAchievementListReq>(10711, (s, req) =>
+			On<CSGetAchievementListReq>((uint)EnmCmdID.CS_GET_ACHIEVEMENT_LIST_REQ, (s, req) =>
 			{
 				CSGetAchievementListRes res = new CSGetAchievementListRes();
 				res.achievement.AddRange(Achievements(s.Player).Values);
 				return res;
 			});
-			On<CSPushAchievementReq>(10701, (s, req) =>
+			On<CSPushAchievementReq>((uint)EnmCmdID.CS_PUSH_ACHIEVEMENT_REQ, (s, req) =>
 			{
 				Dictionary<string, AchievementData> all = Achievements(s.Player);
 				List<AchievementConfig> rows = Table<AchievementConfigArray>("AchievementConfig").items;
@@ -481,7 +481,7 @@ namespace GameServer
 				}
 				return res;
 			});
-			On<CSCompletetAchievementReq>(10703, (s, req) =>
+			On<CSCompletetAchievementReq>((uint)EnmCmdID.CS_COMPLETET_ACHIEVEMENT_REQ, (s, req) =>
 			{
 				AchievementData a;
 				CSCompletetAchievementRes res = new CSCompletetAchievementRes();

@@ -9,8 +9,8 @@ namespace GameServer
 	{
 		partial void RegisterTuto()
 		{
-			Func<Peer, byte[], object> guidance = m_handlers[20105], award = m_handlers[10607];
-			m_handlers[20105] = (s, body) =>
+			Func<Peer, byte[], object> guidance = m_handlers[(uint)EnmCmdID.CS_SET_GUIDANCEID_REQ], award = m_handlers[(uint)EnmCmdID.CS_BATTLE_AWARD_REQ];
+			m_handlers[(uint)EnmCmdID.CS_SET_GUIDANCEID_REQ] = (s, body) =>
 			{
 				object res = guidance(s, body);
 				Log("player " + s.Player.Id + " guidance id " + s.Player.GuidanceId);
@@ -18,7 +18,7 @@ namespace GameServer
 			};
 			// The tutorial's battle (GuideBattleGamePlay) lands nowhere (no 10621), so its award has no battle id: won when the
 			// base (building 1) fell, as any battle's; no resources, Elo or experience, since nobody was attacked.
-			m_handlers[10607] = (s, body) =>
+			m_handlers[(uint)EnmCmdID.CS_BATTLE_AWARD_REQ] = (s, body) =>
 			{
 				CSBattleAwardReq req = PackCodec.Deserialize<CSBattleAwardReq>(body);
 				if (!string.IsNullOrEmpty(req.BattleId)) return award(s, body);

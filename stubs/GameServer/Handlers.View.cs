@@ -31,11 +31,11 @@ namespace GameServer
 
 		partial void RegisterView()
 		{
-			On<CSPingReq>(11, (s, req) => new CSPingRes { ClientTm = req.ClientTm });
+			On<CSPingReq>((uint)EnmCmdID.CS_PING_REQ, (s, req) => new CSPingRes { ClientTm = req.ClientTm });
 
 			// A login takes the account over: the connection it had is dropped, and a relogin from another device refused.
-			Func<Peer, byte[], object> login = m_handlers[10101], relogin = m_handlers[10105];
-			m_handlers[10101] = (s, body) =>
+			Func<Peer, byte[], object> login = m_handlers[(uint)EnmCmdID.CS_LOGIN_REQ], relogin = m_handlers[(uint)EnmCmdID.CS_RELOGIN_REQ];
+			m_handlers[(uint)EnmCmdID.CS_LOGIN_REQ] = (s, body) =>
 			{
 				CSLoginReq req = PackCodec.Deserialize<CSLoginReq>(body);
 				Player p;
@@ -44,7 +44,7 @@ namespace GameServer
 				m_loginTokens[req.PlayerAccount ?? ""] = req.Token;
 				return login(s, body);
 			};
-			m_handlers[10105] = (s, body) =>
+			m_handlers[(uint)EnmCmdID.CS_RELOGIN_REQ] = (s, body) =>
 			{
 				CSReloginReq req = PackCodec.Deserialize<CSReloginReq>(body);
 				string token;
@@ -54,7 +54,7 @@ namespace GameServer
 			};
 
 			// GM console: "addmoney n" and "addhard n" change the player's gold and diamonds (not below 0); "addxp n" adds experience (the level follows playerlv).
-			On<GmDebugReq>(30007, (s, req) =>
+			On<GmDebugReq>((uint)EnmCmdID.GM_DEBUG_REQ, (s, req) =>
 			{
 				int n;
 				string action = (req.Action ?? "").ToLowerInvariant();
@@ -70,7 +70,7 @@ namespace GameServer
 			});
 
 			// The map's Q&A, as the server was started with it.
-			On<CSGetQAInfoReq>(19001, (s, req) =>
+			On<CSGetQAInfoReq>((uint)EnmCmdID.CS_GET_QA_INFO_REQ, (s, req) =>
 			{
 				if (string.IsNullOrEmpty(QA)) return new CSGetQAInfoRes();
 				string[] parts = QA.Split('|');

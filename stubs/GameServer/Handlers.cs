@@ -40,17 +40,17 @@ namespace GameServer
 
 		void RegisterHandlers()
 		{
-			On<CSGetGameSvrMinLoadReq>(3, (s, req) =>
+			On<CSGetGameSvrMinLoadReq>((uint)EnmCmdID.CS_GET_GAME_SVR_MIN_LOAD_REQ, (s, req) =>
 			{
 				CSGetGameSvrMinLoadRes res = new CSGetGameSvrMinLoadRes();
 				res.Hosts.Add(new GameSvrHost { Ip = Host, Port = Port });
 				return res;
 			});
-			On<CSHeartbeatReq>(5, (s, req) => new CSHeartbeatRes { TickSec = 60 });
+			On<CSHeartbeatReq>((uint)EnmCmdID.CS_HEARTBEAT_REQ, (s, req) => new CSHeartbeatRes { TickSec = 60 });
 			m_handlers[1] = Php;
-			On<CSLoginReq>(10101, (s, req) => Login(s, req.PlayerAccount));
-			On<CSReloginReq>(10105, (s, req) => Login(s, req.PlayerAccount));
-			On<CSFinalizeaccountReq>(10103, (s, req) =>
+			On<CSLoginReq>((uint)EnmCmdID.CS_LOGIN_REQ, (s, req) => Login(s, req.PlayerAccount));
+			On<CSReloginReq>((uint)EnmCmdID.CS_RELOGIN_REQ, (s, req) => Login(s, req.PlayerAccount));
+			On<CSFinalizeaccountReq>((uint)EnmCmdID.CS_FINALIZE_ACCOUNT_REQ, (s, req) =>
 			{
 				Player p = s.Player;
 				p.Base.Name = req.FinalName;
@@ -58,31 +58,31 @@ namespace GameServer
 				p.RoleState = 1;
 				return new CSFinalizeaccountRes { Name = req.FinalName, Status = 0 };
 			});
-			On<CSGetBaseInfoReq>(10201, (s, req) =>
+			On<CSGetBaseInfoReq>((uint)EnmCmdID.CS_GET_BASEINFO_REQ, (s, req) =>
 			{
-				CSGetBaseInfoRes res = (CSGetBaseInfoRes)NewReply(10202);
+				CSGetBaseInfoRes res = (CSGetBaseInfoRes)NewReply((uint)EnmCmdID.CS_GET_BASEINFO_RES);
 				res.BaseInfo = s.Player.Base;
 				return res;
 			});
-			On<CSSetGuidanceIdReq>(20105, (s, req) =>
+			On<CSSetGuidanceIdReq>((uint)EnmCmdID.CS_SET_GUIDANCEID_REQ, (s, req) =>
 			{
 				s.Player.GuidanceId = req.GuidanceId;
 				return new CSSetGuidanceIdRes();
 			});
 
 			// Defence layouts: what 11201 sets, 10515 and 10517 show.
-			On<CSSetDefenceInfoReq>(11201, (s, req) =>
+			On<CSSetDefenceInfoReq>((uint)EnmCmdID.CS_SET_DEFENCE_INFO_REQ, (s, req) =>
 			{
 				if (req.DefenceSet != null) s.Player.Defence[req.DefenceSet.TerritoryId] = req.DefenceSet;
 				return new CSSetDefenceInfoRes { DefenceInfo = req.DefenceSet };
 			});
-			On<CSGetDefenceInfoReq>(10517, (s, req) =>
+			On<CSGetDefenceInfoReq>((uint)EnmCmdID.CS_GET_DEFENCE_INFO_REQ, (s, req) =>
 			{
 				CSGetDefenceInfoRes res = new CSGetDefenceInfoRes();
 				res.DefenceList.AddRange(s.Player.Defence.Values);
 				return res;
 			});
-			On<CSGetCreationAreaInfoReq>(10515, (s, req) =>
+			On<CSGetCreationAreaInfoReq>((uint)EnmCmdID.CS_GET_CREATION_AREA_INFO_REQ, (s, req) =>
 			{
 				CSGetCreationAreaInfoRes res = new CSGetCreationAreaInfoRes();
 				res.DefenceList.AddRange(s.Player.Defence.Values);

@@ -41,12 +41,12 @@ namespace GameServer
 
 		void RegisterPvp()
 		{
-			On<CSReportPVPInfoReq>(20691, (s, req) =>
+			On<CSReportPVPInfoReq>((uint)EnmCmdID.CS_REPORT_PVP_INFO_REQ, (s, req) =>
 			{
 				s.Player.BattleCards = req.BattleCards;
 				return new CSReportPVPInfoRes();
 			});
-			On<CSMatchPVPReq>(20601, (s, req) =>
+			On<CSMatchPVPReq>((uint)EnmCmdID.CS_MATCH_PVP_REQ, (s, req) =>
 			{
 				Player p = s.Player;
 				if (!m_matchQueue.Contains(p)) m_matchQueue.Add(p);
@@ -64,14 +64,14 @@ namespace GameServer
 				else if (size > 1) Robot(p);
 				return new CSMatchPVPRes();
 			});
-			On<CSCancelMatchReq>(20615, (s, req) =>
+			On<CSCancelMatchReq>((uint)EnmCmdID.CS_CANCEL_MATCH_REQ, (s, req) =>
 			{
 				m_matchQueue.Remove(s.Player);
 				if (s.Player.Room == null) s.Player.PvpStatus = EnmPVPStatus.ENM_PVP_STATUS_NONE;
 				return new CSCancelMatchRes();
 			});
-			On<CSQueryPVPStatusReq>(20607, (s, req) => new CSQueryPVPStatusRes { Status = s.Player.PvpStatus });
-			On<CSStartPVPFightReq>(20603, (s, req) =>
+			On<CSQueryPVPStatusReq>((uint)EnmCmdID.CS_QUERY_PVP_STATUS_REQ, (s, req) => new CSQueryPVPStatusRes { Status = s.Player.PvpStatus });
+			On<CSStartPVPFightReq>((uint)EnmCmdID.CS_START_PVP_FIGHT_REQ, (s, req) =>
 			{
 				CSStartPVPFightRes res = new CSStartPVPFightRes();
 				Room r = s.Player.Room;
@@ -97,7 +97,7 @@ namespace GameServer
 				res.FighterList.AddRange(r.Robots);
 				return res;
 			});
-			On<CSReadyPVPReq>(20605, (s, req) =>
+			On<CSReadyPVPReq>((uint)EnmCmdID.CS_READY_PVP_REQ, (s, req) =>
 			{
 				Room r = s.Player.Room;
 				s.Player.Ready = true;
@@ -108,7 +108,7 @@ namespace GameServer
 				}
 				return new CSReadyPVPRes();
 			});
-			On<CSGetToPlayerLoadProcReq>(20633, (s, req) =>
+			On<CSGetToPlayerLoadProcReq>((uint)EnmCmdID.CS_GET_TO_PLAYER_LOAD_PROC_REQ, (s, req) =>
 			{
 				s.Player.LoadProc = req.LoadProc;
 				CSGetToPlayerLoadProcRes res = new CSGetToPlayerLoadProcRes();
@@ -119,7 +119,7 @@ namespace GameServer
 				}
 				return res;
 			});
-			On<CSGetFrameReq>(20613, (s, req) =>
+			On<CSGetFrameReq>((uint)EnmCmdID.CS_GET_FRAME_REQ, (s, req) =>
 			{
 				CSGetFrameRes res = new CSGetFrameRes();
 				Room r = s.Player.Room;
@@ -128,7 +128,7 @@ namespace GameServer
 				for (int i = Math.Max(0, req.BegFrameID); i <= end; i++) res.Body.Add(r.Frames[i]);
 				return res;
 			});
-			On<CSPVPEndReq>(20611, (s, req) =>
+			On<CSPVPEndReq>((uint)EnmCmdID.CS_PVP_END_REQ, (s, req) =>
 			{
 				Player p = s.Player;
 				p.PvpStatus = EnmPVPStatus.ENM_PVP_STATUS_END;
@@ -202,7 +202,7 @@ namespace GameServer
 			foreach (var kv in pushes)
 			{
 				Peer s = kv.Key.Udp ?? kv.Key.Session;
-				if (s != null) s.Send(20619, 0, kv.Value);
+				if (s != null) s.Send((uint)EnmCmdID.CS_LSFRAME_PUSH, 0, kv.Value);
 			}
 		}
 	}

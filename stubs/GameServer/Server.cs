@@ -138,7 +138,7 @@ namespace GameServer
 
 		internal void Handle(Peer s, uint cmd, uint seq, byte[] body)
 		{
-			if (cmd == 20609)
+			if (cmd == (uint)cs.EnmCmdID.CS_CMD_PVP_REQ)
 			{
 				// Lockstep commands expect no reply.
 				lock (Lock) PvpCommand(s, body);
@@ -200,12 +200,12 @@ namespace GameServer
 
 		static readonly Dictionary<uint, Type> ReplyOverrides = new Dictionary<uint, Type>
 		{
-			{ 10106, typeof(cs.CSLoginRes) },
-			{ 10708, typeof(cs.CSGetQuestRewardRes) },
-			{ 10618, typeof(cs.CSBatteRevengeRes) },
-			{ 10918, typeof(cs.CSGetAllianceInfoRes) },
-			{ 11104, typeof(cs.CSSGetBuyDenfenceRes) },
-			{ 20626, typeof(cs.CSGetPvPPlayerBaseInfoRes) },
+			{ (uint)cs.EnmCmdID.CS_RELOGIN_RES, typeof(cs.CSLoginRes) },
+			{ (uint)cs.EnmCmdID.CS_PUSH_QUESTDATA_RES, typeof(cs.CSGetQuestRewardRes) },
+			{ (uint)cs.EnmCmdID.CS_BATTLE_REVENGE_RES, typeof(cs.CSBatteRevengeRes) },
+			{ (uint)cs.EnmCmdID.CS_ALLIANCE_INFO_RES, typeof(cs.CSGetAllianceInfoRes) },
+			{ (uint)cs.EnmCmdID.CS_GET_BUY_DENFENCE_RES, typeof(cs.CSSGetBuyDenfenceRes) },
+			{ (uint)cs.EnmCmdID.CS_PVP_GET_PLAYER_DATA_RES, typeof(cs.CSGetPvPPlayerBaseInfoRes) },
 		};
 
 		static string Key(string name)

@@ -50,18 +50,18 @@ namespace GameServer
 			m_udp.Bind(new IPEndPoint(IPAddress.Loopback, Port));
 			new Thread(UdpLoop) { IsBackground = true, Name = "GameServer.Udp" }.Start();
 
-			On<CSGetUdpInfoReq>(12001, (s, req) =>
+			On<CSGetUdpInfoReq>((uint)EnmCmdID.CS_GET_UDP_INFO_REQ, (s, req) =>
 			{
 				uint conv = (uint)s.Player.Id;
 				m_udpPeers[conv] = new UdpPeer(m_udp, conv) { Player = s.Player };
 				return new CSGetUdpInfoRes { IP = Host, Port = Port, ConndIdx = (int)conv };
 			});
-			On<CSLoginUdpReq>(12005, (s, req) =>
+			On<CSLoginUdpReq>((uint)EnmCmdID.CS_LOGIN_UDP_REQ, (s, req) =>
 			{
 				s.Player.Udp = s;
 				return null;
 			});
-			On<CSLogoutUdpReq>(12011, (s, req) =>
+			On<CSLogoutUdpReq>((uint)EnmCmdID.CS_LOGOUT_UDP_REQ, (s, req) =>
 			{
 				s.Player.Udp = null;
 				m_udpPeers.Remove((uint)s.Player.Id);
