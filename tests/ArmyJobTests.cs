@@ -96,10 +96,10 @@ public class ArmyJobTests
 
 			BattleTypeData helicopter = GameKernel.Get<UIBattleUnitManager>().GetBattleUnitBySort().Find(u => u.type == 714);
 			Assert.False(helicopter.IsCanUnlock());
-			int answered = g.Server.Answered(10513);
+			int answered = g.Server.Answered((uint)EnmCmdID.CS_UPGRADE_BATTLE_UNIT_REQ);
 			helicopter.DoUpgrade();
 			Assert.True(Run(() => Text("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/MessageNetErrorDlg(Clone)/GlobalWindow/Description") == "ENM_STATUS_CODE_UNIT_IS_LOCK"), "locked");
-			Assert.Equal(answered + 1, g.Server.Answered(10513));
+			Assert.Equal(answered + 1, g.Server.Answered((uint)EnmCmdID.CS_UPGRADE_BATTLE_UNIT_REQ));
 			Assert.Equal(0, helicopter.level);
 		}
 		finally
@@ -173,10 +173,10 @@ public class ArmyJobTests
 	public void DefenceBarBuysATurretInTheMall()
 	{
 		Assert.True(DataCenter.Instance.player.level < int.Parse(ResBinData.Instance.GetDictionary("BtnDefUnlockLevel")));
-		int asked = g.Server.Answered(10517);
+		int asked = g.Server.Answered((uint)EnmCmdID.CS_GET_DEFENCE_INFO_REQ);
 		Click("ButtonDefence", "EnterDefence");
 		Assert.True(Run(() => Text("ComRootUI(Clone)/ComRootUICamera/ComAnchorCenter/MessageTips(Clone)/BoardSprte/ContentLabel") == "BtnDef_lock_Tip"), "locked");
-		Assert.Equal(asked, g.Server.Answered(10517));
+		Assert.Equal(asked, g.Server.Answered((uint)EnmCmdID.CS_GET_DEFENCE_INFO_REQ));
 		CloseDialogs();
 
 		Transform turret = LevelCreation_Menu.Instance.ChooseItemGrid.transform.Find("Turret1");

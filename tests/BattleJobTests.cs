@@ -32,9 +32,9 @@ public class BattleJobTests
 		m_game.ServerBase().PlayerMoney = DataCenter.Instance.itemData.Gold = 1000;
 		roots.GetDataFormUnLockDifficulty(3, 1, 1);
 		Assert.True(PlayerLoop.RunUntil(() => roots.GetMapCostMax2(3) > 0, 300));
-		int n = m_game.Server.Answered(10521);
+		int n = m_game.Server.Answered((uint)EnmCmdID.CS_UNLOCK_AREA_AI_REQ);
 		roots.GetDataFormUnLockLevel(3, 2, 2, 1);
-		Assert.True(PlayerLoop.RunUntil(() => m_game.Server.Answered(10521) > n, 300));
+		Assert.True(PlayerLoop.RunUntil(() => m_game.Server.Answered((uint)EnmCmdID.CS_UNLOCK_AREA_AI_REQ) > n, 300));
 		// The selector's validate button (10523).
 		GameObject validate = new GameObject("ValidateDifficulty");
 		validate.AddComponent<ValidateDifficulty>().SetData(3, 2, 2);
@@ -70,10 +70,10 @@ public class BattleJobTests
 		TerritoriesMgr territories = GameKernel.Get<TerritoriesMgr>();
 		territories.curDefenceList = null;
 		DataCenter.Instance.SetBaseInfo(new BaseInfoType { PlayerID = m_game.PlayerId, UnlockedTerritoryMaxID = 1 });
-		int n = m_game.Server.Answered(10517);
+		int n = m_game.Server.Answered((uint)EnmCmdID.CS_GET_DEFENCE_INFO_REQ);
 		DataCenter.Instance.SetBaseInfo(new BaseInfoType { PlayerID = m_game.PlayerId, UnlockedTerritoryMaxID = 2 });
 		Assert.True(PlayerLoop.RunUntil(() => territories.curDefenceList != null, 300));
-		Assert.Equal(n + 1, m_game.Server.Answered(10517));
+		Assert.Equal(n + 1, m_game.Server.Answered((uint)EnmCmdID.CS_GET_DEFENCE_INFO_REQ));
 		DefensePoint p = territories.curDefenceList.Single(l => l.TerritoryId == 2).DefensePoint.Single();
 		Assert.Equal(3, p.Point);
 		Assert.Equal(303, p.UnitId);
@@ -138,13 +138,13 @@ public class BattleJobTests
 	public void ALateClientPullsTheFramesItMissed()
 	{
 		LockStepManager lockStep = GameKernel.Get<LockStepManager>();
-		int pulls = m_game.Server.Answered(20613);
+		int pulls = m_game.Server.Answered((uint)EnmCmdID.CS_GET_FRAME_REQ);
 		Fight(true, (rival, rivalId) =>
 		{
 			Assert.True(Run(rival, () => lockStep.GetKeyFrame(0) != null && lockStep.GetAllKeyFrams().Count > 12));
 			Dictionary<int, LSFrame> frames = lockStep.GetAllKeyFrams();
 			Assert.Equal(Enumerable.Range(0, frames.Count), frames.Keys.OrderBy(k => k));
-			Assert.True(m_game.Server.Answered(20613) > pulls);
+			Assert.True(m_game.Server.Answered((uint)EnmCmdID.CS_GET_FRAME_REQ) > pulls);
 		});
 	}
 
@@ -230,10 +230,10 @@ public class BattleJobTests
 				rivalId = res.PlayerId;
 			});
 			Assert.True(Run(rival, () => rivalId != 0), "rival login");
-			int matched = m_game.Server.Answered(20601);
+			int matched = m_game.Server.Answered((uint)EnmCmdID.CS_MATCH_PVP_REQ);
 			me.SendMsg((uint)EnmCmdID.CS_MATCH_PVP_REQ, new CSMatchPVPReq(), null);
 			rival.SendMsg((uint)EnmCmdID.CS_MATCH_PVP_REQ, new CSMatchPVPReq(), null);
-			Assert.True(Run(rival, () => m_game.Server.Answered(20601) == matched + 2));
+			Assert.True(Run(rival, () => m_game.Server.Answered((uint)EnmCmdID.CS_MATCH_PVP_REQ) == matched + 2));
 			if (!late) lockStep.Start(false);
 			me.SendMsg((uint)EnmCmdID.CS_READY_PVP_REQ, new CSReadyPVPReq(), null);
 			rival.SendMsg((uint)EnmCmdID.CS_READY_PVP_REQ, new CSReadyPVPReq(), null);

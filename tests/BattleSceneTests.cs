@@ -94,7 +94,7 @@ public class BattleSceneTests
 	/// </summary>
 	void Training(Action fighting, bool wins = false)
 	{
-		int awarded = m_game.Server.Answered(10607), reported = m_game.Server.Answered(10613);
+		int awarded = m_game.Server.Answered((uint)EnmCmdID.CS_BATTLE_AWARD_REQ), reported = m_game.Server.Answered((uint)EnmCmdID.CS_BATTLE_DATA_REPORT_REQ);
 		EnterTraining();
 		Assert.True(Run(Fighting, 1200), "fight");
 		fighting();
@@ -105,7 +105,7 @@ public class BattleSceneTests
 			Assert.True(Run(() => Shows("chetuitishi")), "give-up dialog");
 			Click("MessageValidationDlg(Clone)", "OnConfirmClick");
 		}
-		Assert.True(Run(() => m_game.Server.Answered(10607) > awarded && m_game.Server.Answered(10613) > reported, 1800), "award");
+		Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_BATTLE_AWARD_REQ) > awarded && m_game.Server.Answered((uint)EnmCmdID.CS_BATTLE_DATA_REPORT_REQ) > reported, 1800), "award");
 		Assert.Equal(wins ? new[] { 1 } : new int[0], BattleDataCenter.Instance.GetBuildingDestroyOrderList());
 		Assert.True(Run(() => Shows(wins ? "VICTORY" : "DEFEAT"), 1200), "score");
 		ScoringLevel scoring = UnityEngine.Object.FindObjectOfType<ScoringLevel>();
@@ -139,7 +139,7 @@ public class BattleSceneTests
 			Assert.True(Run(() => center.level == 2), "10409");
 		}
 		Assert.True(Run(() => GameObject.Find("AreaUIRoot_2") != null && MapController.Instance.isDone && !LevelCreation.Instance.BlockMapModification, 1200), "territory 2");
-		int landed = m_game.Server.Answered(10621);
+		int landed = m_game.Server.Answered((uint)EnmCmdID.CS_START_LAND_REQ);
 		float power = m_game.ServerBase().PlayerPower;
 
 		Click("Code", "OnShowDefence");
@@ -147,7 +147,7 @@ public class BattleSceneTests
 		Click("AreaUIRoot_2/TrainPoint/TrainingButton(Clone)");
 		Assert.True(Run(() => GameObject.Find("ButtonValidateTraining(Clone)") != null), "validate button");
 		Click("ButtonValidateTraining(Clone)");
-		Assert.True(Run(() => m_game.Server.Answered(10621) > landed, 1800), "landing");
+		Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_START_LAND_REQ) > landed, 1800), "landing");
 		Assert.Equal(713, SummonManager.SelectedMercenaries.Single().SolderId);
 		Assert.Equal(power, m_game.ServerBase().PlayerPower);
 	}
@@ -162,7 +162,7 @@ public class BattleSceneTests
 	{
 		WithSniper(() =>
 		{
-			int awarded = m_game.Server.Answered(10607);
+			int awarded = m_game.Server.Answered((uint)EnmCmdID.CS_BATTLE_AWARD_REQ);
 			EnterTraining();
 			GameObject pause = GameObject.Find("PauseButton");
 			Assert.NotEqual(ClassicGameplay.GameState.Playing, ClassicGameplay.Instance.State);
@@ -188,7 +188,7 @@ public class BattleSceneTests
 			Click("GiveUpWindow/Confirm", "OnGiveUpConfirmed");
 			Assert.True(Run(() => !ClassicGameplay.IsGamePlaying && OnTheMap(), 1200), "map");
 			Assert.Equal(1f, Time.timeScale);
-			Assert.Equal(awarded, m_game.Server.Answered(10607));
+			Assert.Equal(awarded, m_game.Server.Answered((uint)EnmCmdID.CS_BATTLE_AWARD_REQ));
 		});
 	}
 
@@ -208,9 +208,9 @@ public class BattleSceneTests
 		units[303] = 2;
 		LevelDefenseLayout layout = new LevelDefenseLayout { TerritoryId = 2 };
 		layout.DefensePoint.Add(new DefensePoint { Point = 3, UnitId = 303 });
-		int saved = m_game.Server.Answered(11201);
+		int saved = m_game.Server.Answered((uint)EnmCmdID.CS_SET_DEFENCE_INFO_REQ);
 		MacroLevelCommon.Instance.SetDefenceInfoReq(new CSSetDefenceInfoReq { DefenceSet = layout });
-		Assert.True(Run(() => m_game.Server.Answered(11201) > saved), "11201");
+		Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_SET_DEFENCE_INFO_REQ) > saved), "11201");
 		try
 		{
 			WithSniper(() => Training(() =>
@@ -245,7 +245,7 @@ public class BattleSceneTests
 	void Attack()
 	{
 		Assert.True(Run(() => MapController.Instance.isDone && !LevelCreation.Instance.BlockMapModification), "map");
-		int own = DataCenter.Instance.player.colorIndex, awarded = m_game.Server.Answered(10607);
+		int own = DataCenter.Instance.player.colorIndex, awarded = m_game.Server.Answered((uint)EnmCmdID.CS_BATTLE_AWARD_REQ);
 		GameObject.Find("ButtonColorWar").GetComponent<ButtonLaunchColorWar>().StartTransition();
 		Assert.True(Run(() => MatchPlayerScene.Instance != null && MatchPlayerScene.Instance.buttons.All(b => b.gameObject.activeInHierarchy)
 			&& MatchPlayerScene.Instance.buttons.All(b => b.ColorID == own || b.player != null)), "search");
@@ -274,7 +274,7 @@ public class BattleSceneTests
 		Assert.Equal(4, m_game.ServerBase().PlayerPower);
 		Click("giveUp", "OnGiveUp");
 		Click("MessageValidationDlg(Clone)", "OnConfirmClick");
-		Assert.True(Run(() => m_game.Server.Answered(10607) > awarded && Shows("DEFEAT"), 1200), "score");
+		Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_BATTLE_AWARD_REQ) > awarded && Shows("DEFEAT"), 1200), "score");
 		ScoringLevel scoring = UnityEngine.Object.FindObjectOfType<ScoringLevel>();
 		Assert.True(Run(() => scoring.QuitButton.activeInHierarchy, 1200), "quit button");
 		scoring.OnScoringLevelOK();
@@ -292,7 +292,7 @@ public class BattleSceneTests
 		WithSniper(() =>
 		{
 			Assert.True(Run(() => MapController.Instance.isDone && !LevelCreation.Instance.BlockMapModification), "map");
-			int own = DataCenter.Instance.player.colorIndex, searched = m_game.Server.Answered(20103);
+			int own = DataCenter.Instance.player.colorIndex, searched = m_game.Server.Answered((uint)EnmCmdID.CS_MATCHTARGET_REQ);
 			Func<bool> matched = () => MatchPlayerScene.Instance != null && MatchPlayerScene.Instance.buttons.All(b => b.gameObject.activeInHierarchy)
 				&& MatchPlayerScene.Instance.buttons.All(b => b.ColorID == own || b.player != null);
 			GameObject.Find("ButtonColorWar").GetComponent<ButtonLaunchColorWar>().StartTransition();
@@ -312,7 +312,7 @@ public class BattleSceneTests
 				Assert.True(Run(matched), "match screen again");
 				Assert.Equal(names, MatchPlayerScene.Instance.buttons.Select(b => b.NameLabel.text).ToArray());
 			}
-			Assert.Equal(searched + 1, m_game.Server.Answered(20103));
+			Assert.Equal(searched + 1, m_game.Server.Answered((uint)EnmCmdID.CS_MATCHTARGET_REQ));
 			MatchPlayerScene.Instance.Back();
 			Assert.True(Run(() => OnTheMap() && MapController.Instance.playerID == m_game.PlayerId, 1200), "own map");
 		});
@@ -327,13 +327,13 @@ public class BattleSceneTests
 	public void TheRobotEditorSavesARobotAndOpensTheMapEditor()
 	{
 		Assert.True(Run(() => MapController.Instance.isDone && LevelCreation.Instance != null && !LevelCreation.Instance.BlockMapModification), "map");
-		int saved = m_game.Server.Answered(30003);
+		int saved = m_game.Server.Answered((uint)EnmCmdID.SET_ROBOT_INFO_REQ);
 		UnityEngine.Object.FindObjectOfType<CheatPanel>().onPressedRobot();
 		UILabel version = null;
 		Assert.True(Run(() => (version = GameObject.Find("ManufactureRobot(Clone)/ProductRobotServerVer").GetComponent<UILabel>()).text != ""), "30001");
 		Assert.Equal(m_game.ServerBase().Name, GameObject.Find("ManufactureRobot(Clone)/RobotTemptName").GetComponent<UILabel>().text);
 		Click("ManufactureRobot(Clone)/SaveOtherButton");
-		Assert.True(Run(() => m_game.Server.Answered(30003) > saved && Shows("保存成功")), "30003");
+		Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.SET_ROBOT_INFO_REQ) > saved && Shows("保存成功")), "30003");
 		IDictionary players = (IDictionary)typeof(GameServer.Server).GetField("m_players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_game.Server);
 		Assert.Contains(players.Values.Cast<object>(), p => ((BaseInfoType)p.GetType().GetField("Base").GetValue(p)).Name.StartsWith(m_game.ServerBase().Name + " robot"));
 

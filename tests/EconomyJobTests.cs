@@ -128,7 +128,7 @@ public class EconomyJobTests
 		Assert.True(Frames(() => manager.dicBuidings.ContainsKey(3)), "10401");
 		BuildingData study = manager.dicBuidings[3];
 		m_game.Purse(1000, 100);
-		int level = study.level, asked = m_game.Server.Answered(10405);
+		int level = study.level, asked = m_game.Server.Answered((uint)cs.EnmCmdID.CS_GET_BUILDING_STATUS_REQ);
 		study.DoUpgradeBuilding(1);
 		Assert.True(Frames(() => study.IsUpgradeNow()), "10407");
 		Assert.False(manager.IsCanUpgrade(study));
@@ -137,7 +137,7 @@ public class EconomyJobTests
 		m_game.Server.EconomyClockShift += TimeSpan.FromSeconds(study.upLastTime + 1);
 		study.UpProgress.Reset(0);
 		Assert.True(Frames(() => study.level == level + 1), "10405");
-		Assert.True(m_game.Server.Answered(10405) > asked);
+		Assert.True(m_game.Server.Answered((uint)cs.EnmCmdID.CS_GET_BUILDING_STATUS_REQ) > asked);
 		Assert.False(study.IsUpgradeNow());
 	}
 
@@ -174,7 +174,7 @@ public class EconomyJobTests
 	public void ResearchIsStartedAndFinishedAtOnce()
 	{
 		TechTreeSystem tree = GameKernel.Get<TechTreeSystem>();
-		Assert.True(m_game.Server.Answered(10501) > 0, "login asks for the tree's levels");
+		Assert.True(m_game.Server.Answered((uint)cs.EnmCmdID.CS_GET_TECHTREE_INFO_REQ) > 0, "login asks for the tree's levels");
 		if (tree.GetTechNodeByTechId(201) == null)
 		{
 			tree.m_isInitialize = false;
@@ -182,18 +182,18 @@ public class EconomyJobTests
 		}
 		TechNode node = tree.GetTechNodeByTechId(201), next = tree.GetTechNodeByTechId(202);
 		Assert.Same(node, tree.GetLabByType(BuildingType.AttackStudy).Sons[0].Sons[0].Sons[0]);
-		int asked = m_game.Server.Answered(10501);
+		int asked = m_game.Server.Answered((uint)cs.EnmCmdID.CS_GET_TECHTREE_INFO_REQ);
 		tree.CallTechTreeInfo();
-		Assert.True(Frames(() => m_game.Server.Answered(10501) > asked), "10501");
+		Assert.True(Frames(() => m_game.Server.Answered((uint)cs.EnmCmdID.CS_GET_TECHTREE_INFO_REQ) > asked), "10501");
 		Assert.Equal(0, node.m_curLv);
 		Assert.True(node.IsCanUpgrade());
 		Assert.False(next.IsCanUpgrade());
 
 		TechBranchGraphic lab = new GameObject("TechBranch").AddComponent<TechBranchGraphic>();
 		m_game.Purse(20, 1000);
-		int studies = m_game.Server.Answered(10505);
+		int studies = m_game.Server.Answered((uint)cs.EnmCmdID.CS_UPGRADE_TECH_REQ);
 		GameKernel.Get<Network.BussicnessServer>().SendMsg(10505u, new cs.CSUpgradeTechReq { TechKey = "201" }, lab.UpgradeTechReceive);
-		Assert.True(Frames(() => m_game.Server.Answered(10505) > studies), "10505 refused");
+		Assert.True(Frames(() => m_game.Server.Answered((uint)cs.EnmCmdID.CS_UPGRADE_TECH_REQ) > studies), "10505 refused");
 		PlayerLoop.RunFrames(5);
 		Assert.False(node.IsUpgrading());
 		Assert.Equal(20, DataCenter.Instance.itemData.Gold);
@@ -245,10 +245,10 @@ public class EconomyJobTests
 		Assert.Equal(2 * PlayerProgression.Instance.DefaultMapCost, GameKernel.Get<TerritoryUIRootMgr>().GetMapCostMax2(2));
 		Assert.Equal("5000", GameObject.Find("TerritoryPrice/LbCount").GetComponent<UILabel>().text);
 		Assert.Equal(Color.red, GameObject.Find("TerritoryPrice/LbCount").GetComponent<UILabel>().color);
-		int unlocks = m_game.Server.Answered(10519);
+		int unlocks = m_game.Server.Answered((uint)cs.EnmCmdID.CS_UNLOCK_AREA_DIFFCULTY_REQ);
 		Click("TerritoryPrice", "OnClick");
 		PlayerLoop.RunFrames(10);
-		Assert.Equal(unlocks, m_game.Server.Answered(10519));
+		Assert.Equal(unlocks, m_game.Server.Answered((uint)cs.EnmCmdID.CS_UNLOCK_AREA_DIFFCULTY_REQ));
 
 		// AI 2 of difficulty 2: its price (10521), then chosen and validated (10523).
 		DifficultyLevel ai2 = UnityEngine.Object.FindObjectsOfType<DifficultyLevel>().Single(d => d.AiId == 2);
@@ -278,22 +278,22 @@ public class EconomyJobTests
 		OnTheMap();
 		Click("Code", "ShowRanking");
 		Click("chgt/TabWorldRank", "OnClick");
-		int visits = m_game.Server.Answered(10615), lists = m_game.Server.Answered(10401);
+		int visits = m_game.Server.Answered((uint)cs.EnmCmdID.CS_PREVIEW_PLAYER_REQ), lists = m_game.Server.Answered((uint)cs.EnmCmdID.CS_GET_BUILDINGS_INFO_REQ);
 		Assert.True(Frames(() => GameObject.Find("chgt/WorldList/Grid/RankItem(Clone)/PlayerName") != null), "the ranking");
 		string name = GameObject.Find("chgt/WorldList/Grid/RankItem(Clone)/PlayerName").GetComponent<UILabel>().text;
 		Click("chgt/WorldList/Grid/RankItem(Clone)", "OnPreviewClick");
 		MapController map = MapController.Instance;
 		Assert.True(Frames(() => map.enterCreationType == MapController.EnumCreationType.CheckOtherPlayer && map.isDone), "10615");
-		Assert.Equal(visits + 2, m_game.Server.Answered(10615));
-		Assert.True(Frames(() => m_game.Server.Answered(10401) > lists), "his buildings");
+		Assert.Equal(visits + 2, m_game.Server.Answered((uint)cs.EnmCmdID.CS_PREVIEW_PLAYER_REQ));
+		Assert.True(Frames(() => m_game.Server.Answered((uint)cs.EnmCmdID.CS_GET_BUILDINGS_INFO_REQ) > lists), "his buildings");
 		Assert.True(Frames(() => GameObject.Find("LabelOpponent") != null && GameObject.Find("LabelOpponent").GetComponent<UILabel>().text == name), "his plate");
 
 		// The map's opening zoom ends before the exit is pressed.
 		Assert.True(Frames(() => !CreationCameraUpdater.DisableCamera && LoadingScreen.Instance == null), "visit shown");
 		PlayerLoop.RunFrames(30);
-		int areas = m_game.Server.Answered(10515);
+		int areas = m_game.Server.Answered((uint)cs.EnmCmdID.CS_GET_CREATION_AREA_INFO_REQ);
 		Click("PreviewRightView(Clone)", "OnExitClick");
-		Assert.True(Frames(() => map.enterCreationType == MapController.EnumCreationType.PlayerCreation && map.isDone && m_game.Server.Answered(10515) > areas), "10515");
+		Assert.True(Frames(() => map.enterCreationType == MapController.EnumCreationType.PlayerCreation && map.isDone && m_game.Server.Answered((uint)cs.EnmCmdID.CS_GET_CREATION_AREA_INFO_REQ) > areas), "10515");
 		// The own buildings are drawn again from what the map keeps.
 		BuildingsManager manager = GameKernel.Get<BuildingsManager>();
 		Assert.True(Frames(() => GameObject.Find("Building_1") != null && GameObject.Find("Building_1").GetComponent<BuildingBehavior>().buildingData == manager.dicBuidings[1]), "own buildings");
@@ -306,9 +306,9 @@ public class EconomyJobTests
 		TerritoryUIRootMgr roots = GameKernel.Get<TerritoryUIRootMgr>();
 		if (PlayerProgression.Instance == null) new GameObject("PlayerProgression").AddComponent<PlayerProgression>();
 		m_game.Purse(49, 100);
-		int asked = m_game.Server.Answered(10519), ceiling = roots.GetMapCostMax2(5);
+		int asked = m_game.Server.Answered((uint)cs.EnmCmdID.CS_UNLOCK_AREA_DIFFCULTY_REQ), ceiling = roots.GetMapCostMax2(5);
 		roots.GetDataFormUnLockDifficulty(5, 1, 1);
-		Assert.True(Frames(() => m_game.Server.Answered(10519) > asked), "10519");
+		Assert.True(Frames(() => m_game.Server.Answered((uint)cs.EnmCmdID.CS_UNLOCK_AREA_DIFFCULTY_REQ) > asked), "10519");
 		PlayerLoop.RunFrames(5);
 		Assert.Equal(49, DataCenter.Instance.itemData.Gold);
 		Assert.Equal(ceiling, roots.GetMapCostMax2(5));

@@ -50,21 +50,21 @@ public class LayoutJobTests
 			GameObject.Find("ButtonDefence").SendMessage("EnterDefence");
 			Assert.True(PlayerLoop.RunUntil(() => turret.Find("TweenScaleObj/CountSprite/inventoryCount").GetComponent<UILabel>().text == "2", 300), "two to place");
 
-			int saved = g.Server.Answered(11201);
+			int saved = g.Server.Answered((uint)EnmCmdID.CS_SET_DEFENCE_INFO_REQ);
 			Drag(turret.gameObject, area.Tiles[0].gameObject);
-			Assert.True(PlayerLoop.RunUntil(() => g.Server.Answered(11201) == saved + 1, 300), "first saved");
+			Assert.True(PlayerLoop.RunUntil(() => g.Server.Answered((uint)EnmCmdID.CS_SET_DEFENCE_INFO_REQ) == saved + 1, 300), "first saved");
 			Assert.Equal(new[] { 303, 0 }, kept[1].DefensePoint.OrderBy(p => p.Point).Select(p => p.UnitId));
 			Assert.Equal("1", turret.Find("TweenScaleObj/CountSprite/inventoryCount").GetComponent<UILabel>().text);
 
 			Drag(turret.gameObject, area.Tiles[1].gameObject);
-			Assert.True(PlayerLoop.RunUntil(() => g.Server.Answered(11201) == saved + 2, 300), "second saved");
+			Assert.True(PlayerLoop.RunUntil(() => g.Server.Answered((uint)EnmCmdID.CS_SET_DEFENCE_INFO_REQ) == saved + 2, 300), "second saved");
 			Assert.Equal(new[] { 303, 303 }, kept[1].DefensePoint.OrderBy(p => p.Point).Select(p => p.UnitId));
 			Assert.All(area.Tiles, t => Assert.NotNull(t.GetComponentInChildren<MacroDropableItem>()));
 
 			// None left: the drag picks nothing up and nothing is sent; the bar shows the plus.
 			Drag(turret.gameObject, area.Tiles[0].gameObject);
 			PlayerLoop.RunFrames(10);
-			Assert.Equal(saved + 2, g.Server.Answered(11201));
+			Assert.Equal(saved + 2, g.Server.Answered((uint)EnmCmdID.CS_SET_DEFENCE_INFO_REQ));
 			Assert.True(turret.Find("PlusSprite").gameObject.activeSelf);
 		}
 		finally

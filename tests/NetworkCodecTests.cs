@@ -36,12 +36,12 @@ public class NetworkCodecTests
     {
         cs.CSLoginReq req = LongLoginRequest();
         PackCodec codec = new PackCodec();
-        byte[] body = Pack(codec, 10101, 7, req);
+        byte[] body = Pack(codec, (uint)cs.EnmCmdID.CS_LOGIN_REQ, 7, req);
 
         cs.CSPKG pkg = new PackCodec().UnPackData(body);
 
         Assert.NotNull(pkg);
-        Assert.Equal(10101u, pkg.Head.CmdID);
+        Assert.Equal((uint)cs.EnmCmdID.CS_LOGIN_REQ, pkg.Head.CmdID);
         Assert.Equal(7u, pkg.Head.MsgSeqID);
         Assert.Equal(1u, pkg.Head.CompressType);
         Assert.Equal(1u, pkg.Head.EncryptType);

@@ -95,9 +95,9 @@ public class OptionsJobTests
 	QaButtonControl OpenMap()
 	{
 		MapReady();
-		int answered = m_game.Server.Answered(19001);
+		int answered = m_game.Server.Answered((uint)cs.EnmCmdID.CS_GET_QA_INFO_REQ);
 		MapController.Instance.EnterMap(DataCenter.Instance.player.playerID, MapController.EnumCreationType.PlayerCreation, 0);
-		Assert.True(Frames(() => m_game.Server.Answered(19001) > answered, 600), "map");
+		Assert.True(Frames(() => m_game.Server.Answered((uint)cs.EnmCmdID.CS_GET_QA_INFO_REQ) > answered, 600), "map");
 		PlayerLoop.RunFrames(10);
 		return GameObject.Find("CreationMapRoot").transform.Find("QaBut").GetComponent<QaButtonControl>();
 	}

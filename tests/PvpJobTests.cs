@@ -208,10 +208,10 @@ public class PvpJobTests : IDisposable
 		Assert.True(Run(() => DataCenter.Instance.itemData.Honor == honour + 50), "bought");
 		Assert.Equal(diamonds, DataCenter.Instance.itemData.Diamond);
 
-		int asked = m_game.Server.Answered(11107);
+		int asked = m_game.Server.Answered((uint)EnmCmdID.CS_SHOPPVP_BUY_REQ);
 		item(2).GetComponent<IntegralMallItem>().ButtonClick();
 		Assert.True(Run(() => Shows("inteMall_limit_2")), "too few points");
-		Assert.Equal(asked, m_game.Server.Answered(11107));
+		Assert.Equal(asked, m_game.Server.Answered((uint)EnmCmdID.CS_SHOPPVP_BUY_REQ));
 	}
 
 	/// <summary>A second account on its own business channel (its replies' base info lands in this process's one DataCenter: Close puts ours back).</summary>

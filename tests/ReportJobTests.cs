@@ -87,7 +87,7 @@ public class ReportJobTests : IDisposable
 		GameObject.Find("giveUp").SendMessage("OnGiveUp");
 		Assert.True(Run(() => GameObject.Find("MessageValidationDlg(Clone)") != null), "give-up dialog");
 		GameObject.Find("MessageValidationDlg(Clone)").SendMessage("OnConfirmClick");
-		Assert.True(Run(() => m_game.Server.Answered(10607) > awarded && Shows("DEFEAT"), 1200), "score");
+		Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_BATTLE_AWARD_REQ) > awarded && Shows("DEFEAT"), 1200), "score");
 		UnityEngine.Object.FindObjectOfType<ScoringLevel>().OnScoringLevelOK();
 		Assert.True(Run(() => LevelCreation.Instance != null && MapController.Instance.isDone && GlobalsVariables.strCurLevelName == "CreationMap", 1200), "map");
 	}
@@ -118,7 +118,7 @@ public class ReportJobTests : IDisposable
 	public void AReportsReplayButtonPlaysTheRecordedBattleToItsEnd()
 	{
 		string unrecorded = RivalAttacks();
-		int awarded = m_game.Server.Answered(10607);
+		int awarded = m_game.Server.Answered((uint)EnmCmdID.CS_BATTLE_AWARD_REQ);
 		string before = BattleDataCenter.Instance.BattleId;
 		LevelCreation.Instance.GotoBattleScene(m_rivalId, null, 1);
 		Assert.True(Run(() => BattleDataCenter.Instance.BattleId != before, 1800), "landing");
@@ -146,9 +146,9 @@ public class ReportJobTests : IDisposable
 		string battle = RivalAttacks();
 		DebriefItem row = Report(1, battle);
 		Assert.True(row.ButtonRevenge.activeInHierarchy);
-		int awarded = m_game.Server.Answered(10607), asked = m_game.Server.Answered(10617);
+		int awarded = m_game.Server.Answered((uint)EnmCmdID.CS_BATTLE_AWARD_REQ), asked = m_game.Server.Answered((uint)EnmCmdID.CS_BATTLE_REVENGE_REQ);
 		row.ButtonRevenge.SendMessage("OnClick");
-		Assert.True(Run(() => m_game.Server.Answered(10617) > asked && Application.loadedLevelName != "CreationMap", 1200), "revenge");
+		Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_BATTLE_REVENGE_REQ) > asked && Application.loadedLevelName != "CreationMap", 1200), "revenge");
 		Assert.Equal(battle, BattleDataCenter.Instance.RevengeBattleId);
 		Assert.Equal(m_rivalId, BattleDataCenter.Instance.OpponentPlayerId);
 		GiveUpToTheMap(awarded);

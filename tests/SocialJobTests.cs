@@ -61,13 +61,13 @@ public class SocialJobTests
 	public void ChatMessageIsSentAndPulledBack()
 	{
 		ChatSystem panel = UnityEngine.Object.FindObjectOfType<ChatSystem>();
-		int sent = m_game.Server.Answered(20303);
+		int sent = m_game.Server.Answered((uint)EnmCmdID.CS_CHAT_REQ);
 		OpenChat();
 		// Past the interval between two messages (ChatInterval).
 		PlayerLoop.RunFrames(170);
 		panel.InputText.text = "hello world";
 		Click("ChatSystem/InputBar/InputButton");
-		Assert.True(Run(() => m_game.Server.Answered(20303) > sent && ChatMgr.Instance().WorldChannelList.Exists(c => c.text == "hello world")), "chat echo");
+		Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_CHAT_REQ) > sent && ChatMgr.Instance().WorldChannelList.Exists(c => c.text == "hello world")), "chat echo");
 
 		ChatMgr chat = ChatMgr.Instance();
 		List<ChatStructInfo> shown = null;
@@ -85,7 +85,7 @@ public class SocialJobTests
 	public void ChatRefusesBlankAndHastyMessages()
 	{
 		ChatSystem panel = UnityEngine.Object.FindObjectOfType<ChatSystem>();
-		int sent = m_game.Server.Answered(20303);
+		int sent = m_game.Server.Answered((uint)EnmCmdID.CS_CHAT_REQ);
 		OpenChat();
 		PlayerLoop.RunFrames(170);
 		panel.InputText.text = "   ";
@@ -97,7 +97,7 @@ public class SocialJobTests
 		Click("ChatSystem/InputBar/InputButton");
 		Assert.True(Run(() => Tip("Wait a moment before the next message")), "too soon");
 		PlayerLoop.RunFrames(10);
-		Assert.True(m_game.Server.Answered(20303) <= sent + 1);
+		Assert.True(m_game.Server.Answered((uint)EnmCmdID.CS_CHAT_REQ) <= sent + 1);
 	}
 
 	/// <summary>The map adds the chat's push handler each time it opens: a push still counts once among the unread messages.</summary>
@@ -128,16 +128,16 @@ public class SocialJobTests
 	public void OverlappingWorldAndAlliancePullsKeepTheirChannels()
 	{
 		ChatMgr chat = ChatMgr.Instance();
-		int sent = m_game.Server.Answered(20303);
+		int sent = m_game.Server.Answered((uint)EnmCmdID.CS_CHAT_REQ);
 		chat.GetChatInfo((list, world, legion) => { }, 1, chat.GetChatInfoExam(1, "both pulls"));
-		Assert.True(Run(() => m_game.Server.Answered(20303) > sent), "sent");
+		Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_CHAT_REQ) > sent), "sent");
 		string position = DataCenter.Instance.player.playerID + "ChatWorld";
 		PlayerPrefs.SetString(position, "0");
 		chat.ChatOneTime = false;
-		int pulled = m_game.Server.Answered(20305);
+		int pulled = m_game.Server.Answered((uint)EnmCmdID.CS_PULL_CHAT_REQ);
 		chat.OnCSPullChatReq(EnmChatChannel.ENM_CHAT_CHANNEL_WORLD);
 		chat.OnCSPullChatReq(EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE);
-		Assert.True(Run(() => m_game.Server.Answered(20305) >= pulled + 2), "pulls");
+		Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_PULL_CHAT_REQ) >= pulled + 2), "pulls");
 		PlayerLoop.RunFrames(5);
 		Assert.NotEqual("0", PlayerPrefs.GetString(position));
 	}
@@ -184,7 +184,7 @@ public class SocialJobTests
 		LegionSystemMgr legion = LegionSystemMgr.Instance();
 		if (DataCenter.Instance.player.LegionID != 0) legion.AllianceQuitReq();
 		Assert.True(Run(() => DataCenter.Instance.player.LegionID == 0), "no alliance");
-		int creates = m_game.Server.Answered(10903);
+		int creates = m_game.Server.Answered((uint)EnmCmdID.CS_ALLIANCE_CREATE_REQ);
 		CloseDialog();
 		LevelCreation.Instance.LegionUIShow();
 		Assert.True(Run(() => Shown("LegionFoundContext/FoundButton")), "dialog");
@@ -196,13 +196,13 @@ public class SocialJobTests
 		found.LegionName.text = "Iron Wolves";
 		Click("LegionFoundContext/FoundButton");
 		Assert.True(Run(() => Tip("Choose an insignia")), "insignia");
-		Assert.Equal(creates, m_game.Server.Answered(10903));
+		Assert.Equal(creates, m_game.Server.Answered((uint)EnmCmdID.CS_ALLIANCE_CREATE_REQ));
 		CloseDialog();
 
 		int gold = DataCenter.Instance.itemData.Gold;
 		Spend(EnmCurrencyType.GOLD, gold - 100);
 		legion.AllianceCreateReq(new LegionCreationStruct { LegionName = "Poor", LegionSignal = 1, NoticeLegion = "n" });
-		Assert.True(Run(() => m_game.Server.Answered(10903) > creates), "create");
+		Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_ALLIANCE_CREATE_REQ) > creates), "create");
 		PlayerLoop.RunFrames(5);
 		Assert.Equal(0, DataCenter.Instance.player.LegionID);
 		Assert.Equal(100, DataCenter.Instance.itemData.Gold);
@@ -273,10 +273,10 @@ public class SocialJobTests
 		Assert.Equal(ActivityStatus.Locked, acts["ACT_LOGIN_3"].m_status);
 		CloseDialog();
 
-		int claims = m_game.Server.Answered(19005);
+		int claims = m_game.Server.Answered((uint)EnmCmdID.CS_GET_ACTIVITY_AWARD_REQ);
 		acts["ACT_WELCOME"].GetAward();
 		acts["ACT_LOGIN_3"].GetAward();
-		Assert.True(Run(() => m_game.Server.Answered(19005) == claims + 2), "refused");
+		Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_GET_ACTIVITY_AWARD_REQ) == claims + 2), "refused");
 		PlayerLoop.RunFrames(5);
 		Assert.Equal(gold + 300, DataCenter.Instance.itemData.Gold);
 		Assert.Equal(ActivityStatus.Locked, acts["ACT_LOGIN_3"].m_status);
@@ -372,13 +372,13 @@ public class SocialJobTests
 		DailyTaskSystem tasks = GameKernel.Get<DailyTaskSystem>();
 		using (new ShippedTable("dataconfig_QuestList.bytes", OneQuest()))
 		{
-			int lists = m_game.Server.Answered(10705);
+			int lists = m_game.Server.Answered((uint)EnmCmdID.CS_GET_QUESTLIST_REQ);
 			tasks.GetTaskData();
-			Assert.True(Run(() => m_game.Server.Answered(10705) > lists && tasks.m_dailyTasks.Exists(t => t.ID == "Q_SOCIAL")), "list");
+			Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_GET_QUESTLIST_REQ) > lists && tasks.m_dailyTasks.Exists(t => t.ID == "Q_SOCIAL")), "list");
 			if (tasks.m_dailyTasks.Find(t => t.ID == "Q_SOCIAL").State != DailyTaskSystem.TastState.Locked) return;
-			int gold = DataCenter.Instance.itemData.Gold, claims = m_game.Server.Answered(10709);
+			int gold = DataCenter.Instance.itemData.Gold, claims = m_game.Server.Answered((uint)EnmCmdID.CS_GET_QUESTREWARD_REQ);
 			tasks.GainTaskReward("Q_SOCIAL");
-			Assert.True(Run(() => m_game.Server.Answered(10709) > claims), "refused");
+			Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_GET_QUESTREWARD_REQ) > claims), "refused");
 			PlayerLoop.RunFrames(5);
 			Assert.Equal(gold, DataCenter.Instance.itemData.Gold);
 			Assert.Equal(DailyTaskSystem.TastState.Locked, tasks.m_dailyTasks.Find(t => t.ID == "Q_SOCIAL").State);
@@ -420,12 +420,12 @@ public class SocialJobTests
 	public void MercenariesAreChosenForTheLineup()
 	{
 		Network.BussicnessServer server = GameKernel.Get<Network.BussicnessServer>();
-		int answered = m_game.Server.Answered(11101);
-		int skills = m_game.Server.Answered(11107);
+		int answered = m_game.Server.Answered((uint)EnmCmdID.CS_SHOP_BUY_REQ);
+		int skills = m_game.Server.Answered((uint)EnmCmdID.CS_SHOPPVP_BUY_REQ);
 		server.SendMsg(30007u, new GmDebugReq { Action = "addhard", Attr = "40" }, (c, q, r, m, s) => { }, string.Empty);
 		server.SendMsg(11101u, new CSShopBuyReq { GoodsId = 2101 }, (c, q, r, m, s) => { }, string.Empty);
 		server.SendMsg(11107u, new CSShoppvpBuyReq { GoodsId = 111 }, (c, q, r, m, s) => { }, string.Empty);
-		Assert.True(Run(() => m_game.Server.Answered(11101) > answered && m_game.Server.Answered(11107) > skills), "soldier and skill bought");
+		Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_SHOP_BUY_REQ) > answered && m_game.Server.Answered((uint)EnmCmdID.CS_SHOPPVP_BUY_REQ) > skills), "soldier and skill bought");
 		int level = DataCenter.Instance.player.level;
 		DataCenter.Instance.player.level = 3;
 		PVPMatchPlayerScene scene = null;
@@ -489,9 +489,9 @@ public class SocialJobTests
 			Assert.True(a.isAchievementEnd);
 			Assert.Equal(gold + 50, DataCenter.Instance.itemData.Gold);
 
-			int claims = m_game.Server.Answered(10703);
+			int claims = m_game.Server.Answered((uint)EnmCmdID.CS_COMPLETET_ACHIEVEMENT_REQ);
 			a.DoAchievement();
-			Assert.True(Run(() => m_game.Server.Answered(10703) > claims), "refused");
+			Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_COMPLETET_ACHIEVEMENT_REQ) > claims), "refused");
 			PlayerLoop.RunFrames(5);
 			Assert.Equal(gold + 50, DataCenter.Instance.itemData.Gold);
 			CloseDialog();

@@ -140,9 +140,9 @@ public class SocialScreenTests : IDisposable
 			Assert.True(Run(() => Shown("ParentSecondMenuOneGrid/Entry_001")), "VIP goods");
 			Click("ParentSecondMenuOneGrid/Entry_001");
 			Assert.True(Run(() => Shown("MessageValidationDlgTypeOne(Clone)")), "confirmation");
-			int buys = m_game.Server.Answered(11101);
+			int buys = m_game.Server.Answered((uint)EnmCmdID.CS_SHOP_BUY_REQ);
 			Click("MessageValidationDlgTypeOne(Clone)", "OnConfirmClick");
-			Assert.True(Run(() => m_game.Server.Answered(11101) > buys), "refused");
+			Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_SHOP_BUY_REQ) > buys), "refused");
 			Assert.Equal(0, m_game.ServerBase().VipID);
 			Click("ParentSecondMenuOneGrid/Entry_000");
 			Assert.True(Run(() => Shown("MessageValidationDlgTypeOne(Clone)")), "confirmation");
@@ -159,10 +159,10 @@ public class SocialScreenTests : IDisposable
 			Assert.True(Run(() => DataCenter.Instance.itemData.Gold == 1300), "gold");
 			Assert.True(Run(() => GameObject.Find("VIPShow/vip_show_contain/Card0/BtnGet0/BtnText").GetComponent<UILabel>().text.EndsWith("Taken")), "taken");
 
-			int claims = m_game.Server.Answered(20003);
+			int claims = m_game.Server.Answered((uint)EnmCmdID.CS_GET_VIP_AWARD_REQ);
 			Click("VIPShow/vip_show_contain/Card0/BtnGet0");
 			Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(20003u, new CSGetVipAwardReq { AwardType = 1 }, (c, q, r, m, s) => { }, string.Empty);
-			Assert.True(Run(() => m_game.Server.Answered(20003) == claims + 1), "refused");
+			Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_GET_VIP_AWARD_REQ) == claims + 1), "refused");
 			PlayerLoop.RunFrames(5);
 			Assert.Equal(40, DataCenter.Instance.itemData.Diamond);
 		}
@@ -185,9 +185,9 @@ public class SocialScreenTests : IDisposable
 		m_game.Purse(1000, 100);
 		try
 		{
-			int buys = m_game.Server.Answered(20005);
+			int buys = m_game.Server.Answered((uint)EnmCmdID.CS_BUY_VIP_GIFT_BAG_REQ);
 			Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(20005u, new CSBuyVipGiftbagReq(), (c, q, r, m, s) => { }, string.Empty);
-			Assert.True(Run(() => m_game.Server.Answered(20005) == buys + 1), "not a member");
+			Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_BUY_VIP_GIFT_BAG_REQ) == buys + 1), "not a member");
 			Assert.Equal(100, b.PlayerHardCurrency);
 
 			b.VipID = DataCenter.Instance.player.vipId = 1;
@@ -196,7 +196,7 @@ public class SocialScreenTests : IDisposable
 			Click("VIPControlCenter/VIPBtn");
 			Click("VIPShow/vip_show_contain/Card2/BtnGet2");
 			Click("VIPBuyDialog/BuyBtn");
-			Assert.True(Run(() => m_game.Server.Answered(20005) == buys + 2), "too few diamonds");
+			Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_BUY_VIP_GIFT_BAG_REQ) == buys + 2), "too few diamonds");
 			Assert.Equal(40, b.PlayerHardCurrency);
 
 			m_game.Purse(1000, 100);
@@ -206,7 +206,7 @@ public class SocialScreenTests : IDisposable
 			Assert.True(Run(() => GameObject.Find("VIPShow/vip_show_contain/Card2/BtnGet2/BtnText").GetComponent<UILabel>().text.EndsWith("Bought")), "shown");
 
 			Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(20005u, new CSBuyVipGiftbagReq(), (c, q, r, m, s) => { }, string.Empty);
-			Assert.True(Run(() => m_game.Server.Answered(20005) == buys + 4), "already bought");
+			Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_BUY_VIP_GIFT_BAG_REQ) == buys + 4), "already bought");
 			PlayerLoop.RunFrames(5);
 			Assert.Equal(110, b.PlayerHardCurrency);
 		}
@@ -243,10 +243,10 @@ public class SocialScreenTests : IDisposable
 			Assert.True(Run(() => GameObject.Find("PowerBar/powerlb").GetComponent<UILabel>().text.StartsWith(((int)power + 10).ToString())), "shown");
 
 			m_game.Purse(1000, 5);
-			int answered = m_game.Server.Answered(20703);
+			int answered = m_game.Server.Answered((uint)EnmCmdID.CS_BUY_POWER_REQ);
 			Click("PowerBar/openPowerBuyButton");
 			Click("AnchorCenter/PowerBuyDialog/PayButton");
-			Assert.True(Run(() => m_game.Server.Answered(20703) > answered), "refused");
+			Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_BUY_POWER_REQ) > answered), "refused");
 			PlayerLoop.RunFrames(5);
 			Assert.Equal(5, m_game.ServerBase().PlayerHardCurrency);
 			Assert.Equal(power + 10, m_game.ServerBase().PlayerPower);
@@ -265,12 +265,12 @@ public class SocialScreenTests : IDisposable
 	[Fact]
 	public void StaminaSpentAtTheCapComesBackOnlyAfterTheInterval()
 	{
-		int asked = m_game.Server.Answered(20701);
+		int asked = m_game.Server.Answered((uint)EnmCmdID.CS_GET_POWER_INFO_REQ);
 		GameObject root = UnityEngine.Object.Instantiate(Resources.Load("Prefab/MatchPlayer/MatchPlayerRoot")) as GameObject;
 		root.name = "MatchPlayerRoot";
 		try
 		{
-			Assert.True(Run(() => m_game.Server.Answered(20701) > asked && GameObject.Find("PowerBar/powerlb").GetComponent<UILabel>().text != ""), "bar");
+			Assert.True(Run(() => m_game.Server.Answered((uint)EnmCmdID.CS_GET_POWER_INFO_REQ) > asked && GameObject.Find("PowerBar/powerlb").GetComponent<UILabel>().text != ""), "bar");
 			PlayerLoop.RunFrames(5);
 			int limit = int.Parse(ResBinData.Instance.GetDictionary("recoveryLimit"));
 			int spent = int.Parse(ResBinData.Instance.GetDictionary("recoveryNumber"));

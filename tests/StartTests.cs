@@ -28,11 +28,11 @@ public class StartTests
 		// login) to the map controller.
 		Assert.NotEqual(0, m_game.PlayerId);
 		Assert.Equal(m_game.PlayerId, MapController.Instance.playerID);
-		Assert.Equal(1, m_game.Server.Answered(10201));
+		Assert.Equal(1, m_game.Server.Answered((uint)cs.EnmCmdID.CS_GET_BASEINFO_REQ));
 		Assert.False(m_game.HadProfileAtLogin);
 
 		// After the name screen.
-		Assert.True(m_game.Server.Answered(10515) > 0 && m_game.Server.Answered(10401) > 0, "main map");
+		Assert.True(m_game.Server.Answered((uint)cs.EnmCmdID.CS_GET_CREATION_AREA_INFO_REQ) > 0 && m_game.Server.Answered((uint)cs.EnmCmdID.CS_GET_BUILDINGS_INFO_REQ) > 0, "main map");
 		Assert.Equal("Tester", DataCenter.Instance.player.playerName);
 	}
 
@@ -63,12 +63,12 @@ public class StartTests
 	public void LoginWithAShortPasswordShowsItsTip()
 	{
 		GameObject screen = Build(new Player.Program.Entry("LoginWindow", typeof(UIPanel), typeof(LoginWindow)));
-		int logins = m_game.Server.Answered(10101);
+		int logins = m_game.Server.Answered((uint)cs.EnmCmdID.CS_LOGIN_REQ);
 		screen.transform.Find("LoginWindow/m_passwordInput").GetComponent<UIInput>().text = "a";
 		screen.GetComponentInChildren<LoginWindow>().OnLoginButtonClick();
 		Assert.Equal("密码长度不能少于2个字符", LoggedInGame.Shown("MessageTips(Clone)/BoardSprte/ContentLabel"));
 		PlayerLoop.RunFrames(10);
-		Assert.Equal(logins, m_game.Server.Answered(10101));
+		Assert.Equal(logins, m_game.Server.Answered((uint)cs.EnmCmdID.CS_LOGIN_REQ));
 		UnityEngine.Object.Destroy(screen);
 	}
 

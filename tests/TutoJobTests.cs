@@ -150,10 +150,10 @@ public class TutoJobTests
 		FromTheVideo(() =>
 		{
 			GuideBattleGamePlay first = GuideBattleGamePlay.Instance;
-			int awarded = m_game.Server.Answered(10607);
+			int awarded = m_game.Server.Answered((uint)cs.EnmCmdID.CS_BATTLE_AWARD_REQ);
 			Click("giveUp", "OnGiveUp");
 			Click("MessageValidationDlg(Clone)", "OnConfirmClick");
-			Assert.True(Run(() => m_game.Server.Answered(10607) > awarded), "award");
+			Assert.True(Run(() => m_game.Server.Answered((uint)cs.EnmCmdID.CS_BATTLE_AWARD_REQ) > awarded), "award");
 			Assert.True(Run(() => GuideBattleGamePlay.Instance != null && GuideBattleGamePlay.Instance != first && GlobalsVariables.strCurLevelName == "scene_tuto_micro"), "again");
 			Assert.False(ScoringLevel.AwardScoringData.isWin);
 			Assert.True(ScoringLevel.AwardScoringData.isGiveup);

@@ -39,11 +39,11 @@ public class ViewJobTests
 	{
 		using (TcpClient client = new TcpClient(GameServer.Server.Host, m_game.Server.Port))
 		{
-			int answered = m_game.Server.Answered(10101);
+			int answered = m_game.Server.Answered((uint)EnmCmdID.CS_LOGIN_REQ);
 			CSLoginReq req = new CSLoginReq { PlayerAccount = "tester_1", PlayerPassWd = "secret", Token = token };
-			byte[] frame = new PackCodec().PackData(new CmdPack(10101, 1, PackCodec.Serialize(req)), string.Empty).ToBytes();
+			byte[] frame = new PackCodec().PackData(new CmdPack((uint)EnmCmdID.CS_LOGIN_REQ, 1, PackCodec.Serialize(req)), string.Empty).ToBytes();
 			client.GetStream().Write(frame, 0, frame.Length);
-			Assert.True(Frames(() => m_game.Server.Answered(10101) > answered), "login elsewhere");
+			Assert.True(Frames(() => m_game.Server.Answered((uint)EnmCmdID.CS_LOGIN_REQ) > answered), "login elsewhere");
 		}
 	}
 
@@ -67,14 +67,14 @@ public class ViewJobTests
 		options.OnMusicValueChanged();
 		Assert.Equal(1, PlayerPrefs.GetFloat("MusicVolume", 0));
 
-		int sent = m_game.Server.Answered(10107);
+		int sent = m_game.Server.Answered((uint)EnmCmdID.CS_REEDEM_CODE_REQ);
 		options.OnClickReedom();
 		ReedomRoot redeem = ComRootUI.Instance.GetAnchor().GetComponentInChildren<ReedomRoot>();
 		Assert.False(LevelCreation.MenuActivated);
 		redeem.ReedomInput.text = "GIFT-1";
 		Assert.Equal("GIFT-1", LoggedInGame.Shown("ReedomRoot/ReedomInput/Label"));
 		redeem.Reedom();
-		Assert.True(Frames(() => m_game.Server.Answered(10107) > sent), "10107");
+		Assert.True(Frames(() => m_game.Server.Answered((uint)EnmCmdID.CS_REEDEM_CODE_REQ) > sent), "10107");
 		// A code the server doesn't know is refused, in the net-error dialog.
 		Assert.True(Frames(() => LoggedInGame.Shown("MessageNetErrorDlg(Clone)/GlobalWindow/Description") == "ENM_STATUS_CODE_GET_GIFTCODE"), "refused code");
 		Close("MessageNetErrorDlg(Clone)");
@@ -96,7 +96,7 @@ public class ViewJobTests
 		PlayerLoop.RunFrames(2);
 		GmController gm = panel.m_currrentSetGM.GetComponent<GmController>();
 		UILabel input = gm.InputGm.GetComponent<UILabel>();
-		int gold = DataCenter.Instance.itemData.Gold, sent = m_game.Server.Answered(30007);
+		int gold = DataCenter.Instance.itemData.Gold, sent = m_game.Server.Answered((uint)EnmCmdID.GM_DEBUG_REQ);
 
 		input.text = "addmoney 500";
 		gm.GmTrueEnter.SendMessage("OnClick");
@@ -104,7 +104,7 @@ public class ViewJobTests
 		input.text = "#addmoney 500";
 		gm.GmTrueEnter.SendMessage("OnClick");
 		Assert.True(Frames(() => DataCenter.Instance.itemData.Gold == gold + 500), "30007");
-		Assert.Equal(sent + 1, m_game.Server.Answered(30007));
+		Assert.Equal(sent + 1, m_game.Server.Answered((uint)EnmCmdID.GM_DEBUG_REQ));
 		Assert.EndsWith("保存成功\n", gm.textt.text);
 		gm.GmTrueBack.SendMessage("OnClick");
 	}
@@ -113,7 +113,7 @@ public class ViewJobTests
 	[Fact]
 	public void ARefusedRequestShowsTheNetErrorDialog()
 	{
-		Send(30007, new GmDebugReq { Action = "onehigh" });
+		Send((uint)EnmCmdID.GM_DEBUG_REQ, new GmDebugReq { Action = "onehigh" });
 		Assert.True(Frames(() => LoggedInGame.Shown("MessageNetErrorDlg(Clone)/GlobalWindow/Description") != null), "net-error dialog");
 		Assert.Equal("GM action not carried out: onehigh", LoggedInGame.Shown("MessageNetErrorDlg(Clone)/GlobalWindow/Description"));
 		Close("MessageNetErrorDlg(Clone)");
@@ -124,7 +124,7 @@ public class ViewJobTests
 	public void WaitingTipsFollowARequestAndPingShowsTheRoundTrip()
 	{
 		bool answered = false;
-		Send(10301, new CSPullMyRankListReq(), (c, s, r, b, m) => answered = true);
+		Send((uint)EnmCmdID.CS_PULL_MY_RANK_LIST_REQ, new CSPullMyRankListReq(), (c, s, r, b, m) => answered = true);
 		Assert.True(NetworkTipsUI.IsShowing());
 		Assert.True(Frames(() => answered), "10301");
 		Assert.False(NetworkTipsUI.IsShowing());
@@ -145,12 +145,12 @@ public class ViewJobTests
 	[Fact]
 	public void DroppedConnectionLogsInAgainAndSendsTheRequest()
 	{
-		int relogins = m_game.Server.Answered(10105);
+		int relogins = m_game.Server.Answered((uint)EnmCmdID.CS_RELOGIN_REQ);
 		LoginElsewhere(SystemInfo.deviceUniqueIdentifier);
 		CSGetBuildingsInfoRes got = null;
-		Send(10401, new CSGetBuildingsInfoReq(), (c, s, r, b, m) => got = PackCodec.Deserialize<CSGetBuildingsInfoRes>(b));
+		Send((uint)EnmCmdID.CS_GET_BUILDINGS_INFO_REQ, new CSGetBuildingsInfoReq(), (c, s, r, b, m) => got = PackCodec.Deserialize<CSGetBuildingsInfoRes>(b));
 		Assert.True(Frames(() => got != null, 600), "10401 after the drop");
-		Assert.Equal(relogins + 1, m_game.Server.Answered(10105));
+		Assert.Equal(relogins + 1, m_game.Server.Answered((uint)EnmCmdID.CS_RELOGIN_REQ));
 		Assert.NotEmpty(got.Buildings);
 	}
 
@@ -164,7 +164,7 @@ public class ViewJobTests
 	{
 		LoginElsewhere("another-device");
 		EnmStatusCode status = EnmStatusCode.ENM_STATUS_CODE_SUCC;
-		Send(10401, new CSGetBuildingsInfoReq(), (c, s, r, b, m) => status = r);
+		Send((uint)EnmCmdID.CS_GET_BUILDINGS_INFO_REQ, new CSGetBuildingsInfoReq(), (c, s, r, b, m) => status = r);
 		Assert.True(Frames(() => LoggedInGame.Shown("MessageValidationDlg(Clone)/GlobalWindow/Description") == "RESTART_TEXT", 600), "restart prompt");
 		Assert.Equal("Account logged in on another device", LoggedInGame.Shown("MessageNetErrorDlg(Clone)/GlobalWindow/Description"));
 		Assert.True(Frames(() => status == EnmStatusCode.ENM_STATUS_CODE_SERVER, 600), "10401 refused");
@@ -174,7 +174,7 @@ public class ViewJobTests
 		LoginElsewhere(SystemInfo.deviceUniqueIdentifier);
 		GameKernel.Get<BussicnessServer>().Disconnect();
 		CSGetBuildingsInfoRes got = null;
-		Send(10401, new CSGetBuildingsInfoReq(), (c, s, r, b, m) => got = PackCodec.Deserialize<CSGetBuildingsInfoRes>(b));
+		Send((uint)EnmCmdID.CS_GET_BUILDINGS_INFO_REQ, new CSGetBuildingsInfoReq(), (c, s, r, b, m) => got = PackCodec.Deserialize<CSGetBuildingsInfoRes>(b));
 		Assert.True(Frames(() => got != null && got.Buildings.Count > 0, 600), "logged in again");
 		// The game's own requests on that channel meanwhile (e.g. the quest list) were refused too.
 		Close("MessageNetErrorDlg(Clone)");

@@ -52,7 +52,7 @@ public class LoggedInGame : IDisposable
 			// The name screen IntroAnimScene shows a new player: type the name, pick a colour, create.
 			Check(PlayerLoop.RunUntil(() => UnityEngine.Object.FindObjectOfType<LoginSceneController>() != null, 60), "name screen");
 			CreateProfile();
-			Check(PlayerLoop.RunUntil(() => Server.Answered(10515) > 0 && Server.Answered(10401) > 0, 1800), "main map");
+			Check(PlayerLoop.RunUntil(() => Server.Answered((uint)cs.EnmCmdID.CS_GET_CREATION_AREA_INFO_REQ) > 0 && Server.Answered((uint)cs.EnmCmdID.CS_GET_BUILDINGS_INFO_REQ) > 0, 1800), "main map");
 		}
 		catch
 		{
