@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using cs;
 
 namespace Network
 {
@@ -68,94 +69,94 @@ namespace Network
             #region 手动处理结果协议号
             ProcessManualCmdIDList = new List<int>() 
             { 
-                10104,
-                20608,
-                20614,
-                20606,
-                20616,
-                12002,
-                12004,
-                20634,
-                12012
+                (int)EnmCmdID.CS_FINALIZE_ACCOUNT_RES,
+                (int)EnmCmdID.CS_QUERY_PVP_STATUS_RES,
+                (int)EnmCmdID.CS_GET_FRAME_RES,
+                (int)EnmCmdID.CS_READY_PVP_RES,
+                (int)EnmCmdID.CS_CANCEL_MATCH_RES,
+                (int)EnmCmdID.CS_GET_UDP_INFO_RES,
+                (int)EnmCmdID.CS_CREATE_KCP_RES,
+                (int)EnmCmdID.CS_GET_TO_PLAYER_LOAD_PROC_RES,
+                (int)EnmCmdID.CS_LOGOUT_UDP_RES
             };
             #endregion
 
             #region 超时时候报错消息号
             GiveupIfTimeoutCmdIDList = new Dictionary<int, GiveupIfTimeoutInfo> 
             { 
-                { 5, new GiveupIfTimeoutInfo() },
-                { 12009, new GiveupIfTimeoutInfo() },
-                { 10203, new GiveupIfTimeoutInfo() },
-                { 7, new GiveupIfTimeoutInfo() },
-                { 19011, new GiveupIfTimeoutInfo() },
-                { 10403, new GiveupIfTimeoutInfo( false, "Net_Tips_1") },
-                { 10405, new GiveupIfTimeoutInfo() },
-                { 10609, new GiveupIfTimeoutInfo( false, "Net_Tips_2") },
-                { 10613, new GiveupIfTimeoutInfo() },
-                { 10705, new GiveupIfTimeoutInfo( false, "Net_Tips_3") },
-                { 10707, new GiveupIfTimeoutInfo() },
-                { 10701, new GiveupIfTimeoutInfo() },
-                { 20103, new GiveupIfTimeoutInfo( false, "Net_Tips_4") },
-                { 19001, new GiveupIfTimeoutInfo() },
-                { 19003, new GiveupIfTimeoutInfo( false, "Net_Tips_5") },
-                { 10301, new GiveupIfTimeoutInfo( true, "Net_Tips_6") },
-                { 10303, new GiveupIfTimeoutInfo( true, "Net_Tips_7") },
-                { 10603, new GiveupIfTimeoutInfo( true, "Net_Tips_8") },
-                { 10611, new GiveupIfTimeoutInfo( true, "Net_Tips_9") },
-                { 10615, new GiveupIfTimeoutInfo( true, "Net_Tips_10") },
-                { 10617, new GiveupIfTimeoutInfo( true, "Net_Tips_11") },
-                { 19009, new GiveupIfTimeoutInfo( true, "Net_Tips_12") },
-                { 20301, new GiveupIfTimeoutInfo() },
-                { 20303, new GiveupIfTimeoutInfo() },
-                { 20305, new GiveupIfTimeoutInfo() },
-                { 10903, new GiveupIfTimeoutInfo() },
-                { 10917, new GiveupIfTimeoutInfo() },
-                { 10915, new GiveupIfTimeoutInfo() },
-                { 10907, new GiveupIfTimeoutInfo() },
-                { 10905, new GiveupIfTimeoutInfo() },
-                { 10909, new GiveupIfTimeoutInfo() },
-                { 10921, new GiveupIfTimeoutInfo() },
-                { 10913, new GiveupIfTimeoutInfo() },
-                { 10911, new GiveupIfTimeoutInfo() },
-                { 10919, new GiveupIfTimeoutInfo() },
-                { 20607, new GiveupIfTimeoutInfo() },
-                { 11, new GiveupIfTimeoutInfo() },
-                { 20633, new GiveupIfTimeoutInfo() },
-                { 20689, new GiveupIfTimeoutInfo() }
+                { (int)EnmCmdID.CS_HEARTBEAT_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_UDP_HEARTBEAT_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_SETDATA_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_UPDATE_SECRET_KEY_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_INFO_UPDATE_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_COLLECT_REQ, new GiveupIfTimeoutInfo( false, "Net_Tips_1") },
+                { (int)EnmCmdID.CS_GET_BUILDING_STATUS_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_PLAYER_DEFENCE_LAYOUT_REQ, new GiveupIfTimeoutInfo( false, "Net_Tips_2") },
+                { (int)EnmCmdID.CS_BATTLE_DATA_REPORT_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_GET_QUESTLIST_REQ, new GiveupIfTimeoutInfo( false, "Net_Tips_3") },
+                { (int)EnmCmdID.CS_PUSH_QUESTDATA_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_PUSH_ACHIEVEMENT_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_MATCHTARGET_REQ, new GiveupIfTimeoutInfo( false, "Net_Tips_4") },
+                { (int)EnmCmdID.CS_GET_QA_INFO_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_GET_ACTIVITY_INFO_REQ, new GiveupIfTimeoutInfo( false, "Net_Tips_5") },
+                { (int)EnmCmdID.CS_PULL_MY_RANK_LIST_REQ, new GiveupIfTimeoutInfo( true, "Net_Tips_6") },
+                { (int)EnmCmdID.CS_PULL_TOP_RANK_LIST_REQ, new GiveupIfTimeoutInfo( true, "Net_Tips_7") },
+                { (int)EnmCmdID.CS_SET_DEFENCE_LAYOUT_REQ, new GiveupIfTimeoutInfo( true, "Net_Tips_8") },
+                { (int)EnmCmdID.CS_BATTLE_REPORT_REQ, new GiveupIfTimeoutInfo( true, "Net_Tips_9") },
+                { (int)EnmCmdID.CS_PREVIEW_PLAYER_REQ, new GiveupIfTimeoutInfo( true, "Net_Tips_10") },
+                { (int)EnmCmdID.CS_BATTLE_REVENGE_REQ, new GiveupIfTimeoutInfo( true, "Net_Tips_11") },
+                { (int)EnmCmdID.CS_BATTLE_CHECK_DOWNLOAD_REQ, new GiveupIfTimeoutInfo( true, "Net_Tips_12") },
+                { (int)EnmCmdID.CS_CHAT_STATUS_PUSH, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_CHAT_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_PULL_CHAT_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_ALLIANCE_CREATE_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_ALLIANCE_INFO_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_ALLIANCE_RECOMMEND_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_ALLIANCE_JOIN_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_ALLIANCE_SEARCH_BY_NAME_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_ALLIANCE_QUIT_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_ALLIANCE_CHG_INFO_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_ALLIANCE_CHG_MEMBER_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_ALLIANCE_KICK_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_ALLIANCE_HANDLE_APPLY_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_QUERY_PVP_STATUS_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_PING_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_GET_TO_PLAYER_LOAD_PROC_REQ, new GiveupIfTimeoutInfo() },
+                { (int)EnmCmdID.CS_REPORT_FRAME_HASH_REQ, new GiveupIfTimeoutInfo() }
             };
             #endregion
 
             OnlyOneCmdIDList = new List<int>() 
             { 
-                10105,
-                10609,
-                7,
-                10705,
-                10707,
-                10701,
-                20103,
-                19001,
-                19003,
-                10615,
-                10301,
-                10303,
-                10617,
-                5,
-                20607,
-                20613,
-                11
+                (int)EnmCmdID.CS_RELOGIN_REQ,
+                (int)EnmCmdID.CS_PLAYER_DEFENCE_LAYOUT_REQ,
+                (int)EnmCmdID.CS_UPDATE_SECRET_KEY_REQ,
+                (int)EnmCmdID.CS_GET_QUESTLIST_REQ,
+                (int)EnmCmdID.CS_PUSH_QUESTDATA_REQ,
+                (int)EnmCmdID.CS_PUSH_ACHIEVEMENT_REQ,
+                (int)EnmCmdID.CS_MATCHTARGET_REQ,
+                (int)EnmCmdID.CS_GET_QA_INFO_REQ,
+                (int)EnmCmdID.CS_GET_ACTIVITY_INFO_REQ,
+                (int)EnmCmdID.CS_PREVIEW_PLAYER_REQ,
+                (int)EnmCmdID.CS_PULL_MY_RANK_LIST_REQ,
+                (int)EnmCmdID.CS_PULL_TOP_RANK_LIST_REQ,
+                (int)EnmCmdID.CS_BATTLE_REVENGE_REQ,
+                (int)EnmCmdID.CS_HEARTBEAT_REQ,
+                (int)EnmCmdID.CS_QUERY_PVP_STATUS_REQ,
+                (int)EnmCmdID.CS_GET_FRAME_REQ,
+                (int)EnmCmdID.CS_PING_REQ
             };
 
             // 10105 is also in OnlyOneCmdIDList and has Prior 1 in PriorCmdIDDic. It is therefore
             // both exclusive and at the highest priority.
             ExclusiveCmdIDList = new List<int>()
             { 
-                10105,
+                (int)EnmCmdID.CS_RELOGIN_REQ,
             };
 
-            NoReturnCmdIDList = new List<int>() { 20609, 20622 };
+            NoReturnCmdIDList = new List<int>() { (int)EnmCmdID.CS_CMD_PVP_REQ, (int)EnmCmdID.CS_NOTIFY_CLIENT_REPLY };
 
-            PriorCmdIDDic = new Dictionary<int, int>() { { 10105, 1 } };
+            PriorCmdIDDic = new Dictionary<int, int>() { { (int)EnmCmdID.CS_RELOGIN_REQ, 1 } };
         }
     }
 }
