@@ -519,7 +519,7 @@ namespace Network
 			SetSecretKey(null);
 			// The login goes through SendMsg like any request, so it is subject to CanSendMsg and
 			// the one-per-command rule.
-			SendMsg(10105, m_reloginMsg, OnReloginCallback);
+			SendMsg((uint)EnmCmdID.CS_RELOGIN_REQ, m_reloginMsg, OnReloginCallback);
 		}
 
 		//重新登陆后更新加密串

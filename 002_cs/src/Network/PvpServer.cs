@@ -177,7 +177,7 @@ namespace Network
         private void SendHello()
         {
             UnityEngine.Logger.Log("UDP send hello", UnityEngine.LogLevel.Normal, Predefine.LOG_FILETER_UDP);
-            SendMsg(12009, m_helloReq, OnHelloRsp);
+            SendMsg((uint)EnmCmdID.CS_UDP_HEARTBEAT_REQ, m_helloReq, OnHelloRsp);
         }
 
         private void OnHelloRsp(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
@@ -217,12 +217,12 @@ namespace Network
 
             // Login runs as a chain: get the address from the main server, create the KCP session,
             // then log in over UDP. Each step fails into OnLoginResult(false).
-            GameKernel.Get<BussicnessServer>().SendMsg(12001, new CSGetUdpInfoReq(), OnGetUdpInfo);
+            GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_GET_UDP_INFO_REQ, new CSGetUdpInfoReq(), OnGetUdpInfo);
         }
 
         public void Logout()
         {
-            GameKernel.Get<BussicnessServer>().SendMsg(12011, new CSLogoutUdpReq(), null);
+            GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_LOGOUT_UDP_REQ, new CSLogoutUdpReq(), null);
             // Heartbeats are stopped first so that UpdateHello cannot disconnect or send on a
             // channel that is being torn down.
             m_bEnableHello = false;
@@ -246,7 +246,7 @@ namespace Network
                 server.SetAddress(ipList, cMsg.ConndIdx);
                 // The KCP session request goes to the main server. The UDP login is sent only
                 // after it succeeds.
-                GameKernel.Get<BussicnessServer>().SendMsg(12003, new CSCreateKcpReq(), OnCreateKcp);
+                GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_CREATE_KCP_REQ, new CSCreateKcpReq(), OnCreateKcp);
             }
             else
             {
@@ -259,7 +259,7 @@ namespace Network
         {
             if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
-                GameKernel.Get<PvpServer>().SendMsg(12005, new CSLoginUdpReq(), OnUdpLogin);
+                GameKernel.Get<PvpServer>().SendMsg((uint)EnmCmdID.CS_LOGIN_UDP_REQ, new CSLoginUdpReq(), OnUdpLogin);
             }
             else
             {
