@@ -47,7 +47,7 @@ namespace Network
             if (pkg.Body.Length > COMPRESS_SIZE)
             {
                 int oldSize = pkg.Body.Length;
-                pkg.Head.CompressType = (uint)1;
+                pkg.Head.CompressType = (uint)cs.EnmCompressType.ENM_COMPRESS_TYPE_ZLIB;
                 pkg.Body = ZlibStream.CompressBuffer(pkg.Body);
                 int newSize = pkg.Body.Length;
                 sb.AppendFormat(",compressed:[{0}B->{1}B]({2}%)", oldSize, newSize, (oldSize - newSize) * 100 / oldSize);
@@ -56,7 +56,7 @@ namespace Network
             // An empty body is sent with EncryptType left at 0.
             if (pkg.Body.Length > 0)
             {
-                pkg.Head.EncryptType = (uint)1;
+                pkg.Head.EncryptType = (uint)cs.EnmEncryptType.ENM_ENCRYPT_TYPE_XXTEA;
                 pkg.Body = m_encryption.Encrypt(pkg.Body);
                 sb.AppendFormat(",encryption:[{0}B]", pkg.Body.Length);
             }
@@ -89,7 +89,7 @@ namespace Network
             }
             sb.AppendFormat("[seq,{0}][{1}][RET:{2}]", pkg.Head.MsgSeqID, (cs.EnmCmdID)pkg.Head.CmdID, pkg.Head.RetCode);
 
-            if (pkg.Head.EncryptType == 1)
+            if (pkg.Head.EncryptType == (uint)cs.EnmEncryptType.ENM_ENCRYPT_TYPE_XXTEA)
             {
                 pkg.Body = m_encryption.Decrypt(pkg.Body);
                 if (pkg.Body == null)
@@ -100,7 +100,7 @@ namespace Network
                 sb.AppendFormat(",decryption:[{0}B]", pkg.Body.Length);
             }
 
-            if (pkg.Head.CompressType == 1)
+            if (pkg.Head.CompressType == (uint)cs.EnmCompressType.ENM_COMPRESS_TYPE_ZLIB)
             {
                 int oldSize = pkg.Body.Length;
                 pkg.Body = ZlibStream.UncompressBuffer(pkg.Body);
@@ -165,8 +165,8 @@ namespace Network
             m_csPkgHead.MsgSeqID = nSeqId;
             // Flags are reset on each call because the head object is shared. PackData sets them
             // again only when it compresses or encrypts.
-            m_csPkgHead.EncryptType = 0;
-            m_csPkgHead.CompressType = 0;
+            m_csPkgHead.EncryptType = (uint)cs.EnmEncryptType.ENM_ENCRYPT_TYPE_NONE;
+            m_csPkgHead.CompressType = (uint)cs.EnmCompressType.ENM_COMPRESS_TYPE_NONE;
 
             return m_csPkgHead;
         }
