@@ -136,7 +136,7 @@ namespace Network
             {
                 using (MemoryStream stream = new MemoryStream(message))
                 {
-                    return (T)Serializer.Merge<T>(stream, instance);
+                    return Serializer.Merge<T>(stream, instance);
                 }
             }
             return local2;
@@ -153,7 +153,7 @@ namespace Network
             {
                 using (MemoryStream stream = new MemoryStream(message))
                 {
-                    return (T)Serializer.Deserialize<T>(stream);
+                    return Serializer.Deserialize<T>(stream);
                 }
             }
             return local2;
