@@ -130,8 +130,6 @@ namespace Network
         /// </summary>
         public static T Merge<T>(byte[] message, T instance)
         {
-            T local2 = default(T);
-
             if (message != null)
             {
                 using (MemoryStream stream = new MemoryStream(message))
@@ -139,7 +137,7 @@ namespace Network
                     return Serializer.Merge<T>(stream, instance);
                 }
             }
-            return local2;
+            return default(T);
         }
 
         /// <summary>
@@ -147,8 +145,6 @@ namespace Network
         /// </summary>
         public static T Deserialize<T>(byte[] message)
         {
-            T local2 = default(T);
-
             if (message != null)
             {
                 using (MemoryStream stream = new MemoryStream(message))
@@ -156,7 +152,7 @@ namespace Network
                     return Serializer.Deserialize<T>(stream);
                 }
             }
-            return local2;
+            return default(T);
         }
 
         private cs.CSPkgHead PackHeader(uint cmdID, uint nSeqId)
