@@ -527,18 +527,18 @@ namespace Network
 		{
 			if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
 			{
-				CSLoginRes re = PackCodec.Deserialize<CSLoginRes>(RecvMsg);
-				if (re.ForceUpdate)
+				CSLoginRes res = PackCodec.Deserialize<CSLoginRes>(RecvMsg);
+				if (res.ForceUpdate)
 				{
 					//强制更新了，把错误反馈给玩家
-					GameKernel.Get<NetErrorHandler>().VersionUpdate(re.DownLoadUrl);
+					GameKernel.Get<NetErrorHandler>().VersionUpdate(res.DownLoadUrl);
 				}
 				else
 				{
 					//更新秘钥
-					GameKernel.Get<BussicnessServer>().SetSecretKey(re.SecretKey);
+					GameKernel.Get<BussicnessServer>().SetSecretKey(res.SecretKey);
 					// 服务器只有在SCID_CSLOGIN 协议回应中才能确保包含秘钥的包是明文，需要在总登录协议中同步服务器时间
-					GameTools.SetServerTime(re.ServerTime);
+					GameTools.SetServerTime(res.ServerTime);
 					if (m_ReconnectCallback != null)
 					{
 						m_ReconnectCallback();

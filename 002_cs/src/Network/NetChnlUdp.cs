@@ -478,9 +478,9 @@ namespace Network
 			{
 				return;
 			}
-			UnityEngine.GameObject obj = UnityEngine.Resources.Load("Prefab/Network/NetworkWarnning") as UnityEngine.GameObject;
+			UnityEngine.GameObject prefab = UnityEngine.Resources.Load("Prefab/Network/NetworkWarnning") as UnityEngine.GameObject;
 			UnityEngine.GameObject root = ComRootUI.Instance.GetAnchor(ComRootUI.Anchor.Center);
-			m_warnningObj = NGUITools.AddChild(root, obj);
+			m_warnningObj = NGUITools.AddChild(root, prefab);
 		}
 
 		//取消网络等待框

@@ -23,10 +23,10 @@ namespace Network
             public bool bShouldShowWaitingUI;
             public string strTipsAfterTimeout = string.Empty; // 提示语言字符数组名
 
-            public GiveupIfTimeoutInfo(bool b, string s)
+            public GiveupIfTimeoutInfo(bool shouldShowWaitingUI, string tipsAfterTimeout)
             {
-                this.bShouldShowWaitingUI = b;
-                this.strTipsAfterTimeout = s;
+                this.bShouldShowWaitingUI = shouldShowWaitingUI;
+                this.strTipsAfterTimeout = tipsAfterTimeout;
             }
 
             /// <summary>
