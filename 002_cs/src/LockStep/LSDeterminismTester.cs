@@ -335,20 +335,20 @@ namespace LockStep
         /// Counts go to the local player or the opponent depending on isPlayer. An EnergyType
         /// outside the three cases matches no branch and is ignored.
         /// </summary>
-        private void EnergyGain(EnergyType type, bool isPlayer, int num)
+        private void EnergyGain(EnergyType type, bool isPlayer, int amount)
         {
             if(isPlayer)
             {
                 switch(type)
                 {
                     case EnergyType.Assist:
-                        m_playerAssistEnergy += num;
+                        m_playerAssistEnergy += amount;
                         break;
                     case EnergyType.Kill:
-                        m_playerKillEnergy += num;
+                        m_playerKillEnergy += amount;
                         break;
                     case EnergyType.Buff:
-                        m_playerBuffEnergy += num;
+                        m_playerBuffEnergy += amount;
                         break;
                 }
             }
@@ -357,13 +357,13 @@ namespace LockStep
                 switch(type)
                 {
                     case EnergyType.Assist:
-                        m_opponentAssistEnergy += num;
+                        m_opponentAssistEnergy += amount;
                         break;
                     case EnergyType.Kill:
-                        m_opponentKillEnergy += num;
+                        m_opponentKillEnergy += amount;
                         break;
                     case EnergyType.Buff:
-                        m_opponentBuffEnergy += num;
+                        m_opponentBuffEnergy += amount;
                         break;
                 }
             }

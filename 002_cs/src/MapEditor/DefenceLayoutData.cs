@@ -123,8 +123,8 @@ namespace MapEditor {
                 Logger.LogError(index + " is larger than PointListCount: " + m_data.PointList.Count, LogLevel.Normal, "NONE");
                 return Vector3.zero;
             }
-            cs.CSVector3 temp = m_data.PointList[index];
-            return new Vector3(temp.x, temp.y, temp.z);
+            cs.CSVector3 point = m_data.PointList[index];
+            return new Vector3(point.x, point.y, point.z);
         }
 
         int m_uniqueId;
