@@ -228,11 +228,11 @@ namespace Network
             m_helloInterval = m_helloIntervalMax;
         }
 
-        void UpdateHello(float delayTime)
+        void UpdateHello(float deltaTime)
         {
             if (m_bEnableHello)
             {
-                m_helloInterval -= delayTime;
+                m_helloInterval -= deltaTime;
 
                 // SendHello goes through SendMsg, which resets the interval. This prevents a
                 // heartbeat on every frame while a reply is pending.
@@ -274,7 +274,7 @@ namespace Network
             m_netChnl.SetSecretKey(key);
         }
 
-        void UpdateSecretKey(float delayTime)
+        void UpdateSecretKey(float deltaTime)
         {
             // Key refresh runs only after a successful login, and only while
             // m_bEnableUpdateSecretKey is set, at login and by each reply.
@@ -282,7 +282,7 @@ namespace Network
             {
                 if (m_bEnableUpdateSecretKey)
                 {
-                    m_SecretKeyInterval -= delayTime;
+                    m_SecretKeyInterval -= deltaTime;
 
                     if (m_SecretKeyInterval <= 0)
                     {

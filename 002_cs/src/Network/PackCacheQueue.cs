@@ -220,12 +220,12 @@ namespace Network
             int nSize = m_list.Count;
             float fCurTime = Time.realtimeSinceStartup;
 
-            int j = 0;
+            int nNoGiveupCount = 0;
             for (int i = 0; i < nSize; ++i)
             {
                 if (!m_list[i].bGiveupIfTimeout)
                 {
-                    j++;
+                    nNoGiveupCount++;
                     if (!m_list[i].IsTimeOut(fCurTime))
                     {
                         return false;
@@ -233,7 +233,7 @@ namespace Network
                 }
             }
 
-            return j > 0;
+            return nNoGiveupCount > 0;
         }
 
         /// <summary>

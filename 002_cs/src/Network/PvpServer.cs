@@ -148,11 +148,11 @@ namespace Network
             m_helloInterval = m_helloIntervalMax;
         }
 
-        private void UpdateHello(float delayTime)
+        private void UpdateHello(float deltaTime)
         {
             if (m_bEnableHello)
             {
-                // This uses unscaled time, like delayTime from Update, so heartbeat timing does
+                // This uses unscaled time, like deltaTime from Update, so heartbeat timing does
                 // not depend on Time.timeScale.
                 m_reconnectTimer += UnityEngine.Time.unscaledDeltaTime;
                 // If no successful heartbeat reply arrives for 9 seconds, the link is dropped. The
@@ -164,7 +164,7 @@ namespace Network
                     m_reconnectTimer = 0f;
                 }
 
-                m_helloInterval -= delayTime;
+                m_helloInterval -= deltaTime;
                 // The interval is not reset here. SendMsg resets it when sending, and OnHelloRsp
                 // resets it again when the reply arrives.
                 if (m_helloInterval <= 0)
