@@ -191,11 +191,11 @@ namespace LockStep
         /// Uses the same scale and truncation as ToLSVec3, but writes into the existing instance
         /// instead of allocating a new one.
         /// </summary>
-        public static void SetFromUnityPos(this LSVector3 scr, Vector3 pos)
+        public static void SetFromUnityPos(this LSVector3 target, Vector3 pos)
         {
-            scr.x = (int)(pos.x * 100);
-            scr.y = (int)(pos.y * 100);
-            scr.z = (int)(pos.z * 100);
+            target.x = (int)(pos.x * 100);
+            target.y = (int)(pos.y * 100);
+            target.z = (int)(pos.z * 100);
         }
 
         /// <summary>

@@ -146,10 +146,10 @@ namespace Login
             m_waitingTime = false;
         }
 
-        private System.Collections.IEnumerator TimeUpdateDlgEffect(string text, float leftTime)
+        private System.Collections.IEnumerator TimeUpdateDlgEffect(string textKey, float leftTime)
         {
             System.Action<bool> callback = m_callback;
-            string strText = ResBinData.Instance.GetLanguage(text);
+            string strText = ResBinData.Instance.GetLanguage(textKey);
 
             string strYes = ResBinData.Instance.GetLanguage("YES");
             float startTime = Time.realtimeSinceStartup;
