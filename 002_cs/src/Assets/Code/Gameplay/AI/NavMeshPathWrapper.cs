@@ -60,7 +60,7 @@ namespace Assets.Code.Gameplay.AI
         public bool CalculatePath(Vector3 sourcePosition, Vector3 targetPosition, int passableMask)
         {
             FindTime++;
-            double timer = PathFinderPerformanceTest.GetTime();
+            double startTime = PathFinderPerformanceTest.GetTime();
             Vector3 new_sourcePos = ScaleUp(sourcePosition);
             Vector3 new_targetPos = ScaleUp(targetPosition);
             bool result = NavMesh.CalculatePath(new_sourcePos, new_targetPos, passableMask, m_navPath);
@@ -78,27 +78,27 @@ namespace Assets.Code.Gameplay.AI
 
             if(result)
                 OnPathChanged();
-            double timer2 = PathFinderPerformanceTest.GetTime();
+            double endTime = PathFinderPerformanceTest.GetTime();
             // This holds only the time of the latest call, not a running total.
-            PerTimer = (timer2 - timer); 
+            PerTimer = (endTime - startTime); 
             return result;
         }
 
         public static bool FindOneAvailablePos(ref Vector3 sourcePosition,float range)
         {
-            double timer = PathFinderPerformanceTest.GetTime();
+            double startTime = PathFinderPerformanceTest.GetTime();
             sourcePosition.y = 0;
             NavMeshHit hit;
             bool result = NavMesh.SamplePosition(ScaleUp(sourcePosition), out hit, ScaleUp(range), SoldiersManager.NavmeshPassableMask);
             if (result)
             {
                 sourcePosition = ScaleDown(hit.position);
-                double timer2 = PathFinderPerformanceTest.GetTime();
-                SpawnTimer += (timer2 - timer);
+                double foundTime = PathFinderPerformanceTest.GetTime();
+                SpawnTimer += (foundTime - startTime);
                 return true;
             }
-            double timer3 = PathFinderPerformanceTest.GetTime();
-            SpawnTimer += (timer3 - timer);
+            double missTime = PathFinderPerformanceTest.GetTime();
+            SpawnTimer += (missTime - startTime);
             return false;
         }
         private static Vector3 ScaleUp(Vector3 pos)
