@@ -36,9 +36,9 @@ namespace Network
             {
                 return;
             }
-            string text = string.IsNullOrEmpty(errMsg) ? ((EnmStatusCode)retCode).ToString() : errMsg;
-            Logger.LogError(string.Format("[{0}] error {1}: {2}", cmdId, retCode, text), LogLevel.Normal, logTag);
-            MessageNetErrorDlg.CreateYesValidation(text);
+            string errorText = string.IsNullOrEmpty(errMsg) ? ((EnmStatusCode)retCode).ToString() : errMsg;
+            Logger.LogError(string.Format("[{0}] error {1}: {2}", cmdId, retCode, errorText), LogLevel.Normal, logTag);
+            MessageNetErrorDlg.CreateYesValidation(errorText);
         }
     }
 }
