@@ -305,7 +305,7 @@ public class MatchBattleGamePlay : MonoBehaviour
 
 		req.ObtainedEnergy = BackgoundStatisticsMgr.Instance.getEnergyNum;
 		req.LossEnergy = CaculateDeathEnergy(result);
-		req.MaxHit = (int)BattleDataCenter.Instance.m_maxComboCount;
+		req.MaxHit = BattleDataCenter.Instance.m_maxComboCount;
 		req.BRSD = brsd;
 		req.RevengeBattleId = BattleDataCenter.Instance.RevengeBattleId;
 
@@ -347,7 +347,7 @@ public class MatchBattleGamePlay : MonoBehaviour
 
 			req.ObtainedEnergy = BackgoundStatisticsMgr.Instance.getEnergyNum;
 			req.LossEnergy = CaculateDeathEnergy(result);
-			req.MaxHit = (int)BattleDataCenter.Instance.m_maxComboCount;
+			req.MaxHit = BattleDataCenter.Instance.m_maxComboCount;
 			req.BRSD = brsd;
 			req.RevengeBattleId = BattleDataCenter.Instance.RevengeBattleId;
 

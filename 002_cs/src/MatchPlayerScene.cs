@@ -159,7 +159,7 @@ public class MatchPlayerScene : MonoBehaviour
             }
             else
             {
-                tmplength.width = (int)(length[i]);
+                tmplength.width = length[i];
                 allset[i] = 1;
             }
         }

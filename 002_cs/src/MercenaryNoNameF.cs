@@ -56,7 +56,7 @@ public class MercenaryNoNameF : Mercenary
         {
             // Runs once per LogicStart. The shield HP is converted from a float through double
             // into a fixed-point value.
-            CorePlayManager.Instance.BuffDebuffMgr.CreateShieldBuff(Squad, FInt.Create((double)infos.shieldHp), infos.buffTime);
+            CorePlayManager.Instance.BuffDebuffMgr.CreateShieldBuff(Squad, FInt.Create(infos.shieldHp), infos.buffTime);
         }
     }
 

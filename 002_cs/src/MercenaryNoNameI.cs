@@ -93,7 +93,7 @@ public class MercenaryNoNameI : Mercenary
             MercenaryNoNameIInfos info = MercenariesManager.Instance.NoNameIInfos;
             if(info.SkillTreeOne)
             {
-                CorePlayManager.Instance.BuffDebuffMgr.CreatePercentLifeAura(Squad, FInt.Create((double)info.HpPercent));
+                CorePlayManager.Instance.BuffDebuffMgr.CreatePercentLifeAura(Squad, FInt.Create(info.HpPercent));
             }
         }
 	}

@@ -62,7 +62,7 @@ public class MercenaryNoNameJ : Mercenary
 		{
 			if(!GetIsCdStatus())
 			{
-				CorePlayManager.Instance.BuffDebuffMgr.CreateMoveSpeedAura(this.Squad,FInt.Create((double)info.MoveSpeedPercent),info.BuffTime);
+				CorePlayManager.Instance.BuffDebuffMgr.CreateMoveSpeedAura(this.Squad,FInt.Create(info.MoveSpeedPercent),info.BuffTime);
 				StartCdTime(MercenariesManager.Instance.NoNameJInfos.CdTime);
 				ThrowStormBomb();
 			}

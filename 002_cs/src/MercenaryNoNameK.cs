@@ -52,7 +52,7 @@ public class MercenaryNoNameK : Mercenary
     {
         base.LogicStart();
         m_curSkillTime = MercenariesManager.Instance.NoNameKInfos.UnDamageTime;
-        CorePlayManager.Instance.BuffDebuffMgr.CreateUnDamagedAura(this, FInt.Create((double)10000),
+        CorePlayManager.Instance.BuffDebuffMgr.CreateUnDamagedAura(this, FInt.Create(10000),
             MercenariesManager.Instance.NoNameKInfos.UnDamageTime);
     }
     /// <summary>

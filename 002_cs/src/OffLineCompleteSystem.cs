@@ -40,7 +40,7 @@ public class OffLineCompleteSystem : IInitializeable
     public void OnTechStartUp(int id, int time)
     {
         DateTime now = GameTools.GetServerTimeWithFormat();
-        now = now.AddSeconds((double)time);
+        now = now.AddSeconds(time);
         AddTechUpingList(id, now.ToString());
     }
 
@@ -63,7 +63,7 @@ public class OffLineCompleteSystem : IInitializeable
     public void OnBuildStartUp(int id, int time)
     {
         DateTime now = GameTools.GetServerTimeWithFormat();
-        now = now.AddSeconds((double)time);
+        now = now.AddSeconds(time);
         AddCurBuildUpingList(id, now.ToString());
     }
 

@@ -28,7 +28,7 @@ public class OpenTechButton : MonoBehaviour
 
         // Any lab type other than these three leaves currentLab at its previous value, or empty on
         // first use.
-        switch ((BuildingType)lab)
+        switch (lab)
         {
             case BuildingType.BaseCenter:
                 this.currentLab = this.BaseLabGameObject;

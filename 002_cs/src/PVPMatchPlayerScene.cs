@@ -1843,7 +1843,7 @@ public class PVPMatchPlayerScene : MonoBehaviour
             iFormatter.Binder = new LocalSaveBinder(typeof(T).Assembly);
             byte[] array = Convert.FromBase64String(str);
             MemoryStream memoryStream = new MemoryStream(array);
-            obj = (T)((object)iFormatter.Deserialize(memoryStream));
+            obj = (T)iFormatter.Deserialize(memoryStream);
             memoryStream.Flush();
             memoryStream.Close();
         }

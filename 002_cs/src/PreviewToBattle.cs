@@ -116,7 +116,7 @@ public class PreviewToBattle : MonoBehaviour
 			CancelInvoke("UpdateTimeText");
 			TimeProgress.Destroy(ref m_timeProgress);
 			m_timeLabel.gameObject.SetActive(false);
-			CSStartLandRes res = (CSStartLandRes)PackCodec.Deserialize<CSStartLandRes>(recvMsg);
+			CSStartLandRes res = PackCodec.Deserialize<CSStartLandRes>(recvMsg);
 			BattleDataCenter.Instance.BattleId = res.BattleId;
 
 			StartDrop();
