@@ -91,7 +91,7 @@ public class MineFieldBehavior : UnitMonoBehaviour
 		{
 			return;
 		}
-		float num = float.PositiveInfinity;
+		float nearestEnemySqrDistance = float.PositiveInfinity;
 		List<Squad> squads = SoldiersManager.Instance.Squads;
 		for (int i = 0; i < squads.Count; i++)
 		{
@@ -99,21 +99,21 @@ public class MineFieldBehavior : UnitMonoBehaviour
 			if (squad.FactionsId != base.UnitInMono.Squad.FactionsId)
 			{
 				float sqrMagnitude = (squad.CenterOfMass - base.transform.position).sqrMagnitude;
-				if (sqrMagnitude < num)
+				if (sqrMagnitude < nearestEnemySqrDistance)
 				{
-					num = sqrMagnitude;
+					nearestEnemySqrDistance = sqrMagnitude;
 				}
 			}
 		}
         // The hiding range can be changed by battle stats and is squared to match squared
         // distances.
-        float num2 = base.UnitInMono.GetBattleStatsByBasicValue(CorePlayStatsAttributeType.Mine_HidingRange, (FInt)this.HidingRange).FloatValue;
-        num2 *= num2;
-        if (this.m_isDisappear && num > num2)
+        float hidingRange = base.UnitInMono.GetBattleStatsByBasicValue(CorePlayStatsAttributeType.Mine_HidingRange, (FInt)this.HidingRange).FloatValue;
+        hidingRange *= hidingRange;
+        if (this.m_isDisappear && nearestEnemySqrDistance > hidingRange)
         {
             this.FadeIn();
         }
-        else if (!this.m_isDisappear && num < num2)
+        else if (!this.m_isDisappear && nearestEnemySqrDistance < hidingRange)
         {
             this.FadeOut();
         }

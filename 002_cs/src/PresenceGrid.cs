@@ -63,36 +63,36 @@ public class PresenceGrid
         }
         // Each unit takes a square of half-spacing on every side, so the bounds grow by that
         // margin.
-        float num = 0.5f * squad.Spacing;
-        this.m_min.x = this.m_min.x - num;
-        this.m_min.z = this.m_min.z - num;
-        this.m_max.x = this.m_max.x + num;
-        this.m_max.z = this.m_max.z + num;
+        float halfSpacing = 0.5f * squad.Spacing;
+        this.m_min.x = this.m_min.x - halfSpacing;
+        this.m_min.z = this.m_min.z - halfSpacing;
+        this.m_max.x = this.m_max.x + halfSpacing;
+        this.m_max.z = this.m_max.z + halfSpacing;
         // Cell counts are rounded to the nearest cell, e.g. a span of 7 with step 3 gives
         // (int)(0.5 + 2.33) = 2 columns.
-        int num2 = (int)(0.5f + (this.m_max.x - this.m_min.x) / this.m_step);
-        int num3 = (int)(0.5f + (this.m_max.z - this.m_min.z) / this.m_step);
-        this.Grid = new int[num2, num3];
+        int cellCountX = (int)(0.5f + (this.m_max.x - this.m_min.x) / this.m_step);
+        int cellCountZ = (int)(0.5f + (this.m_max.z - this.m_min.z) / this.m_step);
+        this.Grid = new int[cellCountX, cellCountZ];
         count = squad.Units.Count;
         for (int j = 0; j < count; j++)
         {
             Unit unit2 = squad[j];
             Vector3 position2 = unit2.Position;
-            position2.x = position2.x - num;
-            position2.z = position2.z - num;
+            position2.x = position2.x - halfSpacing;
+            position2.z = position2.z - halfSpacing;
             // Lower cell index of the unit's box, clamped at 0 so a box starting before min still
             // maps into the grid.
-            int num4 = Math.Max((int)((position2.x - this.m_min.x) / this.m_step), 0);
-            int num5 = Math.Max((int)((position2.z - this.m_min.z) / this.m_step), 0);
-            position2.x = position2.x + 2f * num;
-            position2.z = position2.z + 2f * num;
+            int minCellX = Math.Max((int)((position2.x - this.m_min.x) / this.m_step), 0);
+            int minCellZ = Math.Max((int)((position2.z - this.m_min.z) / this.m_step), 0);
+            position2.x = position2.x + 2f * halfSpacing;
+            position2.z = position2.z + 2f * halfSpacing;
             // Exclusive upper index, clamped to the grid size because rounding the count down can
             // leave the box's far edge past the last cell.
-            int num6 = Math.Min(1 + (int)((position2.x - this.m_min.x) / this.m_step), num2);
-            int num7 = Math.Min(1 + (int)((position2.z - this.m_min.z) / this.m_step), num3);
-            for (int k = num4; k < num6; k++)
+            int maxCellX = Math.Min(1 + (int)((position2.x - this.m_min.x) / this.m_step), cellCountX);
+            int maxCellZ = Math.Min(1 + (int)((position2.z - this.m_min.z) / this.m_step), cellCountZ);
+            for (int k = minCellX; k < maxCellX; k++)
             {
-                for (int l = num5; l < num7; l++)
+                for (int l = minCellZ; l < maxCellZ; l++)
                 {
                     this.Grid[k, l] = -1;
                 }
@@ -102,15 +102,15 @@ public class PresenceGrid
 
     internal bool IsFree(Vector3 position)
     {
-        int num = (int)((position.x - this.m_min.x) / this.m_step);
+        int cellX = (int)((position.x - this.m_min.x) / this.m_step);
         // Anything outside the grid counts as free, so callers only get a false answer inside the
         // squad footprint.
-        if (num < 0 || num >= this.Grid.GetLength(0))
+        if (cellX < 0 || cellX >= this.Grid.GetLength(0))
         {
             return true;
         }
-        int num2 = (int)((position.z - this.m_min.z) / this.m_step);
-        return num2 < 0 || num2 >= this.Grid.GetLength(1) || this.Grid[num, num2] == 0;
+        int cellZ = (int)((position.z - this.m_min.z) / this.m_step);
+        return cellZ < 0 || cellZ >= this.Grid.GetLength(1) || this.Grid[cellX, cellZ] == 0;
     }
 
     internal void GetMinMaxStep(out Vector3 min, out Vector3 max, out float step)

@@ -152,34 +152,34 @@ public class RotoTank : Unit
 
 	public bool UpdateMovement(float dt)
 	{
-		Vector3 vector = Destination - Position;
-		vector.y = 0f;
-		float sqrMagnitude = vector.sqrMagnitude;
-		float num = Mathf.Sqrt(sqrMagnitude);
+		Vector3 toDestination = Destination - Position;
+		toDestination.y = 0f;
+		float sqrMagnitude = toDestination.sqrMagnitude;
+		float distance = Mathf.Sqrt(sqrMagnitude);
 		// Speed eases down near the target: twice the remaining distance, never below 5 and never
 		// above the move-speed stat. At distance 10 with stat 12 the speed is 12; at distance 2 it
 		// is 5.
-		float num2 = Mathf.Clamp(num * 2f, 5f, GetBattleStats(CorePlayStatsAttributeType.MoveSpeed));
+		float speed = Mathf.Clamp(distance * 2f, 5f, GetBattleStats(CorePlayStatsAttributeType.MoveSpeed));
 		// The stop sound plays once, when speed first reaches the floor of 5, and re-arms only
 		// after speed climbs back to full move speed.
-		if (!m_deceleratingSoundPlayed && Mathf.Abs(num2 - 5f) <= 0.01f)
+		if (!m_deceleratingSoundPlayed && Mathf.Abs(speed - 5f) <= 0.01f)
 		{
 			m_deceleratingSoundPlayed = true;
 			AudioController.Play("Fol_Veh_Rototank0" + m_monoBehaviour.Level + "_StopRun");
 		}
-		else if (m_deceleratingSoundPlayed && Mathf.Abs(num2 - GetBattleStats(CorePlayStatsAttributeType.MoveSpeed)) <= 0.01f)
+		else if (m_deceleratingSoundPlayed && Mathf.Abs(speed - GetBattleStats(CorePlayStatsAttributeType.MoveSpeed)) <= 0.01f)
 		{
 			m_deceleratingSoundPlayed = false;
 		}
-		float num3 = num2 * dt;
+		float step = speed * dt;
 		// Steps forward while more distance remains than this frame's travel, e.g. speed 5 and dt
 		// 0.1 give a 0.5 step; the last step snaps onto the destination so the tank does not
 		// overshoot.
-		if (sqrMagnitude > num3 * num3)
+		if (sqrMagnitude > step * step)
 		{
-			float d = num3 / Mathf.Sqrt(sqrMagnitude);
+			float d = step / Mathf.Sqrt(sqrMagnitude);
 			// Height is forced to 0, so the tank always stays on the ground plane.
-			Position = new Vector3(Position.x + d * vector.x, 0f, Position.z + d * vector.z);
+			Position = new Vector3(Position.x + d * toDestination.x, 0f, Position.z + d * toDestination.z);
 			return true;
 		}
 		Position = new Vector3(Destination.x, 0f, Destination.z);
@@ -191,9 +191,9 @@ public class RotoTank : Unit
 		PartGenericUnit.WantedDestination = destination;
 		// The path runs from the current position; its first corner is that start point, so it is
 		// dropped and the tank heads for the next corner.
-		bool num = Unit.NavPathWrapper.CalculatePath(Position, destination, SoldiersManager.NavmeshPassableMask);
+		bool hasPath = Unit.NavPathWrapper.CalculatePath(Position, destination, SoldiersManager.NavmeshPassableMask);
 		TheoryDestination = destination;
-		if (num)
+		if (hasPath)
 		{
 			Vector3[] corners = Unit.NavPathWrapper.corners;
 			// A path with fewer than two corners has nowhere to go, so it is reported as a failure
@@ -207,7 +207,7 @@ public class RotoTank : Unit
 			else
 			{
 				m_waypoints = null;
-				num = false;
+				hasPath = false;
 			}
 		}
 		else
@@ -217,7 +217,7 @@ public class RotoTank : Unit
 		// On failure the tank heads straight for the requested point, but the method still returns
 		// false.
 		Destination = destination;
-		return num;
+		return hasPath;
 	}
 
 	public int WayPointCount()
@@ -245,8 +245,8 @@ public class RotoTank : Unit
 		{
 			// Visibility is checked in viewport space with a small slack, which is wider at the
 			// bottom, so sounds do not cut out right at the screen edge.
-			Vector3 vector = Camera.main.WorldToViewportPoint(Position);
-			if (vector.x > -0.05f && vector.x < 1.05f && vector.y < 1.05f && vector.y > -0.15f)
+			Vector3 viewportPosition = Camera.main.WorldToViewportPoint(Position);
+			if (viewportPosition.x > -0.05f && viewportPosition.x < 1.05f && viewportPosition.y < 1.05f && viewportPosition.y > -0.15f)
 			{
 				if (!PartGenericUnit.OnScreen)
 				{
@@ -261,7 +261,7 @@ public class RotoTank : Unit
 			}
 			// The next check comes after about 10 to 30 ms, staggered by the viewport x so tanks
 			// at different positions do not all check on the same frame.
-			m_updateScreenTimer = 0.01f * (1f + vector.x % 2f);
+			m_updateScreenTimer = 0.01f * (1f + viewportPosition.x % 2f);
 		}
 	}
 
