@@ -100,27 +100,27 @@ public class MerSelectionCardInrfoDialog : UIDialog
 	/// </summary>
 	public static MerSelectionCardInrfoDialog Create(string root_path = null, GameObject _forwardDialog = null)
 	{
-		GameObject gameObject;
+		GameObject rootObject;
 		if (root_path == null)
 		{
-			gameObject = GameObject.Find("MercenarySelectionRoot(Clone)/Camera/Container/AnchorCenter");
+			rootObject = GameObject.Find("MercenarySelectionRoot(Clone)/Camera/Container/AnchorCenter");
 		}
 		else
 		{
-			gameObject = GameObject.Find(root_path);
+			rootObject = GameObject.Find(root_path);
 		}
-		Transform transform = gameObject.transform.FindChild("BattleCardInfoDialog");
-		if (transform != null)
+		Transform existingDialog = rootObject.transform.FindChild("BattleCardInfoDialog");
+		if (existingDialog != null)
 		{
-			return transform.GetComponent<MerSelectionCardInrfoDialog>();
+			return existingDialog.GetComponent<MerSelectionCardInrfoDialog>();
 		}
 		GameObject original = (GameObject)Resources.Load("Prefab/Dialog/BattleCardInfoDialog");
-		GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(original);
-		gameObject2.transform.SetParent(gameObject.transform);
+		GameObject dialogObject = (GameObject)UnityEngine.Object.Instantiate(original);
+		dialogObject.transform.SetParent(rootObject.transform);
 		// The name must match the FindChild lookup above, or the next call would instantiate a
 		// second dialog.
-		gameObject2.transform.name = "BattleCardInfoDialog";
-		return gameObject2.GetComponent<MerSelectionCardInrfoDialog>();
+		dialogObject.transform.name = "BattleCardInfoDialog";
+		return dialogObject.GetComponent<MerSelectionCardInrfoDialog>();
 	}
 
 	public override void OnCreate()
@@ -180,34 +180,34 @@ public class MerSelectionCardInrfoDialog : UIDialog
 		// The attribute list is filled through a fixed path under the selection root, whatever
 		// root the dialog was created under.
 		defenseAttackUnitMgr.ShowUnitInfoSystemOb(_Data.Id, _Data.Level, "MercenarySelectionRoot(Clone)/Camera/Container/AnchorCenter/BattleCardInfoDialog/AttrContainerSkill", false, false);
-		List<GameObject> list = new List<GameObject>();
-		List<int> list2 = new List<int>();
+		List<GameObject> attrObjects = new List<GameObject>();
+		List<int> attrIds = new List<int>();
 		level.text = "等级：" + _Data.Level;
 		simpleDesc.text = string.Empty;
 		if (_Data.CardType == cs.BattleCardType.CARD_SOLDIER)
 		{
 			soldierIcon.gameObject.SetActive(true);
 			skillIcon.gameObject.SetActive(false);
-			list = soldierAttrs;
+			attrObjects = soldierAttrs;
 			// The soldier text comes from the level 1 config, so name and description do not
 			// change with the card's level.
 			dataconfig.corpsConfig corpsConfig = ResBinData.Instance.GetCorpsConfig(_Data.Id, 1);
 			title.text = corpsConfig.name;
 			InfoDesc.text = corpsConfig.baseDesc;
 			soldierIcon.spriteName = corpsConfig.thumbName;
-			list2 = corpsConfig.attrs;
+			attrIds = corpsConfig.attrs;
 			soldierIcon.MakePixelPerfect();
 		}
 		else
 		{
 			soldierIcon.gameObject.SetActive(false);
 			skillIcon.gameObject.SetActive(true);
-			list = skillAttrs;
+			attrObjects = skillAttrs;
 			dataconfig.PvpSkillInfo pvpSkillInfoById = ResBinData.Instance.GetPvpSkillInfoById(_Data.Id);
 			title.text = pvpSkillInfoById.name;
 			InfoDesc.text = pvpSkillInfoById.description;
 			skillIcon.spriteName = pvpSkillInfoById.skillIcon;
-			list2 = pvpSkillInfoById.attrs_exhibtion;
+			attrIds = pvpSkillInfoById.attrs_exhibtion;
 			skillIcon.MakePixelPerfect();
 		}
 		// The skill attribute container is always shown and the soldier one hidden, for both card

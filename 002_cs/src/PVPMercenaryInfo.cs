@@ -75,10 +75,10 @@ public class PVPMercenaryInfo : MonoBehaviour
 
 	private void SetItemView(GameObject item, cs.BattleCardType _type, int type_id, int _id)
 	{
-		UISprite component = item.transform.FindChild("icon").GetComponent<UISprite>();
-		UILabel component2 = item.transform.FindChild("Label").GetComponent<UILabel>();
-		UILabel component3 = item.transform.FindChild("data").GetComponent<UILabel>();
-		component3.text = string.Empty;
+		UISprite iconSprite = item.transform.FindChild("icon").GetComponent<UISprite>();
+		UILabel statLabel = item.transform.FindChild("Label").GetComponent<UILabel>();
+		UILabel dataLabel = item.transform.FindChild("data").GetComponent<UILabel>();
+		dataLabel.text = string.Empty;
 		if (_type == cs.BattleCardType.CARD_SOLDIER)
 		{
 			dataconfig.corpsConfig corpsConfig = ResBinData.Instance.GetCorpsConfig(_id, 1);
@@ -89,35 +89,35 @@ public class PVPMercenaryInfo : MonoBehaviour
 			switch (type_id)
 			{
 			case 1:
-				component.spriteName = "energy";
+				iconSprite.spriteName = "energy";
 				if (battleUnit.attack != null && battleUnit.attack.Count > 0)
 				{
-					component2.text = "攻击力：" + battleUnit.attack[0];
+					statLabel.text = "攻击力：" + battleUnit.attack[0];
 				}
 				else
 				{
-					component2.text = "攻击力：0";
+					statLabel.text = "攻击力：0";
 				}
 				break;
 			case 2:
-				component.spriteName = "blood";
-				component2.text = "生命值：" + battleUnit.life;
+				iconSprite.spriteName = "blood";
+				statLabel.text = "生命值：" + battleUnit.life;
 				break;
 			case 3:
-				component.spriteName = "defend";
-				component2.text = "防御力：" + battleUnit.defence;
+				iconSprite.spriteName = "defend";
+				statLabel.text = "防御力：" + battleUnit.defence;
 				break;
 			case 4:
-				component.spriteName = "damageScope";
-				component2.text = "攻击范围：" + battleUnit.attackRange;
+				iconSprite.spriteName = "damageScope";
+				statLabel.text = "攻击范围：" + battleUnit.attackRange;
 				break;
 			case 5:
-				component.spriteName = "addspeed";
-				component2.text = "移动速度：" + battleUnit.moveSpeed;
+				iconSprite.spriteName = "addspeed";
+				statLabel.text = "移动速度：" + battleUnit.moveSpeed;
 				break;
 			case 6:
-				component.spriteName = "secondhit";
-				component2.text = "秒伤：" + battleUnit.attackRate;
+				iconSprite.spriteName = "secondhit";
+				statLabel.text = "秒伤：" + battleUnit.attackRate;
 				break;
 			}
 		}
@@ -128,65 +128,65 @@ public class PVPMercenaryInfo : MonoBehaviour
 			switch (type_id)
 			{
 			case 1:
-				component.spriteName = "energy";
-				component2.text = "能量：" + pvpSkillInfoById.energyCost;
+				iconSprite.spriteName = "energy";
+				statLabel.text = "能量：" + pvpSkillInfoById.energyCost;
 				break;
 			case 2:
-				component.spriteName = "CD";
+				iconSprite.spriteName = "CD";
 				// Cooldown is stored in milliseconds and shown in seconds; for example, 2500 is
 				// shown as 2.5.
-				component2.text = "CD：" + (float)pvpSkillInfoById.cooldown / 1000.0;
+				statLabel.text = "CD：" + (float)pvpSkillInfoById.cooldown / 1000.0;
 				break;
 			case 3:
-				component.spriteName = "deploytime";
+				iconSprite.spriteName = "deploytime";
 				if (pvpSkillDataById.attackTime != null && pvpSkillDataById.attackTime.Count > 0)
 				{
-					component2.text = "部署时间：" + (float)pvpSkillDataById.attackTime[0] / 1000.0;
+					statLabel.text = "部署时间：" + (float)pvpSkillDataById.attackTime[0] / 1000.0;
 				}
 				else
 				{
-					component2.text = "部署时间：0";
+					statLabel.text = "部署时间：0";
 				}
 				break;
 			case 4:
-				component.spriteName = "hitrange";
+				iconSprite.spriteName = "hitrange";
 				// Checks effectRange_Des but then shows AvailableRange_Des.
 				if (pvpSkillInfoById.effectRange_Des.Length > 0)
 				{
-					component2.text = "射程：" + GameTools.GetText(pvpSkillInfoById.AvailableRange_Des);
+					statLabel.text = "射程：" + GameTools.GetText(pvpSkillInfoById.AvailableRange_Des);
 				}
 				else
 				{
-					component2.text = "射程：" + pvpSkillDataById.AvailableRange;
+					statLabel.text = "射程：" + pvpSkillDataById.AvailableRange;
 				}
 				break;
 			case 5:
-				component.spriteName = "type";
-				component2.text = "类型：" + GameTools.GetText(pvpSkillInfoById.skillType);
+				iconSprite.spriteName = "type";
+				statLabel.text = "类型：" + GameTools.GetText(pvpSkillInfoById.skillType);
 				break;
 			case 6:
-				component.spriteName = "damageScope";
+				iconSprite.spriteName = "damageScope";
 				if (pvpSkillInfoById.effectRange_Des.Length > 0)
 				{
-					component2.text = "伤害范围：" + GameTools.GetText(pvpSkillInfoById.effectRange_Des);
+					statLabel.text = "伤害范围：" + GameTools.GetText(pvpSkillInfoById.effectRange_Des);
 				}
 				else
 				{
-					component2.text = "伤害范围：" + pvpSkillDataById.effectRange;
+					statLabel.text = "伤害范围：" + pvpSkillDataById.effectRange;
 				}
 				break;
 			case 7:
-				component.spriteName = "Towerhit";
+				iconSprite.spriteName = "Towerhit";
 				// Shows the percent damage, then the flat damage scaled by the tower factor as a
 				// percentage; for example, RealDamage 200 and ToTowerDamage 50 give +100.
-				component2.text = "对塔伤害：" + pvpSkillDataById.PercentDamage + "%+" + (float)pvpSkillDataById.RealDamage * (float)pvpSkillDataById.ToTowerDamage / 100.0;
+				statLabel.text = "对塔伤害：" + pvpSkillDataById.PercentDamage + "%+" + (float)pvpSkillDataById.RealDamage * (float)pvpSkillDataById.ToTowerDamage / 100.0;
 				break;
 			case 8:
-				component.spriteName = "hitpower";
-				component2.text = "对兵伤害：" + pvpSkillDataById.PercentDamage + "%+" + (float)pvpSkillDataById.RealDamage * (float)pvpSkillDataById.ToSoldierDamage / 100.0;
+				iconSprite.spriteName = "hitpower";
+				statLabel.text = "对兵伤害：" + pvpSkillDataById.PercentDamage + "%+" + (float)pvpSkillDataById.RealDamage * (float)pvpSkillDataById.ToSoldierDamage / 100.0;
 				break;
 			}
 		}
-		component.MakePixelPerfect();
+		iconSprite.MakePixelPerfect();
 	}
 }
