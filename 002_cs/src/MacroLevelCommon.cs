@@ -488,7 +488,7 @@ public class MacroLevelCommon : MonoBehaviour
 		LevelDefenseLayoutTemp = null;
 		LevelDefenseLayoutTemp = csSetDefenceInfoReq.DefenceSet;
 
-		GameKernel.Get<BussicnessServer>().SendMsg(11201u, csSetDefenceInfoReq, OnCSSetDefenceInfoRes, "GetLegionInfo");		
+		GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_SET_DEFENCE_INFO_REQ, csSetDefenceInfoReq, OnCSSetDefenceInfoRes, "GetLegionInfo");		
 	}
 
 	private void OnCSSetDefenceInfoRes (uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)

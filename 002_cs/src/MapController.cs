@@ -98,7 +98,7 @@ public class MapController
             BussicnessServer bussicnessServer = GameKernel.Get<BussicnessServer>();
             // For a foreign map, the scene loads only after the server answers with success. On
             // failure nothing loads.
-            bussicnessServer.SendMsg(10615u, request, delegate(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
+            bussicnessServer.SendMsg((uint)EnmCmdID.CS_PREVIEW_PLAYER_REQ, request, delegate(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
             {
                 if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
                 {
@@ -117,7 +117,7 @@ public class MapController
             request.DefenderAreaId = Instance.curPreviewArea;
 
             BussicnessServer bussicnessServer = GameKernel.Get<BussicnessServer>();
-            bussicnessServer.SendMsg(10619u, request, delegate(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
+            bussicnessServer.SendMsg((uint)EnmCmdID.CS_PULL_BATTLE_PREVIEW_INFO_REQ, request, delegate(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
             {
                 if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
                 {
@@ -151,7 +151,7 @@ public class MapController
             CSGetCreationAreaInfoReq request = new CSGetCreationAreaInfoReq();
 
             BussicnessServer bussicnessServer = GameKernel.Get<BussicnessServer>();
-            bussicnessServer.SendMsg(10515u, request, delegate(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
+            bussicnessServer.SendMsg((uint)EnmCmdID.CS_GET_CREATION_AREA_INFO_REQ, request, delegate(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
             {
                 if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
                 {
@@ -184,7 +184,7 @@ public class MapController
             request.PlayerID = _playerID;
 
             BussicnessServer bussicnessServer = GameKernel.Get<BussicnessServer>();
-            bussicnessServer.SendMsg(10615u, request, delegate(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
+            bussicnessServer.SendMsg((uint)EnmCmdID.CS_PREVIEW_PLAYER_REQ, request, delegate(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
             {
                 if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
                 {
@@ -216,7 +216,7 @@ public class MapController
             request.DefenderAreaId = Instance.curPreviewArea;
 
             BussicnessServer bussicnessServer = GameKernel.Get<BussicnessServer>();
-            bussicnessServer.SendMsg(10619u, request, delegate(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
+            bussicnessServer.SendMsg((uint)EnmCmdID.CS_PULL_BATTLE_PREVIEW_INFO_REQ, request, delegate(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
             {
                 if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
                 {

@@ -106,7 +106,7 @@ public class MapThumbController: IInitializeable
 			CSGetDefenceInfoReq req = new CSGetDefenceInfoReq();
 			BussicnessServer bs = GameKernel.Get<BussicnessServer>();
 			// On failure nothing happens: isThumb is already true, but the view is never switched.
-			bs.SendMsg(10517u, req, (cmdId, uSeqID, result, RecvMsg, SendMsg) =>
+			bs.SendMsg((uint)EnmCmdID.CS_GET_DEFENCE_INFO_REQ, req, (cmdId, uSeqID, result, RecvMsg, SendMsg) =>
 			{
 				if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
                 {
@@ -136,7 +136,7 @@ public class MapThumbController: IInitializeable
 	{
         CSGetDefenceInfoReq req = new CSGetDefenceInfoReq();
         BussicnessServer bs = GameKernel.Get<BussicnessServer>();
-        bs.SendMsg(10517u, req, (cmdId, uSeqID, result, RecvMsg, SendMsg) =>
+        bs.SendMsg((uint)EnmCmdID.CS_GET_DEFENCE_INFO_REQ, req, (cmdId, uSeqID, result, RecvMsg, SendMsg) =>
         {
             if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {

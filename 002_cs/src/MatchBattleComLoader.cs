@@ -182,7 +182,7 @@ public class MatchBattleComLoader : MonoBehaviour
         var req = new cs.CSPullBattlePreviewInfoReq();
         req.DefenderPlayerID = BattleDataCenter.Instance.OpponentPlayerId;
         req.DefenderAreaId = MapController.Instance.curPreviewArea;
-        Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(10619u, req, OnLoadBattleConfig, string.Empty);
+        Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_PULL_BATTLE_PREVIEW_INFO_REQ, req, OnLoadBattleConfig, string.Empty);
 
         // Waits frame by frame until OnLoadBattleConfig or LoadGameReplay sets the flag. The
         // server reply arrives through a callback, not through this coroutine.

@@ -83,7 +83,7 @@ public class MatchBattleGamePlay : MonoBehaviour
 		{
 			// If the landing request fails, OnLoadDropInfo returns the player to their map instead
 			// of starting the battle.
-			Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(10621u, req, OnLoadDropInfo, string.Empty);
+			Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)EnmCmdID.CS_START_LAND_REQ, req, OnLoadDropInfo, string.Empty);
 		}
 		else
 		{
@@ -316,7 +316,7 @@ public class MatchBattleGamePlay : MonoBehaviour
 
 		BattleDataCenter.Instance.RevengeBattleId = null;
 		ClassicGameplay.Instance.DestroyLevelTime();
-		Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(10607u, req, onBattleAwardReturn, string.Empty);
+		Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)EnmCmdID.CS_BATTLE_AWARD_REQ, req, onBattleAwardReturn, string.Empty);
 		SentBattleStatistics();
 	}
 
@@ -360,7 +360,7 @@ public class MatchBattleGamePlay : MonoBehaviour
 			// a later battle.
 			BattleDataCenter.Instance.RevengeBattleId = null;
 			ClassicGameplay.Instance.DestroyLevelTime();
-			Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(10607u, req, onBattleAwardReturn, string.Empty);
+			Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)EnmCmdID.CS_BATTLE_AWARD_REQ, req, onBattleAwardReturn, string.Empty);
 			SentBattleStatistics();
 		}
 		else
@@ -396,7 +396,7 @@ public class MatchBattleGamePlay : MonoBehaviour
 
 		req.IZhandouIdData = sda;
 
-		Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(10613u, req, this.ReceiveDataReport, string.Empty);
+		Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)EnmCmdID.CS_BATTLE_DATA_REPORT_REQ, req, this.ReceiveDataReport, string.Empty);
 	}
 	
 	public void ReceiveDataReport(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)

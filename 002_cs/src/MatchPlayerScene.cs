@@ -473,7 +473,7 @@ public class MatchPlayerScene : MonoBehaviour
         req.PlayerId = DataCenter.Instance.player.playerID;
         req.MatchSeqNum = fightId;
         
-        GameKernel.Get<BussicnessServer>().SendMsg(20101u, req, ReceiveGuidePlayer);
+        GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_GUIDANCEMATCHTARGET_REQ, req, ReceiveGuidePlayer);
     }
     public void ShowPrePlayers()
     {
@@ -494,7 +494,7 @@ public class MatchPlayerScene : MonoBehaviour
         else
         {
             CSMatchtargetReq req = new CSMatchtargetReq();
-            GameKernel.Get<BussicnessServer>().SendMsg(20103u, req, ReceivePlayer);
+            GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_MATCHTARGET_REQ, req, ReceivePlayer);
         }
     }
     private void CheckGuideMode()

@@ -103,7 +103,7 @@ public class PreviewToBattle : MonoBehaviour
 			CSStartLandReq req = new CSStartLandReq();
 			req.DefenderPlayerID = DataCenter.Instance.player.playerID;
 			req.SceneId = info.id;
-			GameKernel.Get<BussicnessServer>().SendMsg(10621u, req, OnLoadDropInfo, string.Empty);
+			GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_START_LAND_REQ, req, OnLoadDropInfo, string.Empty);
 		}
 
 	}
