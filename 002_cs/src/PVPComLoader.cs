@@ -248,7 +248,7 @@ public class PVPComLoader : MonoBehaviour
                     // The ready request is sent only after lock-step is Working. The server state
                     // is then polled until the first frame arrives, and the timeout watcher runs
                     // in parallel.
-                    GameKernel.Get<BussicnessServer>().SendMsg(20605, new CSReadyPVPReq(), OnPVPReadyAtOnlineMode);
+                    GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_READY_PVP_REQ, new CSReadyPVPReq(), OnPVPReadyAtOnlineMode);
                     LockStepManager.Instance.StartQueryPvpServerState();
                     StartCoroutine(this.LoopCheckReadyTimeout());
                 }
@@ -257,7 +257,7 @@ public class PVPComLoader : MonoBehaviour
                     Logger.Log("PVP Ready");
                     PVPComLoader.LoadProgress = 100;
 
-                    GameKernel.Get<BussicnessServer>().SendMsg(20605, new CSReadyPVPReq(), OnPVPReadyAtSinglePlayerMode);
+                    GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_READY_PVP_REQ, new CSReadyPVPReq(), OnPVPReadyAtSinglePlayerMode);
                 }
             }
             else

@@ -343,12 +343,12 @@ public class PVPGamePlay : MonoBehaviour
             }
 			
 			GameKernel.Get<BussicnessServer>().SendMsg(
-				20689u, 
+				(uint)EnmCmdID.CS_REPORT_FRAME_HASH_REQ, 
 				hashreqMsg, 
 				null, 
 				string.Empty);
 			
-			GameKernel.Get<BussicnessServer>().SendMsg(20611u,
+			GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_PVP_END_REQ,
                 req,                
                 OnPVPEnding,
                 string.Empty);
@@ -401,7 +401,7 @@ public class PVPGamePlay : MonoBehaviour
     IEnumerator WaitToSettleAgain(float timer)
     {
         yield return new WaitForSeconds(timer);
-        GameKernel.Get<BussicnessServer>().SendMsg(20611u,
+        GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_PVP_END_REQ,
                 req,
                 OnPVPEnding,
                 string.Empty); 

@@ -226,7 +226,7 @@ public class PVPLoadIndicator : MonoBehaviour
                 // reported in the same request. Robots get random increments of 19 to 34 per
                 // second, capped at 100.
                 m_req.LoadProc = GetProgress();
-                GameKernel.Get<BussicnessServer>().SendMsg(20633, m_req, OnUpdateLoadProgress);
+                GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_GET_TO_PLAYER_LOAD_PROC_REQ, m_req, OnUpdateLoadProgress);
             }
             else
             {

@@ -66,7 +66,7 @@ public class PowerReduceMgr : MonoBehaviour
     public void RefreshDatas()
     {
         CSGetPowerInfoReq req = new CSGetPowerInfoReq();
-        Framework.GameKernel.Get<BussicnessServer>().SendMsg(20701u,
+        Framework.GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_GET_POWER_INFO_REQ,
             req, onGetPowerInfoBack, string.Empty);
     }
     void onOpenPowerBuy(GameObject go)

@@ -553,7 +553,7 @@ public class PvPRankingController : UIDialog
         CSPullPvPPointsListReq req = new CSPullPvPPointsListReq();
         // Each list uses its own command id; the response arrives in the matching callback with
         // the raw bytes.
-        Framework.GameKernel.Get<BussicnessServer>().SendMsg(20627u, req, PvPPointListData, string.Empty);
+        Framework.GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_PULL_PVP_POINTS_LIST_REQ, req, PvPPointListData, string.Empty);
     }
     private void PvPPointListData(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
@@ -591,7 +591,7 @@ public class PvPRankingController : UIDialog
     public void GetPvPWinPercentList()
     {
         CSPullWinPercentListReq req = new CSPullWinPercentListReq();
-        Framework.GameKernel.Get<BussicnessServer>().SendMsg(20629u, req, PvPWinPercentListData, string.Empty);
+        Framework.GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_PULL_WIN_PERCENT_LIST_REQ, req, PvPWinPercentListData, string.Empty);
     }
     private void PvPWinPercentListData(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {
@@ -625,7 +625,7 @@ public class PvPRankingController : UIDialog
     public void GetPvPWinStreakList()
     {
         CSPullWinStreakListReq req = new CSPullWinStreakListReq();
-        Framework.GameKernel.Get<BussicnessServer>().SendMsg(20631u, req, PvPWinStreakListData, string.Empty);
+        Framework.GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_PULL_WIN_STREAK_LIST_REQ, req, PvPWinStreakListData, string.Empty);
     }
     private void PvPWinStreakListData(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {

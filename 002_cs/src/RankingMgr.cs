@@ -144,7 +144,7 @@ public class RankingMgr {
 		// One shared callback slot, so a second request before the first reply overwrites the
 		// earlier callback.
 		m_saveCallBack = callFunction;
-		m_netWork.SendMsg(10301, sendInfo,OnGetSeverMyRankInfo, string.Empty);
+		m_netWork.SendMsg((uint)EnmCmdID.CS_PULL_MY_RANK_LIST_REQ, sendInfo,OnGetSeverMyRankInfo, string.Empty);
 	}
 	
 	/// <summary>
@@ -183,7 +183,7 @@ public class RankingMgr {
 		CSPullTopRankListReq sendInfo = new CSPullTopRankListReq();
 		sendInfo.PlayerId = m_playerInfo.player.playerID;
 		m_saveCallBack = callFunction;
-		m_netWork.SendMsg(10303, sendInfo,OnGetSeverWorldRankInfo, string.Empty);
+		m_netWork.SendMsg((uint)EnmCmdID.CS_PULL_TOP_RANK_LIST_REQ, sendInfo,OnGetSeverWorldRankInfo, string.Empty);
 	}
 	void OnGetSeverWorldRankInfo(uint cmdId, uint uSeqID, cs.EnmStatusCode result,byte[] recvMsg,byte[] SendMsg)
 	{
