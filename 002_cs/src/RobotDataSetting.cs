@@ -84,7 +84,7 @@ public class RobotDataSetting : MonoBehaviour
     {
         // Reads the reply stored under key 30002 by RobotMgr; throws if no 30001 request has
         // completed yet.
-        GetRobotInfoRes robotInfo = RobotMgr.Instance().NetRobotDir[30002u] as GetRobotInfoRes;
+        GetRobotInfoRes robotInfo = RobotMgr.Instance().NetRobotDir[(uint)EnmCmdID.GET_ROBOT_INFO_RES] as GetRobotInfoRes;
         SetRobotInfoReq Send = new SetRobotInfoReq();
         PlayerInfo player = RobotMgr.Instance().m_playerInfo.player;
         Send.PlayerID = player.playerID;

@@ -80,7 +80,7 @@ public class RobotMgr
         // Only one callback is kept; a second request before the reply replaces the first caller's
         // callback.
         m_saveCallBack = CallFunction;
-        m_netWork.SendMsg(30001u, Send, OnGetSeverRobotInfosRes);
+        m_netWork.SendMsg((uint)cs.EnmCmdID.GET_ROBOT_INFO_REQ, Send, OnGetSeverRobotInfosRes);
 
     }
 
@@ -96,7 +96,7 @@ public class RobotMgr
             NetRobotDir.Clear();
             UnityEngine.Logger.Log("Player defence layoutData Saved Succeed");
             cs.GetRobotInfoRes recv = PackCodec.Deserialize<cs.GetRobotInfoRes>(recvMsg);
-            NetRobotDir.Add(30002u, recv);
+            NetRobotDir.Add((uint)cs.EnmCmdID.GET_ROBOT_INFO_RES, recv);
             // Only runs on success, so on failure the caller is never notified.
             m_saveCallBack();
         }
@@ -115,7 +115,7 @@ public class RobotMgr
     /// </summary>
     public void SetRobotInfosReq(cs.SetRobotInfoReq req)
     {
-        m_netWork.SendMsg(30003u, req, OnSetSeverRobotInfosRes);
+        m_netWork.SendMsg((uint)cs.EnmCmdID.SET_ROBOT_INFO_REQ, req, OnSetSeverRobotInfosRes);
     }
 
     /// <summary>
