@@ -173,19 +173,19 @@ public class PVPGamePlay : MonoBehaviour
 
     public void SetBossKillReward(int factionId)
     {
-        string a = ResBinData.Instance.GetPVPDictionary("BossReward");
-        int s = int.Parse(a);
+        string rewardText = ResBinData.Instance.GetPVPDictionary("BossReward");
+        int reward = int.Parse(rewardText);
         if (factionId == BattleDataCenter.Instance.CtrledPlayerFactionId)
         {
             MessageTips.CreateCustomTips(ResBinData.Instance.GetPVPDictionary("BossKilledTips1"), BattleDataCenter.Instance.GetColor(BattleDataCenter.Instance.CtrledPlayerFactionId), null);
             // Own boss energy is spawned at the scene object named SpawnBoss, which must exist.
             Transform trans = GameObject.Find("SpawnBoss").transform;
-            PvpEnergyDataManager.Instance.AddEnemyKillEnegry(trans.position, s);
+            PvpEnergyDataManager.Instance.AddEnemyKillEnegry(trans.position, reward);
         }
         else if (factionId == BattleDataCenter.Instance.GetOneCtrledPlayersEnemyId())
         {
             MessageTips.CreateCustomTips(ResBinData.Instance.GetPVPDictionary("BossKilledTips2"), BattleDataCenter.Instance.GetEnemyColor(BattleDataCenter.Instance.CtrledPlayerFactionId), null);
-            OppoValidater.Instance.AddEnergy(s);
+            OppoValidater.Instance.AddEnergy(reward);
         }
 
         if(LSDeterminismTester.NeedLogLogicBehaviour)
@@ -197,44 +197,44 @@ public class PVPGamePlay : MonoBehaviour
     public void SetUnitKillReward(UnitKilledMsg unitKilledMsg)
     {
         int factionId = unitKilledMsg.killerFactionId;
-        float s = unitKilledMsg.UnitInfo.killEnergy;
+        float energy = unitKilledMsg.UnitInfo.killEnergy;
         if (unitKilledMsg.teamType == UnitTeamType.Computer)
         {
             if (factionId == BattleDataCenter.Instance.CtrledPlayerFactionId)
             {
                 // The float reward is truncated to an int, so any fractional part is lost.
-                PvpEnergyDataManager.Instance.AddEnemyKillEnegry((int)s);
-                Messenger.Broadcast<LSDeterminismTester.EnergyType, bool, int>("MSG_PVP_ENERGY_GAIN", LSDeterminismTester.EnergyType.Kill, true, (int)s);
+                PvpEnergyDataManager.Instance.AddEnemyKillEnegry((int)energy);
+                Messenger.Broadcast<LSDeterminismTester.EnergyType, bool, int>("MSG_PVP_ENERGY_GAIN", LSDeterminismTester.EnergyType.Kill, true, (int)energy);
             }
             else if (factionId == BattleDataCenter.Instance.GetOneCtrledPlayersEnemyId())
             {
-                OppoValidater.Instance.AddEnergy((int)s);
-                Messenger.Broadcast<LSDeterminismTester.EnergyType, bool, int>("MSG_PVP_ENERGY_GAIN", LSDeterminismTester.EnergyType.Kill, false, (int)s);
+                OppoValidater.Instance.AddEnergy((int)energy);
+                Messenger.Broadcast<LSDeterminismTester.EnergyType, bool, int>("MSG_PVP_ENERGY_GAIN", LSDeterminismTester.EnergyType.Kill, false, (int)energy);
             }
         }
         else
         {
-            string a = ResBinData.Instance.GetPVPDictionary("AssistKillPercent");
-            float c = float.Parse(a, System.Globalization.CultureInfo.InvariantCulture);
-            string b = ResBinData.Instance.GetPVPDictionary("AssistKillRange");
-            float d = float.Parse(b, System.Globalization.CultureInfo.InvariantCulture);
+            string percentText = ResBinData.Instance.GetPVPDictionary("AssistKillPercent");
+            float assistPercent = float.Parse(percentText, System.Globalization.CultureInfo.InvariantCulture);
+            string rangeText = ResBinData.Instance.GetPVPDictionary("AssistKillRange");
+            float assistRange = float.Parse(rangeText, System.Globalization.CultureInfo.InvariantCulture);
             // Assist energy is a fraction of the kill energy and is paid only near the killer's
             // squad center. Example: 20 at 0.5 gives 10, and a range of 8 is compared as 64
             // against the squared distance.
-            s = s * c; 
+            energy = energy * assistPercent; 
             Vector3 center = CorePlayManager.Instance.GetManulSquadCenter(factionId);  
-            // Squared distances avoid a square root. d must be the range itself, not its square.
-            if ((center-unitKilledMsg.position).sqrMagnitude <= d*d )
+            // Squared distances avoid a square root. assistRange must be the range itself, not its square.
+            if ((center-unitKilledMsg.position).sqrMagnitude <= assistRange*assistRange )
             {
                 if (factionId == BattleDataCenter.Instance.CtrledPlayerFactionId)
                 {
-                    PvpEnergyDataManager.Instance.AddEnemyKillEnegry((int)s);
-                    Messenger.Broadcast<LSDeterminismTester.EnergyType, bool, int>("MSG_PVP_ENERGY_GAIN", LSDeterminismTester.EnergyType.Assist, true, (int)s);
+                    PvpEnergyDataManager.Instance.AddEnemyKillEnegry((int)energy);
+                    Messenger.Broadcast<LSDeterminismTester.EnergyType, bool, int>("MSG_PVP_ENERGY_GAIN", LSDeterminismTester.EnergyType.Assist, true, (int)energy);
                 }
                 else if (factionId == BattleDataCenter.Instance.GetOneCtrledPlayersEnemyId())
                 {
-                    OppoValidater.Instance.AddEnergy((int)s);
-                    Messenger.Broadcast<LSDeterminismTester.EnergyType, bool, int>("MSG_PVP_ENERGY_GAIN", LSDeterminismTester.EnergyType.Assist, false, (int)s);
+                    OppoValidater.Instance.AddEnergy((int)energy);
+                    Messenger.Broadcast<LSDeterminismTester.EnergyType, bool, int>("MSG_PVP_ENERGY_GAIN", LSDeterminismTester.EnergyType.Assist, false, (int)energy);
                 }
             }
         }
