@@ -502,31 +502,31 @@ public class PVPMercenarySelection : MonoBehaviour {
     /// before "...Unit10". A key shorter than two characters, or without two trailing digits,
     /// throws. Nulls sort first.
     /// </summary>
-    int SortByNum(string obj1, string obj2)
+    int SortByNum(string key1, string key2)
     {
-        if (obj1 == null && obj2 == null)
+        if (key1 == null && key2 == null)
         {
             return 0;
         }
-        if (obj1 != null && obj2 == null)
+        if (key1 != null && key2 == null)
         {
             return 1;
         }
-        if (obj1 == null && obj2 != null)
+        if (key1 == null && key2 != null)
         {
             return -1;
         }
 
         int result = 0;
 
-        int num1 = int.Parse(obj1.Substring(obj1.Length - 2));
-        int num2 = int.Parse(obj2.Substring(obj2.Length - 2));
+        int suffix1 = int.Parse(key1.Substring(key1.Length - 2));
+        int suffix2 = int.Parse(key2.Substring(key2.Length - 2));
 
-        if (num1 > num2)
+        if (suffix1 > suffix2)
         {
             result = 1;
         }
-        else if (num1 < num2)
+        else if (suffix1 < suffix2)
         {
             result = -1;
         }
@@ -619,35 +619,35 @@ public class PVPMercenarySelection : MonoBehaviour {
 
     List<CSBattleCard> SortListData(List<CSBattleCard> orignalData)
     {
-        orignalData.Sort(SortCardByLevel);
+        orignalData.Sort(SortCardById);
         return orignalData;
     }
 
     /// <summary>
     /// Orders by Id, highest first; nulls sort first.
     /// </summary>
-    int SortCardByLevel(CSBattleCard obj1, CSBattleCard obj2)
+    int SortCardById(CSBattleCard card1, CSBattleCard card2)
     {
-        if (obj1 == null && obj2 == null)
+        if (card1 == null && card2 == null)
         {
             return 0;
         }
-        if (obj1 != null && obj2 == null)
+        if (card1 != null && card2 == null)
         {
             return 1;
         }
-        if (obj1 == null && obj2 != null)
+        if (card1 == null && card2 != null)
         {
             return -1;
         }
 
         int result = 0;
 
-        if (obj1.Id > obj2.Id)
+        if (card1.Id > card2.Id)
         {
             result = -1;
         }
-        else if (obj1.Id < obj2.Id)
+        else if (card1.Id < card2.Id)
         {
             result = 1;
         }
@@ -669,18 +669,18 @@ public class PVPMercenarySelection : MonoBehaviour {
         // close up.
         selectedMercenary.Clear();
 
-        string tmp;
+        string slotName;
         CSBattleCard card;
         for (int i = 0; i < 5; i++)
         {
-            tmp = "select" + i;
-            if (selectedCardsNameDic.ContainsKey(tmp))
+            slotName = "select" + i;
+            if (selectedCardsNameDic.ContainsKey(slotName))
             {
                 // IsCardSelected is true when the Id is already in the list being rebuilt, so this
                 // check adds each Id only once.
-                if(!IsCardSelected(selectedCardsNameDic[tmp], CardsDataDic[selectedCardsNameDic[tmp]]))
+                if(!IsCardSelected(selectedCardsNameDic[slotName], CardsDataDic[selectedCardsNameDic[slotName]]))
                 {
-                    card = CardsDataDic[selectedCardsNameDic[tmp]];
+                    card = CardsDataDic[selectedCardsNameDic[slotName]];
                     selectedMercenary.Add(card);
                 }
             }
@@ -952,21 +952,21 @@ public class PVPMercenarySelection : MonoBehaviour {
         int realPanelWidth = this.SelectedPanel.GetComponent<UISprite>().width;
         float cardWidth =realPanelWidth / 4f;
 
-        GameObject tmpData;
+        GameObject cardGo;
         for (int i = 0; i < 4; i++)
         {
-            tmpData = CreateOneCard(SelectedPanel.transform, true);
-            tmpData.transform.localPosition = new Vector3(i * cardWidth, 0, 0);
-            tmpData.name = "select" + i;
-            SetCardView(tmpData, CardState.Empty, true);
-            CardsDic.Add(tmpData.name, tmpData);
+            cardGo = CreateOneCard(SelectedPanel.transform, true);
+            cardGo.transform.localPosition = new Vector3(i * cardWidth, 0, 0);
+            cardGo.name = "select" + i;
+            SetCardView(cardGo, CardState.Empty, true);
+            CardsDic.Add(cardGo.name, cardGo);
         }
 
-        tmpData = CreateOneCard(SelectedPanel.transform, true);
-        tmpData.transform.localPosition = new Vector3(4 * cardWidth, 0, 0);
-        tmpData.name = "select" + 4;
-        SetCardView(tmpData, CardState.Empty, true);
-        CardsDic.Add(tmpData.name, tmpData);
+        cardGo = CreateOneCard(SelectedPanel.transform, true);
+        cardGo.transform.localPosition = new Vector3(4 * cardWidth, 0, 0);
+        cardGo.name = "select" + 4;
+        SetCardView(cardGo, CardState.Empty, true);
+        CardsDic.Add(cardGo.name, cardGo);
     }
 
     /// <summary>
