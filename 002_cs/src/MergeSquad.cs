@@ -48,7 +48,6 @@ public class MergeSquad : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        MergeSquad pNode = new MergeSquad();
-        return pNode;
+        return new MergeSquad();
     }
 }

@@ -60,7 +60,6 @@ public class MoveUIHandToOtherCameraUI : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var node = new MoveUIHandToOtherCameraUI() { objName = objName, offset = offset };
-        return node;
+        return new MoveUIHandToOtherCameraUI() { objName = objName, offset = offset };
     }
 }

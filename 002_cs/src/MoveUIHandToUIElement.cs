@@ -42,7 +42,6 @@ public class MoveUIHandToUIElement : BehaviorNode
 
 	protected override BehaviorNode CopyInternal()
 	{
-		var node = new MoveUIHandToUIElement() { ScreenPosition = ScreenPosition };
-        return node;
+		return new MoveUIHandToUIElement() { ScreenPosition = ScreenPosition };
 	}
 }

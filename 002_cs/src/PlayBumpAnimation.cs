@@ -52,7 +52,6 @@ public class PlayBumpAnimation : BehaviorNode
 
 	protected override BehaviorNode CopyInternal()
 	{
-		var node = new PlayBumpAnimation(objName);
-        return node;
+		return new PlayBumpAnimation(objName);
 	}
 }

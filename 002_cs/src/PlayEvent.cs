@@ -51,7 +51,6 @@ public class PlayEvent : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        PlayEvent copy = new PlayEvent(EventName, ChildName);
-        return copy;
+        return new PlayEvent(EventName, ChildName);
     }
 }

@@ -45,7 +45,6 @@ public class PrepareMoveToDestination : BehaviorNode
     protected override BehaviorNode CopyInternal()
     {
         // The copy is built as a PrepareMoveToDestination with the same two values.
-        var copy = new PrepareMoveToDestination { SpecialActionName = SpecialActionName, IsBlockingAction = IsBlockingAction };
-        return copy;
+        return new PrepareMoveToDestination { SpecialActionName = SpecialActionName, IsBlockingAction = IsBlockingAction };
     }
 }
