@@ -52,8 +52,7 @@ public class PVPGamePlay : MonoBehaviour
         // Rounded up so the last partial second still shows. Example: 125.3 becomes 126, shown as
         // 02:06. The Minutes field drops whole hours.
         TimeSpan timer = TimeSpan.FromSeconds(Mathf.Ceil(CoutdownTimer));
-        string num = string.Format("{0:00}:{1:00}", timer.Minutes, timer.Seconds);
-        return num;
+        return string.Format("{0:00}:{1:00}", timer.Minutes, timer.Seconds);
     }
 
     /// <summary>

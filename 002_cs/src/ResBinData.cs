@@ -1100,8 +1100,7 @@ public class ResBinData : IInitializeable
     public dataconfig.LevelAIConfig GetLevelAI(int levelId, int playerlv)
     {
         // The method returns null rather than throwing when there is no matching row.
-        dataconfig.LevelAIConfig result = m_levelAICongigArray.items.FindLast((item) => { return (levelId == item.levelId && playerlv >= item.startLv); });
-        return result;
+        return m_levelAICongigArray.items.FindLast((item) => { return (levelId == item.levelId && playerlv >= item.startLv); });
     }
 
     public dataconfig.TerritorConfig GetTerritorConfig(int territorId)
@@ -1426,13 +1425,11 @@ public class ResBinData : IInitializeable
     }
     public dataconfig.AreaLevelConfig GetAreaConfigByIdAndLv(int areaId,int areaLv)
     {
-        dataconfig.AreaLevelConfig config=m_AreaLevelConfigArray.items.Find(item => item.areaId==areaId && item.areaLv==areaLv);
-        return config;
+        return m_AreaLevelConfigArray.items.Find(item => item.areaId==areaId && item.areaLv==areaLv);
     }
     public List<dataconfig.AreaLevelConfig> GetAreaListById(int areaId)
     {
-        List<dataconfig.AreaLevelConfig> list=m_AreaLevelConfigArray.items.FindAll(item => item.areaId == areaId);
-        return list;
+        return m_AreaLevelConfigArray.items.FindAll(item => item.areaId == areaId);
     }
     public dataconfig.AreaAiConfigArray GetAreaAIArray()
     {
@@ -1440,13 +1437,11 @@ public class ResBinData : IInitializeable
     }
     public dataconfig.AreaAiConfig GetAreaAIConfig(int areaId, int areaLv, int aiId)
     {
-        dataconfig.AreaAiConfig config = m_AreaAIConfigArray.items.Find(item => item.areaId == areaId && item.areaLv == areaLv && item.aiId == aiId);
-        return config;
+        return m_AreaAIConfigArray.items.Find(item => item.areaId == areaId && item.areaLv == areaLv && item.aiId == aiId);
     }
     public List<dataconfig.AreaAiConfig> GetAreaAIConfigList(int areaId, int areaLv)
     {
-        List<dataconfig.AreaAiConfig> list = m_AreaAIConfigArray.items.FindAll(item => item.areaId == areaId && item.areaLv == areaLv);
-        return list;
+        return m_AreaAIConfigArray.items.FindAll(item => item.areaId == areaId && item.areaLv == areaLv);
     }
     #endregion
     #region　PVE攻击/防守数据
@@ -1456,8 +1451,7 @@ public class ResBinData : IInitializeable
     }
     public dataconfig.DefenceItems GetDefenceItemsArray(int ItemId)
     {
-        dataconfig.DefenceItems config = m_DefenceItemsArray.items.Find(item => item.itemTypeId == ItemId);
-        return config;
+        return m_DefenceItemsArray.items.Find(item => item.itemTypeId == ItemId);
     }
 
     public dataconfig.DefenseAttackUnitArray GetDefenseAttackUnitArray()
@@ -1483,13 +1477,11 @@ public class ResBinData : IInitializeable
     }
     public dataconfig.DefenseAttackUnit GetDefenceAttackUnit(int ItemId)
     {
-        dataconfig.DefenseAttackUnit config = m_DefenceAttackUnitArray.items.Find(item => item.item_id == ItemId);
-        return config;
+        return m_DefenceAttackUnitArray.items.Find(item => item.item_id == ItemId);
     }
     public dataconfig.DefenseAttackUnit GetDefenceAttackUnit(int ItemId, int lv)
     {
-        dataconfig.DefenseAttackUnit config = m_DefenceAttackUnitArray.items.Find(item => item.item_id == ItemId && item.item_lv == lv);
-        return config;
+        return m_DefenceAttackUnitArray.items.Find(item => item.item_id == ItemId && item.item_lv == lv);
     }
     #endregion
     #region PVP评价数据

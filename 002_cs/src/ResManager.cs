@@ -451,8 +451,7 @@ public class ResManager : IInitializeable
 
     public static byte[] Debug_loadFileLocal(string fileName)
     {
-        byte[] data = File.ReadAllBytes(ResPathRoot + fileName);
-        return data;
+        return File.ReadAllBytes(ResPathRoot + fileName);
     }
 
     public class DataPackage
