@@ -100,16 +100,16 @@ public class MessageTimerDlg : MonoBehaviour
 
     public static MessageTimerDlg Create(string title, string content, float seconds, Action confirmEvent = null, Action cancelEvent = null, GameObject parent=null)
     {
-        GameObject tmp = Resources.Load("Prefab/MessageDlg/MessageTimerDlg") as GameObject;
+        GameObject prefab = Resources.Load("Prefab/MessageDlg/MessageTimerDlg") as GameObject;
         
         if (parent == null){
             parent = ComRootUI.Instance.GetAnchor(ComRootUI.Anchor.Center);
         }
         
 
-        GameObject obj = NGUITools.AddChild(parent, tmp);
-        obj.transform.localPosition = tmp.transform.localPosition;
-        MessageTimerDlg dlg = obj.GetComponent<MessageTimerDlg>();
+        GameObject dialogObject = NGUITools.AddChild(parent, prefab);
+        dialogObject.transform.localPosition = prefab.transform.localPosition;
+        MessageTimerDlg dlg = dialogObject.GetComponent<MessageTimerDlg>();
 
         // The order matters: SetTime starts the countdown before any handler is attached.
         return dlg.SetTitle(title).SetContent(content).SetTime(seconds).SetConfirmEvent(confirmEvent).SetCancelEvent(cancelEvent);

@@ -66,15 +66,15 @@ public class MessageTips : MonoBehaviour {
     /// </summary>
     public static MessageTips CreateNormalTips(string content, GameObject parent=null)
     {
-        GameObject tmp = Resources.Load("Prefab/MessageDlg/MessageTips") as GameObject;
+        GameObject prefab = Resources.Load("Prefab/MessageDlg/MessageTips") as GameObject;
  
         if (parent == null){
             parent = ComRootUI.Instance.GetAnchor(ComRootUI.Anchor.Center);
         }
         
-        GameObject obj = NGUITools.AddChild(parent, tmp);
-        obj.transform.localPosition = tmp.transform.localPosition;
-        MessageTips tips = obj.GetComponent<MessageTips>();
+        GameObject tipsObject = NGUITools.AddChild(parent, prefab);
+        tipsObject.transform.localPosition = prefab.transform.localPosition;
+        MessageTips tips = tipsObject.GetComponent<MessageTips>();
 
         tips.ContentLabel.color = Color.white;
 
@@ -83,16 +83,16 @@ public class MessageTips : MonoBehaviour {
 
     public static MessageTips CreateWarningTips(string content, GameObject parent = null)
     {
-        GameObject tmp = Resources.Load("Prefab/MessageDlg/MessageTips") as GameObject;
+        GameObject prefab = Resources.Load("Prefab/MessageDlg/MessageTips") as GameObject;
 
         if (parent == null)
         {
             parent = ComRootUI.Instance.GetAnchor(ComRootUI.Anchor.Center);
         }
 
-        GameObject obj = NGUITools.AddChild(parent, tmp);
-        obj.transform.localPosition = tmp.transform.localPosition;
-        MessageTips tips = obj.GetComponent<MessageTips>();
+        GameObject tipsObject = NGUITools.AddChild(parent, prefab);
+        tipsObject.transform.localPosition = prefab.transform.localPosition;
+        MessageTips tips = tipsObject.GetComponent<MessageTips>();
 
         tips.ContentLabel.color = Color.red;
 
@@ -101,16 +101,16 @@ public class MessageTips : MonoBehaviour {
 
     public static MessageTips CreateCustomTips(string content, Color color, GameObject parent = null)
     {
-        GameObject tmp = Resources.Load("Prefab/MessageDlg/MessageTips") as GameObject;
+        GameObject prefab = Resources.Load("Prefab/MessageDlg/MessageTips") as GameObject;
 
         if (parent == null)
         {
             parent = ComRootUI.Instance.GetAnchor(ComRootUI.Anchor.Center);
         }
 
-        GameObject obj = NGUITools.AddChild(parent, tmp);
-        obj.transform.localPosition = tmp.transform.localPosition;
-        MessageTips tips = obj.GetComponent<MessageTips>();
+        GameObject tipsObject = NGUITools.AddChild(parent, prefab);
+        tipsObject.transform.localPosition = prefab.transform.localPosition;
+        MessageTips tips = tipsObject.GetComponent<MessageTips>();
 
         tips.ContentLabel.color = color;
 

@@ -49,14 +49,14 @@ public class NetworkTipsUI : MonoBehaviour
     {
         if (m_instance == null)
         {
-            GameObject tmp = Resources.Load("UI/Common/NetworkTipsUI") as GameObject;
-            Vector3 tmpvec3 = tmp.transform.localPosition;
-            GameObject obj = NGUITools.AddChild(ComRootUI.Instance.GetAnchor(ComRootUI.Anchor.Center), tmp);
-            obj.transform.localPosition = tmpvec3;
-            obj.SetActive(true);
-            m_instance = obj.GetComponent<NetworkTipsUI>();
+            GameObject prefab = Resources.Load("UI/Common/NetworkTipsUI") as GameObject;
+            Vector3 prefabPosition = prefab.transform.localPosition;
+            GameObject uiObject = NGUITools.AddChild(ComRootUI.Instance.GetAnchor(ComRootUI.Anchor.Center), prefab);
+            uiObject.transform.localPosition = prefabPosition;
+            uiObject.SetActive(true);
+            m_instance = uiObject.GetComponent<NetworkTipsUI>();
             // 切换场景时，不销毁这个UI
-            DontDestroyOnLoad(obj);
+            DontDestroyOnLoad(uiObject);
         }
     }
 
