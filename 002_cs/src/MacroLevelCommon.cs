@@ -127,10 +127,10 @@ public class MacroLevelCommon : MonoBehaviour
 		territoriesMgr = MapController.Instance.GetManager<TerritoriesMgr>();
 		string  mainBattleLevel = territoriesMgr.GetAreaNameFormID(levelDefenseLayout.TerritoryId);
 		
-		GameObject obj = GameObject.Find (mainBattleLevel);
+		GameObject areaObject = GameObject.Find (mainBattleLevel);
 		AreaBehavior area = null;
-		if (obj != null) {
-			area = obj.transform.Find ("Points").GetComponent<AreaBehavior> ();
+		if (areaObject != null) {
+			area = areaObject.transform.Find ("Points").GetComponent<AreaBehavior> ();
 		}
 		SaveMainBattleLevel (area);
 

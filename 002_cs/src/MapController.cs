@@ -273,18 +273,18 @@ public class MapController
                     else if(m_guideRobotMode == 3)
                     {
                         response.PlayerDefenseLayout.DefensePoint.Clear();
-                        DefensePoint temp = new DefensePoint();
-                        temp.Point = 6;
-                        temp.UnitId = 303;
-                        response.PlayerDefenseLayout.DefensePoint.Add(temp);
+                        DefensePoint defensePoint = new DefensePoint();
+                        defensePoint.Point = 6;
+                        defensePoint.UnitId = 303;
+                        response.PlayerDefenseLayout.DefensePoint.Add(defensePoint);
                     }
                     else if(m_guideRobotMode == 4)
                     {
                         response.PlayerDefenseLayout.DefensePoint.Clear();
-                        DefensePoint temp = new DefensePoint();
-                        temp.Point = 2;
-                        temp.UnitId = 303;
-                        response.PlayerDefenseLayout.DefensePoint.Add(temp);
+                        DefensePoint defensePoint = new DefensePoint();
+                        defensePoint.Point = 2;
+                        defensePoint.UnitId = 303;
+                        response.PlayerDefenseLayout.DefensePoint.Add(defensePoint);
                     }
                     
                     MacroLevelCommon.Instance.LoadMainBattleLevel(response.PlayerDefenseLayout);
@@ -390,12 +390,12 @@ public class MapController
             {
                 for (int j = 0; j < showObj.transform.childCount; j++)
                 {
-                    GameObject obj = showObj.transform.GetChild(j).gameObject;
-                    if (obj.name == "ButtonDefence" || obj.name == "ButtonBack")
+                    GameObject child = showObj.transform.GetChild(j).gameObject;
+                    if (child.name == "ButtonDefence" || child.name == "ButtonBack")
                         continue;
                     else
                     {
-                        obj.SetActive(false);
+                        child.SetActive(false);
                     }
                 }
             }

@@ -148,31 +148,31 @@ public class MatchPlayerScene : MonoBehaviour
                 continue;
             }
             GameObject Info_Self = GameObject.Find("Line_Color0" + i);
-            UIWidget tmplength = Info_Self.transform.Find("line").gameObject.GetComponent<UISprite>();
+            UIWidget lineWidget = Info_Self.transform.Find("line").gameObject.GetComponent<UISprite>();
             // lengthStore holds the fractional width between frames; at lineGrowSpd 450 and 60 fps
             // each frame adds 7.5, which casting width alone would lose. The final frame clamps to
             // the target, e.g. 76 for slot 0.
-            if (tmplength.width < length[i])
+            if (lineWidget.width < length[i])
             {
                 lengthStore[i] += (lineGrowSpd * dtime);
-                tmplength.width = (int)(lengthStore[i]);
+                lineWidget.width = (int)(lengthStore[i]);
             }
             else
             {
-                tmplength.width = length[i];
+                lineWidget.width = length[i];
                 allset[i] = 1;
             }
         }
         // Growth stops only once all six slots are marked complete.
-        int num = 0;
+        int completedCount = 0;
         for (int i = 0; i < 6; i++)
         {
             if (allset[i] == 1)
             {
-                num++;
+                completedCount++;
             }
         }
-        if (num == 6)
+        if (completedCount == 6)
         {
             growline = false;
         }
@@ -231,8 +231,8 @@ public class MatchPlayerScene : MonoBehaviour
         
         // Line_Color00 existing means a previous result is on screen, so it is faded out before
         // searching again; on first entry the search starts directly.
-        GameObject temp = GameObject.Find("Line_Color00");
-        if (temp != null)
+        GameObject firstLine = GameObject.Find("Line_Color00");
+        if (firstLine != null)
         {
             SetAllButtonsExceptSelf(false);
             StartCoroutine(CurInfoFadeAway());
@@ -263,8 +263,8 @@ public class MatchPlayerScene : MonoBehaviour
                 GameObject Info_Self = GameObject.Find("Line_Color0" + i);
                 GameObject tmpLine = Info_Self.transform.Find("line").gameObject;
                 buttons[i].SetButtonEnable(enable);
-                UIWidget tmplength = tmpLine.GetComponent<UISprite>();
-                tmplength.width = 0;
+                UIWidget lineWidget = tmpLine.GetComponent<UISprite>();
+                lineWidget.width = 0;
             }
         }
     }
@@ -411,8 +411,8 @@ public class MatchPlayerScene : MonoBehaviour
             if (i != DataCenter.Instance.player.colorIndex)
             {
                 GameObject Info_Self = GameObject.Find("Line_Color0" + i);
-                UIWidget tmplength = Info_Self.transform.Find("line").gameObject.GetComponent<UISprite>();
-                tmplength.width = 0;
+                UIWidget lineWidget = Info_Self.transform.Find("line").gameObject.GetComponent<UISprite>();
+                lineWidget.width = 0;
             }
         }
         for (int i = 0; i < 6; i++)
