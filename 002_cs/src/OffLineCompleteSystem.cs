@@ -162,13 +162,13 @@ public class OffLineCompleteSystem : IInitializeable
         Dictionary<int, string> Dic = new Dictionary<int, string>();
         if (!string.IsNullOrEmpty(GamePref.CurrentTechUpgradingList))
         {
-            string[] str = GamePref.CurrentTechUpgradingList.Split(new char[] { '&' });
-            foreach (var item in str)
+            string[] entries = GamePref.CurrentTechUpgradingList.Split(new char[] { '&' });
+            foreach (var item in entries)
             {
-                string[] tmp = item.Split(new char[] { '=' });
+                string[] pair = item.Split(new char[] { '=' });
                 // Add throws on a repeated id. The save method never writes one, because
                 // dictionary keys are unique.
-                Dic.Add(int.Parse(tmp[0]), tmp[1]);
+                Dic.Add(int.Parse(pair[0]), pair[1]);
             }
         }
         return Dic;
@@ -179,11 +179,11 @@ public class OffLineCompleteSystem : IInitializeable
         Dictionary<int, string> Dic = new Dictionary<int, string>();
         if (!string.IsNullOrEmpty(GamePref.CurrentBuildUpgradingList))
         {
-            string[] str = GamePref.CurrentBuildUpgradingList.Split(new char[] { '&' });
-            foreach (var item in str)
+            string[] entries = GamePref.CurrentBuildUpgradingList.Split(new char[] { '&' });
+            foreach (var item in entries)
             {
-                string[] tmp = item.Split(new char[] { '=' });
-                Dic.Add(int.Parse(tmp[0]), tmp[1]);
+                string[] pair = item.Split(new char[] { '=' });
+                Dic.Add(int.Parse(pair[0]), pair[1]);
             }
         }
         return Dic;

@@ -71,10 +71,10 @@ public class OppoValidater : MonoBehaviour
 
     void Start()
     {
-        string temp = ResBinData.Instance.GetPVPDictionary("EnergySpeed");
+        string energySpeedText = ResBinData.Instance.GetPVPDictionary("EnergySpeed");
         // int.Parse throws if the config value is missing or not an integer, which stops the rest
         // of Start, including listener registration.
-        EnergyGrowthSpeed = int.Parse(temp);
+        EnergyGrowthSpeed = int.Parse(energySpeedText);
         var battleLvInfo = ResBinData.Instance.GetLevelInfoByID(BattleDataCenter.Instance.BattleLevel);
         maxEnergyNum = battleLvInfo.maxEnegryNum;
         OppoEnergy = battleLvInfo.defaultEnegryNum;

@@ -274,28 +274,28 @@ public class RobotDataSetting : MonoBehaviour
                 }
             }
 
-            int num = 0;
-            // A popup value that matches no enum name leaves num at 0, so only the flag offsets
+            int robotType = 0;
+            // A popup value that matches no enum name leaves robotType at 0, so only the flag offsets
             // are sent.
             foreach (TypeRobot Item in Enum.GetValues(typeof(TypeRobot)))
             {
                 if (RobotTypePoplist.value == Item.ToString())
                 {
-                    num = (int)Item;
+                    robotType = (int)Item;
                 }
             }
 
             // Hidden toggles add nothing, even if their ClickBool is still true.
             if (RobotELOToggle.GetComponent<ButtonItem>().ClickBool && RobotELOToggle.activeSelf)
             {
-                num = num + 100;
+                robotType = robotType + 100;
             }
             if (RobotMoneyToggle.GetComponent<ButtonItem>().ClickBool && RobotMoneyToggle.activeSelf)
             {
-                num = num + 1000;
+                robotType = robotType + 1000;
             }
-            Send.RobotType = num;
-            RobotMgr.Instance().IndexType = num;
+            Send.RobotType = robotType;
+            RobotMgr.Instance().IndexType = robotType;
         }
 
         return Send;
