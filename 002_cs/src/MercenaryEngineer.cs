@@ -141,9 +141,9 @@ public class MercenaryEngineer : Mercenary
 		var pos = CapturePoint.CurrentPoint.transform.position;
 
 		// Index 1 puts x at +0, 2 at -2, 3 at +2, 4 at -4, spreading defenders outward.
-		int flag = (CurrentEngineerIndex % 2 == 0) ? -1 : 1;
+		int side = (CurrentEngineerIndex % 2 == 0) ? -1 : 1;
 
-		float x = pos.x + (CurrentEngineerIndex / 2) * flag * 2;
+		float x = pos.x + (CurrentEngineerIndex / 2) * side * 2;
 
 		SoldiersManager.Instance.CreateASquadOfVer2(3201, Squad.FactionsId, UnitTeamType.Manual,
 			new Vector3(x, pos.y, pos.z), null, 0, true, string.Empty, false, false, true);

@@ -171,17 +171,17 @@ public class PVPBattleUITop : MonoBehaviour
     /// </summary>
     public int GetLeftSideTowerNum()
     {
-        int num = 0;
-        if (TopGameObject[0].IsAlive) { num++;  }
-        if (TopGameObject[1].IsAlive) { num++; }
-        return num;
+        int aliveCount = 0;
+        if (TopGameObject[0].IsAlive) { aliveCount++;  }
+        if (TopGameObject[1].IsAlive) { aliveCount++; }
+        return aliveCount;
     }
     public int GetRightSideTowerNum()
     {
-        int num = 0;
-        if (TopGameObject[2].IsAlive) { num++; }
-        if (TopGameObject[3].IsAlive) { num++; }
-        return num;
+        int aliveCount = 0;
+        if (TopGameObject[2].IsAlive) { aliveCount++; }
+        if (TopGameObject[3].IsAlive) { aliveCount++; }
+        return aliveCount;
     }
 
     /// <summary>

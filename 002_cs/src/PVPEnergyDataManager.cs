@@ -369,8 +369,8 @@ public class PvpEnergyDataManager : MonoBehaviour
         for (int i = 0; i < 12; ++i)
         {
             float angle = Mathf.PI + (5 + i) * Mathf.PI / 6.0f + Mathf.PI * 0.25f;
-            Vector3 temp = new Vector3(Mathf.Sin(angle), 0, Mathf.Cos(angle));
-            Vector3 deltaOffset = 10 * temp;
+            Vector3 direction = new Vector3(Mathf.Sin(angle), 0, Mathf.Cos(angle));
+            Vector3 deltaOffset = 10 * direction;
             UI.Instance.PVPFeedbackKillManager.AddFeedback(position + deltaOffset);
         }
     }

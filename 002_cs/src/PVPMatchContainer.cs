@@ -163,10 +163,10 @@ public class PVPMatchContainer : MonoBehaviour {
             {
                 for (int i = 0; i < TopRightButtons.Count; i++)
                 {
-                    Vector3 temp = TopRightButtonsPosition[i];
+                    Vector3 recordedPosition = TopRightButtonsPosition[i];
                     // Lifts each button 200 units above its recorded spot, for example y 300
                     // becomes 500, so the later tween slides it down into place.
-                    TopRightButtons[i].transform.localPosition = new Vector3(temp.x, temp.y + 200, temp.z);
+                    TopRightButtons[i].transform.localPosition = new Vector3(recordedPosition.x, recordedPosition.y + 200, recordedPosition.z);
                     TopRightButtons[i].SetActive(false);
                 }
             }
