@@ -20,21 +20,21 @@ public class MerSelectionSkillButton : MonoBehaviour
 	{
 		if (isClosed)
 		{
-			TweenPosition tweenPosition = TweenPosition.Begin(BoardHolder, 0.5f, new Vector3(-420f, 0f, 0f));
-			tweenPosition.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
-			TweenRotation tweenRotation = TweenRotation.Begin(BoardArrow, 0.5f, Quaternion.Euler(new Vector3(0f, 0f, 180f)));
-			tweenRotation.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
-			TweenPosition tweenPosition2 = TweenPosition.Begin(BoardArrow, 0.5f, new Vector3(-28f, 0f, 0f));
-			tweenPosition2.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
+			TweenPosition boardTween = TweenPosition.Begin(BoardHolder, 0.5f, new Vector3(-420f, 0f, 0f));
+			boardTween.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
+			TweenRotation arrowRotation = TweenRotation.Begin(BoardArrow, 0.5f, Quaternion.Euler(new Vector3(0f, 0f, 180f)));
+			arrowRotation.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
+			TweenPosition arrowTween = TweenPosition.Begin(BoardArrow, 0.5f, new Vector3(-28f, 0f, 0f));
+			arrowTween.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
 		}
 		else
 		{
-			TweenPosition tweenPosition3 = TweenPosition.Begin(BoardHolder, 0.5f, new Vector3(0f, 0f, 0f));
-			tweenPosition3.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
-			TweenRotation tweenRotation2 = TweenRotation.Begin(BoardArrow, 0.5f, Quaternion.Euler(new Vector3(0f, 0f, 0f)));
-			tweenRotation2.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
-			TweenPosition tweenPosition4 = TweenPosition.Begin(BoardArrow, 0.5f, new Vector3(-34f, 0f, 0f));
-			tweenPosition4.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
+			TweenPosition boardTween = TweenPosition.Begin(BoardHolder, 0.5f, new Vector3(0f, 0f, 0f));
+			boardTween.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
+			TweenRotation arrowRotation = TweenRotation.Begin(BoardArrow, 0.5f, Quaternion.Euler(new Vector3(0f, 0f, 0f)));
+			arrowRotation.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
+			TweenPosition arrowTween = TweenPosition.Begin(BoardArrow, 0.5f, new Vector3(-34f, 0f, 0f));
+			arrowTween.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
 		}
 		// Flipped after the tweens start, so the next click plays the opposite direction.
 		isClosed = !isClosed;

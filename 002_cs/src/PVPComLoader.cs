@@ -374,8 +374,8 @@ public class PVPComLoader : MonoBehaviour
     private void SpawnCannons()
     {
         //Creat Tower
-        var myTowerID = 1531;
-        var enemyTowerID = 1532;
+        var frontTowerID = 1531;
+        var backTowerID = 1532;
         int ctrledFctionId,enemyFactionId;
 
         if (CtrledPlayerSide == PlayerSide.Left)
@@ -398,20 +398,20 @@ public class PVPComLoader : MonoBehaviour
         // the arena config, which must be set before loading.
         if (BattleGuideManage.Instance == null)
         {
-            myTowerID = PVPComLoader.PvpAreanaConfig.FrontTowerType;
-            enemyTowerID = PVPComLoader.PvpAreanaConfig.BackTowerType;
+            frontTowerID = PVPComLoader.PvpAreanaConfig.FrontTowerType;
+            backTowerID = PVPComLoader.PvpAreanaConfig.BackTowerType;
         }
         else
         {
-            myTowerID = 1531;
-            enemyTowerID = 1532;
+            frontTowerID = 1531;
+            backTowerID = 1532;
         }
 
-        BattleUnit data1 = ResBinData.Instance.GetBattleUnit(myTowerID);
-        BattleUnit data2 = ResBinData.Instance.GetBattleUnit(enemyTowerID);
+        BattleUnit frontTowerUnit = ResBinData.Instance.GetBattleUnit(frontTowerID);
+        BattleUnit backTowerUnit = ResBinData.Instance.GetBattleUnit(backTowerID);
 
-        EnvironmentController.Instance.FrontTowerType = data1.subType;
-        EnvironmentController.Instance.BackTowerType = data2.subType;
+        EnvironmentController.Instance.FrontTowerType = frontTowerUnit.subType;
+        EnvironmentController.Instance.BackTowerType = backTowerUnit.subType;
         for (int i = 0; i < points.Length; i++)
         {
             // Points with any unset field are ignored.
@@ -424,18 +424,17 @@ public class PVPComLoader : MonoBehaviour
             int unitSubType, unitDataId;
 
             Squad squad = null;
-            // Row One uses the front tower type (data1) and every other row uses data2. The
-            // myTowerID/enemyTowerID names don't match how they are used: the choice is by row,
-            // not by owner.
+            // Row One uses the front tower type (frontTowerUnit) and every other row uses
+            // backTowerUnit: the choice is by row, not by owner.
             if (points[i].row == TowerInfoMono.E_towerRow.One)
             {
-                unitSubType = data1.subType;
-                unitDataId = myTowerID;
+                unitSubType = frontTowerUnit.subType;
+                unitDataId = frontTowerID;
             }
             else
             {
-                unitSubType = data2.subType;
-                unitDataId = enemyTowerID;
+                unitSubType = backTowerUnit.subType;
+                unitDataId = backTowerID;
             }
             
             // Left-side points get ctrledFctionId, which the swap above already set to the faction

@@ -849,23 +849,23 @@ public class PVPMercenarySelection : MonoBehaviour {
         if (_type == SelectTpye.Soldier)
         {
             root = SoldierPanel.transform.FindChild("CardsContent").gameObject;
-            UILabel label0 = SoldierPanel.transform.Find("call").GetComponent<UILabel>();
-            UILabel label1 = SoldierPanel.transform.Find("hurt").GetComponent<UILabel>();
-            UILabel label2 = SoldierPanel.transform.Find("assist").GetComponent<UILabel>();
-            soldierTitles.Add(label0);
-            soldierTitles.Add(label1);
-            soldierTitles.Add(label2);
+            UILabel callLabel = SoldierPanel.transform.Find("call").GetComponent<UILabel>();
+            UILabel hurtLabel = SoldierPanel.transform.Find("hurt").GetComponent<UILabel>();
+            UILabel assistLabel = SoldierPanel.transform.Find("assist").GetComponent<UILabel>();
+            soldierTitles.Add(callLabel);
+            soldierTitles.Add(hurtLabel);
+            soldierTitles.Add(assistLabel);
             adjustName = "soldier";
         }
         else
         {
             root = SkillPanel.transform.FindChild("CardsContent").gameObject;
-            UILabel label0 = SkillPanel.transform.Find("call").GetComponent<UILabel>();
-            UILabel label1 = SkillPanel.transform.Find("hurt").GetComponent<UILabel>();
-            UILabel label2 = SkillPanel.transform.Find("assist").GetComponent<UILabel>();
-            skillTitles.Add(label0);
-            skillTitles.Add(label1);
-            skillTitles.Add(label2);
+            UILabel callLabel = SkillPanel.transform.Find("call").GetComponent<UILabel>();
+            UILabel hurtLabel = SkillPanel.transform.Find("hurt").GetComponent<UILabel>();
+            UILabel assistLabel = SkillPanel.transform.Find("assist").GetComponent<UILabel>();
+            skillTitles.Add(callLabel);
+            skillTitles.Add(hurtLabel);
+            skillTitles.Add(assistLabel);
             adjustName = "skill";
         }
         int realPanelWidth = root.GetComponent<UISprite>().width;
