@@ -87,7 +87,7 @@ public class MineFieldBehavior : UnitMonoBehaviour
 		this.m_checkDisappearTimer += dt;
 		// Unlike the plate, the timer is never reset, so after the first 0.5 s the check runs
 		// every tick.
-		if (this.m_checkDisappearTimer < 0.5f)
+		if (this.m_checkDisappearTimer < CHECK_DISAPPEAR_INTERVAL)
 		{
 			return;
 		}

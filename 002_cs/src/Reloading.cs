@@ -40,7 +40,7 @@ internal class Reloading : HelicopterState
 			// The bomb is taken once 1.5 s have passed or the helicopter is within 7 units of the
 			// out position on the ground plane (49 is 7 squared), whichever comes first; from then
 			// on it climbs.
-			if (m_timer > 1.5f || GenericTool.GetDistanceWithoutYSq(m_ruche.OutPosition, m_helicopter.Position) < 49f)
+			if (m_timer > LimitTimeReloading || GenericTool.GetDistanceWithoutYSq(m_ruche.OutPosition, m_helicopter.Position) < ProximityThresholdSqr)
 			{
 				m_helicopter.GetBomb(dt);
 				m_state = State.GoingInFrontOut;
