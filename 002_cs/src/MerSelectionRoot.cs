@@ -91,14 +91,14 @@ public class MerSelectionRoot : MonoBehaviour
 	{
 		for (int i = 0; i < selecteMercenaries.Count; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(m_selectItem) as GameObject;
-			gameObject.SetActive(true);
-			gameObject.transform.parent = m_selectItemGrid.transform;
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.transform.localRotation = Quaternion.identity;
-			gameObject.transform.localScale = Vector3.one;
-			SelectedMercenary component = gameObject.GetComponent<SelectedMercenary>();
-			component.Set(selecteMercenaries[i]);
+			GameObject itemObject = UnityEngine.Object.Instantiate(m_selectItem) as GameObject;
+			itemObject.SetActive(true);
+			itemObject.transform.parent = m_selectItemGrid.transform;
+			itemObject.transform.localPosition = Vector3.zero;
+			itemObject.transform.localRotation = Quaternion.identity;
+			itemObject.transform.localScale = Vector3.one;
+			SelectedMercenary selectedItem = itemObject.GetComponent<SelectedMercenary>();
+			selectedItem.Set(selecteMercenaries[i]);
 		}
 		Vector3 localPosition = m_selectItemGrid.transform.localPosition;
 		// Shifts the grid left by half its total width so the slots stay centred. For example, 5
@@ -111,10 +111,10 @@ public class MerSelectionRoot : MonoBehaviour
 	{
 		// Relies on the child order matching m_selecteMercenaries, since items are matched by
 		// index.
-		SelectedMercenary[] componentsInChildren = m_selectItemGrid.GetComponentsInChildren<SelectedMercenary>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		SelectedMercenary[] selectedItems = m_selectItemGrid.GetComponentsInChildren<SelectedMercenary>();
+		for (int i = 0; i < selectedItems.Length; i++)
 		{
-			componentsInChildren[i].Set(m_selecteMercenaries[i]);
+			selectedItems[i].Set(m_selecteMercenaries[i]);
 		}
 	}
 
@@ -122,25 +122,25 @@ public class MerSelectionRoot : MonoBehaviour
 	{
 		for (int i = 0; i < unlockMercenary.Count; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(m_goItem) as GameObject;
-			gameObject.SetActive(true);
-			gameObject.transform.parent = m_itemGrid.transform;
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.transform.localRotation = Quaternion.identity;
-			gameObject.transform.localScale = Vector3.one;
-			UnlockedMercenary component = gameObject.GetComponent<UnlockedMercenary>();
-			component.Initialise(unlockMercenary[i]);
+			GameObject itemObject = UnityEngine.Object.Instantiate(m_goItem) as GameObject;
+			itemObject.SetActive(true);
+			itemObject.transform.parent = m_itemGrid.transform;
+			itemObject.transform.localPosition = Vector3.zero;
+			itemObject.transform.localRotation = Quaternion.identity;
+			itemObject.transform.localScale = Vector3.one;
+			UnlockedMercenary unlockedItem = itemObject.GetComponent<UnlockedMercenary>();
+			unlockedItem.Initialise(unlockMercenary[i]);
 		}
 		m_itemGrid.repositionNow = true;
 	}
 
 	private void RefreshUnlockItemList()
 	{
-		UnlockedMercenary[] componentsInChildren = m_itemGrid.GetComponentsInChildren<UnlockedMercenary>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		UnlockedMercenary[] unlockedItems = m_itemGrid.GetComponentsInChildren<UnlockedMercenary>();
+		for (int i = 0; i < unlockedItems.Length; i++)
 		{
-			bool isSelected = IsAlreadySelected(componentsInChildren[i].m_card.Id);
-			componentsInChildren[i].SetState(isSelected);
+			bool isSelected = IsAlreadySelected(unlockedItems[i].m_card.Id);
+			unlockedItems[i].SetState(isSelected);
 		}
 	}
 

@@ -32,10 +32,10 @@ public class MercenarySelection : object
 		if (!(PVPMercenaryContainer.Instance != null) || !PVPMercenaryContainer.Instance.InTweening)
 		{
 			// Spawned far off screen at x = -10000.
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Prefab/MercenarySelection/MercenarySelectionRoot"), new Vector3(-10000f, 0f, 0f), Quaternion.identity) as GameObject;
+			GameObject selectionRoot = UnityEngine.Object.Instantiate(Resources.Load("Prefab/MercenarySelection/MercenarySelectionRoot"), new Vector3(-10000f, 0f, 0f), Quaternion.identity) as GameObject;
 			AudioController.Play("openmanu_embattle");
-			PVPMercenarySelection component = gameObject.GetComponent<PVPMercenarySelection>();
-			component.ShowViews(OnSelectionOver, unlockedSolders, selectedSolders, limitTime);
+			PVPMercenarySelection selection = selectionRoot.GetComponent<PVPMercenarySelection>();
+			selection.ShowViews(OnSelectionOver, unlockedSolders, selectedSolders, limitTime);
 		}
 	}
 

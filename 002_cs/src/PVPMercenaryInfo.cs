@@ -36,23 +36,23 @@ public class PVPMercenaryInfo : MonoBehaviour
 	{
 		for (int i = 0; i < properties.Count; i++)
 		{
-			GameObject gameObject;
+			GameObject row;
 			// Creates a row only when the pool is smaller than needed, and reuses existing rows
 			// otherwise.
 			if (itemList.Count < i + 1)
 			{
-				gameObject = UnityEngine.Object.Instantiate(itemPrefab) as GameObject;
-				itemList.Add(gameObject);
+				row = UnityEngine.Object.Instantiate(itemPrefab) as GameObject;
+				itemList.Add(row);
 			}
 			else
 			{
-				gameObject = itemList[i];
+				row = itemList[i];
 			}
-			gameObject.SetActive(true);
-			GenericTool.SetParentNGUI(gameObject, base.gameObject);
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.name = "item" + i;
-			SetItemView(gameObject, _type, properties[i], cardId);
+			row.SetActive(true);
+			GenericTool.SetParentNGUI(row, base.gameObject);
+			row.transform.localPosition = Vector3.zero;
+			row.name = "item" + i;
+			SetItemView(row, _type, properties[i], cardId);
 		}
 		// Rows left over from a longer previous list are hidden, not destroyed, so they can be
 		// reused later.
