@@ -122,18 +122,18 @@ public class MineFieldBehavior : UnitMonoBehaviour
 	public void FadeIn()
 	{
 		// A ground puff is spawned at ground level when the mine shows or hides.
-		GameObject gameObject = GameObjectExtension.Instantiate("Feedbacks/TurretHitGround", new Vector3(base.transform.position.x, 0f, base.transform.position.z), Quaternion.identity);
-		gameObject.transform.localScale = new Vector3(0.55f, 0.55f, 0.55f);
-		gameObject.GetComponentInChildren<exSpriteAnimation>().defaultAnimation.speed = 1.5f;
+		GameObject groundPuff = GameObjectExtension.Instantiate("Feedbacks/TurretHitGround", new Vector3(base.transform.position.x, 0f, base.transform.position.z), Quaternion.identity);
+		groundPuff.transform.localScale = new Vector3(0.55f, 0.55f, 0.55f);
+		groundPuff.GetComponentInChildren<exSpriteAnimation>().defaultAnimation.speed = 1.5f;
 		base.GetComponent<SpriteAnimable>().PlayAnimation("FadeIn");
 		this.m_isDisappear = false;
 	}
 
 	public void FadeOut()
 	{
-		GameObject gameObject = GameObjectExtension.Instantiate("Feedbacks/TurretHitGround", new Vector3(base.transform.position.x, 0f, base.transform.position.z), Quaternion.identity);
-		gameObject.transform.localScale = new Vector3(0.55f, 0.55f, 0.55f);
-		gameObject.GetComponentInChildren<exSpriteAnimation>().defaultAnimation.speed = 1.5f;
+		GameObject groundPuff = GameObjectExtension.Instantiate("Feedbacks/TurretHitGround", new Vector3(base.transform.position.x, 0f, base.transform.position.z), Quaternion.identity);
+		groundPuff.transform.localScale = new Vector3(0.55f, 0.55f, 0.55f);
+		groundPuff.GetComponentInChildren<exSpriteAnimation>().defaultAnimation.speed = 1.5f;
 		base.GetComponent<SpriteAnimable>().PlayAnimation("FadeOut");
 		this.m_isDisappear = true;
 	}

@@ -451,17 +451,17 @@ public class PvPRankingController : UIDialog
             return null;
         }
 
-        Transform transform = actionPanel.FindChild("PvPRankingDialog");
+        Transform existingDialog = actionPanel.FindChild("PvPRankingDialog");
 
         // An existing dialog is reused, so repeated Create calls never instantiate a second copy.
-        if (transform != null)
+        if (existingDialog != null)
         {
-            return transform.GetComponent<PvPRankingController>();
+            return existingDialog.GetComponent<PvPRankingController>();
         }
 
-        GameObject obj = Resources.Load("Prefab/Dialog/PvPRankingDialog") as GameObject;
+        GameObject prefab = Resources.Load("Prefab/Dialog/PvPRankingDialog") as GameObject;
 
-        GameObject node = GameObject.Instantiate(obj) as GameObject;
+        GameObject node = GameObject.Instantiate(prefab) as GameObject;
         node.transform.SetParent(actionPanel);
         // The name must match the lookup above for later reuse to find it.
         node.transform.name = "PvPRankingDialog";

@@ -22,12 +22,12 @@ public class RotoTankMonoBehavior : UnitMonoBehaviour
 		RotoTank rotoTank = new RotoTank();
 		// The visual prefab is a child of this object, and the Scale setting goes on this parent
 		// object so the whole unit scales together.
-		GameObject gameObject = Object.Instantiate(PrefabUnit) as GameObject;
-		gameObject.transform.parent = base.transform;
-		gameObject.transform.localRotation = Quaternion.identity;
-		gameObject.transform.position = base.transform.position;
-		gameObject.transform.parent.localScale = Vector3.one * Scale;
-		RealUnitObject = gameObject;
+		GameObject visualObject = Object.Instantiate(PrefabUnit) as GameObject;
+		visualObject.transform.parent = base.transform;
+		visualObject.transform.localRotation = Quaternion.identity;
+		visualObject.transform.position = base.transform.position;
+		visualObject.transform.parent.localScale = Vector3.one * Scale;
+		RealUnitObject = visualObject;
 		return rotoTank;
 	}
 }
