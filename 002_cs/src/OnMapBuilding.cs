@@ -7,10 +7,10 @@ public class OnMapBuilding : MonoBehaviour
 	{
 		// Reparents under the scene object named "<name>_worldtag" at zero offset. Without one,
 		// the building stays where it is.
-		GameObject obj = GameObject.Find(gameObject.name + "_worldtag");
-		if (obj != null)
+		GameObject worldTag = GameObject.Find(gameObject.name + "_worldtag");
+		if (worldTag != null)
 		{
-			transform.parent = obj.transform;
+			transform.parent = worldTag.transform;
 			transform.localPosition = Vector3.zero;
 		}
 	}

@@ -694,10 +694,10 @@ public class PVPGamePlay : MonoBehaviour
 
     void OnGameOverProcess()
     {
-        GameObject obj = GameObject.Find("PVPEnegrySystem");
-        if (obj!=null)
+        GameObject energySystem = GameObject.Find("PVPEnegrySystem");
+        if (energySystem!=null)
         {
-            obj.SetActive(false);
+            energySystem.SetActive(false);
         }
         if (ClassicGameplay.Instance.LevelTime != null)
         {

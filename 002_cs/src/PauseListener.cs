@@ -31,18 +31,18 @@ public class PauseListener : MonoBehaviour {
 	            // Music drops to 0.4 in 0.1 s when the popup opens and returns to 0.8 over 1 s
 	            // when it closes.
 	            AudioController.SetCategoryVolume("musics", .4f, .1f, true);
-	            GameObject obj = GameObject.Find("BlackBG");
+	            GameObject blackBackground = GameObject.Find("BlackBG");
 
 	            // On first show, the backdrop is turned off and on once before its alpha tween
 	            // starts.
 	            if (!m_initialised)
 	            {
-	                obj.SetActive(false);
-	                obj.SetActive(true);
+	                blackBackground.SetActive(false);
+	                blackBackground.SetActive(true);
 	                m_initialised = true;
 	            }
 
-	            TweenAlpha.Begin(obj, 0.2f, 1f);
+	            TweenAlpha.Begin(blackBackground, 0.2f, 1f);
 	        }
 	        else
 	        {
@@ -50,22 +50,22 @@ public class PauseListener : MonoBehaviour {
 
 	            AudioController.Play("Gui_Tuto_Popup_Out");
 	            AudioController.SetCategoryVolume("musics", .8f, 1f, true);
-	            GameObject obj = GameObject.Find("BlackBG");
+	            GameObject blackBackground = GameObject.Find("BlackBG");
 
-	            TweenAlpha.Begin(obj, 0.2f, 0f);
+	            TweenAlpha.Begin(blackBackground, 0.2f, 0f);
 	        }
 	    }
 	}
 
     public void EnableButton()
     {
-        GameObject obj = GameObject.Find("TutoValidButton");
-        obj.collider.enabled = true;
+        GameObject validButton = GameObject.Find("TutoValidButton");
+        validButton.collider.enabled = true;
     }
 
     public void DisableButton()
     {
-        GameObject obj = GameObject.Find("TutoValidButton");
-        obj.collider.enabled = false;
+        GameObject validButton = GameObject.Find("TutoValidButton");
+        validButton.collider.enabled = false;
     }
 }
