@@ -86,8 +86,8 @@ public class Medal : MonoBehaviour {
 
             Vector3 inworld = m_followingUnit.GameObject.transform.position;
 
-            Vector3 screenPoint2 = Camera.main.WorldToScreenPoint(inworld);
-            Vector3 uiPosition = UI.Instance.CameraUI.ScreenToWorldPoint(screenPoint2);
+            Vector3 unitScreenPoint = Camera.main.WorldToScreenPoint(inworld);
+            Vector3 uiPosition = UI.Instance.CameraUI.ScreenToWorldPoint(unitScreenPoint);
 
 
             transform.position =  new Vector3(uiPosition.x, transform.position.y, transform.position.z);

@@ -14,21 +14,21 @@ public class OptionMenu : UIDialog
 
 	void Start () 
 	{
-		ToogleButtonVisual tbv = SoundFXObject.GetComponentInChildren<ToogleButtonVisual>();
-		float volume = PlayerPrefs.GetFloat("FXVolume",1);
+		ToogleButtonVisual fxToggle = SoundFXObject.GetComponentInChildren<ToogleButtonVisual>();
+		float fxVolume = PlayerPrefs.GetFloat("FXVolume",1);
 		// Volume counts as on only when the stored value is exactly 1; any other value, including
 		// partial levels, shows the toggle as off.
-		tbv.SetState((volume == 1),true);
+		fxToggle.SetState((fxVolume == 1),true);
 		// Reapplies the stored FX level to the audio manager as soon as the dialog opens.
 		MusicsManager.Instance.SetFXVolume();
 
-		ToogleButtonVisual tbv2 = MusicObject.GetComponentInChildren<ToogleButtonVisual>();
-		float volume2 = PlayerPrefs.GetFloat("MusicVolume",1);
-		tbv2.SetState((volume2 == 1),true);
+		ToogleButtonVisual musicToggle = MusicObject.GetComponentInChildren<ToogleButtonVisual>();
+		float musicVolume = PlayerPrefs.GetFloat("MusicVolume",1);
+		musicToggle.SetState((musicVolume == 1),true);
 
-        ToogleButtonVisual tbv3 = NotificationObject.GetComponentInChildren<ToogleButtonVisual>();
+        ToogleButtonVisual notificationToggle = NotificationObject.GetComponentInChildren<ToogleButtonVisual>();
         // Notifications default to on (1) when no preference has been stored yet.
-        tbv3.SetState((PlayerPrefs.GetInt("Notification", 1) == 1), true);
+        notificationToggle.SetState((PlayerPrefs.GetInt("Notification", 1) == 1), true);
 	}
 
 	public override void OnCreate()

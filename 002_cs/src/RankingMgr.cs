@@ -323,42 +323,42 @@ public class RankingMgr {
 				else
 				{
 					randChange = GradingDownRand.Equal;
-					UISprite sprite_4 =  GameObject.Find("League").GetComponent<UISprite>();
+					UISprite leagueSprite =  GameObject.Find("League").GetComponent<UISprite>();
 					if(DataCenter.Instance.player.Rank == 0){
-						sprite_4.spriteName = "NoRank";
+						leagueSprite.spriteName = "NoRank";
 					}
 					if(DataCenter.Instance.player.Rank == 1){
-						sprite_4.spriteName = "Plate_1_bronze";
+						leagueSprite.spriteName = "Plate_1_bronze";
 					}
 					if(DataCenter.Instance.player.Rank == 2){
-						sprite_4.spriteName = "Plate_2_silver";
+						leagueSprite.spriteName = "Plate_2_silver";
 					}
 					if(DataCenter.Instance.player.Rank == 3){
-						sprite_4.spriteName = "Plate_3_gold";
+						leagueSprite.spriteName = "Plate_3_gold";
 					}
 					if(DataCenter.Instance.player.Rank == 4){
-						sprite_4.spriteName = "Plate_4_platinium";
+						leagueSprite.spriteName = "Plate_4_platinium";
 					}
 					GamePref.SaveRankInfo = DataCenter.Instance.player.Rank;
 					ShowStarAnimation(starRank);
 				}
 			}else{
 					randChange = GradingDownRand.Equal;
-					UISprite sprite_4 =  GameObject.Find("League").GetComponent<UISprite>();
+					UISprite leagueSprite =  GameObject.Find("League").GetComponent<UISprite>();
 					if(DataCenter.Instance.player.Rank == 0){
-						sprite_4.spriteName = "NoRank";
+						leagueSprite.spriteName = "NoRank";
 					}
 					if(DataCenter.Instance.player.Rank == 1){
-						sprite_4.spriteName = "Plate_1_bronze";
+						leagueSprite.spriteName = "Plate_1_bronze";
 					}
 					if(DataCenter.Instance.player.Rank == 2){
-						sprite_4.spriteName = "Plate_2_silver";
+						leagueSprite.spriteName = "Plate_2_silver";
 					}
 					if(DataCenter.Instance.player.Rank == 3){
-						sprite_4.spriteName = "Plate_3_gold";
+						leagueSprite.spriteName = "Plate_3_gold";
 					}
 					if(DataCenter.Instance.player.Rank == 4){
-						sprite_4.spriteName = "Plate_4_platinium";
+						leagueSprite.spriteName = "Plate_4_platinium";
 					}
 					GamePref.SaveRankInfo = DataCenter.Instance.player.Rank;
 					ShowStarAnimation(starRank);
@@ -366,21 +366,21 @@ public class RankingMgr {
 		}else
 		{
 			randChange = GradingDownRand.Equal;
-			UISprite sprite_4 =  GameObject.Find("League").GetComponent<UISprite>();
+			UISprite leagueSprite =  GameObject.Find("League").GetComponent<UISprite>();
 			if(DataCenter.Instance.player.Rank == 0){
-				sprite_4.spriteName = "NoRank";
+				leagueSprite.spriteName = "NoRank";
 			}
 			if(DataCenter.Instance.player.Rank == 1){
-				sprite_4.spriteName = "Plate_1_bronze";
+				leagueSprite.spriteName = "Plate_1_bronze";
 			}
 			if(DataCenter.Instance.player.Rank == 2){
-				sprite_4.spriteName = "Plate_2_silver";
+				leagueSprite.spriteName = "Plate_2_silver";
 			}
 			if(DataCenter.Instance.player.Rank == 3){
-				sprite_4.spriteName = "Plate_3_gold";
+				leagueSprite.spriteName = "Plate_3_gold";
 			}
 			if(DataCenter.Instance.player.Rank == 4){
-				sprite_4.spriteName = "Plate_4_platinium";
+				leagueSprite.spriteName = "Plate_4_platinium";
 			}
 			GamePref.SaveRankInfo = DataCenter.Instance.player.Rank;
 			ShowStar();	//first input to show star
@@ -426,21 +426,21 @@ public class RankingMgr {
 			if(LevelCreation.Instance != null)
 				LevelCreation.Instance.UnSetGreyBackGround();
 		}
-		UISprite sprite_4 =  GameObject.Find("League").GetComponent<UISprite>();
+		UISprite leagueSprite =  GameObject.Find("League").GetComponent<UISprite>();
 		if(DataCenter.Instance.player.Rank == 0){
-			sprite_4.spriteName = "NoRank";
+			leagueSprite.spriteName = "NoRank";
 		}
 		if(DataCenter.Instance.player.Rank == 1){
-			sprite_4.spriteName = "Plate_1_bronze";
+			leagueSprite.spriteName = "Plate_1_bronze";
 		}
 		if(DataCenter.Instance.player.Rank == 2){
-			sprite_4.spriteName = "Plate_2_silver";
+			leagueSprite.spriteName = "Plate_2_silver";
 		}
 		if(DataCenter.Instance.player.Rank == 3){
-			sprite_4.spriteName = "Plate_3_gold";
+			leagueSprite.spriteName = "Plate_3_gold";
 		}
 		if(DataCenter.Instance.player.Rank == 4){
-			sprite_4.spriteName = "Plate_4_platinium";
+			leagueSprite.spriteName = "Plate_4_platinium";
 		}
 		int saveStarInfo = GamePref.SaveStarInfo;
 		// With the league unchanged, the star that changed is animated: the new highest star when
