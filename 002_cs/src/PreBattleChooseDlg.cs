@@ -195,10 +195,10 @@ public class PreBattleChooseDlg : MonoBehaviour {
                     // A temporary holder at the list item's position becomes the tween parent, so
                     // tweening to local zero lands exactly on the item. The holder is destroyed
                     // together with the icon.
-                    GameObject obj = new GameObject();
-                    obj.SetParentNGUI(parent);
-                    obj.transform.position = item.transform.position;
-                    dropItem.SetParentNGUI(obj);
+                    GameObject holder = new GameObject();
+                    holder.SetParentNGUI(parent);
+                    holder.transform.position = item.transform.position;
+                    dropItem.SetParentNGUI(holder);
                 }
             }
 
@@ -243,8 +243,8 @@ public class PreBattleChooseDlg : MonoBehaviour {
                         GameObject tempObj = new GameObject();
                         tempObj.SetParentNGUI(item.transform.parent.gameObject);
                         tempObj.transform.position = worldPos;
-                        Vector3 worldPos1 = tempObj.transform.localPosition;
-                        TweenPosition tweenPos = TweenPosition.Begin(dropItem, 0.3f, worldPos1);
+                        Vector3 targetLocalPos = tempObj.transform.localPosition;
+                        TweenPosition tweenPos = TweenPosition.Begin(dropItem, 0.3f, targetLocalPos);
                         TweenScale tweenScale = TweenScale.Begin(dropItem, 0.3f, new Vector3(0.6f, 0.6f, 1));
                         item.gameObject.SetActive(false);
                         break;

@@ -369,7 +369,7 @@ public class PvPRankingListManager : MonoBehaviour
 
     private System.Object IfLastDataContainPlayer(int playerId)
     {
-        System.Object obj = null;
+        System.Object lastData = null;
 
         switch (PvPRankingController.Current_list_type)
         {
@@ -377,7 +377,7 @@ public class PvPRankingListManager : MonoBehaviour
                 
                 if (PvPRankingController.Instance.point_data.ContainsKey(playerId))
                 {
-                    obj = PvPRankingController.Instance.point_data[playerId];
+                    lastData = PvPRankingController.Instance.point_data[playerId];
                 }
 
                 break;
@@ -385,7 +385,7 @@ public class PvPRankingListManager : MonoBehaviour
 
                 if (PvPRankingController.Instance.winpercent_data.ContainsKey(playerId))
                 {
-                    obj = PvPRankingController.Instance.winpercent_data[playerId];
+                    lastData = PvPRankingController.Instance.winpercent_data[playerId];
                 }
 
                 break;
@@ -393,12 +393,12 @@ public class PvPRankingListManager : MonoBehaviour
 
                 if (PvPRankingController.Instance.winstreak_data.ContainsKey(playerId))
                 {
-                    obj = PvPRankingController.Instance.winstreak_data[playerId];
+                    lastData = PvPRankingController.Instance.winstreak_data[playerId];
                 }
 
                 break;
         }
-        return obj;
+        return lastData;
     }
 	#endregion
 
