@@ -36,13 +36,13 @@ public class NoticeSystem
 
         Vector3 position = prefab.transform.localPosition;
 
-        GameObject obj;
-        obj = NGUITools.AddChild(ComRootUI.Instance.GetAnchor(), prefab);
+        GameObject newsObject;
+        newsObject = NGUITools.AddChild(ComRootUI.Instance.GetAnchor(), prefab);
 
-        obj.transform.localPosition = position;
-        m_noticeUI = obj.GetComponent<NewsPopup>();
-        obj.SetActive(false);
-        GameObject.DontDestroyOnLoad(obj);
+        newsObject.transform.localPosition = position;
+        m_noticeUI = newsObject.GetComponent<NewsPopup>();
+        newsObject.SetActive(false);
+        GameObject.DontDestroyOnLoad(newsObject);
     }
 
     public void ShowNoticeInLogin(System.Action<bool> callback)

@@ -81,13 +81,13 @@ public class PVPDescriptionDialog : UIDialog
 			return t.GetComponent<PVPDescriptionDialog>();
 		}
 
-		GameObject go = (GameObject)Resources.Load("Prefab/Dialog/PvPDescriptionDialog");
-		GameObject obj = (GameObject)Instantiate(go);
-		obj.transform.SetParent(Camera);
+		GameObject prefab = (GameObject)Resources.Load("Prefab/Dialog/PvPDescriptionDialog");
+		GameObject dialogObject = (GameObject)Instantiate(prefab);
+		dialogObject.transform.SetParent(Camera);
 		// The name is set so the FindChild lookup above finds this instance next time.
-		obj.transform.name = "PvPDescriptionDialog";
+		dialogObject.transform.name = "PvPDescriptionDialog";
 
-		return obj.GetComponent<PVPDescriptionDialog>();
+		return dialogObject.GetComponent<PVPDescriptionDialog>();
 	}
 
 	public override void OnCreate()

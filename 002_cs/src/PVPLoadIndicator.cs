@@ -55,9 +55,9 @@ public class PVPLoadIndicator : MonoBehaviour
 
         var prefab = Resources.Load("PVPLoadIndicator") as GameObject;
         var parrent = ComRootUI.Instance.GetAnchor(ComRootUI.Anchor.Center);
-        var obj = NGUITools.AddChild(parrent, prefab);
-        obj.transform.localPosition = prefab.transform.localPosition;
-        obj.transform.localScale = prefab.transform.localScale;
+        var indicator = NGUITools.AddChild(parrent, prefab);
+        indicator.transform.localPosition = prefab.transform.localPosition;
+        indicator.transform.localScale = prefab.transform.localScale;
     }
 
     public static void Close()
