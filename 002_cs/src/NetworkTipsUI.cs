@@ -163,13 +163,13 @@ public class NetworkTipsUI : MonoBehaviour
     /// </summary>
     public static bool CheckClicked()
     {
-        bool r = m_clicked;
-        if (r)
+        bool clicked = m_clicked;
+        if (clicked)
         {
             Hide();
         }
 
-        return r;
+        return clicked;
     }
 
     private void DoShowWaiting(float delaySec = 1.0f)

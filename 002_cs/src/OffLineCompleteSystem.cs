@@ -104,10 +104,10 @@ public class OffLineCompleteSystem : IInitializeable
     public void SaveCurTechUpingList(Dictionary<int, string> Dic)
     {
         StringBuilder builder = Utility.GetLogBuilder();
-        int k = 0;
+        int index = 0;
         foreach (KeyValuePair<int, string> kv in Dic)
         {
-            if (k == 0)
+            if (index == 0)
             {
                 builder.Append(kv.Key.ToString()).Append("=").Append(kv.Value);
             }
@@ -115,7 +115,7 @@ public class OffLineCompleteSystem : IInitializeable
             {
                 builder.Append("&").Append(kv.Key.ToString()).Append("=").Append(kv.Value);
             }
-            k++;
+            index++;
         }
         GamePref.CurrentTechUpgradingList = builder.ToString();
     }
@@ -137,10 +137,10 @@ public class OffLineCompleteSystem : IInitializeable
     public void SaveCurBuildUpingList(Dictionary<int, string> Dic)
     {
         StringBuilder builder = Utility.GetLogBuilder();
-        int k = 0;
+        int index = 0;
         foreach (KeyValuePair<int, string> kv in Dic)
         {
-            if (k == 0)
+            if (index == 0)
             {
                 builder.Append(kv.Key.ToString()).Append("=").Append(kv.Value);
             }
@@ -148,7 +148,7 @@ public class OffLineCompleteSystem : IInitializeable
             {
                 builder.Append("&").Append(kv.Key.ToString()).Append("=").Append(kv.Value);
             }
-            k++;
+            index++;
         }
         GamePref.CurrentBuildUpgradingList = builder.ToString();
     }

@@ -621,9 +621,9 @@ public class PVPComLoader : MonoBehaviour
     public Squad GetTowerSquad(int factionsId, TowerInfoMono.E_towerRow row)
     {
         // Any faction other than the controlled one is looked up in the enemy map.
-        var c = BattleDataCenter.Instance.CtrledPlayerFactionId == factionsId ? this.m_playerTower : this.m_enemyTower;
+        var towers = BattleDataCenter.Instance.CtrledPlayerFactionId == factionsId ? this.m_playerTower : this.m_enemyTower;
         Squad squad;
-        if (c.TryGetValue(row, out squad))
+        if (towers.TryGetValue(row, out squad))
         {
             return squad;
         }

@@ -87,11 +87,11 @@ public class PVPGamePlay : MonoBehaviour
 
         // int.Parse throws if the configured values are not integers, and that would stop Awake
         // partway.
-        string a = ResBinData.Instance.GetDictionary("PVPTimeLimit");
-        CoutdownTimer = int.Parse(a);
+        string timeLimitText = ResBinData.Instance.GetDictionary("PVPTimeLimit");
+        CoutdownTimer = int.Parse(timeLimitText);
         CountTimerMax = CoutdownTimer;
-        string b = ResBinData.Instance.GetPVPDictionary("MaxPopulation");
-        initFoodLimit = int.Parse(b);
+        string maxPopulationText = ResBinData.Instance.GetPVPDictionary("MaxPopulation");
+        initFoodLimit = int.Parse(maxPopulationText);
         // The close button is offered only in the two offline modes, and hidden when a guide
         // session exists.
         if (BattleDataCenter.Instance.PVPMode == BattleDataCenter.EnumPVPMode.OffLine
