@@ -20,11 +20,11 @@ public class NoticeSystem
         if (arr == null || arr.Count < 2)
             return;
         
-        string s1 = arr[0]["content"];
-        string s2 = arr[1]["content"];
+        string loginContent = arr[0]["content"];
+        string mapContent = arr[1]["content"];
 
-        m_loginContent= s1;
-		m_mapContent = s2;
+        m_loginContent= loginContent;
+		m_mapContent = mapContent;
 
         m_bAvaliable = true;
     }

@@ -61,8 +61,8 @@ public class PVPMatchContainer : MonoBehaviour {
     }
     private void OnClick(GameObject go) 
     {
-        string str = go.name;
-        switch (str) { 
+        string buttonName = go.name;
+        switch (buttonName) { 
             case "return":
                 ReturnToFirstAnimation();
                 break;

@@ -267,8 +267,8 @@ public class PVPMatchPlayerScene : MonoBehaviour
         // position.
         if (PlayerPrefs.HasKey(keyname))//存在本地数据
         {
-            string s1 = PlayerPrefs.GetString(DataCenter.Instance.player.playerID.ToString() + "_PVPBattlePrepareData");
-            prepareData = Desrialize(prepareData, s1);
+            string savedData = PlayerPrefs.GetString(DataCenter.Instance.player.playerID.ToString() + "_PVPBattlePrepareData");
+            prepareData = Desrialize(prepareData, savedData);
             if (prepareData.soldierInfo != null && prepareData.soldierInfo.Count >= 1)//判断有有没有阿什头像
             {
                 if (prepareData.soldierInfo[0].Id != 712) //本地数据没有阿什头像
