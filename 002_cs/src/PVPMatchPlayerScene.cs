@@ -1812,14 +1812,14 @@ public class PVPMatchPlayerScene : MonoBehaviour
         try
         {
             IFormatter iFormatter = new BinaryFormatter();//格式化程序
-            MemoryStream m = new MemoryStream();
-            iFormatter.Serialize(m, obj);//序列化对象
-            m.Position = 0L;
-            byte[] array = new byte[m.Length];
-            m.Read(array, 0, array.Length);
-            m.Flush();
-            m.Close();
-            result = Convert.ToBase64String(array);
+            MemoryStream stream = new MemoryStream();
+            iFormatter.Serialize(stream, obj);//序列化对象
+            stream.Position = 0L;
+            byte[] bytes = new byte[stream.Length];
+            stream.Read(bytes, 0, bytes.Length);
+            stream.Flush();
+            stream.Close();
+            result = Convert.ToBase64String(bytes);
         }
         catch (Exception ex)
         {
@@ -1841,8 +1841,8 @@ public class PVPMatchPlayerScene : MonoBehaviour
             // The binder takes the assembly of T. For PrepareBattleData that is this class's
             // assembly, so List<CSBattleCard> and its fields resolve through the allowed set.
             iFormatter.Binder = new LocalSaveBinder(typeof(T).Assembly);
-            byte[] array = Convert.FromBase64String(str);
-            MemoryStream memoryStream = new MemoryStream(array);
+            byte[] bytes = Convert.FromBase64String(str);
+            MemoryStream memoryStream = new MemoryStream(bytes);
             obj = (T)iFormatter.Deserialize(memoryStream);
             memoryStream.Flush();
             memoryStream.Close();
