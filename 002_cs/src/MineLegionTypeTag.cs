@@ -267,19 +267,19 @@ public class MineLegionTypeTag : LegionBaseTag
         if (ForwardButton != null && ForwardButton != go)
         {
             ForwardButton.GetComponentInChildren<UISprite>().color = Color.white;
-            LoopScrollView tempLoopScrollView3 = ForwardButton.GetComponent<LegionScrollView>().LoopScrollViewLegion;
-            tempLoopScrollView3.ScrollView.gameObject .SetActive(false);
-            tempLoopScrollView3.gameObject.SetActive(false);
-            tempLoopScrollView3.ScrollBarBg.transform.parent.gameObject.SetActive(false);
+            LoopScrollView previousScrollView = ForwardButton.GetComponent<LegionScrollView>().LoopScrollViewLegion;
+            previousScrollView.ScrollView.gameObject .SetActive(false);
+            previousScrollView.gameObject.SetActive(false);
+            previousScrollView.ScrollBarBg.transform.parent.gameObject.SetActive(false);
         }
         ForwardButton = go;
         ForwardButton.GetComponentInChildren<UISprite>().color = ColorTool.GetColorFromIndex(1);
-        LoopScrollView tempLoopScrollView = go.GetComponent<LegionScrollView>().LoopScrollViewLegion;
+        LoopScrollView buttonScrollView = go.GetComponent<LegionScrollView>().LoopScrollViewLegion;
         // If this button has no scroll view, the one used last time is reused. It is null before
         // the first successful assignment.
-        if(tempLoopScrollView != null)
+        if(buttonScrollView != null)
         {
-            LoopScrollViewCollection1 = tempLoopScrollView;
+            LoopScrollViewCollection1 = buttonScrollView;
             LoopScrollViewCollection1.gameObject.SetActive(true);
             LoopScrollViewCollection1.ScrollView.gameObject.SetActive(true);
             LoopScrollViewCollection1.ScrollBarBg.transform.parent.gameObject.SetActive(true);
@@ -434,17 +434,17 @@ public class MineLegionTypeTag : LegionBaseTag
         if (ForwardButton != null && ForwardButton != go)
         {
             ForwardButton.GetComponentInChildren<UISprite>().color = Color.white;
-            LoopScrollView tempLoopScrollView3 = ForwardButton.GetComponent<LegionScrollView>().LoopScrollViewLegion;
-            tempLoopScrollView3.ScrollView.gameObject.SetActive(false);
-            tempLoopScrollView3.gameObject.SetActive(false);
-            tempLoopScrollView3.ScrollBarBg.transform.parent.gameObject.SetActive(false);
+            LoopScrollView previousScrollView = ForwardButton.GetComponent<LegionScrollView>().LoopScrollViewLegion;
+            previousScrollView.ScrollView.gameObject.SetActive(false);
+            previousScrollView.gameObject.SetActive(false);
+            previousScrollView.ScrollBarBg.transform.parent.gameObject.SetActive(false);
         }
         ForwardButton = go;
         ForwardButton.GetComponentInChildren<UISprite>().color = ColorTool.GetColorFromIndex(1);
-        LoopScrollView tempLoopScrollView = go.GetComponent<LegionScrollView>().LoopScrollViewLegion;
-        if (tempLoopScrollView != null)
+        LoopScrollView buttonScrollView = go.GetComponent<LegionScrollView>().LoopScrollViewLegion;
+        if (buttonScrollView != null)
         {
-            LoopScrollViewCollection2 = tempLoopScrollView;
+            LoopScrollViewCollection2 = buttonScrollView;
         }
         LoopScrollViewCollection2.gameObject.SetActive(true);
         LoopScrollViewCollection2.ScrollView.gameObject.SetActive(true);
@@ -494,17 +494,17 @@ public class MineLegionTypeTag : LegionBaseTag
         if (ForwardButton != null && ForwardButton != go)
         {
             ForwardButton.GetComponentInChildren<UISprite>().color = Color.white;
-            LoopScrollView tempLoopScrollView3 = ForwardButton.GetComponent<LegionScrollView>().LoopScrollViewLegion;
-            tempLoopScrollView3.ScrollView.gameObject.SetActive(false);
-            tempLoopScrollView3.gameObject.SetActive(false);
-            tempLoopScrollView3.ScrollBarBg.transform.parent.gameObject.SetActive(false);
+            LoopScrollView previousScrollView = ForwardButton.GetComponent<LegionScrollView>().LoopScrollViewLegion;
+            previousScrollView.ScrollView.gameObject.SetActive(false);
+            previousScrollView.gameObject.SetActive(false);
+            previousScrollView.ScrollBarBg.transform.parent.gameObject.SetActive(false);
         }
         ForwardButton = go;
         ForwardButton.GetComponentInChildren<UISprite>().color = ColorTool.GetColorFromIndex(1);
-        LoopScrollView tempLoopScrollView = go.GetComponent<LegionScrollView>().LoopScrollViewLegion;
-        if (tempLoopScrollView != null)
+        LoopScrollView buttonScrollView = go.GetComponent<LegionScrollView>().LoopScrollViewLegion;
+        if (buttonScrollView != null)
         {
-            LoopScrollViewCollection3 = tempLoopScrollView;
+            LoopScrollViewCollection3 = buttonScrollView;
         }
         LoopScrollViewCollection3.gameObject.SetActive(true);
         LoopScrollViewCollection3.ScrollView.gameObject.SetActive(true);
