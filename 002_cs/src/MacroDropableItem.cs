@@ -201,14 +201,14 @@ public class MacroDropableItem : TileItem
         Smoke2.GetComponent<UISprite>().depth = curDepth - 2;
         Smoke3.GetComponent<UISprite>().depth = curDepth - 3;
 
-        TweenScale tw1 = TweenScale.Begin(Visual, 0.2f, Visual.transform.localScale * 0.8f);
-        tw1.style = UITweener.Style.PingPong;
+        TweenScale scaleTween = TweenScale.Begin(Visual, 0.2f, Visual.transform.localScale * 0.8f);
+        scaleTween.style = UITweener.Style.PingPong;
 
         // Resets the colour to opaque white first, so the ping-pong tint always starts from full
         // colour.
         TweenColor.Begin(Visual, 0f, new Color(1f, 1f, 1f, 1f));
-        TweenColor tw2 = TweenColor.Begin(Visual, 0.2f, new Color(0.8f, 0.3f, 0.3f));
-        tw2.style = UITweener.Style.PingPong;
+        TweenColor colorTween = TweenColor.Begin(Visual, 0.2f, new Color(0.8f, 0.3f, 0.3f));
+        colorTween.style = UITweener.Style.PingPong;
     }
     public void HideDestroyedItem()
     {

@@ -50,8 +50,8 @@ public class PVPBattleUITopGameObject : MonoBehaviour
         Surname.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
         // The destroyed mark shrinks from 1.2 to 0.3 over one second, and the slot is marked dead
         // at once.
-        TweenScale t1 = TweenScale.Begin(Surname, 1f, new Vector3(0.3f, 0.3f, 0.3f));
-        t1.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 0.5f, 1f);
+        TweenScale shrinkTween = TweenScale.Begin(Surname, 1f, new Vector3(0.3f, 0.3f, 0.3f));
+        shrinkTween.animationCurve = AnimationCurve.EaseInOut(0f, 0f, 0.5f, 1f);
         SwitchToDead();
     }
 
