@@ -28,7 +28,7 @@ public class PVPLoadIndicator : MonoBehaviour
 
     private float m_lastLoadingChange = 0;
     private int m_currentIndex = 0;
-    private int m_pvpSceneLoadPr0gress = 0;
+    private int m_pvpSceneLoadProgress = 0;
 
     private int m_pvpInitProgress = 0;
     private int m_myProgress = 0;
@@ -177,7 +177,7 @@ public class PVPLoadIndicator : MonoBehaviour
     private void Update()
     {
         m_pvpInitProgress = PVPComLoader.LoadProgress;
-        m_pvpSceneLoadPr0gress = VersusScene.LoadProgress;
+        m_pvpSceneLoadProgress = VersusScene.LoadProgress;
     }
 
     private void OnDestroy()
@@ -204,7 +204,7 @@ public class PVPLoadIndicator : MonoBehaviour
     {
         // Weights init loading at 70% and scene loading at 30%. For example, 100 and 50 give
         // ceil(85) = 85.
-        return Mathf.CeilToInt(m_pvpInitProgress * 0.7f + m_pvpSceneLoadPr0gress * 0.3f);
+        return Mathf.CeilToInt(m_pvpInitProgress * 0.7f + m_pvpSceneLoadProgress * 0.3f);
     }
 
     private IEnumerator GetOppoPlayerProgress()
