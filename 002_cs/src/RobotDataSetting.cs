@@ -197,7 +197,7 @@ public class RobotDataSetting : MonoBehaviour
         {
             checkType = type;
             // 1102 and 1103 are whole types, not flag sums, so the toggles are hidden for them.
-            if (checkType != 1103 && checkType != 1102)
+            if (checkType != (int)TypeRobot.NewComerRobot && checkType != (int)TypeRobot.GuideRobot)
             {
                 if (checkType >= 1000)
                 {
@@ -209,7 +209,7 @@ public class RobotDataSetting : MonoBehaviour
                     // GuideRobot.
                     if (checkType == 0)
                     {
-                        type = 1102;
+                        type = (int)TypeRobot.GuideRobot;
                         RobotMoneyToggle.SetActive(false);
                         RobotELOToggle.SetActive(false);
                     }
@@ -221,7 +221,7 @@ public class RobotDataSetting : MonoBehaviour
                     if (checkType >= 100) { checkType = checkType - 100; }
                     if (checkType == 0)
                     {
-                        type = 1102;
+                        type = (int)TypeRobot.GuideRobot;
                         RobotMoneyToggle.SetActive(false);
                         RobotELOToggle.SetActive(false);
                     }
@@ -235,7 +235,7 @@ public class RobotDataSetting : MonoBehaviour
             }
 
             // The popup shows the decoded base type; the full value with its flag offsets is sent.
-            PopupRobotTypeItem = (TypeRobot)((type == 1102 || type == 1103) ? type : checkType);
+            PopupRobotTypeItem = (TypeRobot)((type == (int)TypeRobot.GuideRobot || type == (int)TypeRobot.NewComerRobot) ? type : checkType);
             RobotTypePoplist.value = PopupRobotTypeItem.ToString();
             Send.RobotType = type;
             RobotMgr.Instance().IndexType = type;
@@ -246,7 +246,7 @@ public class RobotDataSetting : MonoBehaviour
             // Popup already has a value: rebuild the type from the popup selection plus the
             // visible, enabled toggles.
             checkType = type;
-            if (checkType == 1103 || checkType == 1102)
+            if (checkType == (int)TypeRobot.NewComerRobot || checkType == (int)TypeRobot.GuideRobot)
             {
                 RobotMoneyToggle.SetActive(false);
                 RobotELOToggle.SetActive(false);
