@@ -1039,11 +1039,11 @@ public class MatchBattleGamePlay : MonoBehaviour
 		screenPosition = UI.Instance.CameraUI.ViewportToWorldPoint(screenPosition);
 		
 		GameObject parent = GameObject.Find("MedalsParent");
-		GameObject obj = GameObjectExtension.Instantiate("MicroPiece", screenPosition, Quaternion.identity);
-		obj.GetComponent<SpriteAnimable>().DefaultAnimation = animationName;
-		obj.GetComponent<Piece>().StraightFall = StraightFall;
-		obj.GetComponent<Piece>().IsPillagingPiece = pillagingPiece;
-		GenericTool.SetParentNGUI(obj, parent);
+		GameObject piece = GameObjectExtension.Instantiate("MicroPiece", screenPosition, Quaternion.identity);
+		piece.GetComponent<SpriteAnimable>().DefaultAnimation = animationName;
+		piece.GetComponent<Piece>().StraightFall = StraightFall;
+		piece.GetComponent<Piece>().IsPillagingPiece = pillagingPiece;
+		GenericTool.SetParentNGUI(piece, parent);
 	}
 	IEnumerator StartSettlement(float timer)
 	{

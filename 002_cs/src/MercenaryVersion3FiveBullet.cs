@@ -45,7 +45,7 @@ public class MercenaryVersion3FiveBullet : Mercenary
     /// </summary>
     public void FindCanon()
     {
-        List<Unit> tempList = new List<Unit>();
+        List<Unit> enemyUnits = new List<Unit>();
         List<Squad> squadList = SoldiersManager.Instance.Squads;
         for (int i = 0; i < squadList.Count; i++)
         {
@@ -58,13 +58,13 @@ public class MercenaryVersion3FiveBullet : Mercenary
 
             for (int j = 0; j < squad.Units.Count; j++)
             {
-                tempList.Add(squad.Units[j]);
+                enemyUnits.Add(squad.Units[j]);
             }
         }
 
-        for (int i = 0; i < tempList.Count; i++)
+        for (int i = 0; i < enemyUnits.Count; i++)
         {
-            Unit unit = tempList[i];
+            Unit unit = enemyUnits[i];
             // CanBeAttacked runs before the null check below, so a null entry in a squad would
             // throw here.
             if (!unit.CanBeAttacked())
@@ -189,10 +189,10 @@ public class MercenaryVersion3FiveBullet : Mercenary
     //生成盾牌
     private void CreateShield()
     {
-        var obj = GameObjectExtension.Instantiate("Soldiers/PsychoShield", Position, Quaternion.identity);
-        obj.transform.localScale = MercenariesManager.Instance.Version3FiveBullet.VisualShieldRange * Vector3.one;
-        obj.GetComponent<PsychoShield>().Owner = this;
-        Shield = obj.GetComponent<PsychoShield>();
+        var shieldObject = GameObjectExtension.Instantiate("Soldiers/PsychoShield", Position, Quaternion.identity);
+        shieldObject.transform.localScale = MercenariesManager.Instance.Version3FiveBullet.VisualShieldRange * Vector3.one;
+        shieldObject.GetComponent<PsychoShield>().Owner = this;
+        Shield = shieldObject.GetComponent<PsychoShield>();
     }
     /// <summary>
     /// The bump animation plays only while the shield is on line.
