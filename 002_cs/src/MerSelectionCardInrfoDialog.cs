@@ -114,8 +114,8 @@ public class MerSelectionCardInrfoDialog : UIDialog
 		{
 			return existingDialog.GetComponent<MerSelectionCardInrfoDialog>();
 		}
-		GameObject original = (GameObject)Resources.Load("Prefab/Dialog/BattleCardInfoDialog");
-		GameObject dialogObject = (GameObject)UnityEngine.Object.Instantiate(original);
+		GameObject prefab = (GameObject)Resources.Load("Prefab/Dialog/BattleCardInfoDialog");
+		GameObject dialogObject = (GameObject)UnityEngine.Object.Instantiate(prefab);
 		dialogObject.transform.SetParent(rootObject.transform);
 		// The name must match the FindChild lookup above, or the next call would instantiate a
 		// second dialog.

@@ -75,27 +75,27 @@ public class PreviewUIView : MonoBehaviour
 	void SetPlatesAndEloScore()
 	{
 		#region player plate
-		UISprite sclf = GameObject.Find("LeagueAttack").GetComponent<UISprite>();
+		UISprite attackLeagueSprite = GameObject.Find("LeagueAttack").GetComponent<UISprite>();
 		// RankSection values outside 0 to 4 leave the sprite set in the scene unchanged.
 		if (m_playerInfo.RankSection == 0)
 		{
-			sclf.spriteName = "NoRank";		
+			attackLeagueSprite.spriteName = "NoRank";		
 		}
 		if (m_playerInfo.RankSection == 1)
 		{
-			sclf.spriteName = "Plate_1_bronze";	
+			attackLeagueSprite.spriteName = "Plate_1_bronze";	
 		}
 		if (m_playerInfo.RankSection == 2)
 		{
-			sclf.spriteName = "Plate_2_silver";	
+			attackLeagueSprite.spriteName = "Plate_2_silver";	
 		}
 		if (m_playerInfo.RankSection == 3) 
 		{
-			sclf.spriteName = "Plate_3_gold";	
+			attackLeagueSprite.spriteName = "Plate_3_gold";	
 		}
 		if (m_playerInfo.RankSection == 4)
 		{
-			sclf.spriteName = "Plate_4_platinium";		
+			attackLeagueSprite.spriteName = "Plate_4_platinium";		
 		}
 
 		if( m_playerInfo.AllianceSignet>0 ){
@@ -115,26 +115,26 @@ public class PreviewUIView : MonoBehaviour
 		#endregion
 
 		#region defender information
-		UISprite def = GameObject.Find("LeagueDef").GetComponent<UISprite>();
+		UISprite defenceLeagueSprite = GameObject.Find("LeagueDef").GetComponent<UISprite>();
 		if (m_defenderInfo.RankSection == 0)
 		{
-			def.spriteName = "NoRank";		
+			defenceLeagueSprite.spriteName = "NoRank";		
 		}
 		if (m_defenderInfo.RankSection == 1)
 		{
-			def.spriteName = "Plate_1_bronze";	
+			defenceLeagueSprite.spriteName = "Plate_1_bronze";	
 		}
 		if (m_defenderInfo.RankSection == 2)
 		{
-			def.spriteName = "Plate_2_silver";	
+			defenceLeagueSprite.spriteName = "Plate_2_silver";	
 		}
 		if (m_defenderInfo.RankSection == 3) 
 		{
-			def.spriteName = "Plate_3_gold";	
+			defenceLeagueSprite.spriteName = "Plate_3_gold";	
 		}
 		if (m_defenderInfo.RankSection == 4)
 		{
-			def.spriteName = "Plate_4_platinium";		
+			defenceLeagueSprite.spriteName = "Plate_4_platinium";		
 		}
 		if( m_defenderInfo.AllianceSignet>0 ){
 			int  iColor = (m_defenderInfo.AllianceSignet-1)/10;
