@@ -252,25 +252,25 @@ public class MatchBattleGamePlay : MonoBehaviour
 	
 	void OnGameOverProcess()
 	{
-		GameObject egn = GameObject.Find("EnegrySystem");
+		GameObject uiObject = GameObject.Find("EnegrySystem");
 
-		if (egn != null)
+		if (uiObject != null)
 		{
-			egn.SetActive(false);
+			uiObject.SetActive(false);
 		}
 
-		egn = GameObject.Find("skillSystem");
+		uiObject = GameObject.Find("skillSystem");
 
-		if (egn != null)
+		if (uiObject != null)
 		{
-			egn.SetActive(false);
+			uiObject.SetActive(false);
 		}
 
-		egn = GameObject.Find("giveUp");
+		uiObject = GameObject.Find("giveUp");
 
-		if (egn != null)
+		if (uiObject != null)
 		{
-			egn.SetActive(false);
+			uiObject.SetActive(false);
 		}
 
 		if (ClassicGameplay.Instance.LevelTime != null)

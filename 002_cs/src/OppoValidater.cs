@@ -339,10 +339,10 @@ public class OppoValidater : MonoBehaviour
 
         if (factionId == BattleDataCenter.Instance.CtrledPlayerFactionId)
         {
-            TriVTriGamePlay mws = TriVTriGamePlay.Instance;
+            TriVTriGamePlay gamePlay = TriVTriGamePlay.Instance;
             // The warning compares against TriVTriGamePlay's maxFoodLimit, not this faction's
             // FoodMax, and is shown only for the local player.
-            if ((mws.maxFoodLimit - validatersDic[factionId].CurFood) < costfood)
+            if ((gamePlay.maxFoodLimit - validatersDic[factionId].CurFood) < costfood)
             {
                 MessageTips.CreateWarningTips("人口已达上限");
             }

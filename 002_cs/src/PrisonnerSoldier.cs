@@ -128,11 +128,11 @@ public class PrisonnerSoldier : MonoBehaviour {
         transform.localScale = Vector3.zero;
         Destroy(gameObject);
 
-        GameObject oGo = GameObjectExtension.Instantiate("Feedbacks/Explot_Bubble", transform.position, Quaternion.identity);
+        GameObject burst = GameObjectExtension.Instantiate("Feedbacks/Explot_Bubble", transform.position, Quaternion.identity);
         // Parented under the bubble's parent so the burst survives the bubble's destruction.
-        GenericTool.SetParentNGUI(oGo, transform.parent.gameObject);
+        GenericTool.SetParentNGUI(burst, transform.parent.gameObject);
 
-        Destroy(oGo, 0.3f);
+        Destroy(burst, 0.3f);
     }
 
     private void OnDestroy()

@@ -369,11 +369,11 @@ public class ResManager : IInitializeable
             }
             if (Application.platform == RuntimePlatform.Android)
             {
-                WWW wwww = new WWW(ResPathRoot + fileName);
-                yield return wwww;
-                if (string.IsNullOrEmpty(wwww.error))
+                WWW www = new WWW(ResPathRoot + fileName);
+                yield return www;
+                if (string.IsNullOrEmpty(www.error))
                 {
-                    data = wwww.bytes;
+                    data = www.bytes;
                 }
             }
             else
