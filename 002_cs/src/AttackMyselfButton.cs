@@ -88,32 +88,32 @@ public class AttackMyselfButton : MonoBehaviour
 		// Destroy on a null m_alert does nothing, so cancelling before the alert has loaded is
 		// tolerated here.
 		UnityEngine.Object.Destroy(this.m_alert);
-		GameObject gameObject = this.Area.transform.FindChild("Decorations").gameObject;
-		for (int i = 0; i < gameObject.transform.childCount; i++)
+		GameObject decorations = this.Area.transform.FindChild("Decorations").gameObject;
+		for (int i = 0; i < decorations.transform.childCount; i++)
 		{
-			GameObject gameObject2 = gameObject.transform.GetChild(i).gameObject;
+			GameObject decoration = decorations.transform.GetChild(i).gameObject;
 			// Same two-level walk as DecorationAlert so every tinted object fades back to white.
-			TweenColor.Begin(gameObject2, 0.2f, new Color(1f, 1f, 1f, 1f));
+			TweenColor.Begin(decoration, 0.2f, new Color(1f, 1f, 1f, 1f));
 			int j = 0;
-			while (j < gameObject2.transform.childCount)
+			while (j < decoration.transform.childCount)
 			{
-				TweenColor.Begin(gameObject2.transform.GetChild(j).gameObject, 0.2f, new Color(1f, 1f, 1f, 1f));
+				TweenColor.Begin(decoration.transform.GetChild(j).gameObject, 0.2f, new Color(1f, 1f, 1f, 1f));
 				j++;
 			}
-			UISprite component = gameObject2.GetComponent<UISprite>();
+			UISprite sprite = decoration.GetComponent<UISprite>();
 			// A decoration with its own sprite scales back as a whole; otherwise each child scales
 			// back, as DecorationAlert scaled them.
-			if (component != null)
+			if (sprite != null)
 			{
 				// Reads the TweenScale left by DecorationAlert; from holds the scale before the
 				// pulse began.
-				TweenScale.Begin(gameObject2, 0.2f, gameObject2.GetComponent<TweenScale>().from);
+				TweenScale.Begin(decoration, 0.2f, decoration.GetComponent<TweenScale>().from);
 			}
 			else
 			{
-				for (int k = 0; k < gameObject2.transform.childCount; k++)
+				for (int k = 0; k < decoration.transform.childCount; k++)
 				{
-					TweenScale.Begin(gameObject2.transform.GetChild(k).gameObject, 0.2f, gameObject2.transform.GetChild(k).gameObject.GetComponent<TweenScale>().from);
+					TweenScale.Begin(decoration.transform.GetChild(k).gameObject, 0.2f, decoration.transform.GetChild(k).gameObject.GetComponent<TweenScale>().from);
 				}
 			}
 		}
@@ -313,29 +313,29 @@ public class AttackMyselfButton : MonoBehaviour
 	{
 		for (int i = 0; i < decoParent.childCount; i++)
 		{
-			GameObject gameObject = decoParent.GetChild(i).gameObject;
-			TweenColor tweenColor = TweenColor.Begin(gameObject, 0.2f, new Color(1f, 0.6f, 0.6f, 1f));
+			GameObject decoration = decoParent.GetChild(i).gameObject;
+			TweenColor tweenColor = TweenColor.Begin(decoration, 0.2f, new Color(1f, 0.6f, 0.6f, 1f));
 			tweenColor.style = UITweener.Style.PingPong;
 			int j = 0;
-			while (j < gameObject.transform.childCount)
+			while (j < decoration.transform.childCount)
 			{
-				tweenColor = TweenColor.Begin(gameObject.transform.GetChild(j).gameObject, 0.2f, new Color(1f, 0.6f, 0.6f, 1f));
+				tweenColor = TweenColor.Begin(decoration.transform.GetChild(j).gameObject, 0.2f, new Color(1f, 0.6f, 0.6f, 1f));
 				tweenColor.style = UITweener.Style.PingPong;
 				j++;
 			}
-			if (gameObject.transform.childCount == 0)
+			if (decoration.transform.childCount == 0)
 			{
 				// The target is the current scale plus 0.3, so running this again while a pulse is
 				// under way raises the peak further.
-				TweenScale tweenScale = TweenScale.Begin(gameObject, 0.2f, new Vector3(gameObject.transform.localScale.x, gameObject.transform.localScale.y + 0.3f, gameObject.transform.localScale.z));
+				TweenScale tweenScale = TweenScale.Begin(decoration, 0.2f, new Vector3(decoration.transform.localScale.x, decoration.transform.localScale.y + 0.3f, decoration.transform.localScale.z));
 				tweenScale.style = UITweener.Style.PingPong;
 			}
 			else
 			{
-				for (int k = 0; k < gameObject.transform.childCount; k++)
+				for (int k = 0; k < decoration.transform.childCount; k++)
 				{
-					GameObject gameObject2 = gameObject.transform.GetChild(k).gameObject;
-					TweenScale tweenScale = TweenScale.Begin(gameObject2, 0.2f, new Vector3(gameObject2.transform.localScale.x, gameObject2.transform.localScale.y + 0.3f, gameObject2.transform.localScale.z));
+					GameObject child = decoration.transform.GetChild(k).gameObject;
+					TweenScale tweenScale = TweenScale.Begin(child, 0.2f, new Vector3(child.transform.localScale.x, child.transform.localScale.y + 0.3f, child.transform.localScale.z));
 					tweenScale.style = UITweener.Style.PingPong;
 				}
 			}

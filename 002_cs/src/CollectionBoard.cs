@@ -111,24 +111,24 @@ public class CollectionBoard : MonoBehaviour
 	/// </summary>
 	public void CheckNewCardUpdate()
 	{
-		bool flag = false;
+		bool partsMoved = false;
 		foreach (CollectionPart part in Item.Parts)
 		{
 			if (m_manager.NeedCardPart.Contains(part))
 			{
 				part.Unlocked = true;
 				part.JustUnlocked = true;
-				flag = true;
+				partsMoved = true;
 				m_manager.NeedCardPart.Remove(part);
 			}
 		}
-		if (flag)
+		if (partsMoved)
 		{
 			// Walks backwards so RemoveAt does not shift entries still to be visited.
-			for (int num = m_partList.Count - 1; num >= 0; num--)
+			for (int i = m_partList.Count - 1; i >= 0; i--)
 			{
-				UnityEngine.Object.Destroy(m_partList[num]);
-				m_partList.RemoveAt(num);
+				UnityEngine.Object.Destroy(m_partList[i]);
+				m_partList.RemoveAt(i);
 			}
 			Initialise(m_manager);
 		}
@@ -147,23 +147,23 @@ public class CollectionBoard : MonoBehaviour
 		// The two extra units avoid a gap at the right edge; e.g. width 400 at scale 1 gives 402,
 		// and 3 parts give columns of 134.
 		m_illuWidth = (int)((float)m_Illu.GetComponentInChildren<UITexture>().width * m_Illu.transform.localScale.x) + 2;
-		int num = m_illuWidth / Item.Parts.Count;
+		int partWidth = m_illuWidth / Item.Parts.Count;
 		int num2 = 0;
 		m_partList = new List<GameObject>();
 		m_curentPartObj = null;
 		m_curentPartLockBG = null;
 		for (int i = 0; i < Item.Parts.Count; i++)
 		{
-			bool flag = false;
+			bool justUnlocked = false;
 			if (manager.GetPartState(Item.ID + "_" + Item.Parts[i].ID))
 			{
-				flag = Item.Parts[i].JustUnlocked;
-				if (flag)
+				justUnlocked = Item.Parts[i].JustUnlocked;
+				if (justUnlocked)
 				{
 					num2 += GetPartPrice(Item.Parts[i]);
 					if (!HasNewCardMenu(Item.Parts[i]))
 					{
-						CreateNewCardMenu(num, i, Item.Parts[i], false);
+						CreateNewCardMenu(partWidth, i, Item.Parts[i], false);
 					}
 				}
 				// An unlocked part closes the current locked run, so its right border is placed
@@ -174,40 +174,40 @@ public class CollectionBoard : MonoBehaviour
 				continue;
 			}
 			num2 += GetPartPrice(Item.Parts[i]);
-			GameObject gameObject = UnityEngine.Object.Instantiate(LockedPartPrefab) as GameObject;
-			m_partList.Add(gameObject);
+			GameObject lockedPart = UnityEngine.Object.Instantiate(LockedPartPrefab) as GameObject;
+			m_partList.Add(lockedPart);
 			// True for the first locked part of a run; that part keeps its BG and later parts in
 			// the run destroy theirs.
 			bool newCurrentPartLock = m_curentPartLockBG == null;
 			if (!newCurrentPartLock)
 			{
-				UnityEngine.Object.Destroy(gameObject.transform.Find("BG").gameObject);
+				UnityEngine.Object.Destroy(lockedPart.transform.Find("BG").gameObject);
 			}
 			else
 			{
-				m_curentPartLockBG = gameObject.transform.Find("BG").GetComponentInChildren<UISprite>();
-				m_curentPartObj = gameObject;
+				m_curentPartLockBG = lockedPart.transform.Find("BG").GetComponentInChildren<UISprite>();
+				m_curentPartObj = lockedPart;
 			}
-			gameObject.transform.parent = CollectionCache.transform;
-			gameObject.transform.localScale = UnityEngine.Vector3.one;
-			UISprite[] componentsInChildren = gameObject.GetComponentsInChildren<UISprite>();
+			lockedPart.transform.parent = CollectionCache.transform;
+			lockedPart.transform.localScale = UnityEngine.Vector3.one;
+			UISprite[] componentsInChildren = lockedPart.GetComponentsInChildren<UISprite>();
 			foreach (UISprite sprite in componentsInChildren)
 			{
-				ManipulateSprites(sprite, i, num, newCurrentPartLock);
+				ManipulateSprites(sprite, i, partWidth, newCurrentPartLock);
 			}
-			UILabel componentInChildren = gameObject.GetComponentInChildren<UILabel>();
+			UILabel componentInChildren = lockedPart.GetComponentInChildren<UILabel>();
 			if (componentInChildren != null)
 			{
 				componentInChildren.text = (Item.Parts[i].ID + 1).ToString();
 				componentInChildren.color = new UnityEngine.Color(0.25f, 0.25f, 0.25f);
 			}
-			if (flag)
+			if (justUnlocked)
 			{
 				componentInChildren.gameObject.SetActive(false);
 			}
 			// Centres the overlay in its column: with 134-wide columns, part 2 sits at 67 + 268 =
 			// 335.
-			gameObject.transform.localPosition = new UnityEngine.Vector3(num / 2 + i * num, 0f, 0f);
+			lockedPart.transform.localPosition = new UnityEngine.Vector3(partWidth / 2 + i * partWidth, 0f, 0f);
 			if (i == Item.Parts.Count - 1)
 			{
 				// The last part has nothing to its right, so its border shadow is removed instead
@@ -384,11 +384,11 @@ public class CollectionBoard : MonoBehaviour
 
 	private void OpenShopPopup()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Shop/OpenShopCurrencyPack")) as GameObject;
-		gameObject.name = "OpenShopCurrencyPack";
-		gameObject.GetComponent<OpenShopCurencyPage>().Initialise(0, 0, null, true);
-		gameObject.GetComponent<OpenShopCurencyPage>().RefuseAction = DestroyShopPopup;
-		gameObject.GetComponent<OpenShopCurencyPage>().ValidateAction = OnShopCall;
+		GameObject popup = UnityEngine.Object.Instantiate(Resources.Load("Shop/OpenShopCurrencyPack")) as GameObject;
+		popup.name = "OpenShopCurrencyPack";
+		popup.GetComponent<OpenShopCurencyPage>().Initialise(0, 0, null, true);
+		popup.GetComponent<OpenShopCurencyPage>().RefuseAction = DestroyShopPopup;
+		popup.GetComponent<OpenShopCurencyPage>().ValidateAction = OnShopCall;
 	}
 
 	public void OnBuyAll()
@@ -520,14 +520,14 @@ public class CollectionBoard : MonoBehaviour
 		UnityEngine.Vector3 size = (go.collider as BoxCollider).size;
 		(go.collider as BoxCollider).size = new UnityEngine.Vector3(partsItemWidth, size.y, size.z);
 		// Columns narrower than 96 use the small card art.
-		bool flag = partsItemWidth < 96;
+		bool smallCard = partsItemWidth < 96;
 		UISprite[] componentsInChildren = go.GetComponentsInChildren<UISprite>();
 		foreach (UISprite uISprite in componentsInChildren)
 		{
 			// Two units wider than the column on each side, so neighbouring cards overlap with no
 			// gap.
 			uISprite.width = partsItemWidth + 2 + 2;
-			int num = GetRarityToInt(part);
+			int rarity = GetRarityToInt(part);
 			if (uISprite.name == "Card_logo")
 			{
 				// Swaps in the small logo when the column is narrower than the logo is tall,
@@ -548,13 +548,13 @@ public class CollectionBoard : MonoBehaviour
 			}
 			if (uISprite.name == "BG")
 			{
-				if (flag)
+				if (smallCard)
 				{
-					uISprite.GetComponent<UISprite>().spriteName = "card_" + num + "_small";
+					uISprite.GetComponent<UISprite>().spriteName = "card_" + rarity + "_small";
 				}
 				else
 				{
-					uISprite.GetComponent<UISprite>().spriteName = "card_" + num;
+					uISprite.GetComponent<UISprite>().spriteName = "card_" + rarity;
 				}
 			}
 			if (uISprite.name == "Shadow")
