@@ -33,9 +33,9 @@ public class BossWarning : MonoBehaviour {
 
 		// Brightness factor cos*a + 1 - a; with a = 0.15 it ranges from 0.7 to 1.0. The speed and
 		// amplitude fields are crossed between this line and the scale line.
-		float val1 = (Mathf.Cos(Time.time * m_labelOscillationSpeed) + 1/m_colorOscillationAmplitude - 1) * m_colorOscillationAmplitude;
+		float brightness = (Mathf.Cos(Time.time * m_labelOscillationSpeed) + 1/m_colorOscillationAmplitude - 1) * m_colorOscillationAmplitude;
 		// Alpha ends at least 1, so dimming changes only the colour.
-		m_bgSprite.color = m_initialColor * val1 + new Color(0, 0, 0, 1.0f);
+		m_bgSprite.color = m_initialColor * brightness + new Color(0, 0, 0, 1.0f);
 
 		m_container.transform.localScale =  m_initialScale * (Mathf.Cos(Time.time * m_colorOscillationSpeed) * m_labelOscillationAmplitude + 1.0f);
 

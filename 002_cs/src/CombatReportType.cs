@@ -201,18 +201,18 @@ public class CombatReportType : MonoBehaviour
     /// </summary>
     private string SetTime(int BRTime)
     {
-        int num1 = BRTime / 86400;
+        int days = BRTime / 86400;
         // Takes the full days out before dividing by 3600, so the result is only the leftover
-        // hours. It is used only when num1 is 0.
-        int num2 = (BRTime - num1 * 24 * 60 * 60) / 3600;
+        // hours. It is used only when days is 0.
+        int hours = (BRTime - days * 24 * 60 * 60) / 3600;
         string HourLabel = string.Empty;
-        if (num1>0)
+        if (days>0)
         {
-            HourLabel = num1.ToString() + "天前";
+            HourLabel = days.ToString() + "天前";
         }
-        else if (num2>=1)
+        else if (hours>=1)
         {
-            HourLabel = num2.ToString() + "时前";
+            HourLabel = hours.ToString() + "时前";
         }
         else
         {
