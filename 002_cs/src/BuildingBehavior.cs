@@ -324,7 +324,7 @@ public class BuildingBehavior : MonoBehaviour
 			// Fill ratio picks the overflow visual: above 0.03 up to 0.3 uses overState1, up to
 			// 0.75 overState2, above that overState3. A store of 300 of 1000 gives 0.3, so
 			// overState1. A maxStore of zero makes the ratio infinite or NaN.
-			float _scale = (float)((float)_data.store / (float)_data.maxStore);
+			float _scale = (float)_data.store / (float)_data.maxStore;
 			if (_scale > 0.03f && _scale <= 0.3f) {		
 				name = _data.config.overState1;		
 			}

@@ -334,7 +334,7 @@ public class BuildingData
         {
             if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
-                var resp = Network.PackCodec.Deserialize<CSBuildingUpgradeRes>((byte[])RecvMsg);
+                var resp = Network.PackCodec.Deserialize<CSBuildingUpgradeRes>(RecvMsg);
                 var BuildingsManager = GameKernel.Get<BuildingsManager>();
                 // The manager updates this instance, so upLastTime read below already holds the
                 // server's new value.
@@ -371,7 +371,7 @@ public class BuildingData
         var Svr = GameKernel.Get<Network.BussicnessServer>();
         Svr.SendMsg((uint)cs.EnmCmdID.CS_BUILDING_BOOST_REQ, msg, (cmdId, uSeqID, result, RecvMsg, SendMsg) => {
             if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC) {
-                var resp = Network.PackCodec.Deserialize<CSBuildingBoostRes>((byte[])RecvMsg);
+                var resp = Network.PackCodec.Deserialize<CSBuildingBoostRes>(RecvMsg);
                 // The level is captured before the update so a boost that completes an upgrade can
                 // be detected.
                 int levelForBefore = level;
@@ -408,7 +408,7 @@ public class BuildingData
         {
             if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
-                var resp = Network.PackCodec.Deserialize<CSGetBuildingStatusRes>((byte[])RecvMsg);
+                var resp = Network.PackCodec.Deserialize<CSGetBuildingStatusRes>(RecvMsg);
                 int levelForBefore = level;
                 var BuildingsManager = MapController.Instance.GetManager<BuildingsManager>();
                 BuildingsManager.UpdateBuilding(resp.Buildings);

@@ -196,7 +196,7 @@ public class BuildingDialog : UIDialog
 	{
 		// No upgrade controls while an upgrade is already in progress.
 		if (_data.IsUpgradeNow()) return;
-		BuildingsManager manager = MapController.Instance.GetManager<BuildingsManager>() as BuildingsManager;
+		BuildingsManager manager = MapController.Instance.GetManager<BuildingsManager>();
 		if (manager.IsMatchUpgrade(_data))
 		{
 			objUpgradeBtn.SetActive(true);
@@ -211,7 +211,7 @@ public class BuildingDialog : UIDialog
 
 	private void setUpgradeFactorView()
 	{
-		BuildingsManager manager = MapController.Instance.GetManager<BuildingsManager>() as BuildingsManager;
+		BuildingsManager manager = MapController.Instance.GetManager<BuildingsManager>();
 		List<UpgradeFactor> factors = manager.GetUpgradeFactors(_data);
 		string tipText = string.Empty;
 
@@ -297,7 +297,7 @@ public class BuildingDialog : UIDialog
 
 	public void onUpgradeClick()
 	{
-		BuildingsManager manager = (BuildingsManager)MapController.Instance.GetManager<BuildingsManager>();
+		BuildingsManager manager = MapController.Instance.GetManager<BuildingsManager>();
 		// A non-null result means another upgrade is running, so the click offers to finish it
 		// instead of starting a new one.
 		BuildingData heighLevel = manager.GetUpgradeBuilding();
