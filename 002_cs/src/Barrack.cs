@@ -245,7 +245,7 @@ internal class Barrack : Unit
         // Removes the unit after the center of mass is recomputed, in that order, as in Bunker.
         Squad.Remove(this);
 
-        GameObject singleSmoke = GameObjectExtension.Instantiate("PVPInitiativeSkill/ef_bingyingbaoza", Vector3.zero, Quaternion.Euler(Vector3.zero)) as GameObject;
+        GameObject singleSmoke = GameObjectExtension.Instantiate("PVPInitiativeSkill/ef_bingyingbaoza", Vector3.zero, Quaternion.Euler(Vector3.zero));
         singleSmoke.transform.localPosition = m_Barrack.transform.position;
         if (TriVTriGamePlay.Instance != null)
         {
@@ -265,7 +265,7 @@ internal class Barrack : Unit
 
     private void ShowSmoke(Transform parent)
     {
-        GameObject g = GameObjectExtension.Instantiate("Feedbacks/Smoke", Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject g = GameObjectExtension.Instantiate("Feedbacks/Smoke", Vector3.zero, Quaternion.identity);
         g.transform.parent = parent;
         g.transform.localPosition = Vector3.zero;
         g.transform.localScale = Vector3.one;

@@ -290,7 +290,7 @@ internal class Bunker : Unit
 
     private void ShowSmoke(Transform parent)
     {
-        GameObject g = GameObjectExtension.Instantiate("Feedbacks/Smoke", Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject g = GameObjectExtension.Instantiate("Feedbacks/Smoke", Vector3.zero, Quaternion.identity);
         g.transform.parent = parent;
         g.transform.localPosition = Vector3.zero;
         g.transform.localScale = Vector3.one;

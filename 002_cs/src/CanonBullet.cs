@@ -102,7 +102,7 @@ public class CanonBullet : MonoBehaviour, IBullet, IPartsContainerHolder
 
         // Explosion is placed at ground height (y = 0) plus a fixed centering offset, not at the
         // shell's altitude.
-        explosion = (TankExplosion)GameObjectExtension.Instantiate("Feedbacks/TankExplosion", new Vector3(this.transform.position.x, 0f, this.transform.position.z) + CenteringOffset, Quaternion.identity).GetComponent<TankExplosion>();
+        explosion = GameObjectExtension.Instantiate("Feedbacks/TankExplosion", new Vector3(this.transform.position.x, 0f, this.transform.position.z) + CenteringOffset, Quaternion.identity).GetComponent<TankExplosion>();
         explosion.CameraShake = this.ShakeCam;
         // Geyser shells keep the explosion alive for AttackTime and deal repeated damage; all
         // others set no tick delay.
