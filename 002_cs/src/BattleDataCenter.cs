@@ -97,8 +97,8 @@ public class BattleDataCenter
     {
         // Both ids are reset to -1, the neutral value, so no real faction matches until a battle
         // sets them.
-        CtrledPlayerFactionId = (int)neutralFactionsId;
-        OpponentPlayerId = (int)neutralFactionsId;
+        CtrledPlayerFactionId = neutralFactionsId;
+        OpponentPlayerId = neutralFactionsId;
         ClearBattleCache();
     }
 

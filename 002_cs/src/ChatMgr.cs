@@ -160,7 +160,7 @@ public class ChatMgr
             {
                 // World and alliance pushes add to one shared counter, which is capped at 99 for
                 // display.
-                TipNum += (int)body.ChatCount;
+                TipNum += body.ChatCount;
                 if (TipNum >= 99)
                 {
                     TipNum = 99;
@@ -173,7 +173,7 @@ public class ChatMgr
 
             if (body.ChannelID[i] == EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE)
             {
-                TipNum += (int)body.ChatCount;
+                TipNum += body.ChatCount;
                 if (TipNum >= 99)
                 {
                     TipNum = 99;

@@ -704,7 +704,7 @@ public class CorePlayManager : MonoBehaviour
             dataconfig.BattleUnit bUnit = ResBinData.Instance.GetBattleUnit(corpsId);
             SoldiersManager.Instance.SelectSquad(squad2);
             Framework.GameKernel.Get<SummonRecord>().resetRecord();
-            Messenger.Broadcast<int, int, bool>("MSG_SOLIDER_SUMMONED", (int) bUnit.subType,soldiersNum,false);
+            Messenger.Broadcast<int, int, bool>("MSG_SOLIDER_SUMMONED", bUnit.subType,soldiersNum,false);
             Vector3 targetPosition = UI.Instance.ShowCurrentSquad();
             UI.Instance.SetCameraPosition(targetPosition);
             levelinfo levelinfo = ResBinData.Instance.GetLevelInfoByID(BattleDataCenter.Instance.BattleLevel);
