@@ -56,18 +56,18 @@ public class ChatMgr
 
     public ChatStructInfo GetChatInfoExam(int buttonType, string text)
     {
-        ChatStructInfo temp = new ChatStructInfo();
-        temp.PlayerID = m_playerInfo.player.playerID;
-        temp.PlayerColor = m_playerInfo.player.colorIndex;
-        temp.rankNum = m_playerInfo.player.Rank;
-        temp.rankType = m_playerInfo.player.Star;
+        ChatStructInfo chatInfo = new ChatStructInfo();
+        chatInfo.PlayerID = m_playerInfo.player.playerID;
+        chatInfo.PlayerColor = m_playerInfo.player.colorIndex;
+        chatInfo.rankNum = m_playerInfo.player.Rank;
+        chatInfo.rankType = m_playerInfo.player.Star;
         // buttonType doubles as the channel index stored in the message: 1 is world and 2 is
         // alliance.
-        temp.index = buttonType;
-        temp.LegionIndex = DataCenter.Instance.player.SingalIndex;
-        temp.text = text;
-        temp.PlayerName = m_playerInfo.player.playerName;
-        return temp;
+        chatInfo.index = buttonType;
+        chatInfo.LegionIndex = DataCenter.Instance.player.SingalIndex;
+        chatInfo.text = text;
+        chatInfo.PlayerName = m_playerInfo.player.playerName;
+        return chatInfo;
 
     }
 
@@ -112,20 +112,20 @@ public class ChatMgr
             CSChatRes res = Network.PackCodec.Deserialize<CSChatRes>(recvMsg);
             // The server echo is rebuilt from local player data, and only the text comes from the
             // response.
-            ChatStructInfo temp = new ChatStructInfo();
+            ChatStructInfo chatInfo = new ChatStructInfo();
             String Msg = res.Msg;
-            temp.text = Msg;
-            temp.PlayerID = m_playerInfo.player.playerID;
-            temp.PlayerColor = m_playerInfo.player.colorIndex;
-            temp.rankNum = m_playerInfo.player.Rank;
-            temp.index = ChannelIndex;
-            temp.text = Msg;
-            temp.PlayerName = m_playerInfo.player.playerName;
-            temp.rankType = m_playerInfo.player.Star;
-            temp.Time = (uint)GameTools.GetServerTime();
-            temp.LegionIndex = m_playerInfo.player.SingalIndex;
+            chatInfo.text = Msg;
+            chatInfo.PlayerID = m_playerInfo.player.playerID;
+            chatInfo.PlayerColor = m_playerInfo.player.colorIndex;
+            chatInfo.rankNum = m_playerInfo.player.Rank;
+            chatInfo.index = ChannelIndex;
+            chatInfo.text = Msg;
+            chatInfo.PlayerName = m_playerInfo.player.playerName;
+            chatInfo.rankType = m_playerInfo.player.Star;
+            chatInfo.Time = (uint)GameTools.GetServerTime();
+            chatInfo.LegionIndex = m_playerInfo.player.SingalIndex;
             List<ChatStructInfo> tempList = new List<ChatStructInfo>();
-            tempList.Add(temp);
+            tempList.Add(chatInfo);
             m_saveCallBack(tempList, false,false);
         }
 
@@ -341,42 +341,42 @@ public class ChatMgr
             List<ChatStructInfo> temlList = new List<ChatStructInfo>();
             for (int i = 0; i < serilazeInfo.Count; i++)
             {
-                ChatStructInfo temp = new ChatStructInfo();
+                ChatStructInfo chatInfo = new ChatStructInfo();
                 CSChatStructInfo body = Network.PackCodec.Deserialize<CSChatStructInfo>(serilazeInfo[i].Body);
 
                 // On the first pull, the player's own messages are included too; later pulls skip
                 // them because the send echo already showed them.
                 if (ChatOneTime && body.PlayerID != 0 && tempEnumChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_WORLD)
                 {
-                    temp.PlayerID = (int)body.PlayerID;
-                    temp.PlayerColor = (int)body.PlayerColor;
-                    temp.rankNum = (int)body.RankNum;
-                    temp.rankType = (int)body.RankType;
-                    temp.index = (int)body.Index;
-                    temp.LegionIndex = (int)body.LegionIndex;
+                    chatInfo.PlayerID = (int)body.PlayerID;
+                    chatInfo.PlayerColor = (int)body.PlayerColor;
+                    chatInfo.rankNum = (int)body.RankNum;
+                    chatInfo.rankType = (int)body.RankType;
+                    chatInfo.index = (int)body.Index;
+                    chatInfo.LegionIndex = (int)body.LegionIndex;
                     if (serilazeInfo[i].Msg != null)
                     {
-                        temp.text = serilazeInfo[i].Msg;
+                        chatInfo.text = serilazeInfo[i].Msg;
                     }
                     else
                     {
-                        temp.text = String.Empty;
+                        chatInfo.text = String.Empty;
                     }
                     if (serilazeInfo[i].RecvTS != 0)
                     {
-                        temp.Time = serilazeInfo[i].RecvTS;
+                        chatInfo.Time = serilazeInfo[i].RecvTS;
                     }
                     // Messages without a player name are dropped.
                     if (body.PlayerName != null)
                     {
-                        temp.PlayerName = body.PlayerName;
+                        chatInfo.PlayerName = body.PlayerName;
                     }
 
                     if(body.PlayerName != null)
                     {
                         // Inserting at the front reverses the server order; the list is capped at
                         // 500 entries, so the extra ones at the end are dropped.
-                        temlList.Insert(0, temp);
+                        temlList.Insert(0, chatInfo);
 
                     }
                     if (temlList.Count > 500)
@@ -386,28 +386,28 @@ public class ChatMgr
                 }
                 else if (ChatOneTimeLegion && body.PlayerID != 0 && tempEnumChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE)
                 {
-                    temp.PlayerID = (int)body.PlayerID;
-                    temp.PlayerColor = (int)body.PlayerColor;
-                    temp.rankNum = (int)body.RankNum;
-                    temp.index = (int)body.Index;
-                    temp.LegionIndex = (int)body.LegionIndex;
-                    temp.rankType = (int)body.RankType;
+                    chatInfo.PlayerID = (int)body.PlayerID;
+                    chatInfo.PlayerColor = (int)body.PlayerColor;
+                    chatInfo.rankNum = (int)body.RankNum;
+                    chatInfo.index = (int)body.Index;
+                    chatInfo.LegionIndex = (int)body.LegionIndex;
+                    chatInfo.rankType = (int)body.RankType;
                     if (serilazeInfo[i].Msg != null)
                     {
-                        temp.text = serilazeInfo[i].Msg;
+                        chatInfo.text = serilazeInfo[i].Msg;
                     }
                     if (serilazeInfo[i].RecvTS != 0)
                     {
-                        temp.Time = serilazeInfo[i].RecvTS;
+                        chatInfo.Time = serilazeInfo[i].RecvTS;
                     }
                     if (body.PlayerName != null)
                     {
-                        temp.PlayerName = body.PlayerName;
+                        chatInfo.PlayerName = body.PlayerName;
                     }
 
                     if (body.PlayerName != null)
                     {
-                        temlList.Insert(0, temp);
+                        temlList.Insert(0, chatInfo);
                     }
                     if (temlList.Count > 500)
                     {
@@ -418,28 +418,28 @@ public class ChatMgr
                 }
                 else if ((int)body.PlayerID != DataCenter.Instance.player.playerID && body.PlayerID != 0)
                 {
-                    temp.PlayerID = (int)body.PlayerID;
-                    temp.PlayerColor = (int)body.PlayerColor;
-                    temp.rankNum = (int)body.RankNum;
-                    temp.index = (int)body.Index;
-                    temp.rankType = (int)body.RankType;
-                    temp.LegionIndex = (int)body.LegionIndex;
+                    chatInfo.PlayerID = (int)body.PlayerID;
+                    chatInfo.PlayerColor = (int)body.PlayerColor;
+                    chatInfo.rankNum = (int)body.RankNum;
+                    chatInfo.index = (int)body.Index;
+                    chatInfo.rankType = (int)body.RankType;
+                    chatInfo.LegionIndex = (int)body.LegionIndex;
                     if (serilazeInfo[i].Msg != null)
                     {
-                        temp.text = serilazeInfo[i].Msg;
+                        chatInfo.text = serilazeInfo[i].Msg;
                     }
                     if (serilazeInfo[i].RecvTS != 0)
                     {
-                        temp.Time = serilazeInfo[i].RecvTS;
+                        chatInfo.Time = serilazeInfo[i].RecvTS;
                     }
                     if (body.PlayerName != null)
                     {
-                        temp.PlayerName = body.PlayerName;
+                        chatInfo.PlayerName = body.PlayerName;
                     }
 
                     if (body.PlayerName != null)
                     {
-                        temlList.Insert(0, temp);
+                        temlList.Insert(0, chatInfo);
                     }
                     if (temlList.Count > 500)
                     {
