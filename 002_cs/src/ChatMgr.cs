@@ -475,7 +475,7 @@ public class ChatMgr
         else if (result == EnmStatusCode.ENM_STATUS_CLIENT_TIMEOUT)
         {
             // Only timeouts are logged; other failures are ignored.
-            Logger.LogError("Res failed! StatusCode: " + result, (LogLevel)1, "NONE");
+            Logger.LogError("Res failed! StatusCode: " + result, LogLevel.Normal, "NONE");
         }
     }
 
