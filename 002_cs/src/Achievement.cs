@@ -156,7 +156,7 @@ public class Achievement : IComparable<Achievement>
         req.Index = _data.Index;
         
         // Completion is requested from the server; local data changes only when the reply arrives.
-        GameKernel.Get<BussicnessServer>().SendMsg(10703u, req, OnAchievementResult, string.Empty);   
+        GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_COMPLETET_ACHIEVEMENT_REQ, req, OnAchievementResult, string.Empty);   
     }
 
     private void OnAchievementResult(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)

@@ -441,7 +441,7 @@ public class AchievementManager : IInitializeable
         // An empty request is never sent.
         if (req.pushInfos.Count > 0)
         {
-            GameKernel.Get<BussicnessServer>().SendMsg(10701u, req, OnSaveResult, string.Empty);
+            GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_PUSH_ACHIEVEMENT_REQ, req, OnSaveResult, string.Empty);
         }
     }
 
@@ -456,7 +456,7 @@ public class AchievementManager : IInitializeable
             if (item.waitToGet)
             {
                 CSGetBaseInfoReq req = new CSGetBaseInfoReq();
-                GameKernel.Get<BussicnessServer>().SendMsg(10201u, req, OnSaveGetResult, string.Empty);
+                GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_GET_BASEINFO_REQ, req, OnSaveGetResult, string.Empty);
                 break;
             }
         }

@@ -111,7 +111,7 @@ public class BattleTypeData : IComparable<BattleTypeData>
         req.payType = (int)consumeType;
         req.CostFlag = costType;
         var bus = Framework.GameKernel.Get<global::Network.BussicnessServer>();
-        bus.SendMsg(10511, req, (msg, seqId, result, recvs, sends) =>
+        bus.SendMsg((uint)cs.EnmCmdID.CS_UNLOCK_BATTLE_UNIT_REQ, req, (msg, seqId, result, recvs, sends) =>
         {
             if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {
@@ -144,7 +144,7 @@ public class BattleTypeData : IComparable<BattleTypeData>
         req.type = type;
         req.CostFlag = costType;
         var bus = Framework.GameKernel.Get<global::Network.BussicnessServer>();
-        bus.SendMsg(10513, req, (msg, seqId, result, recvs, sends) =>
+        bus.SendMsg((uint)cs.EnmCmdID.CS_UPGRADE_BATTLE_UNIT_REQ, req, (msg, seqId, result, recvs, sends) =>
         {
             if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {

@@ -64,7 +64,7 @@ public class ButtonLaunchPVPWar : MonoBehaviour
     {
         // The reply fills the cached PVP rank and star on the player data; a failed status leaves
         // the previous values untouched.
-        Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(20625u, new CSGetPvPPlayerBaseInfoReq (), OnGetPvPPlayerBaseInfo,string.Empty);
+        Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_PVP_GET_PLAYER_DATA_REQ, new CSGetPvPPlayerBaseInfoReq (), OnGetPvPPlayerBaseInfo,string.Empty);
     }
 
     void OnGetPvPPlayerBaseInfo(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)

@@ -28,7 +28,7 @@ public class ButtonValidate : MonoBehaviour
         //Send message ‘Get Player Soldiers’ for 10509, using CSGetBattleUnitInfoReq,
         CSGetBattleUnitInfoReq req = new CSGetBattleUnitInfoReq();
         // The reply gives the player's soldiers, which become the attacking army.
-        Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(10509u, req, AttackMySelf,string.Empty);      
+        Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_GET_BATTLE_UNIT_INFO_REQ, req, AttackMySelf,string.Empty);      
     }
     void AttackMySelf(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)
     {

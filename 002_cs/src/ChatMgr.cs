@@ -101,7 +101,7 @@ public class ChatMgr
         req.Body = Network.PackCodec.Serialize(structInfo);
         // The callback is stored after sending, and only one callback is kept, so a later send or
         // pull replaces the earlier one.
-        this.m_netWork.SendMsg(20303u, req, new Network.CMsgDelegate(OnGetSeverChatInfo), "GetChatInfo");
+        this.m_netWork.SendMsg((uint)cs.EnmCmdID.CS_CHAT_REQ, req, new Network.CMsgDelegate(OnGetSeverChatInfo), "GetChatInfo");
         m_saveCallBack = callFunction;
     }
 
@@ -144,7 +144,7 @@ public class ChatMgr
         {
 
             // The push handler is registered only when the scene is Login.
-            Framework.GameKernel.Get<Network.BussicnessServer>().AddBroadcastEventHander(20301u, new Network.CMsgDelegate(CSChatStatusPushBody));
+            Framework.GameKernel.Get<Network.BussicnessServer>().AddBroadcastEventHander((uint)cs.EnmCmdID.CS_CHAT_STATUS_PUSH, new Network.CMsgDelegate(CSChatStatusPushBody));
 
         }
 
@@ -292,7 +292,7 @@ public class ChatMgr
             tempEnumChatChannel = EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE;
         }
         EnmChatChannel pendingChannel = tempEnumChatChannel;
-        this.m_netWork.SendMsg(20305u, req, new Network.CMsgDelegate((c, s, r, recv, sent) =>
+        this.m_netWork.SendMsg((uint)cs.EnmCmdID.CS_PULL_CHAT_REQ, req, new Network.CMsgDelegate((c, s, r, recv, sent) =>
         {
             tempEnumChatChannel = pendingChannel;
             OnCSPullChatRes(c, s, r, recv, sent);

@@ -86,7 +86,7 @@ public class CombatReportMgr : Framework.IInitializeable
         // Report type 1 asks for defense reports and type 2 for attack reports, both through
         // command 10611.
         ReqMsg.ReportType = 1;
-        GameKernel.Get<BussicnessServer>().SendMsg(10611u, ReqMsg, OnGetCombatDefenseInfo, string.Empty);
+        GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_BATTLE_REPORT_REQ, ReqMsg, OnGetCombatDefenseInfo, string.Empty);
     }
 
     private void OnGetCombatDefenseInfo(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
@@ -124,7 +124,7 @@ public class CombatReportMgr : Framework.IInitializeable
         // Only the latest callback is kept; a second request before the reply replaces the first
         // one's callback.
         m_saveCallBack = callFunction;
-        m_netWork.SendMsg(10611u, ReqMsg, OnGetCombatAttackInfo, string.Empty);
+        m_netWork.SendMsg((uint)cs.EnmCmdID.CS_BATTLE_REPORT_REQ, ReqMsg, OnGetCombatAttackInfo, string.Empty);
     }
 
     private void OnGetCombatAttackInfo(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)

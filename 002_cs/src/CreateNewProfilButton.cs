@@ -57,7 +57,7 @@ public class CreateNewProfilButton : MonoBehaviour {
 
         // The reply comes back in PlayerCreateSucces, where the name and colour are saved only
         // when the status is OK.
-        Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(10103u, req, PlayerCreateSucces, string.Empty);
+        Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_FINALIZE_ACCOUNT_REQ, req, PlayerCreateSucces, string.Empty);
         PlayerPrefs.SetString("ratePopupLevel", "6");
     }
 
