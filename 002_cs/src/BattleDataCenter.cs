@@ -198,8 +198,8 @@ public class BattleDataCenter
             if (trans.name.Contains("Defense"))
             {
                 string st = trans.name;
-                string temp = st.Substring(7);
-                int id = int.Parse(temp);
+                string idText = st.Substring(7);
+                int id = int.Parse(idText);
                 m_buildingStateDic.Add(id, true);
             }
         }
@@ -339,8 +339,8 @@ public class BattleDataCenter
         }
         for (int i = 0; i < techList.Count; i++)
         {
-            TechInfo temp = techList[i];
-            dic.Add(temp.TechKey, temp.TechLevel);
+            TechInfo tech = techList[i];
+            dic.Add(tech.TechKey, tech.TechLevel);
         }
     }
 
@@ -364,8 +364,8 @@ public class BattleDataCenter
             {
                 continue;
             }
-            BaseTechTree temp = ResBinData.Instance.GetBaseTTByIdAndLv(techList[i].TechKey, techList[i].TechLevel);
-            if (temp == null)
+            BaseTechTree techTree = ResBinData.Instance.GetBaseTTByIdAndLv(techList[i].TechKey, techList[i].TechLevel);
+            if (techTree == null)
             {
                 StringBuilder sb = Utility.GetLogBuilder();
                 sb.AppendFormat("Can't find tech: TechKey-{0}, TechLevel-{1}", techList[i].TechKey, techList[i].TechLevel);
@@ -374,35 +374,35 @@ public class BattleDataCenter
             }
             // Only rows whose attri_kind_1 is 1 become corps bonuses. Rows for the three skills
             // named below are skipped as well.
-            if (temp.attri_kind_1 != 1)
+            if (techTree.attri_kind_1 != 1)
             {
                 continue;
             }
-            if (temp.attri_kind_3 == 9901
-                || temp.attri_kind_3 == 9902
-                || temp.attri_kind_3 == 9903)
+            if (techTree.attri_kind_3 == 9901
+                || techTree.attri_kind_3 == 9902
+                || techTree.attri_kind_3 == 9903)
             {   //围杀、剑舞、天下无敌
                 continue;
             }
             CorpsTechCache cct = new CorpsTechCache(
-                temp.attri_kind_2,
-                temp.attri_kind_3,
-                temp.state_soldier,
-                temp.attri_pos,
-                temp.attri_realnum);
+                techTree.attri_kind_2,
+                techTree.attri_kind_3,
+                techTree.state_soldier,
+                techTree.attri_pos,
+                techTree.attri_realnum);
             // Duplicate rows for the same key are summed, not replaced. Example: two rows of 0.1
             // give 0.2. The log text labels attri_pos as attri_realnum.
             if (techDic.ContainsKey(cct))
             {   //正常来说，相同的科技，在科技表中不应该出现两行
                 //但是策划给的资料不精确，导致表中可能会有同一科技增益的多行重复项，所以这里先判断一下，有则把多行相加
                 StringBuilder sb = Utility.GetLogBuilder();
-                sb.AppendFormat("Same tech is found: attri_kind_2{0}|attri_kind_3{1}|state_soldier{2}|attri_realnum{3}", temp.attri_kind_2, temp.attri_kind_3, temp.state_soldier, temp.attri_pos);
+                sb.AppendFormat("Same tech is found: attri_kind_2{0}|attri_kind_3{1}|state_soldier{2}|attri_realnum{3}", techTree.attri_kind_2, techTree.attri_kind_3, techTree.state_soldier, techTree.attri_pos);
                 Logger.LogError(sb.ToString());
-                techDic[cct] += temp.attri_realnum;
+                techDic[cct] += techTree.attri_realnum;
             }
             else
             {
-                techDic.Add(cct, temp.attri_realnum);
+                techDic.Add(cct, techTree.attri_realnum);
             }
         }
     }
@@ -418,8 +418,8 @@ public class BattleDataCenter
         ResBinData resBinData = ResBinData.Instance;
         for (int i = 0; i < techList.Count; i++)
         {
-            TechInfo temp = techList[i];
-            if (temp.TechLevel <= 0)
+            TechInfo tech = techList[i];
+            if (tech.TechLevel <= 0)
             {
                 continue;
             }
@@ -427,17 +427,17 @@ public class BattleDataCenter
             // These three tech keys map straight to level 1 of their corps without a table lookup.
             // Add throws if the same corps type is already in the dictionary, and the same applies
             // to the LevelUp branch below.
-            if (temp.TechKey == 13110303)
+            if (tech.TechKey == 13110303)
             {   //工兵地雷特殊处理
                 dic.Add(EnmCorpsType.DALLE_TRAP, 1);
                 continue;
             }
-            if (temp.TechKey == 13110102)
+            if (tech.TechKey == 13110102)
             {   //集束轰炸特殊处理
                 dic.Add(EnmCorpsType.BOMB, 1);
                 continue;
             }
-            if (temp.TechKey == 13110403)
+            if (tech.TechKey == 13110403)
             {   //telsa特殊处理
                 dic.Add(EnmCorpsType.TESLA, 1);
                 continue;
@@ -522,18 +522,18 @@ public class BattleDataCenter
     /// <returns></returns>
     public float GetCorpsAttributeNum(int factionsId, int attri_2, int attri_3, int soliderState, int calPos)
     {
-        float num = 0.0f;
-        Dictionary<CorpsTechCache, float> dicTemp;
+        float bonus = 0.0f;
+        Dictionary<CorpsTechCache, float> corpsTechDic;
 
         // Any faction id other than the controlled player's reads the opponent table, so an ally
         // of the player gets the opponent's bonuses.
         if (factionsId == Instance.CtrledPlayerFactionId)
         {
-            dicTemp = m_playerCorpsTechDic;
+            corpsTechDic = m_playerCorpsTechDic;
         }
         else
         {
-            dicTemp = m_opponentCorpsTechDic;
+            corpsTechDic = m_opponentCorpsTechDic;
         }
 
         // This mutates the shared key in place, so two calls running at once would overwrite each
@@ -544,21 +544,21 @@ public class BattleDataCenter
         m_corpsTechRef.CalPos = calPos;
         m_corpsTechRef.SoldierState = soliderState;
 
-        if (dicTemp.ContainsKey(m_corpsTechRef))
+        if (corpsTechDic.ContainsKey(m_corpsTechRef))
         {
-            num += dicTemp[m_corpsTechRef];
+            bonus += corpsTechDic[m_corpsTechRef];
         }
 
         // Also adds the entry stored under soldier state 99, which covers both weapon and soldier,
         // so an exact match and a "both" match add up. Example: 0.1 from state 1 plus 0.05 from
         // state 99 returns 0.15.
         m_corpsTechRef.SoldierState = 99;
-        if (soliderState != 99 && dicTemp.ContainsKey(m_corpsTechRef))
+        if (soliderState != 99 && corpsTechDic.ContainsKey(m_corpsTechRef))
         {
-            num += dicTemp[m_corpsTechRef];
+            bonus += corpsTechDic[m_corpsTechRef];
         }
 
-        return num;
+        return bonus;
     }
 
     #region factions,都是以factionId查找
