@@ -303,11 +303,11 @@ public class BattleGuideManage : MonoBehaviour
     /// <param name="parameters"></param>
     public void SetSummonEnable(params string[] parameters)
     {
-        foreach (GameObject obj in Instance.GuideFinderHelper.BattleUIButtons)
+        foreach (GameObject button in Instance.GuideFinderHelper.BattleUIButtons)
         {
-            if (obj.name == "PVPSummonSolider_1" || obj.name == "PVPSummonSolider_2")
+            if (button.name == "PVPSummonSolider_1" || button.name == "PVPSummonSolider_2")
             {
-                obj.GetComponent<BoxCollider>().enabled = bool.Parse(parameters[0]);
+                button.GetComponent<BoxCollider>().enabled = bool.Parse(parameters[0]);
             }
         }
     }
@@ -811,9 +811,9 @@ public class BattleGuideManage : MonoBehaviour
         {
             if (_cachedGuideFinder == null)
             {
-                GameObject obj = GameObject.Find("GuideFinder");
-                if (obj != null)
-                    _cachedGuideFinder = obj.GetComponent<GuideFinder>();
+                GameObject finderObject = GameObject.Find("GuideFinder");
+                if (finderObject != null)
+                    _cachedGuideFinder = finderObject.GetComponent<GuideFinder>();
             }
             return _cachedGuideFinder;
         }
@@ -826,9 +826,9 @@ public class BattleGuideManage : MonoBehaviour
         {
             if (_cachedGuideFinderHelper == null)
             {
-                GameObject obj = GameObject.Find("GuideFinderHelper");
-                if (obj != null)
-                    _cachedGuideFinderHelper = obj.GetComponent<GuideFinderInScenes>();
+                GameObject helperObject = GameObject.Find("GuideFinderHelper");
+                if (helperObject != null)
+                    _cachedGuideFinderHelper = helperObject.GetComponent<GuideFinderInScenes>();
             }
             return _cachedGuideFinderHelper;
         }

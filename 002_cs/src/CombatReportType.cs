@@ -443,14 +443,14 @@ public class CombatReportType : MonoBehaviour
     /// </summary>
     private void SetUnLockCriclePosition(int index, int colorIndex,int BaseCamp,int Fault,int MaxPosition,DebriefItem itemData)
     {
-        bool flag = false;
+        bool reachedEnd = false;
         // A MaxPosition of 4 is treated as 3 for indexing, since Flag and the positions only go up
-        // to 3, and flag records that the end was reached. In that case every fill below is forced
+        // to 3, and reachedEnd records that the end was reached. In that case every fill below is forced
         // to 1.
         if (MaxPosition == 4)
         {
             MaxPosition--;
-            flag = true;
+            reachedEnd = true;
         }
 
         // FlagIndex follows whichever flag gets activated, so the colour lands on the visible
@@ -469,7 +469,7 @@ public class CombatReportType : MonoBehaviour
             {
                 if (Fault == 1)
                 {
-                    if (flag)
+                    if (reachedEnd)
                     {
                         SetCircleAndLineFaultFlagActive(itemData.FaultCircle, 4);
                     }
@@ -482,7 +482,7 @@ public class CombatReportType : MonoBehaviour
                     // The extra 0.05 pushes the bar just past the marker. Example: MaxPosition 2
                     // gives 2/4 + 0.05 = 0.55.
                     itemData.ForwardBg.GetComponent<UISprite>().fillAmount = MaxPosition / 4f+0.05f;
-                    if (flag)
+                    if (reachedEnd)
                     {
                         itemData.ForwardBg.GetComponent<UISprite>().fillAmount = 1f;
                     }
@@ -492,7 +492,7 @@ public class CombatReportType : MonoBehaviour
                     // Index 4 lies outside the positions 0 to 3 used here, so FaultCircle must
                     // have at least five entries for this mark.
                     SetCircleAndLineFaultFlagActive(itemData.FaultCircle, 4);
-                    if (flag)
+                    if (reachedEnd)
                     {
                         SetGameObjectFlag(itemData.Flag, MaxPosition);
                     }
@@ -504,7 +504,7 @@ public class CombatReportType : MonoBehaviour
                     SetColorFlag(itemData.Flag[FlagIndex].GetComponent<UISprite>(),ColorTool.GetColorFromIndex(colorIndex));
                     // No 0.05 offset on this branch: MaxPosition 2 gives exactly 0.5.
                     itemData.ForwardBg.GetComponent<UISprite>().fillAmount = MaxPosition / 4f;
-                    if (flag)
+                    if (reachedEnd)
                     {
                         itemData.ForwardBg.GetComponent<UISprite>().fillAmount = 1f;
                     }
@@ -520,7 +520,7 @@ public class CombatReportType : MonoBehaviour
                     SetGameObjectFlag(itemData.Flag, 3);
                     SetColorFlag(itemData.Flag[3].GetComponent<UISprite>(), ColorTool.GetColorFromIndex(colorIndex));
                     itemData.ForwardBg.GetComponent<UISprite>().fillAmount = MaxPosition / 4f+0.05f;
-                    if (flag)
+                    if (reachedEnd)
                     {
                         itemData.ForwardBg.GetComponent<UISprite>().fillAmount = 1f;
                     }
@@ -528,7 +528,7 @@ public class CombatReportType : MonoBehaviour
                 else if (Fault == 1)
                 {
                     SetCircleAndLineFaultFlagActive(itemData.FaultCircle,4);
-                    if (flag)
+                    if (reachedEnd)
                     {
                         SetGameObjectFlag(itemData.Flag, MaxPosition);
                     }
@@ -539,7 +539,7 @@ public class CombatReportType : MonoBehaviour
                     }
                     SetColorFlag(itemData.Flag[FlagIndex].GetComponent<UISprite>(), DataCenter.Instance.player.color);
                     itemData.ForwardBg.GetComponent<UISprite>().fillAmount = MaxPosition / 4f;
-                    if (flag)
+                    if (reachedEnd)
                     {
                         itemData.ForwardBg.GetComponent<UISprite>().fillAmount = 1f;
                     }
@@ -562,7 +562,7 @@ public class CombatReportType : MonoBehaviour
                     SetGameObjectFlag(itemData.Flag, 3);
                     SetColorFlag(itemData.Flag[3].GetComponent<UISprite>(), DataCenter.Instance.player.color);
                     itemData.ForwardBg.GetComponent<UISprite>().fillAmount = MaxPosition / 4f+0.05f;
-                    if (flag)
+                    if (reachedEnd)
                     {
                         itemData.ForwardBg.GetComponent<UISprite>().fillAmount = 1f;
                     }
@@ -570,7 +570,7 @@ public class CombatReportType : MonoBehaviour
                 else if (Fault == 0)
                 {
                     SetCircleAndLineFaultFlagActive(itemData.FaultCircle, 4);
-                    if (flag)
+                    if (reachedEnd)
                     {
                         SetGameObjectFlag(itemData.Flag, MaxPosition);
                     }
@@ -581,7 +581,7 @@ public class CombatReportType : MonoBehaviour
                     }                    
                     SetColorFlag(itemData.Flag[FlagIndex].GetComponent<UISprite>(), ColorTool.GetColorFromIndex(colorIndex));
                     itemData.ForwardBg.GetComponent<UISprite>().fillAmount = MaxPosition / 4f;
-                    if (flag)
+                    if (reachedEnd)
                     {
                         itemData.ForwardBg.GetComponent<UISprite>().fillAmount = 1f;
                     }
@@ -596,7 +596,7 @@ public class CombatReportType : MonoBehaviour
                     SetGameObjectFlag(itemData.Flag, 3);
                     SetColorFlag(itemData.Flag[3].GetComponent<UISprite>(), ColorTool.GetColorFromIndex(colorIndex));
                     itemData.ForwardBg.GetComponent<UISprite>().fillAmount = MaxPosition / 4f + 0.05f;
-                    if (flag)
+                    if (reachedEnd)
                     {
                         itemData.ForwardBg.GetComponent<UISprite>().fillAmount = 1f;
                     }
@@ -604,7 +604,7 @@ public class CombatReportType : MonoBehaviour
                 else if (Fault == 1)
                 {
                     SetCircleAndLineFaultFlagActive(itemData.FaultCircle, 4);
-                    if (flag)
+                    if (reachedEnd)
                     {
                         SetGameObjectFlag(itemData.Flag, MaxPosition);
                     }
@@ -615,7 +615,7 @@ public class CombatReportType : MonoBehaviour
                     }    
                     SetColorFlag(itemData.Flag[FlagIndex].GetComponent<UISprite>(), DataCenter.Instance.player.color);
                     itemData.ForwardBg.GetComponent<UISprite>().fillAmount = MaxPosition / 4f;
-                    if (flag)
+                    if (reachedEnd)
                     {
                         itemData.ForwardBg.GetComponent<UISprite>().fillAmount = 1f;
                     }
@@ -638,7 +638,7 @@ public class CombatReportType : MonoBehaviour
                     SetGameObjectFlag(itemData.Flag, 3);
                     SetColorFlag(itemData.Flag[3].GetComponent<UISprite>(), DataCenter.Instance.player.color);
                     itemData.ForwardBg.GetComponent<UISprite>().fillAmount = MaxPosition / 4f + 0.05f;
-                    if (flag)
+                    if (reachedEnd)
                     {
                         itemData.ForwardBg.GetComponent<UISprite>().fillAmount = 1f;
                     }
@@ -646,7 +646,7 @@ public class CombatReportType : MonoBehaviour
                 else if (Fault == 0)
                 {
                     SetCircleAndLineFaultFlagActive(itemData.FaultCircle, 4);
-                    if (flag)
+                    if (reachedEnd)
                     {
                         SetGameObjectFlag(itemData.Flag, MaxPosition);
                     }
@@ -657,7 +657,7 @@ public class CombatReportType : MonoBehaviour
                     }   
                     SetColorFlag(itemData.Flag[FlagIndex].GetComponent<UISprite>(), ColorTool.GetColorFromIndex(colorIndex));
                     itemData.ForwardBg.GetComponent<UISprite>().fillAmount = MaxPosition / 4f;
-                    if (flag)
+                    if (reachedEnd)
                     {
                         itemData.ForwardBg.GetComponent<UISprite>().fillAmount = 1f;
                     }
@@ -672,7 +672,7 @@ public class CombatReportType : MonoBehaviour
                     SetGameObjectFlag(itemData.Flag, 3);
                     SetColorFlag(itemData.Flag[3].GetComponent<UISprite>(), ColorTool.GetColorFromIndex(colorIndex));
                     itemData.ForwardBg.GetComponent<UISprite>().fillAmount = MaxPosition / 4f + 0.05f;
-                    if (flag)
+                    if (reachedEnd)
                     {
                         itemData.ForwardBg.GetComponent<UISprite>().fillAmount = 1f;
                     }
@@ -680,7 +680,7 @@ public class CombatReportType : MonoBehaviour
                 else if (Fault == 1)
                 {
                     SetCircleAndLineFaultFlagActive(itemData.FaultCircle, 4);
-                    if (flag)
+                    if (reachedEnd)
                     {
                         SetGameObjectFlag(itemData.Flag, MaxPosition);
                     }
@@ -691,7 +691,7 @@ public class CombatReportType : MonoBehaviour
                     }   
                     SetColorFlag(itemData.Flag[FlagIndex].GetComponent<UISprite>(), DataCenter.Instance.player.color);
                     itemData.ForwardBg.GetComponent<UISprite>().fillAmount = MaxPosition / 4f;
-                    if (flag)
+                    if (reachedEnd)
                     {
                         itemData.ForwardBg.GetComponent<UISprite>().fillAmount = 1f;
                     }
@@ -714,7 +714,7 @@ public class CombatReportType : MonoBehaviour
                     SetGameObjectFlag(itemData.Flag, 3);
                     SetColorFlag(itemData.Flag[3].GetComponent<UISprite>(), DataCenter.Instance.player.color);
                     itemData.ForwardBg.GetComponent<UISprite>().fillAmount = MaxPosition / 4f+0.05f;
-                    if (flag)
+                    if (reachedEnd)
                     {
                         itemData.ForwardBg.GetComponent<UISprite>().fillAmount = 1f;
                     }
@@ -722,7 +722,7 @@ public class CombatReportType : MonoBehaviour
                 else if (Fault == 0)
                 {
                     SetCircleAndLineFaultFlagActive(itemData.FaultCircle, 4);
-                    if (flag)
+                    if (reachedEnd)
                     {
                         SetGameObjectFlag(itemData.Flag, MaxPosition);
                     }
@@ -733,7 +733,7 @@ public class CombatReportType : MonoBehaviour
                     }  
                     SetColorFlag(itemData.Flag[FlagIndex].GetComponent<UISprite>(), ColorTool.GetColorFromIndex(colorIndex));
                     itemData.ForwardBg.GetComponent<UISprite>().fillAmount = MaxPosition / 4f;
-                    if (flag)
+                    if (reachedEnd)
                     {
                         itemData.ForwardBg.GetComponent<UISprite>().fillAmount = 1f;
                     }
@@ -748,7 +748,7 @@ public class CombatReportType : MonoBehaviour
                     SetGameObjectFlag(itemData.Flag, 3);
                     SetColorFlag(itemData.Flag[3].GetComponent<UISprite>(), ColorTool.GetColorFromIndex(colorIndex));
                     itemData.ForwardBg.GetComponent<UISprite>().fillAmount = MaxPosition / 4f + 0.05f;
-                    if (flag)
+                    if (reachedEnd)
                     {
                         itemData.ForwardBg.GetComponent<UISprite>().fillAmount = 1f;
                     }
@@ -756,7 +756,7 @@ public class CombatReportType : MonoBehaviour
                 else if (Fault == 1)
                 {
                     SetCircleAndLineFaultFlagActive(itemData.FaultCircle, 4);
-                    if (flag)
+                    if (reachedEnd)
                     {
                         SetGameObjectFlag(itemData.Flag, MaxPosition);
                     }
@@ -767,7 +767,7 @@ public class CombatReportType : MonoBehaviour
                     }   
                     SetColorFlag(itemData.Flag[FlagIndex].GetComponent<UISprite>(), DataCenter.Instance.player.color);
                     itemData.ForwardBg.GetComponent<UISprite>().fillAmount = MaxPosition / 4f;
-                    if (flag)
+                    if (reachedEnd)
                     {
                         itemData.ForwardBg.GetComponent<UISprite>().fillAmount = 1f;
                     }
