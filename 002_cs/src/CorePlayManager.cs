@@ -79,9 +79,9 @@ public class CorePlayManager : MonoBehaviour
 
     public static void LaunchCoreplayMgr()
     {
-        GameObject obj = new GameObject();
-        obj.name = "CorePlayManager";
-        CorePlayManager coreplayMgr = obj.AddComponent<CorePlayManager>();
+        GameObject managerObject = new GameObject();
+        managerObject.name = "CorePlayManager";
+        CorePlayManager coreplayMgr = managerObject.AddComponent<CorePlayManager>();
         coreplayMgr.Initialize();
     }
 
@@ -1067,7 +1067,7 @@ public class CorePlayManager : MonoBehaviour
     /// </summary>
     bool IsThisSquadEmpty(Squad squad)
     {
-        int num = 0;
+        int deadCounter = 0;
         int soldierCounter = 0;
         if (squad == null)
         {
@@ -1082,11 +1082,11 @@ public class CorePlayManager : MonoBehaviour
 
             if (!u.IsLivingThing)
             {
-                num++;
+                deadCounter++;
             }
         }
 
-        if (num == soldierCounter)
+        if (deadCounter == soldierCounter)
         {
             return true;
         }
@@ -1470,7 +1470,7 @@ public class CorePlayManager : MonoBehaviour
 
     public bool IsPlayerLoseAllSoldiers()
     {
-        int num = 0;
+        int deadCounter = 0;
         int soldierCounter = 0;
         List<Squad> squads = SoldiersManager.Instance.Squads;
         for (int i = 0; i < squads.Count; i++)
@@ -1489,14 +1489,14 @@ public class CorePlayManager : MonoBehaviour
 
                 if (!u.IsLivingThing)
                 {
-                    num++;
+                    deadCounter++;
                 }
             }
         }
 
         // With no units for the player, both counts are 0, so this reports that all soldiers are
         // lost.
-        if (num == soldierCounter)
+        if (deadCounter == soldierCounter)
         {
             return true;
         }
@@ -1507,7 +1507,7 @@ public class CorePlayManager : MonoBehaviour
     /// </summary>
     public bool IsSquadLoseAllSoldiers(Squad squad)
     {
-        int num = 0;
+        int deadCounter = 0;
         int soldierCounter = 0;
 
         soldierCounter += squad.Units.Count;
@@ -1518,11 +1518,11 @@ public class CorePlayManager : MonoBehaviour
 
             if (!u.IsLivingThing)
             {
-                num++;
+                deadCounter++;
             }
         }
 
-        if (num == soldierCounter)
+        if (deadCounter == soldierCounter)
         {
             return true;
         }
@@ -1530,7 +1530,7 @@ public class CorePlayManager : MonoBehaviour
     }
     public bool IsPlayerLoseAllManualSoldiers()
     {
-        int num = 0;
+        int deadCounter = 0;
         int soldierCounter = 0;
         Squad squad = SoldiersManager.Instance.GetPlayerSquadByFactionsId(BattleDataCenter.Instance.CtrledPlayerFactionId);
         if (squad == null)
@@ -1545,11 +1545,11 @@ public class CorePlayManager : MonoBehaviour
 
             if (!u.IsLivingThing)
             {
-                num++;
+                deadCounter++;
             }
         }
 
-        if (num == soldierCounter)
+        if (deadCounter == soldierCounter)
         {
             return true;
         }
@@ -1755,7 +1755,7 @@ public class CorePlayManager : MonoBehaviour
 
     public int GetPlayerSoldiersNum()
     {
-        int num = 0;
+        int livingCounter = 0;
         List<Squad> squads = SoldiersManager.Instance.Squads;
         for (int i = 0; i < squads.Count; i++)
         {
@@ -1769,11 +1769,11 @@ public class CorePlayManager : MonoBehaviour
             {
                 if (s.Units[j].IsLivingThing)
                 {
-                    num++;
+                    livingCounter++;
                 }
             }
         }
 
-        return num;
+        return livingCounter;
     }
 }
