@@ -249,16 +249,16 @@ public class BossUIContainer : MonoBehaviour
             objReward1.SetActive(false);
             objReward2.SetActive(true);
             Transform reward = objReward2.transform;
-            int num = 0;
+            int slot = 0;
             // Slots are numbered from 1 in dictionary order; XP shows its own label in place of an
             // icon.
             foreach (var kv in rewardDic)
             {
-                num++;
-                UISprite Icon = reward.FindChild("SpriteIcon" + num).GetComponent<UISprite>();
-                UILabel Num = reward.FindChild("lbAmount" + num).GetComponent<UILabel>();
+                slot++;
+                UISprite Icon = reward.FindChild("SpriteIcon" + slot).GetComponent<UISprite>();
+                UILabel Num = reward.FindChild("lbAmount" + slot).GetComponent<UILabel>();
 
-                UILabel Xp = reward.FindChild("LbXP" + num).GetComponent<UILabel>();
+                UILabel Xp = reward.FindChild("LbXP" + slot).GetComponent<UILabel>();
                 if (kv.Key != "XP")
                 {
                     Icon.spriteName = m_imageString[kv.Key];

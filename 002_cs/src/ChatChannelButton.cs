@@ -64,7 +64,7 @@ public class ChatChannelButton : MonoBehaviour
 
     public void SetChatContext()
     {
-        int temp = GridContext.transform.childCount;
+        int childCount = GridContext.transform.childCount;
     }
 
     private void GenerateChatItem()
@@ -109,10 +109,10 @@ public class ChatChannelButton : MonoBehaviour
     {
         // This is the centre-to-centre gap: half of each item's scaled height plus 2 px. For
         // heights 40 and 60 at scale 1 it gives 20 + 2 + 30 = 52.
-        float temp = chatBackContextItem.BorderingColor.height * chatBackContextItem.transform.localScale.y * 0.5f
+        float gap = chatBackContextItem.BorderingColor.height * chatBackContextItem.transform.localScale.y * 0.5f
             + 2 + chatNewContextItem.BorderingColor.height * chatNewContextItem.transform.localScale.y * 0.5f;
 
-        chatNewContextItem.transform.localPosition = chatBackContextItem.transform.localPosition - new Vector3(0, temp, 0);
+        chatNewContextItem.transform.localPosition = chatBackContextItem.transform.localPosition - new Vector3(0, gap, 0);
 
         // The anchor tracks the bottom edge of the newest item.
         AnchorTransform.transform.localPosition = chatNewContextItem.transform.localPosition -
@@ -140,8 +140,8 @@ public class ChatChannelButton : MonoBehaviour
         // so content stays put on screen while the view scrolls.
         GridContext.transform.parent.GetComponent<UIPanel>().clipRange = new Vector4(clip.x, clip.y - transformY, clip.z, clip.w);
 
-        Vector3 temp = GridContext.transform.parent.GetComponent<UIPanel>().transform.localPosition;
-        GridContext.transform.parent.GetComponent<UIPanel>().transform.localPosition = new Vector3(temp.x, temp.y + transformY, temp.z);
+        Vector3 panelPosition = GridContext.transform.parent.GetComponent<UIPanel>().transform.localPosition;
+        GridContext.transform.parent.GetComponent<UIPanel>().transform.localPosition = new Vector3(panelPosition.x, panelPosition.y + transformY, panelPosition.z);
     }
 
 

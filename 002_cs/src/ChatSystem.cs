@@ -62,13 +62,13 @@ public class ChatSystem : UIDialog
 
         // Default limit of 50 characters, used when the dictionary returns its own key "WordLimit"
         // in place of a configured value.
-        int num = 50;
+        int wordLimit = 50;
         if (ResBinData.Instance.GetDictionary("ChatWordLimit") != "WordLimit")
         {
             // Int32.Parse throws on a non-numeric config value, which would stop Awake here.
-            num = System.Int32.Parse(ResBinData.Instance.GetDictionary("ChatWordLimit"));
+            wordLimit = System.Int32.Parse(ResBinData.Instance.GetDictionary("ChatWordLimit"));
         }
-        InputOj.GetComponent<UIInput>().maxChars = num;
+        InputOj.GetComponent<UIInput>().maxChars = wordLimit;
 
         // The clip width of the input's panel, compared in Update with the printed text width to
         // decide which edge the text anchors to.
