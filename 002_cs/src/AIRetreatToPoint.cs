@@ -138,20 +138,20 @@ public class AIRetreatToPoint : BehaviorNode
     {
         int pointsCount = points.Count;
 
-        int tmpIndex = 0;
+        int nearestIndex = 0;
         // When the list is empty, the returned index is 0.
-        float tmpDis = float.MaxValue;
+        float nearestSqrDis = float.MaxValue;
         for (int i = 0; i < pointsCount; i++)
         {
             var pos = points[i];
-            var tmp = (pos - thePos).sqrMagnitude;
-            if (tmp < tmpDis)
+            var sqrDis = (pos - thePos).sqrMagnitude;
+            if (sqrDis < nearestSqrDis)
             {
-                tmpIndex = i;
-                tmpDis = tmp;
+                nearestIndex = i;
+                nearestSqrDis = sqrDis;
             }
         }
-        return tmpIndex;
+        return nearestIndex;
     }
 
     public override void Reset()

@@ -46,12 +46,12 @@ public class BattleRenderManager
 	/// </summary>
 	public void RenderUpdate(float dt)
 	{
-		for (int num = m_renderList.Count - 1; num >= 0; num--)
+		for (int i = m_renderList.Count - 1; i >= 0; i--)
 		{
-			BaseBattleRender baseBattleRender = m_renderList[num];
+			BaseBattleRender baseBattleRender = m_renderList[i];
 			if (baseBattleRender.IsDestroyied)
 			{
-				m_renderList.RemoveAt(num);
+				m_renderList.RemoveAt(i);
 			}
 			else
 			{
@@ -65,9 +65,9 @@ public class BattleRenderManager
 	/// </summary>
 	public void LateUpdate()
 	{
-		for (int num = m_renderList.Count - 1; num >= 0; num--)
+		for (int i = m_renderList.Count - 1; i >= 0; i--)
 		{
-			BaseBattleRender baseBattleRender = m_renderList[num];
+			BaseBattleRender baseBattleRender = m_renderList[i];
 			baseBattleRender.LateUpdate();
 		}
 	}

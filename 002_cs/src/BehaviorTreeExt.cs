@@ -52,10 +52,10 @@ public class WaitAttackerCapturePoint : BehaviorNode,IInableBehavior
 
     protected override NodeState UpdateInternal(float dt)
     {
-        var obj = CurrentOwner as MonoBehaviour;
-        if (obj.GetComponent<CapturePoint>() != null)
+        var ownerBehaviour = CurrentOwner as MonoBehaviour;
+        if (ownerBehaviour.GetComponent<CapturePoint>() != null)
         {
-            if (!obj.GetComponent<CapturePoint>().IsMyTeamCapture())
+            if (!ownerBehaviour.GetComponent<CapturePoint>().IsMyTeamCapture())
             {
                 return NodeState.Running;
             }
@@ -95,8 +95,8 @@ public class WaitSoldierAround : BehaviorNode
     {
         // Location is looked up by name on every tick, so the object has to exist whenever the
         // node runs.
-        GameObject obj = GameObject.Find(Location);
-        Vector3 position = obj.transform.position;
+        GameObject locationObject = GameObject.Find(Location);
+        Vector3 position = locationObject.transform.position;
         var squads = SoldiersManager.Instance.Squads;
         for (int i = 0; i < squads.Count; i++)
         {
