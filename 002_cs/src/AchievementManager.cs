@@ -329,10 +329,10 @@ public class AchievementManager : IInitializeable
                         break;
                 }
 
-                Achievement tmp;
-                if (_dicAchievement.TryGetValue(meg, out tmp))
+                Achievement counterAchievement;
+                if (_dicAchievement.TryGetValue(meg, out counterAchievement))
                 {
-                    tmp.store = GetCompletedByType(type);
+                    counterAchievement.store = GetCompletedByType(type);
                     DoSaveAchievementLater();
                 }
 

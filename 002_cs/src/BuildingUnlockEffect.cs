@@ -309,10 +309,10 @@ public class BuildingUnlockEffect : MonoBehaviour
             return null;
         }
 
-        GameObject tmp = GameObjectExtension.Instantiate("Macro3/BuildingUnlockEffect", Vector3.zero, Quaternion.identity);
-        tmp.transform.parent = panelRoot.transform;
-        tmp.transform.localPosition = Vector3.zero;
-        tmp.transform.localScale = Vector3.one;
-        return tmp.GetComponent<BuildingUnlockEffect>();
+        GameObject effectObject = GameObjectExtension.Instantiate("Macro3/BuildingUnlockEffect", Vector3.zero, Quaternion.identity);
+        effectObject.transform.parent = panelRoot.transform;
+        effectObject.transform.localPosition = Vector3.zero;
+        effectObject.transform.localScale = Vector3.one;
+        return effectObject.GetComponent<BuildingUnlockEffect>();
     }
 }

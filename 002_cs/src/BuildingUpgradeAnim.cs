@@ -74,8 +74,8 @@ public class BuildingUpgradeAnim : MonoBehaviour
         dlg.transform.parent = parent;
         dlg.transform.localPosition = Vector3.zero;
         dlg.transform.localScale = Vector3.one;
-        BuildingUpgradeAnim tmp = dlg.GetComponent<BuildingUpgradeAnim>();
-        tmp.Initializ(phaseComplete);
-        return tmp;
+        BuildingUpgradeAnim anim = dlg.GetComponent<BuildingUpgradeAnim>();
+        anim.Initializ(phaseComplete);
+        return anim;
     }
 }

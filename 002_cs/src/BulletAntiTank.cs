@@ -81,9 +81,9 @@ public class BulletAntiTank : MonoBehaviour, IBullet, IPartsContainerHolder
         if (m_timerSmoke < 0)
         {
             m_timerSmoke = Random.Range(0.01f, 0.03f);
-            GameObject obj = PoolManager.Spawn("AntiTankSmoke", m_visual.transform.position, Quaternion.Euler(0f, 0f, 0f));
-            obj.GetComponentInChildren<SpriteAnimable>().PlayAnimation("Default");
-            obj.transform.localScale = Vector3.one*Random.Range(0.8f, 1.3f);
+            GameObject smoke = PoolManager.Spawn("AntiTankSmoke", m_visual.transform.position, Quaternion.Euler(0f, 0f, 0f));
+            smoke.GetComponentInChildren<SpriteAnimable>().PlayAnimation("Default");
+            smoke.transform.localScale = Vector3.one*Random.Range(0.8f, 1.3f);
         }
 
         SetRotation();

@@ -218,10 +218,10 @@ internal class Canon : Unit
         GameObject havingColorPart = gameObj.transform.FindChild("TW_CannonBallA").gameObject;
         havingColorPart.renderer.material.SetColor("_MyColor", BattleDataCenter.Instance.GetEnemyColor(BattleDataCenter.Instance.CtrledPlayerFactionId));
         havingColorPart.renderer.material.SetColor("_TheirColor", BattleDataCenter.Instance.GetColor(BattleDataCenter.Instance.CtrledPlayerFactionId));
-        MeshRenderer[] list = gameObj.GetComponentsInChildren<MeshRenderer>();
-        for (int i = 0; i < list.Length; i++)
+        MeshRenderer[] renderers = gameObj.GetComponentsInChildren<MeshRenderer>();
+        for (int i = 0; i < renderers.Length; i++)
         {
-            list[i].enabled = true;
+            renderers[i].enabled = true;
         }
 
         CanonBullet bullet = gameObj.GetComponent<CanonBullet>(); //获取配置文件中取出的有关子弹的最基本路数据

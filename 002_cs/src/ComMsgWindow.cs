@@ -68,18 +68,18 @@ public class ComMsgWindow : MonoBehaviour
 
         Vector3 position = res.transform.localPosition;
 
-        GameObject obj;
+        GameObject windowObject;
         if (parent != null)
         {
-            obj = NGUITools.AddChild(parent, res);
+            windowObject = NGUITools.AddChild(parent, res);
         }
         else
         {
-            obj = NGUITools.AddChild(ComRootUI.Instance.GetAnchor(), res);
+            windowObject = NGUITools.AddChild(ComRootUI.Instance.GetAnchor(), res);
         }
 
-        obj.transform.localPosition = position;
-        ComMsgWindow window = obj.GetComponent<ComMsgWindow>();
+        windowObject.transform.localPosition = position;
+        ComMsgWindow window = windowObject.GetComponent<ComMsgWindow>();
         window.m_title.text = title;
         window.m_text.text = text;
         return window;
