@@ -61,17 +61,17 @@ public class ApocalypseRender : UnitRender
 		// smoothly between fixed logic ticks.
 		Position = UnityEngine.Vector3.Lerp(LogicPosition.PreValue, LogicPosition.CurValue, BattleRenderManager.InterpolationAlpha);
 		m_tankMono.transform.localPosition = Position;
-		UnityEngine.Quaternion quaternion = UnityEngine.Quaternion.Lerp(LogicTurretRotation.PreValue, LogicTurretRotation.CurValue, (float)BattleRenderManager.InterpolationAlpha);
+		UnityEngine.Quaternion turretRotation = UnityEngine.Quaternion.Lerp(LogicTurretRotation.PreValue, LogicTurretRotation.CurValue, (float)BattleRenderManager.InterpolationAlpha);
 		// The transform is written only while the interpolated rotation still differs from the
 		// latest logic value.
-		if (LogicTurretRotation.CurValue != quaternion)
+		if (LogicTurretRotation.CurValue != turretRotation)
 		{
-			m_tankMono.Turret.transform.rotation = quaternion;
+			m_tankMono.Turret.transform.rotation = turretRotation;
 		}
-		UnityEngine.Quaternion quaternion2 = UnityEngine.Quaternion.Lerp(LogicTankRotation.PreValue, LogicTankRotation.CurValue, (float)BattleRenderManager.InterpolationAlpha);
-		if (LogicTankRotation.CurValue != quaternion2)
+		UnityEngine.Quaternion tankRotation = UnityEngine.Quaternion.Lerp(LogicTankRotation.PreValue, LogicTankRotation.CurValue, (float)BattleRenderManager.InterpolationAlpha);
+		if (LogicTankRotation.CurValue != tankRotation)
 		{
-			m_tankMono.transform.rotation = quaternion2;
+			m_tankMono.transform.rotation = tankRotation;
 		}
 	}
 
@@ -139,9 +139,9 @@ public class ApocalypseRender : UnitRender
 
 	public void ShowTrack()
 	{
-		UnityEngine.GameObject gameObject = GameObjectExtension.Instantiate(position: Position + new UnityEngine.Vector3(0f, 0.1f, 0f), prefabPath: "Feedbacks/Track", rotation: UnityEngine.Quaternion.Euler(90f, m_tankMono.transform.rotation.eulerAngles.y - 90f, 0f));
+		UnityEngine.GameObject track = GameObjectExtension.Instantiate(position: Position + new UnityEngine.Vector3(0f, 0.1f, 0f), prefabPath: "Feedbacks/Track", rotation: UnityEngine.Quaternion.Euler(90f, m_tankMono.transform.rotation.eulerAngles.y - 90f, 0f));
 		// The track decal is scaled to match the tank's load scale.
-		gameObject.transform.localScale *= m_tankMono.TankLoadScale;
+		track.transform.localScale *= m_tankMono.TankLoadScale;
 	}
 
 	public void UpdateMovingAnimation()

@@ -112,15 +112,15 @@ public class CanonRender : UnitRender
 		if (!m_isKilled)
 		{
 			UnityEngine.Vector3 position = m_canonMono.transform.position;
-			UnityEngine.Quaternion quaternion = UnityEngine.Quaternion.Lerp(LogicRotation.PreValue, LogicRotation.CurValue, (float)BattleRenderManager.InterpolationAlpha);
+			UnityEngine.Quaternion barrelRotation = UnityEngine.Quaternion.Lerp(LogicRotation.PreValue, LogicRotation.CurValue, (float)BattleRenderManager.InterpolationAlpha);
 			// The aim is flattened onto the ground plane and normalised, so the line length equals
 			// AttackRange whatever the barrel pitch.
-			UnityEngine.Vector3 vector = quaternion * UnityEngine.Vector3.forward;
-			m_canonMono.Visual.transform.rotation = quaternion;
-			UnityEngine.Vector3 normalized = vector;
-			normalized.y = 0f;
-			normalized.Normalize();
-			UnityEngine.Vector3 endPosition = position + normalized * AttackRange;
+			UnityEngine.Vector3 aim = barrelRotation * UnityEngine.Vector3.forward;
+			m_canonMono.Visual.transform.rotation = barrelRotation;
+			UnityEngine.Vector3 flatAim = aim;
+			flatAim.y = 0f;
+			flatAim.Normalize();
+			UnityEngine.Vector3 endPosition = position + flatAim * AttackRange;
 			endPosition.y = 0f;
 			UnityEngine.Vector3 beginPosition = new UnityEngine.Vector3(position.x, 0f, position.z);
 			DrawLineFeedBack(beginPosition, endPosition);
