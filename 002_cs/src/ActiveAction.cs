@@ -31,30 +31,30 @@ public class ActiveAction : BehaviorNode
         // deactivation stored; otherwise it stays Running.
         if (Active)
         {
-            var gameObject = m_gameObjects.Find(o => o.name == ObjName);
-            if (gameObject == null)
+            var target = m_gameObjects.Find(o => o.name == ObjName);
+            if (target == null)
             {
                 return NodeState.Running;
             }
-            gameObject.SetActive(Active);
+            target.SetActive(Active);
         }
         else
         {
-            var gameObject = m_gameObjects.Find(o => o.name == ObjName);
-            if (gameObject == null)
+            var target = m_gameObjects.Find(o => o.name == ObjName);
+            if (target == null)
             {
                 // Objects are added to the shared list only on this deactivation path.
-                gameObject = GameObject.Find(ObjName);
-                if (gameObject != null)
+                target = GameObject.Find(ObjName);
+                if (target != null)
                 {
-                    m_gameObjects.Add(gameObject);
+                    m_gameObjects.Add(target);
                 }
             }
-            if (gameObject == null)
+            if (target == null)
             {
                 return NodeState.Running;
             }
-            gameObject.SetActive(Active);
+            target.SetActive(Active);
         }
         return NodeState.Success;
     }

@@ -37,10 +37,10 @@ internal class Barrack : Unit
         // fetches the BarrackMonoBehavior, so it must run before Initialize uses m_Barrack.
         barrackSquad.FirstUnit.InitializePosition(position); //初始化位置为传入的部署位置position
         //设定军营生产兵种的目的地
-        var temp = barrackSquad.FirstUnit as Barrack;
+        var barrack = barrackSquad.FirstUnit as Barrack;
         // Set after InitializePosition; SpawnUnits reads this as the move target for every spawned
         // squad.
-        temp.SoldierDestination = destination;
+        barrack.SoldierDestination = destination;
         return barrackSquad;
     }
 

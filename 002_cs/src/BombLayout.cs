@@ -37,17 +37,17 @@ public class BombLayout : UnitLayout
 	{
 		int factionId = BattleDataCenter.Instance.GetOneCtrledPlayersEnemyId();
 		Squad squad = Mine.Create(this.unitId, factionId, base.transform.position);
-		MineFieldBehavior component = squad.FirstUnit.GameObject.GetComponent<MineFieldBehavior>();
+		MineFieldBehavior mineField = squad.FirstUnit.GameObject.GetComponent<MineFieldBehavior>();
 		// A unit id whose prefab has no mine behaviour is only logged; the marker is destroyed
 		// either way.
-		if (component != null)
+		if (mineField != null)
 		{
-			component.transform.localScale = base.transform.localScale;
-			component.HidingRange = this.hidingRange;
-			component.script.ScriptAsset = this.scriptAsset;
-			component.trigger.unit = squad.FirstUnit;
+			mineField.transform.localScale = base.transform.localScale;
+			mineField.HidingRange = this.hidingRange;
+			mineField.script.ScriptAsset = this.scriptAsset;
+			mineField.trigger.unit = squad.FirstUnit;
 			// Zero lifetime means the mine never expires.
-			component.trigger.lifeTime = FInt.Create((double)this.lifeTime);
+			mineField.trigger.lifeTime = FInt.Create((double)this.lifeTime);
 		}
 		else
 		{

@@ -29,8 +29,8 @@ public class ButtonLaunchMercenary : MonoBehaviour
 		{
 			cachedPVPMatchScene = go;
 		}
-		GameObject gameObject = cachedPVPMatchScene.transform.FindChild("Camera/Container/AnchorCenter/SoldiersAndSkills").gameObject;
-		gameObject.SetActive(false);
+		GameObject soldiersAndSkills = cachedPVPMatchScene.transform.FindChild("Camera/Container/AnchorCenter/SoldiersAndSkills").gameObject;
+		soldiersAndSkills.SetActive(false);
 		base.StartCoroutine(this.PrepareLoading());
 		if (PVPMercenaryContainer.Instance != null)
 		{
