@@ -51,7 +51,6 @@ public class AIAttackMainTarget : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var butterfly = new AIAttackMainTarget();
-        return butterfly;
+        return new AIAttackMainTarget();
     }
 }

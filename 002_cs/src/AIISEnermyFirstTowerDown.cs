@@ -71,7 +71,6 @@ public class AIISEnermyFirstTowerDown : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var butterfly = new AIISEnermyFirstTowerDown();
-        return butterfly;
+        return new AIISEnermyFirstTowerDown();
     }
 }

@@ -74,7 +74,6 @@ public class AIIsTargetInWarningRange : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var butterfly = new AIIsTargetInWarningRange(Range);
-        return butterfly;
+        return new AIIsTargetInWarningRange(Range);
     }
 }

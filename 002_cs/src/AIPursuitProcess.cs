@@ -201,7 +201,6 @@ public class AIPursuitProcess : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var butterfly = new AIPursuitProcess();
-        return butterfly;
+        return new AIPursuitProcess();
     }
 }

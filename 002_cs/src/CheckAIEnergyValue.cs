@@ -49,7 +49,6 @@ public class CheckAIEnergyValue : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var butterfly = new CheckAIEnergyValue(EnergyValue);
-        return butterfly;
+        return new CheckAIEnergyValue(EnergyValue);
     }
 }
