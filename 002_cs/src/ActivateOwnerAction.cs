@@ -27,8 +27,7 @@ public class ActivateOwnerAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var node = new ActivateOwnerAction();
-        return node;
+        return new ActivateOwnerAction();
     }
 
     #if UNITY_EDITOR

@@ -26,7 +26,6 @@ public class AddAnimation : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        AddAnimation action = new AddAnimation(m_gameObject, m_animation);
-        return action;
+        return new AddAnimation(m_gameObject, m_animation);
     }
 }

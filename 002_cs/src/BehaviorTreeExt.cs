@@ -30,8 +30,7 @@ public class WaitForOwnerAction : BehaviorNode
     }
     protected override BehaviorNode CopyInternal()
     {
-        WaitForOwnerAction node = new WaitForOwnerAction();
-        return node;
+        return new WaitForOwnerAction();
     }
 }
 
@@ -68,8 +67,7 @@ public class WaitAttackerCapturePoint : BehaviorNode,IInableBehavior
     }
     protected override BehaviorNode CopyInternal()
     {
-        WaitAttackerCapturePoint node = new WaitAttackerCapturePoint();
-        return node;
+        return new WaitAttackerCapturePoint();
     }
 }
 
@@ -254,8 +252,7 @@ public class WaitSquadPercentAlive : BehaviorNode,IInableBehavior
     }
     protected override BehaviorNode CopyInternal()
     {
-        WaitSquadPercentAlive node = new WaitSquadPercentAlive(Percent,CheckOnLifePoint,ApplyOnOwner);
-        return node;
+        return new WaitSquadPercentAlive(Percent,CheckOnLifePoint,ApplyOnOwner);
     }
 }
 
@@ -304,8 +301,7 @@ public class WaitSummonOver : BehaviorNode
     }
     protected override BehaviorNode CopyInternal()
     {
-        WaitSummonOver node = new WaitSummonOver();
-        return node;
+        return new WaitSummonOver();
     }
 }
 
@@ -366,8 +362,7 @@ public class WaitUnitLostTargetAction : BehaviorNode
     }
     protected override BehaviorNode CopyInternal()
     {
-        WaitUnitLostTargetAction node = new WaitUnitLostTargetAction(TimeToWait);
-        return node;
+        return new WaitUnitLostTargetAction(TimeToWait);
     }
 }
 
@@ -391,8 +386,7 @@ public class WaitForComboAction : BehaviorNode
     }
     protected override BehaviorNode CopyInternal()
     {
-        WaitForComboAction node = new WaitForComboAction();
-        return node;
+        return new WaitForComboAction();
     }
 }
 
@@ -449,8 +443,7 @@ public class ZoomAction : BehaviorNode
     }
     protected override BehaviorNode CopyInternal()
     {
-        ZoomAction node = new ZoomAction(Value, Option);
-        return node;
+        return new ZoomAction(Value, Option);
     }
 }
 

@@ -59,7 +59,6 @@ public class CheckEvent : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        CheckEvent copy = new CheckEvent(EventName, ChildName, Running);
-        return copy;
+        return new CheckEvent(EventName, ChildName, Running);
     }
 }

@@ -133,7 +133,6 @@ public class CheckSquadPercentAlive : BehaviorNode, IInableBehavior
 
     protected override BehaviorNode CopyInternal()
     {
-        CheckSquadPercentAlive a = new CheckSquadPercentAlive(Percent, CheckOnLifePoint, ApplyOnOwner, ValidOnlyOnce);
-        return a;
+        return new CheckSquadPercentAlive(Percent, CheckOnLifePoint, ApplyOnOwner, ValidOnlyOnce);
     }
 }
