@@ -162,12 +162,12 @@ public class AIIsTargetInPursuitRange : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var butterfly = new AIIsTargetInPursuitRange();
-        butterfly.MaxWarningRange = MaxWarningRange;
-        butterfly.MaxPursuitRange = MaxPursuitRange;
-        butterfly.PlayerPriority = PlayerPriority;
-        butterfly.AIPriority = AIPriority;
-        butterfly.TurretPriority = TurretPriority;
-        return butterfly;
+        var copy = new AIIsTargetInPursuitRange();
+        copy.MaxWarningRange = MaxWarningRange;
+        copy.MaxPursuitRange = MaxPursuitRange;
+        copy.PlayerPriority = PlayerPriority;
+        copy.AIPriority = AIPriority;
+        copy.TurretPriority = TurretPriority;
+        return copy;
     }
 }

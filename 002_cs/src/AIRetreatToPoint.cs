@@ -161,10 +161,10 @@ public class AIRetreatToPoint : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var butterfly = new AIRetreatToPoint();
-        butterfly.LeavePoint = LeavePoint;
-        butterfly.RetreatPoint = RetreatPoint;
-        butterfly.PatrolRange = PatrolRange;
-        return butterfly;
+        var copy = new AIRetreatToPoint();
+        copy.LeavePoint = LeavePoint;
+        copy.RetreatPoint = RetreatPoint;
+        copy.PatrolRange = PatrolRange;
+        return copy;
     }
 }

@@ -52,8 +52,8 @@ public class AISetMainTarget : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var butterfly = new AISetMainTarget();
-        butterfly.nearby = nearby;
-        return butterfly;
+        var copy = new AISetMainTarget();
+        copy.nearby = nearby;
+        return copy;
     }
 }

@@ -48,8 +48,8 @@ public class AISummonAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var butterfly = new AISummonAction();
-        butterfly.SoldierOrSkillRate = SoldierOrSkillRate;
-        return butterfly;
+        var copy = new AISummonAction();
+        copy.SoldierOrSkillRate = SoldierOrSkillRate;
+        return copy;
     }
 }

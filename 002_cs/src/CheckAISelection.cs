@@ -50,9 +50,9 @@ public class CheckAISelection : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var butterfly = new CheckAISelection();
-        butterfly.CheckTime = CheckTime;
-        butterfly.EnergyValue = EnergyValue;
-        return butterfly;
+        var copy = new CheckAISelection();
+        copy.CheckTime = CheckTime;
+        copy.EnergyValue = EnergyValue;
+        return copy;
     }
 }

@@ -114,12 +114,12 @@ public class CheckAITroopsEnergyValue : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var butterfly = new CheckAITroopsEnergyValue();
-        butterfly.EnergyValue = EnergyValue;
-        butterfly.SoldierCount = SoldierCount;
-        butterfly.Pursuit1Range = Pursuit1Range;
-        butterfly.Pursuit2Range = Pursuit2Range;
-        butterfly.PassTime = PassTime;
-        return butterfly;
+        var copy = new CheckAITroopsEnergyValue();
+        copy.EnergyValue = EnergyValue;
+        copy.SoldierCount = SoldierCount;
+        copy.Pursuit1Range = Pursuit1Range;
+        copy.Pursuit2Range = Pursuit2Range;
+        copy.PassTime = PassTime;
+        return copy;
     }
 }
