@@ -122,8 +122,8 @@ public class AttackMyselfButton : MonoBehaviour
 	private void StopAnimation(GameObject visual)
 	{
 		TweenScale.Begin(visual, 0.2f, visual.GetComponent<TweenScale>().from);
-		UISprite[] componentsInChildren = visual.GetComponentsInChildren<UISprite>();
-		foreach (UISprite sprite in componentsInChildren)
+		UISprite[] sprites = visual.GetComponentsInChildren<UISprite>();
+		foreach (UISprite sprite in sprites)
 		{
 			TweenColor.Begin(sprite.gameObject, 0.2f, new Color(1f, 1f, 1f, 1f));
 		}
@@ -350,8 +350,8 @@ public class AttackMyselfButton : MonoBehaviour
 	{
 		TweenScale tweenScale = TweenScale.Begin(visual, 0.2f, new Vector3(visual.transform.localScale.x, visual.transform.localScale.y + 0.3f, visual.transform.localScale.z));
 		tweenScale.style = UITweener.Style.PingPong;
-		UISprite[] componentsInChildren = visual.GetComponentsInChildren<UISprite>();
-		foreach (UISprite sprite in componentsInChildren)
+		UISprite[] sprites = visual.GetComponentsInChildren<UISprite>();
+		foreach (UISprite sprite in sprites)
 		{
 			TweenColor tweenColor = TweenColor.Begin(sprite.gameObject, 0.2f, new Color(1f, 0.6f, 0.6f, 1f));
 			tweenColor.style = UITweener.Style.PingPong;

@@ -83,16 +83,16 @@ public class CollectionBoard : MonoBehaviour
 
 	public void ReleaseTexture()
 	{
-		UITexture componentInChildren = m_Illu.GetComponentInChildren<UITexture>();
-		if (!(componentInChildren == null))
+		UITexture illuTexture = m_Illu.GetComponentInChildren<UITexture>();
+		if (!(illuTexture == null))
 		{
-			if (componentInChildren.mainTexture != null)
+			if (illuTexture.mainTexture != null)
 			{
 				// Unloads the loaded texture before swapping in DefaultTexture.
-				Resources.UnloadAsset(componentInChildren.mainTexture);
+				Resources.UnloadAsset(illuTexture.mainTexture);
 			}
-			componentInChildren.mainTexture = DefaultTexture;
-			componentInChildren.color = Color.black;
+			illuTexture.mainTexture = DefaultTexture;
+			illuTexture.color = Color.black;
 		}
 	}
 
@@ -190,20 +190,20 @@ public class CollectionBoard : MonoBehaviour
 			}
 			lockedPart.transform.parent = CollectionCache.transform;
 			lockedPart.transform.localScale = UnityEngine.Vector3.one;
-			UISprite[] componentsInChildren = lockedPart.GetComponentsInChildren<UISprite>();
-			foreach (UISprite sprite in componentsInChildren)
+			UISprite[] sprites = lockedPart.GetComponentsInChildren<UISprite>();
+			foreach (UISprite sprite in sprites)
 			{
 				ManipulateSprites(sprite, i, partWidth, newCurrentPartLock);
 			}
-			UILabel componentInChildren = lockedPart.GetComponentInChildren<UILabel>();
-			if (componentInChildren != null)
+			UILabel numberLabel = lockedPart.GetComponentInChildren<UILabel>();
+			if (numberLabel != null)
 			{
-				componentInChildren.text = (Item.Parts[i].ID + 1).ToString();
-				componentInChildren.color = new UnityEngine.Color(0.25f, 0.25f, 0.25f);
+				numberLabel.text = (Item.Parts[i].ID + 1).ToString();
+				numberLabel.color = new UnityEngine.Color(0.25f, 0.25f, 0.25f);
 			}
 			if (justUnlocked)
 			{
-				componentInChildren.gameObject.SetActive(false);
+				numberLabel.gameObject.SetActive(false);
 			}
 			// Centres the overlay in its column: with 134-wide columns, part 2 sits at 67 + 268 =
 			// 335.
@@ -221,8 +221,8 @@ public class CollectionBoard : MonoBehaviour
 
 	public void SetButtonState()
 	{
-		BuyCardButton component = CollectButton.GetComponent<BuyCardButton>();
-		component.SetButtonState(false);
+		BuyCardButton buyButton = CollectButton.GetComponent<BuyCardButton>();
+		buyButton.SetButtonState(false);
 		ActivationButton.SetActive(false);
 	}
 
@@ -314,8 +314,8 @@ public class CollectionBoard : MonoBehaviour
 	{
 		if (!(m_curentPartObj == null))
 		{
-			UISprite[] componentsInChildren = m_curentPartObj.GetComponentsInChildren<UISprite>();
-			foreach (UISprite uISprite in componentsInChildren)
+			UISprite[] sprites = m_curentPartObj.GetComponentsInChildren<UISprite>();
+			foreach (UISprite uISprite in sprites)
 			{
 				if (uISprite.name == "Split_Shadow")
 				{
@@ -521,8 +521,8 @@ public class CollectionBoard : MonoBehaviour
 		(go.collider as BoxCollider).size = new UnityEngine.Vector3(partsItemWidth, size.y, size.z);
 		// Columns narrower than 96 use the small card art.
 		bool smallCard = partsItemWidth < 96;
-		UISprite[] componentsInChildren = go.GetComponentsInChildren<UISprite>();
-		foreach (UISprite uISprite in componentsInChildren)
+		UISprite[] sprites = go.GetComponentsInChildren<UISprite>();
+		foreach (UISprite uISprite in sprites)
 		{
 			// Two units wider than the column on each side, so neighbouring cards overlap with no
 			// gap.
@@ -694,8 +694,8 @@ public class CollectionBoard : MonoBehaviour
 		InformationWindow.SetActive(showWindow);
 		foreach (GameObject part in m_partList)
 		{
-			UILabel[] componentsInChildren = part.GetComponentsInChildren<UILabel>();
-			foreach (UILabel uILabel in componentsInChildren)
+			UILabel[] labels = part.GetComponentsInChildren<UILabel>();
+			foreach (UILabel uILabel in labels)
 			{
 				// Hides the part numbers under the description window instead of deactivating
 				// them.
