@@ -90,27 +90,27 @@ public class ApocalypseRender : UnitRender
 	/// </summary>
 	public void SetPaintingPercent(float remainingLifePercent)
 	{
-		UnityEngine.Color color;
-		UnityEngine.Color color2;
+		UnityEngine.Color myColor;
+		UnityEngine.Color theirColor;
 		if (m_factionsId != BattleDataCenter.Instance.CtrledPlayerFactionId)
 		{
-			color = BattleDataCenter.Instance.GetColor(BattleDataCenter.Instance.CtrledPlayerFactionId);
-			color2 = BattleDataCenter.Instance.GetEnemyColor(BattleDataCenter.Instance.CtrledPlayerFactionId);
+			myColor = BattleDataCenter.Instance.GetColor(BattleDataCenter.Instance.CtrledPlayerFactionId);
+			theirColor = BattleDataCenter.Instance.GetEnemyColor(BattleDataCenter.Instance.CtrledPlayerFactionId);
 		}
 		else
 		{
-			color = BattleDataCenter.Instance.GetEnemyColor(BattleDataCenter.Instance.CtrledPlayerFactionId);
-			color2 = BattleDataCenter.Instance.GetColor(BattleDataCenter.Instance.CtrledPlayerFactionId);
+			myColor = BattleDataCenter.Instance.GetEnemyColor(BattleDataCenter.Instance.CtrledPlayerFactionId);
+			theirColor = BattleDataCenter.Instance.GetColor(BattleDataCenter.Instance.CtrledPlayerFactionId);
 		}
-		color2.a = remainingLifePercent;
-		m_tankMono.TankModel.renderer.material.SetColor("_MyColor", color);
-		m_tankMono.TankModel.renderer.material.SetColor("_TheirColor", color2);
-		m_tankMono.Turret.renderer.material.SetColor("_MyColor", color);
-		m_tankMono.Turret.renderer.material.SetColor("_TheirColor", color2);
+		theirColor.a = remainingLifePercent;
+		m_tankMono.TankModel.renderer.material.SetColor("_MyColor", myColor);
+		m_tankMono.TankModel.renderer.material.SetColor("_TheirColor", theirColor);
+		m_tankMono.Turret.renderer.material.SetColor("_MyColor", myColor);
+		m_tankMono.Turret.renderer.material.SetColor("_TheirColor", theirColor);
 		if (m_tankMono.Turret_Tube != null)
 		{
-			m_tankMono.Turret_Tube.renderer.material.SetColor("_MyColor", color);
-			m_tankMono.Turret_Tube.renderer.material.SetColor("_TheirColor", color2);
+			m_tankMono.Turret_Tube.renderer.material.SetColor("_MyColor", myColor);
+			m_tankMono.Turret_Tube.renderer.material.SetColor("_TheirColor", theirColor);
 		}
 	}
 

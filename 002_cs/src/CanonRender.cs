@@ -63,23 +63,23 @@ public class CanonRender : UnitRender
 
 	protected void SetMaterialColor()
 	{
-		UnityEngine.Color color = BattleDataCenter.Instance.GetColor(BattleDataCenter.Instance.CtrledPlayerFactionId);
-		UnityEngine.Color color2 = BattleDataCenter.Instance.GetEnemyColor(BattleDataCenter.Instance.CtrledPlayerFactionId);
-		m_canonMono.Visual.renderer.material.SetColor("_MyColor", color);
-		m_canonMono.Visual.renderer.material.SetColor("_TheirColor", color2);
-		m_canonMono.Top.renderer.material.SetColor("_MyColor", color);
-		m_canonMono.Top.renderer.material.SetColor("_TheirColor", color2);
-		m_canonMono.Canon.renderer.material.SetColor("_MyColor", color);
-		m_canonMono.Canon.renderer.material.SetColor("_TheirColor", color2);
+		UnityEngine.Color myColor = BattleDataCenter.Instance.GetColor(BattleDataCenter.Instance.CtrledPlayerFactionId);
+		UnityEngine.Color theirColor = BattleDataCenter.Instance.GetEnemyColor(BattleDataCenter.Instance.CtrledPlayerFactionId);
+		m_canonMono.Visual.renderer.material.SetColor("_MyColor", myColor);
+		m_canonMono.Visual.renderer.material.SetColor("_TheirColor", theirColor);
+		m_canonMono.Top.renderer.material.SetColor("_MyColor", myColor);
+		m_canonMono.Top.renderer.material.SetColor("_TheirColor", theirColor);
+		m_canonMono.Canon.renderer.material.SetColor("_MyColor", myColor);
+		m_canonMono.Canon.renderer.material.SetColor("_TheirColor", theirColor);
 		if (m_canonMono.Canon2 != null)
 		{
-			m_canonMono.Canon2.renderer.material.SetColor("_MyColor", color);
-			m_canonMono.Canon2.renderer.material.SetColor("_TheirColor", color2);
+			m_canonMono.Canon2.renderer.material.SetColor("_MyColor", myColor);
+			m_canonMono.Canon2.renderer.material.SetColor("_TheirColor", theirColor);
 		}
 		if (m_canonMono.Canon3 != null)
 		{
-			m_canonMono.Canon3.renderer.material.SetColor("_MyColor", color);
-			m_canonMono.Canon3.renderer.material.SetColor("_TheirColor", color2);
+			m_canonMono.Canon3.renderer.material.SetColor("_MyColor", myColor);
+			m_canonMono.Canon3.renderer.material.SetColor("_TheirColor", theirColor);
 		}
 	}
 
@@ -193,24 +193,24 @@ public class CanonRender : UnitRender
 
 	public void SetPaintingPercent(float remainingLifePercent)
 	{
-		UnityEngine.Color color = BattleDataCenter.Instance.GetColor(BattleDataCenter.Instance.CtrledPlayerFactionId);
-		UnityEngine.Color color2 = BattleDataCenter.Instance.GetEnemyColor(BattleDataCenter.Instance.CtrledPlayerFactionId);
-		color2.a = remainingLifePercent;
-		m_canonMono.Visual.renderer.material.SetColor("_MyColor", color);
-		m_canonMono.Visual.renderer.material.SetColor("_TheirColor", color2);
-		m_canonMono.Top.renderer.material.SetColor("_MyColor", color);
-		m_canonMono.Top.renderer.material.SetColor("_TheirColor", color2);
-		m_canonMono.Canon.renderer.material.SetColor("_MyColor", color);
-		m_canonMono.Canon.renderer.material.SetColor("_TheirColor", color2);
+		UnityEngine.Color myColor = BattleDataCenter.Instance.GetColor(BattleDataCenter.Instance.CtrledPlayerFactionId);
+		UnityEngine.Color theirColor = BattleDataCenter.Instance.GetEnemyColor(BattleDataCenter.Instance.CtrledPlayerFactionId);
+		theirColor.a = remainingLifePercent;
+		m_canonMono.Visual.renderer.material.SetColor("_MyColor", myColor);
+		m_canonMono.Visual.renderer.material.SetColor("_TheirColor", theirColor);
+		m_canonMono.Top.renderer.material.SetColor("_MyColor", myColor);
+		m_canonMono.Top.renderer.material.SetColor("_TheirColor", theirColor);
+		m_canonMono.Canon.renderer.material.SetColor("_MyColor", myColor);
+		m_canonMono.Canon.renderer.material.SetColor("_TheirColor", theirColor);
 		if (m_canonMono.Canon2 != null)
 		{
-			m_canonMono.Canon2.renderer.material.SetColor("_MyColor", color);
-			m_canonMono.Canon2.renderer.material.SetColor("_TheirColor", color2);
+			m_canonMono.Canon2.renderer.material.SetColor("_MyColor", myColor);
+			m_canonMono.Canon2.renderer.material.SetColor("_TheirColor", theirColor);
 		}
 		if (m_canonMono.Canon3 != null)
 		{
-			m_canonMono.Canon3.renderer.material.SetColor("_MyColor", color);
-			m_canonMono.Canon3.renderer.material.SetColor("_TheirColor", color2);
+			m_canonMono.Canon3.renderer.material.SetColor("_MyColor", myColor);
+			m_canonMono.Canon3.renderer.material.SetColor("_TheirColor", theirColor);
 		}
 	}
 }
