@@ -24,7 +24,7 @@ namespace UnityEngine
         private const int         MAX_LENGTH  = 10000;
 
         private static             List<string>      s_ignoredCategories = new List<string>();
-        private static             Dictionary<string, bool> s_data              = new Dictionary<string, bool>();
+        private static             Dictionary<string, bool> s_categoryStates    = new Dictionary<string, bool>();
         private static             bool              s_enabled           = true;
 
 
@@ -138,8 +138,8 @@ namespace UnityEngine
                 OnCategoryDetected(category);
             }
 
-            // s_data records every category's last switch, disabled ones included.
-            s_data[category] = enabled;
+            // s_categoryStates records every category's last switch, disabled ones included.
+            s_categoryStates[category] = enabled;
             // The Contains checks keep each category in s_ignoredCategories at most once.
             if(enabled)
             {
