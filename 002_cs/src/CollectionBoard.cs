@@ -315,18 +315,18 @@ public class CollectionBoard : MonoBehaviour
 		if (!(m_curentPartObj == null))
 		{
 			UISprite[] sprites = m_curentPartObj.GetComponentsInChildren<UISprite>();
-			foreach (UISprite uISprite in sprites)
+			foreach (UISprite sprite in sprites)
 			{
-				if (uISprite.name == "Split_Shadow")
+				if (sprite.name == "Split_Shadow")
 				{
 					if (!enable)
 					{
-						UnityEngine.Object.Destroy(uISprite.gameObject);
+						UnityEngine.Object.Destroy(sprite.gameObject);
 					}
 					else
 					{
 						// Places the shadow just past the right end of the shared BG, 4 units out.
-						uISprite.transform.localPosition = new UnityEngine.Vector3(m_curentPartLockBG.width + m_curentPartLockBG.transform.localPosition.x + 4f, uISprite.transform.localPosition.y, 0f);
+						sprite.transform.localPosition = new UnityEngine.Vector3(m_curentPartLockBG.width + m_curentPartLockBG.transform.localPosition.x + 4f, sprite.transform.localPosition.y, 0f);
 					}
 				}
 			}
@@ -522,44 +522,44 @@ public class CollectionBoard : MonoBehaviour
 		// Columns narrower than 96 use the small card art.
 		bool smallCard = partsItemWidth < 96;
 		UISprite[] sprites = go.GetComponentsInChildren<UISprite>();
-		foreach (UISprite uISprite in sprites)
+		foreach (UISprite sprite in sprites)
 		{
 			// Two units wider than the column on each side, so neighbouring cards overlap with no
 			// gap.
-			uISprite.width = partsItemWidth + 2 + 2;
+			sprite.width = partsItemWidth + 2 + 2;
 			int rarity = GetRarityToInt(part);
-			if (uISprite.name == "Card_logo")
+			if (sprite.name == "Card_logo")
 			{
 				// Swaps in the small logo when the column is narrower than the logo is tall,
 				// before the logo is squared to the width.
-				if (uISprite.height > uISprite.width)
+				if (sprite.height > sprite.width)
 				{
-					uISprite.spriteName = "card_logo_small";
+					sprite.spriteName = "card_logo_small";
 				}
-				uISprite.height = uISprite.width;
+				sprite.height = sprite.width;
 				if (part.Rarity == CollectionRarity.Silver)
 				{
-					uISprite.color = Color.white;
+					sprite.color = Color.white;
 				}
 				if (part.Rarity == CollectionRarity.Platinium)
 				{
-					uISprite.color = Color.black;
+					sprite.color = Color.black;
 				}
 			}
-			if (uISprite.name == "BG")
+			if (sprite.name == "BG")
 			{
 				if (smallCard)
 				{
-					uISprite.GetComponent<UISprite>().spriteName = "card_" + rarity + "_small";
+					sprite.GetComponent<UISprite>().spriteName = "card_" + rarity + "_small";
 				}
 				else
 				{
-					uISprite.GetComponent<UISprite>().spriteName = "card_" + rarity;
+					sprite.GetComponent<UISprite>().spriteName = "card_" + rarity;
 				}
 			}
-			if (uISprite.name == "Shadow")
+			if (sprite.name == "Shadow")
 			{
-				uISprite.width += 12;
+				sprite.width += 12;
 			}
 		}
 		go.transform.localPosition = new UnityEngine.Vector3(partsItemWidth / 2 + index * partsItemWidth, 0f, 0f);
@@ -695,11 +695,11 @@ public class CollectionBoard : MonoBehaviour
 		foreach (GameObject part in m_partList)
 		{
 			UILabel[] labels = part.GetComponentsInChildren<UILabel>();
-			foreach (UILabel uILabel in labels)
+			foreach (UILabel label in labels)
 			{
 				// Hides the part numbers under the description window instead of deactivating
 				// them.
-				uILabel.alpha = (showWindow ? 0 : 1);
+				label.alpha = (showWindow ? 0 : 1);
 			}
 		}
 		foreach (GameObject uICard in m_UICardList)
