@@ -61,14 +61,14 @@ public class ApocalypseRender : UnitRender
 		// smoothly between fixed logic ticks.
 		Position = UnityEngine.Vector3.Lerp(LogicPosition.PreValue, LogicPosition.CurValue, BattleRenderManager.InterpolationAlpha);
 		m_tankMono.transform.localPosition = Position;
-		UnityEngine.Quaternion turretRotation = UnityEngine.Quaternion.Lerp(LogicTurretRotation.PreValue, LogicTurretRotation.CurValue, (float)BattleRenderManager.InterpolationAlpha);
+		UnityEngine.Quaternion turretRotation = UnityEngine.Quaternion.Lerp(LogicTurretRotation.PreValue, LogicTurretRotation.CurValue, BattleRenderManager.InterpolationAlpha);
 		// The transform is written only while the interpolated rotation still differs from the
 		// latest logic value.
 		if (LogicTurretRotation.CurValue != turretRotation)
 		{
 			m_tankMono.Turret.transform.rotation = turretRotation;
 		}
-		UnityEngine.Quaternion tankRotation = UnityEngine.Quaternion.Lerp(LogicTankRotation.PreValue, LogicTankRotation.CurValue, (float)BattleRenderManager.InterpolationAlpha);
+		UnityEngine.Quaternion tankRotation = UnityEngine.Quaternion.Lerp(LogicTankRotation.PreValue, LogicTankRotation.CurValue, BattleRenderManager.InterpolationAlpha);
 		if (LogicTankRotation.CurValue != tankRotation)
 		{
 			m_tankMono.transform.rotation = tankRotation;

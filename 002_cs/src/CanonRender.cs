@@ -112,7 +112,7 @@ public class CanonRender : UnitRender
 		if (!m_isKilled)
 		{
 			UnityEngine.Vector3 position = m_canonMono.transform.position;
-			UnityEngine.Quaternion barrelRotation = UnityEngine.Quaternion.Lerp(LogicRotation.PreValue, LogicRotation.CurValue, (float)BattleRenderManager.InterpolationAlpha);
+			UnityEngine.Quaternion barrelRotation = UnityEngine.Quaternion.Lerp(LogicRotation.PreValue, LogicRotation.CurValue, BattleRenderManager.InterpolationAlpha);
 			// The aim is flattened onto the ground plane and normalised, so the line length equals
 			// AttackRange whatever the barrel pitch.
 			UnityEngine.Vector3 aim = barrelRotation * UnityEngine.Vector3.forward;
