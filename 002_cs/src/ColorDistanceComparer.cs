@@ -140,8 +140,8 @@ public class ColorDistanceComparer : MonoBehaviour
         rgb2.B = color2.b * 255;
         Lab lab2 = new Lab();
         LabConverter.ToColorSpace(rgb2, lab2);
-        float c1 = (float)Mathf.Sqrt((float)(lab1.A * lab1.A + lab1.B * lab1.B));
-        float c2 = (float)Mathf.Sqrt((float)(lab2.A * lab2.A + lab2.B * lab2.B));
+        float c1 = Mathf.Sqrt((float)(lab1.A * lab1.A + lab1.B * lab1.B));
+        float c2 = Mathf.Sqrt((float)(lab2.A * lab2.A + lab2.B * lab2.B));
         float deltaL = (float)(lab1.L - lab2.L);
         float deltaA = (float)(lab1.A - lab2.A);
         float deltaB = (float)(lab1.B - lab2.B);
