@@ -49,27 +49,27 @@ public class AreaUIRootManager : MonoBehaviour
 	public void Initialize()
 	{
        
-        GameObject tmpT = transform.FindChild("CostPoint").gameObject;
+        GameObject costPoint = transform.FindChild("CostPoint").gameObject;
 		costSprite = GameObjectExtension.Instantiate("Macro3/CostSprite", Vector3.zero, Quaternion.identity);
 
-        GenericTool.SetParentNGUI(costSprite, tmpT);
+        GenericTool.SetParentNGUI(costSprite, costPoint);
         // Zeroed after parenting so each widget sits exactly on its anchor point.
         costSprite.transform.localPosition = new Vector3(0, 0, 0);
 
-        GameObject tmpP = transform.FindChild("previewAIPoint").gameObject;
+        GameObject previewAIPoint = transform.FindChild("previewAIPoint").gameObject;
 		previewAISprite = GameObjectExtension.Instantiate("Macro3/PreviewAI", Vector3.zero, Quaternion.identity);
-        GenericTool.SetParentNGUI(previewAISprite, tmpP);
+        GenericTool.SetParentNGUI(previewAISprite, previewAIPoint);
         previewAISprite.transform.localPosition = new Vector3(0, 0, 0);
 
-        GameObject tmpC = transform.FindChild("TrainPoint").gameObject;
+        GameObject trainPoint = transform.FindChild("TrainPoint").gameObject;
 		trainingBtn = GameObjectExtension.Instantiate("Macro3/TrainingButton", Vector3.zero, Quaternion.identity);
-        GenericTool.SetParentNGUI(trainingBtn, tmpC);
+        GenericTool.SetParentNGUI(trainingBtn, trainPoint);
         trainingBtn.transform.localPosition = new Vector3(0, 0, 0);
 
 
-		GameObject tmpDif = transform.FindChild("DifficultyPoint").gameObject;
+		GameObject difficultyPoint = transform.FindChild("DifficultyPoint").gameObject;
 		diffSelector = GameObjectExtension.Instantiate("Territories/DifficultySelector", Vector3.zero, Quaternion.identity);
-		GenericTool.SetParentNGUI(diffSelector, tmpDif);
+		GenericTool.SetParentNGUI(diffSelector, difficultyPoint);
 		diffSelector.transform.localPosition = new Vector3(0, 0, 0);
 		
 		List<dataconfig.AreaLevelConfig> terrain = ResBinData.Instance.GetAreaListById(AreaId);
@@ -118,17 +118,17 @@ public class AreaUIRootManager : MonoBehaviour
 	public Vector3 GetCenterPoint()
 	{
 
-		string tmpName = MapController.Instance.GetManager<TerritoriesMgr>().GetAreaNameFormID(AreaId);
-		GameObject a = GameObject.Find(tmpName);
+		string areaName = MapController.Instance.GetManager<TerritoriesMgr>().GetAreaNameFormID(AreaId);
+		GameObject area = GameObject.Find(areaName);
 		
-		return a.transform.FindChild("Center").position;
+		return area.transform.FindChild("Center").position;
 	}
 	public Vector3 GetCenterPointLocal()
 	{
-		string tmpName = MapController.Instance.GetManager<TerritoriesMgr>().GetAreaNameFormID(AreaId);
-		GameObject a = GameObject.Find(tmpName);
+		string areaName = MapController.Instance.GetManager<TerritoriesMgr>().GetAreaNameFormID(AreaId);
+		GameObject area = GameObject.Find(areaName);
 		
-		return a.transform.FindChild("Center").localPosition;
+		return area.transform.FindChild("Center").localPosition;
 	}
 	
 	/// <summary>

@@ -37,13 +37,13 @@ public class BuildingHeap : MonoBehaviour
         int maxStore = _data.maxStore;
         int iconLength = iconSprite.Length;
         //计算出显示的图标数
-        float num = Mathf.Lerp(1, iconLength, (float)store / (float)maxStore);
+        float iconCount = Mathf.Lerp(1, iconLength, (float)store / (float)maxStore);
 
         int len = iconSprite.Length;
         for (int i = 0; i < len; i++)
         {
             UISprite icon = iconSprite[i];
-            icon.enabled = i < num;
+            icon.enabled = i < iconCount;
 
             // The icon art comes from the first non-zero resource, checked in the order gold,
             // stone, steel.

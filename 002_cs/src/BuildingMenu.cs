@@ -479,8 +479,8 @@ public class BuildingMenu : MonoBehaviour
 
     public static BuildingMenu Create()
     {
-        GameObject obj = (GameObject)Resources.Load("Prefab/Dialog/BuildingMenu");
-        GameObject menu = (GameObject)Instantiate(obj);
+        GameObject prefab = (GameObject)Resources.Load("Prefab/Dialog/BuildingMenu");
+        GameObject menu = (GameObject)Instantiate(prefab);
 
         //新手引导指引箭头绑定对象
         if (GuideManage.Instance != null)

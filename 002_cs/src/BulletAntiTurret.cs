@@ -70,8 +70,8 @@ public class BulletAntiTurret : MonoBehaviour, IBullet, IPartsContainerHolder
         if (m_timerSmoke < 0)
         {
             m_timerSmoke = Random.Range(0.01f, 0.03f);
-            GameObject obj = GameObjectExtension.Instantiate("Mercenaries/AntiTankSmoke", m_visual.transform.position, Quaternion.Euler(0f, 0f, 0f));
-            obj.transform.localScale = Vector3.one * Random.Range(0.8f, 1.3f);
+            GameObject smoke = GameObjectExtension.Instantiate("Mercenaries/AntiTankSmoke", m_visual.transform.position, Quaternion.Euler(0f, 0f, 0f));
+            smoke.transform.localScale = Vector3.one * Random.Range(0.8f, 1.3f);
 
         }
 
