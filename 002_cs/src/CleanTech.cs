@@ -47,8 +47,6 @@ public class CleanTech : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        CleanTech a = new CleanTech();
-
-        return a;
+        return new CleanTech();
     }
 }
