@@ -98,12 +98,12 @@ public class BatchSpawnEnemy : BehaviorNode, IOutableBehavior
 
     protected override BehaviorNode CopyInternal()
     {
-        BatchSpawnEnemy a = new BatchSpawnEnemy(type, positionTag, level, num);
-        a.type = type;
-        a.positionTag = positionTag;
-        a.level = level;
-        a.num = num;
+        BatchSpawnEnemy copy = new BatchSpawnEnemy(type, positionTag, level, num);
+        copy.type = type;
+        copy.positionTag = positionTag;
+        copy.level = level;
+        copy.num = num;
 
-        return a;
+        return copy;
     }
 }

@@ -57,11 +57,11 @@ public class CheckSkillCast : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        CheckSkillCast a = new CheckSkillCast(skillId, status);
+        CheckSkillCast copy = new CheckSkillCast(skillId, status);
        
-        a.skillId = skillId;
-        a.status = status;
+        copy.skillId = skillId;
+        copy.status = status;
 
-        return a;
+        return copy;
     }
 }

@@ -55,10 +55,10 @@ public class CheckTech : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        CheckTech a = new CheckTech(TechId);
+        CheckTech copy = new CheckTech(TechId);
         
-        a.TechId = TechId;
+        copy.TechId = TechId;
 
-        return a;
+        return copy;
     }
 }
