@@ -39,8 +39,7 @@ public class ActivitySoldier : MonoBehaviour
         //设置场景对象绑定到
         GenericTool.SetParentNGUI(activityResInstance, LevelCreation.Instance.AnchorCenter);
         //获取相应的对话组件
-        ActivitySoldier set = activityResInstance.GetComponent<ActivitySoldier>();
-        return set;
+        return activityResInstance.GetComponent<ActivitySoldier>();
     }
 
     public void GotoGuidePveScene()
