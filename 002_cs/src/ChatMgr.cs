@@ -27,7 +27,7 @@ public class ChatMgr
     public bool ChatOneTimeLegion = true;
 
 
-    private EnmChatChannel tempEnumChatChannel;
+    private EnmChatChannel pullChatChannel;
     public int TipNum;
     #endregion
     #region InitialMethod
@@ -252,7 +252,7 @@ public class ChatMgr
             req.ChatNum = worldChannelNum;
             // Each request remembers its channel, and its response restores it before it is
             // handled, so overlapping world and alliance pulls keep their own channel.
-            tempEnumChatChannel = EnmChatChannel.ENM_CHAT_CHANNEL_WORLD;
+            pullChatChannel = EnmChatChannel.ENM_CHAT_CHANNEL_WORLD;
         }
 
         else if (ChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE)
@@ -289,12 +289,12 @@ public class ChatMgr
             }
 
             req.ChatNum = legionChannelNum;
-            tempEnumChatChannel = EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE;
+            pullChatChannel = EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE;
         }
-        EnmChatChannel pendingChannel = tempEnumChatChannel;
+        EnmChatChannel pendingChannel = pullChatChannel;
         this.m_netWork.SendMsg((uint)cs.EnmCmdID.CS_PULL_CHAT_REQ, req, new Network.CMsgDelegate((c, s, r, recv, sent) =>
         {
-            tempEnumChatChannel = pendingChannel;
+            pullChatChannel = pendingChannel;
             OnCSPullChatRes(c, s, r, recv, sent);
         }), "GetChatInfo");
 
@@ -308,35 +308,35 @@ public class ChatMgr
         {
 
 
-            CSPullChatRes tempRes = Network.PackCodec.Deserialize<CSPullChatRes>(RecvMsg);
-            if (tempEnumChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE)
+            CSPullChatRes pullRes = Network.PackCodec.Deserialize<CSPullChatRes>(RecvMsg);
+            if (pullChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE)
             {
-                legionChannelNum += (uint)tempRes.Body.Count;
+                legionChannelNum += (uint)pullRes.Body.Count;
                 // If the server count is behind the local position plus the received messages, the
                 // position resets to 0; otherwise it takes the server count. For example, position
                 // 130 plus 20 received against a server count of 145 gives 0.
-                if (tempRes.ChatNum < legionChannelNum)
+                if (pullRes.ChatNum < legionChannelNum)
                 { legionChannelNum = 0; }
                 else
-                { legionChannelNum = tempRes.ChatNum; }
+                { legionChannelNum = pullRes.ChatNum; }
                 // Read positions are saved per player id, so accounts on one device keep separate
                 // positions.
                 PlayerPrefs.SetString(DataCenter.Instance.player.playerID.ToString() + "ChatLegion", legionChannelNum.ToString());
             }
-            else if (tempEnumChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_WORLD)
+            else if (pullChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_WORLD)
             {
-                worldChannelNum += (uint)tempRes.Body.Count;
-                if (tempRes.ChatNum < worldChannelNum)
+                worldChannelNum += (uint)pullRes.Body.Count;
+                if (pullRes.ChatNum < worldChannelNum)
                 { worldChannelNum = 0; }
                 else
-                { worldChannelNum = tempRes.ChatNum; }
+                { worldChannelNum = pullRes.ChatNum; }
                 PlayerPrefs.SetString(DataCenter.Instance.player.playerID.ToString() + "ChatWorld", worldChannelNum.ToString());
 
             }
             List<ChatInfoType> serilazeInfo = new List<ChatInfoType>();
-            for (int i = 0; i < tempRes.Body.Count; i++)
+            for (int i = 0; i < pullRes.Body.Count; i++)
             {
-                serilazeInfo.Add(Network.PackCodec.Deserialize<ChatInfoType>(tempRes.Body[i]));
+                serilazeInfo.Add(Network.PackCodec.Deserialize<ChatInfoType>(pullRes.Body[i]));
             }
             List<ChatStructInfo> temlList = new List<ChatStructInfo>();
             for (int i = 0; i < serilazeInfo.Count; i++)
@@ -346,7 +346,7 @@ public class ChatMgr
 
                 // On the first pull, the player's own messages are included too; later pulls skip
                 // them because the send echo already showed them.
-                if (ChatOneTime && body.PlayerID != 0 && tempEnumChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_WORLD)
+                if (ChatOneTime && body.PlayerID != 0 && pullChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_WORLD)
                 {
                     chatInfo.PlayerID = (int)body.PlayerID;
                     chatInfo.PlayerColor = (int)body.PlayerColor;
@@ -384,7 +384,7 @@ public class ChatMgr
                         temlList.RemoveRange(500, temlList.Count - 500);
                     }
                 }
-                else if (ChatOneTimeLegion && body.PlayerID != 0 && tempEnumChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE)
+                else if (ChatOneTimeLegion && body.PlayerID != 0 && pullChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE)
                 {
                     chatInfo.PlayerID = (int)body.PlayerID;
                     chatInfo.PlayerColor = (int)body.PlayerColor;
@@ -450,22 +450,22 @@ public class ChatMgr
                 }
             }
 
-            if (tempEnumChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_WORLD)
+            if (pullChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_WORLD)
             {
                 // The first-pull flags are cleared only after a successful response, so a failed
                 // pull repeats the look-back.
                 ChatOneTime = false;
             }
 
-            if (tempEnumChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE)
+            if (pullChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE)
             {
                 ChatOneTimeLegion = false;
             }
             // A response for the channel that is not open is kept in that channel's list, which
             // the next update of that channel shows.
-            if (tempEnumChatChannel != (ChannelIndex == 2 ? EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE : EnmChatChannel.ENM_CHAT_CHANNEL_WORLD))
+            if (pullChatChannel != (ChannelIndex == 2 ? EnmChatChannel.ENM_CHAT_CHANNEL_ALLIANCE : EnmChatChannel.ENM_CHAT_CHANNEL_WORLD))
             {
-                (tempEnumChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_WORLD ? WorldChannelList : SociatyChannelList).AddRange(temlList);
+                (pullChatChannel == EnmChatChannel.ENM_CHAT_CHANNEL_WORLD ? WorldChannelList : SociatyChannelList).AddRange(temlList);
                 return;
             }
             // Both grid switch flags receive the same scroll flag.
