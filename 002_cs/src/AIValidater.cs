@@ -296,18 +296,18 @@ public class AIValidater : MonoBehaviour, IScriptOwner
         }
         else
         {
-            // Partial summon when the full troop does not fit: a is free population, b is energy
-            // per unit, d is population per unit. Example: peopleSize 2, cnt 5, cost 50, free 7
-            // gives b 10, d 2, count 3, so 3 units costing 6 population and 30 energy. Integer
+            // Partial summon when the full troop does not fit: freePopulation is free population, energyPerUnit is energy
+            // per unit, populationPerUnit is population per unit. Example: peopleSize 2, cnt 5, cost 50, free 7
+            // gives energyPerUnit 10, populationPerUnit 2, count 3, so 3 units costing 6 population and 30 energy. Integer
             // division drops any remainder of the cost.
-            int a = maxPopulation - AICurFood;
-            if (a > 0)
+            int freePopulation = maxPopulation - AICurFood;
+            if (freePopulation > 0)
             {
-                int b = energyCost / cnt;
-                int d = maxTroopPopulation / cnt;
-                int count = a / d;
-                maxTroopPopulation = count * d;
-                energyCost = count * b;
+                int energyPerUnit = energyCost / cnt;
+                int populationPerUnit = maxTroopPopulation / cnt;
+                int count = freePopulation / populationPerUnit;
+                maxTroopPopulation = count * populationPerUnit;
+                energyCost = count * energyPerUnit;
                 cnt = count;
                 // With less free population than one unit needs, count is 0 and the summon is
                 // refused.
