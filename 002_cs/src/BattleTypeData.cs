@@ -63,10 +63,10 @@ public class BattleTypeData : IComparable<BattleTypeData>
     {
         get
         {
-            string db = ResBinData.Instance.GetLanguage(battleUnit.name);
-            if (!string.IsNullOrEmpty(db))
+            string localizedName = ResBinData.Instance.GetLanguage(battleUnit.name);
+            if (!string.IsNullOrEmpty(localizedName))
             {
-                return db;
+                return localizedName;
             }
             return battleUnit.name;
         }

@@ -215,8 +215,8 @@ public class ChatContextItem : LoopItemObject
              Stars[i].GetComponent<UISprite>().color = ColorTool.GetColorFromIndex(data.PlayerColor);
              // rankType is the number of stars lit. With rankType 2, stars 0 and 1 are opaque and
              // the rest are hidden.
-             float temp = (float)data.rankType <= (float)i ? 0 : 1;
-             Stars[i].GetComponent<UISprite>().alpha = temp;
+             float starAlpha = (float)data.rankType <= (float)i ? 0 : 1;
+             Stars[i].GetComponent<UISprite>().alpha = starAlpha;
          }
 
          // Extra text lines grow the background, border, own sprite and collider by the same
