@@ -41,31 +41,31 @@ public class CanonFeedback
         // Only the last 7.5% of the path, next to the target, is covered by this short segment.
         Vector3[] args = new Vector3[2] { Vector3.Lerp(from, to, 0.925f), Vector3.Lerp(from, to, 1) };
         // 虚线数目
-        int count1 = 0;
-        int count2 = 0;
+        int pointCount = 0;
+        int colorCount = 0;
         int density = 50;
-        Vector3[] arr = new Vector3[density];
-        Color[] arr2 = new Color[density / 2];
+        Vector3[] points = new Vector3[density];
+        Color[] colors = new Color[density / 2];
         // The loop runs about 22 times, making two points and one colour per pass, so it stays
         // within the 50 points and 25 colours allocated.
         for (float i = 1; i > 0.15f; i -= 0.04f)
         {
-            arr[count1++] = Vector3.Lerp(args[0], args[1], i);
-            arr[count1++] = Vector3.Lerp(args[0], args[1], i - 0.04f);
+            points[pointCount++] = Vector3.Lerp(args[0], args[1], i);
+            points[pointCount++] = Vector3.Lerp(args[0], args[1], i - 0.04f);
             // Alpha follows i, so dashes fade as they step back from the target toward the line's
             // start.
-            arr2[count2++] = new Color(150f, 150f, 150f, i);
+            colors[colorCount++] = new Color(150f, 150f, 150f, i);
         }
 
         if (m_warningLineE == null)
         {
             // The line is built once and then only its points are refreshed, so repeated calls do
             // not allocate new lines.
-            m_warningLineE = new VectorLine("LineVector", arr, arr2, LineVectorMaterial, 0.5f);
+            m_warningLineE = new VectorLine("LineVector", points, colors, LineVectorMaterial, 0.5f);
         }
         else
         {
-            m_warningLineE.UpdateMesh(arr);
+            m_warningLineE.UpdateMesh(points);
         }
         m_warningLineE.Draw3DFlat(to.y);
     }
@@ -75,26 +75,26 @@ public class CanonFeedback
         // This segment covers only the first 7.5% of the path, next to the cannon.
         Vector3[] args = new Vector3[2] { from, Vector3.Lerp(from, to, 0.075f) };
         // 虚线数目
-        int count1 = 0;
-        int count2 = 0;
+        int pointCount = 0;
+        int colorCount = 0;
         int density = 50;
-        Vector3[] arr = new Vector3[density];
-        Color[] arr2 = new Color[density / 2];
+        Vector3[] points = new Vector3[density];
+        Color[] colors = new Color[density / 2];
         // A step of 0.05 gives about 17 passes, well within the 50-point and 25-colour arrays.
         for (float i = 1; i > 0.15f; i -= 0.05f)
         {
-            arr[count1++] = Vector3.Lerp(args[1], args[0], i);
-            arr[count1++] = Vector3.Lerp(args[1], args[0], i - 0.05f);
-            arr2[count2++] = new Color(150f, 150f, 150f, i);
+            points[pointCount++] = Vector3.Lerp(args[1], args[0], i);
+            points[pointCount++] = Vector3.Lerp(args[1], args[0], i - 0.05f);
+            colors[colorCount++] = new Color(150f, 150f, 150f, i);
         }
 
         if (m_warningLineP == null)
         {
-            m_warningLineP = new VectorLine("LineVector", arr, arr2, LineVectorMaterial, 0.5f);
+            m_warningLineP = new VectorLine("LineVector", points, colors, LineVectorMaterial, 0.5f);
         }
         else
         {
-            m_warningLineP.UpdateMesh(arr);
+            m_warningLineP.UpdateMesh(points);
         }
         m_warningLineP.Draw3DFlat(to.y);
     }
@@ -106,13 +106,13 @@ public class CanonFeedback
     private void DrawLine(Vector3 from, Vector3 to)
     {
         int density = 200;
-        Vector3[] arr3 = new Vector3[density];
-        Vector3[] arr4 = new Vector3[density];
-        int count1 = 0;
-        int count2 = 0;
+        Vector3[] dashPoints = new Vector3[density];
+        Vector3[] gapPoints = new Vector3[density];
+        int dashPointCount = 0;
+        int gapPointCount = 0;
         Color color = new Color(150f, 150f, 150f, 0.1f);
-        Color[] arr2 = new Color[density / 2];
-        int count3 = 0;
+        Color[] dashColors = new Color[density / 2];
+        int dashColorCount = 0;
         float lineDistance = CalculateDistanceBetweenTwoPoints(to,from);
         float middleOfDistance = lineDistance / 2f;
         float distance1 = lineDistance / 4;
@@ -138,33 +138,33 @@ public class CanonFeedback
                     tempalpha = 1 - distance2/distance1 + 0.3f;
                 }
 
-                arr3[count1++] = Vector3.Lerp(from, to, i + 0.01f);
-                arr3[count1++] = Vector3.Lerp(from, to, i + 0.02f);
-                arr2[count3++] = new Color(150f, 150f, 150f, tempalpha);
+                dashPoints[dashPointCount++] = Vector3.Lerp(from, to, i + 0.01f);
+                dashPoints[dashPointCount++] = Vector3.Lerp(from, to, i + 0.02f);
+                dashColors[dashColorCount++] = new Color(150f, 150f, 150f, tempalpha);
 
-                // These points are offset by half a step from arr3, so the faint dashes fall in
+                // These points are offset by half a step from dashPoints, so the faint dashes fall in
                 // the gaps of the opaque ones.
-                arr4[count2++] = Vector3.Lerp(from, to, i);
-                arr4[count2++] = Vector3.Lerp(from, to, i + 0.01f);
+                gapPoints[gapPointCount++] = Vector3.Lerp(from, to, i);
+                gapPoints[gapPointCount++] = Vector3.Lerp(from, to, i + 0.01f);
             }
         }
 
         if (m_warningLine == null)
         {
-            m_warningLine = new VectorLine("DashedWhiteLine", arr3, arr2, LineVectorMaterial, 0.5f, LineType.Discrete);
+            m_warningLine = new VectorLine("DashedWhiteLine", dashPoints, dashColors, LineVectorMaterial, 0.5f, LineType.Discrete);
         }
         else
         {
-            m_warningLine.UpdateMesh(arr3);
+            m_warningLine.UpdateMesh(dashPoints);
         }
         m_warningLine.Draw3DFlat(to.y); 
         if (m_warningLineTransparent == null)
         {
-            m_warningLineTransparent = new VectorLine("WhiteTransparentDashedLine", arr4, color, LineVectorMaterial, 0.5f, LineType.Discrete);
+            m_warningLineTransparent = new VectorLine("WhiteTransparentDashedLine", gapPoints, color, LineVectorMaterial, 0.5f, LineType.Discrete);
         }
         else
         {
-            m_warningLineTransparent.UpdateMesh(arr4);
+            m_warningLineTransparent.UpdateMesh(gapPoints);
         }
         m_warningLineTransparent.Draw3DFlat(to.y);        
     }
