@@ -451,12 +451,12 @@ public class CollectionBoard : MonoBehaviour
 		SetButtonState();
 		m_Illu = base.transform.FindChild("CollectionIllu").gameObject;
 		m_illuWidth = (int)((float)m_Illu.GetComponentInChildren<UITexture>().width * m_Illu.transform.localScale.x) + 2;
-		int num = m_illuWidth / Item.Parts.Count;
+		int partWidth = m_illuWidth / Item.Parts.Count;
 		for (int i = 0; i < Item.Parts.Count; i++)
 		{
 			if (!m_manager.GetPartState(Item.ID + "_" + Item.Parts[i].ID))
 			{
-				CreateNewCardMenu(num, i, Item.Parts[i], true);
+				CreateNewCardMenu(partWidth, i, Item.Parts[i], true);
 			}
 		}
 		foreach (GameObject part in m_partList)
