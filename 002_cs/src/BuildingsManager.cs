@@ -337,15 +337,15 @@ public class BuildingsManager : Framework.IInitializeable
 
     public List<UpgradeFactor> GetUpgradeFactors(BuildingData data)
     {
-		List<UpgradeFactor> ll = new List<UpgradeFactor>();
+		List<UpgradeFactor> factors = new List<UpgradeFactor>();
 		// Each entry in arrUpRequired is parsed as one requirement, and all of them must hold. An
 		// empty list means no extra requirement.
 		foreach (string item in data.config.arrUpRequired)
 		{
-			ll.Add(new UpgradeFactor(item));
+			factors.Add(new UpgradeFactor(item));
 		}
 
-		return ll;
+		return factors;
     }
 
     public bool IsMatchUpgradeFactor(UpgradeFactor factor)

@@ -128,8 +128,8 @@ public class ComMenu : MonoBehaviour
     private static void LoadMenu()
     {
         var resUri = "UI/Common/ComMenu";
-        var obj = Resources.Load(resUri);
-        var go = Instantiate(obj) as GameObject;
+        var prefab = Resources.Load(resUri);
+        var go = Instantiate(prefab) as GameObject;
         s_instance = go.GetComponent<ComMenu>();
         s_instance.Init();
     }

@@ -30,9 +30,9 @@ public class ComRootUI : MonoBehaviour
             if (s_instance == null)
             {
                 UnityEngine.Object res = Resources.Load("UI/Common/ComRootUI");
-                GameObject obj = UnityEngine.Object.Instantiate(res) as GameObject;
-                s_instance = obj.GetComponent<ComRootUI>();
-                DontDestroyOnLoad(obj);
+                GameObject rootObject = UnityEngine.Object.Instantiate(res) as GameObject;
+                s_instance = rootObject.GetComponent<ComRootUI>();
+                DontDestroyOnLoad(rootObject);
             }
 
             return s_instance; 

@@ -117,8 +117,8 @@ public class CombatReportType : MonoBehaviour
             GameObject.DestroyImmediate(LoopScrollViewCollection.itemParent.transform.GetChild(0).gameObject);
         }
         //定义预制列表
-        List<LoopItemData> ls = new List<LoopItemData>();
-        // If no report set is stored for this tab, ls stays empty and count stays 0. The
+        List<LoopItemData> itemDatas = new List<LoopItemData>();
+        // If no report set is stored for this tab, itemDatas stays empty and count stays 0. The
         // empty-state background is then shown below.
         if (ButtonIndex == 1 && state == ButtonStat.OnClick)
         {
@@ -136,7 +136,7 @@ public class CombatReportType : MonoBehaviour
                 {
                     LoopItemData dataitem = new LoopItemDataDebrief(CombatDirList.BRRelevantInfo[i],
                         CombatDirList.BRPlayerInfo[i],CombatDirList.BRAward[i],CombatDirList.BRSD[i]);
-                    ls.Add(dataitem);
+                    itemDatas.Add(dataitem);
                 }
             }
             
@@ -154,7 +154,7 @@ public class CombatReportType : MonoBehaviour
                 {
                     LoopItemData dataitem = new LoopItemDataDebrief(CombatDirList.BRRelevantInfo[i],
                         CombatDirList.BRPlayerInfo[i],CombatDirList.BRAward[i],CombatDirList.BRSD[i]);
-                    ls.Add(dataitem);
+                    itemDatas.Add(dataitem);
                 }
             }
         }
@@ -170,7 +170,7 @@ public class CombatReportType : MonoBehaviour
         {
             LoopScrollViewCollection.InitOnClick();
         }
-        LoopScrollViewCollection.Init(ls, initilize, AddDebriefItemChild);
+        LoopScrollViewCollection.Init(itemDatas, initilize, AddDebriefItemChild);
     }
 
     /// <summary>
