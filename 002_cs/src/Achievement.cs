@@ -129,9 +129,9 @@ public class Achievement : IComparable<Achievement>
         }
     }
 
-    public void AddValue(int num)
+    public void AddValue(int amount)
     {
-        store = store + num;
+        store = store + amount;
     }
 
     public void SetCache()

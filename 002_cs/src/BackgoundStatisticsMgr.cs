@@ -71,19 +71,19 @@ public class BackgoundStatisticsMgr : IInitializeable
     /// <summary>
     /// 处理能源获得统计
     /// </summary>
-    /// <param name="num"></param>
-    public void OnMSG_ENERGY_GET(int num)
+    /// <param name="energy"></param>
+    public void OnMSG_ENERGY_GET(int energy)
     {
-        getEnergyNum += num;
+        getEnergyNum += energy;
     }
 
     /// <summary>
     /// 处理能源消耗统计
     /// </summary>
-    /// <param name="num"></param>
-    public void OnMSG_ENERGY_COST(int num)
+    /// <param name="energy"></param>
+    public void OnMSG_ENERGY_COST(int energy)
     {
-        costEnergyNum += num;
+        costEnergyNum += energy;
     }
 
 	/// <summary>

@@ -479,9 +479,9 @@ public class ChatMgr
         }
     }
 
-    public void UpdateChatSystemContext(bool flag, int index)
+    public void UpdateChatSystemContext(bool updateFlag, int index)
     {
-        this.UpdateFlag = flag;
+        this.UpdateFlag = updateFlag;
         this.ChannelIndex = index;
     }
 
