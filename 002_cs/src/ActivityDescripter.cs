@@ -41,7 +41,7 @@ public class ActivityDescripter : MonoBehaviour
     /// This returns false when the slot does not exist or the currency is neither BlueDiamond nor
     /// Gold. It assumes the slot has Icon and Label children.
     /// </summary>
-    public bool SetAwardView(int index,int key,int num)
+    public bool SetAwardView(int index,int key,int amount)
     {
         Transform award = AwardGo.transform.Find("Award"+index.ToString());
         UISprite sprite = null;
@@ -68,7 +68,7 @@ public class ActivityDescripter : MonoBehaviour
             Logger.LogError("award key is error");
             return false;
         }
-        label.text = num.ToString();
+        label.text = amount.ToString();
         return true;
     }
 }

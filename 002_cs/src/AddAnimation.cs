@@ -8,9 +8,9 @@ public class AddAnimation : BehaviorNode
     private readonly AnimationBase m_animation;
     private readonly GameObject m_gameObject;
 
-    public AddAnimation(GameObject obj, AnimationBase animation)
+    public AddAnimation(GameObject target, AnimationBase animation)
     {
-        m_gameObject = obj;
+        m_gameObject = target;
         // The animation is copied on construction, so the node keeps its own instance.
         m_animation = animation.Copy();
     }

@@ -316,23 +316,23 @@ public class ClassicGameplay : MonoBehaviour
 		StartCoroutine(ClearUIFeedback(UI.Instance.Victory));
 	}
 	
-	IEnumerator ClearUIFeedback(GameObject obj)
+	IEnumerator ClearUIFeedback(GameObject feedback)
 	{
 		UI.Instance.AnchorTopLeft.SetActive(false);
 		UI.Instance.AnchorTopRight.SetActive(false);
 		
 		yield return new WaitForSeconds(3f); // Wait for the UI to do it's influence on player state
 		
-		TweenAlpha.Begin(obj, 0.5f, 0f);
+		TweenAlpha.Begin(feedback, 0.5f, 0f);
 
-		foreach(var sprite in obj.GetComponentsInChildren<UISprite>())
+		foreach(var sprite in feedback.GetComponentsInChildren<UISprite>())
 		{
 			TweenAlpha.Begin(sprite.gameObject, 0.5f, 0f);
 		}
 		
 		yield return new WaitForSeconds(0.5f);
 		
-		obj.SetActive(false);
+		feedback.SetActive(false);
 	}
 
 	bool m_gameplayPaused = false;
