@@ -165,7 +165,7 @@ public class ShellFieldBehavior : MonoBehaviour, IBullet, IPartsContainerHolder
 
         var bombTrajectory = helico.BombTrajectoryY;
 
-        UnitEventsManager.Instance.CallEvent("CommonAmortisseur", gameObject, "Visual", (Unit)null);
+        UnitEventsManager.Instance.CallEvent("CommonAmortisseur", gameObject, "Visual", null);
 
         // Fixed steps of 0.01 s, e.g. a totalTime of 0.5 gives 50 steps; progress can go slightly
         // past 1 because of float rounding.

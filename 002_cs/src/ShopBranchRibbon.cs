@@ -71,7 +71,7 @@ public class ShopBranchRibbon : MonoBehaviour {
         {
             PromoCountPatch.gameObject.SetActive(promo.PromoType == Promotion.PromotionType.COUNT);
             // The count patch is kept 25 units in from the ribbon's current width.
-            PromoCountPatch.transform.localPosition = new Vector3((int)Ribbon.width - 25, 0, 0);
+            PromoCountPatch.transform.localPosition = new Vector3(Ribbon.width - 25, 0, 0);
 
             if (promo.PromoType == Promotion.PromotionType.COUNT)
             {

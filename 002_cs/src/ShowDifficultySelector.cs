@@ -88,7 +88,7 @@ public class ShowDifficultySelector : MonoBehaviour
             buttonPosition.transform.parent.gameObject.SetActive(true);
             buttonPosition.SetActive(true);
 
-            LabelTitle = GameObjectExtension.Instantiate("Macro3/Feedbacks/LabelChooseDifficulty", Vector3.zero, Quaternion.identity) as GameObject;
+            LabelTitle = GameObjectExtension.Instantiate("Macro3/Feedbacks/LabelChooseDifficulty", Vector3.zero, Quaternion.identity);
             LabelTitle.transform.parent = buttonPosition.transform;
             LabelTitle.transform.localPosition = Vector3.zero;
 
@@ -114,7 +114,7 @@ public class ShowDifficultySelector : MonoBehaviour
             }
             else
             {
-                difficultyButton = GameObjectExtension.Instantiate("Territories/DifficultyStar", Vector3.zero, Quaternion.identity) as GameObject;
+                difficultyButton = GameObjectExtension.Instantiate("Territories/DifficultyStar", Vector3.zero, Quaternion.identity);
                 GenericTool.SetParentNGUI(difficultyButton, panel);
                 difficultyButton.transform.localPosition = new Vector3(w, 50, 0);
                 difficultyButton.GetComponent<TerritoryDifficultySelector>().DifficultySelector = this;
@@ -300,7 +300,7 @@ public class ShowDifficultySelector : MonoBehaviour
 
         for (int i = 0; i < aiList.Count; i++)
         {
-            GameObject obj = GameObjectExtension.Instantiate("Territories/DifficultyLevel", Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject obj = GameObjectExtension.Instantiate("Territories/DifficultyLevel", Vector3.zero, Quaternion.identity);
             GenericTool.SetParentNGUI(obj, levelPanel.gameObject);
             obj.transform.localPosition = ps[i];
             obj.GetComponent<DifficultyLevel>().initData(manager.AreaId, areaLv, aiList[i].aiId);

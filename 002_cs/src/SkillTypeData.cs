@@ -359,6 +359,6 @@ public class SkillTypeData : IComparable<SkillTypeData>
                 break;
         }
         // This is the configured skill count minus the count DataCenter reports for this type.
-        return (int)(count - this.GetUnlockCount());
+        return count - this.GetUnlockCount();
     }
 }

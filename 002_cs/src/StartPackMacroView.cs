@@ -29,7 +29,7 @@ public class StartPackMacroView : MonoBehaviour
 
 		// Index 131 holds the active time in days, taken from the first metadata entry; with no
 		// entry the time stays 0.
-		BoosterMeta meta = boost.metas[(int)TIMER_LIMIT_META];
+		BoosterMeta meta = boost.metas[TIMER_LIMIT_META];
 		if (meta != null)
 		{
 			if (meta.metadata.Count > 0)

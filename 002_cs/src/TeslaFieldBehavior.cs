@@ -178,7 +178,7 @@ public class TeslaFieldBehavior : UnitMonoBehaviour
         {
             // Random gap between idle sparks, between DelayBetweenThunderFB and
             // DelayBetweenThunderFBMax.
-            yield return CorePlayManager.CoroutineMgr.WaitForSeconds((float)LockStep.LSRandom.Range((float)DelayBetweenThunderFB, (float)DelayBetweenThunderFBMax));
+            yield return CorePlayManager.CoroutineMgr.WaitForSeconds(LockStep.LSRandom.Range(DelayBetweenThunderFB, DelayBetweenThunderFBMax));
 
             // Off-screen towers skip the visuals but keep looping, so sparks resume as soon as the
             // tower is visible.

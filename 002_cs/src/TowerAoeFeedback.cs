@@ -195,7 +195,7 @@ using Vectrosity;
 		VectorLine.Destroy(ref this.m_warningLineE);
 		VectorLine.Destroy(ref this.m_warningLineP);
 
-		(m_SpriteAnimable as SpriteAnimable).PlayAnimation("Disappear");
+		m_SpriteAnimable.PlayAnimation("Disappear");
 		WarningObject.AddComponent<DestroyDelay>().TimeToLive_s = 2;
 	}
 }

@@ -97,7 +97,7 @@ public class TowerAoeRender : UnitRender
 
 	public void ShowWarning()
 	{
-		(m_turretFeedback.m_SpriteAnimable as SpriteAnimable).PlayAnimation("Shoot");
+		m_turretFeedback.m_SpriteAnimable.PlayAnimation("Shoot");
 	}
 
 	public TowerAoeFeedback GetTurretFeedback()
