@@ -189,7 +189,7 @@ public class TerritoriesMgr : IInitializeable, IUpdateable
 			// The defence request is chained inside the area reply and sent whatever that reply's
 			// status, so RefreshUI runs only after both replies and only when the defence reply
 			// succeeds.
-			bs.SendMsg(10515, req, delegate(uint cmdId,uint uSeqID,cs.EnmStatusCode result,byte[] RecvMsg,byte[] SendMsg)
+			bs.SendMsg((uint)cs.EnmCmdID.CS_GET_CREATION_AREA_INFO_REQ, req, delegate(uint cmdId,uint uSeqID,cs.EnmStatusCode result,byte[] RecvMsg,byte[] SendMsg)
 			{
 				if(result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
 				{
@@ -202,7 +202,7 @@ public class TerritoriesMgr : IInitializeable, IUpdateable
 				//获取当前封锁点信息
 				cs.CSGetDefenceInfoReq defenceReq = new cs.CSGetDefenceInfoReq();
 				Network.BussicnessServer defenceServer = Framework.GameKernel.Get<Network.BussicnessServer>();
-				defenceServer.SendMsg(10517, defenceReq, delegate(uint _cmdId,uint _uSeqID,cs.EnmStatusCode _result,byte[] _RecvMsg,byte[] _SendMsg)
+				defenceServer.SendMsg((uint)cs.EnmCmdID.CS_GET_DEFENCE_INFO_REQ, defenceReq, delegate(uint _cmdId,uint _uSeqID,cs.EnmStatusCode _result,byte[] _RecvMsg,byte[] _SendMsg)
 				{
 					if(_result == cs.EnmStatusCode.ENM_STATUS_CODE_SUCC)
 					{

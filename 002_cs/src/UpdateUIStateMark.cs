@@ -17,7 +17,7 @@ public class UpdateUIStateMark : IInitializeable
         {
             CSInfoUpdateReq mes = new CSInfoUpdateReq();
             GameKernel.Get<Network.BussicnessServer>().SendMsg(
-                (uint)19011, mes, OnUpdateUIStateMarkInfo, string.Empty);
+                (uint)EnmCmdID.CS_INFO_UPDATE_REQ, mes, OnUpdateUIStateMarkInfo, string.Empty);
         }
     }
     /// <summary>
