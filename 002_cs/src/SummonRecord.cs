@@ -77,15 +77,15 @@ public class SummonRecord : Framework.IInitializeable {
 			this.sacrificeRecordNumDic.Add (msg.UnitInfo.subType, 1);
 		}
 	}
-	private void onSummonedHandler(int id, int num, bool isPlayerSummon)
+	private void onSummonedHandler(int id, int count, bool isPlayerSummon)
 	{
 		if (this.summonRecordNumDic.ContainsKey (id))
 		{
-			this.summonRecordNumDic [id] += num;
+			this.summonRecordNumDic [id] += count;
 		}
 		else
 		{
-			this.summonRecordNumDic.Add (id, num);
+			this.summonRecordNumDic.Add (id, count);
 		}
 		// Non-player summons record cost once, while player summons record a server timestamp per
 		// call.
@@ -95,20 +95,20 @@ public class SummonRecord : Framework.IInitializeable {
 			{
 				this.isFirstTime = false;
 				summonArray summonArray = ResBinData.Instance.GetSummonArray ();
-				Dictionary<int, float> dictionary2 = new Dictionary<int, float> ();
-				Dictionary<int, float> dictionary3 = new Dictionary<int, float> ();
+				Dictionary<int, float> costByType = new Dictionary<int, float> ();
+				Dictionary<int, float> packSizeByType = new Dictionary<int, float> ();
 				for (int i = 0; i < summonArray.items.Count; i++)
 				{
 					summon summon = summonArray.items [i];
 					// Dictionary.Add throws if the summon table repeats a summonType.
-					dictionary2.Add (summon.summonType, summon.summonCost);
-					dictionary3.Add (summon.summonType, summon.summonCount);
+					costByType.Add (summon.summonType, summon.summonCost);
+					packSizeByType.Add (summon.summonType, summon.summonCount);
 				}
-				if (dictionary2.ContainsKey (id))
+				if (costByType.ContainsKey (id))
 				{
-					// Cost per unit times units summoned: cost 30 for a pack of 10 with num 4
+					// Cost per unit times units summoned: cost 30 for a pack of 10 with count 4
 					// gives 12.
-					this.originSoldierCost = dictionary2 [id] / dictionary3 [id] * (float)num;
+					this.originSoldierCost = costByType [id] / packSizeByType [id] * (float)count;
 				}
 			}
 		}

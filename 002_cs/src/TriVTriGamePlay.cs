@@ -290,14 +290,14 @@ public class TriVTriGamePlay : MonoBehaviour
     {
         int corpsId = CorePlayManager.Instance.GetCorpsIdFromCorpsType(type, level);
         dataconfig.BattleUnit battleUnit = ResBinData.Instance.GetBattleUnit(corpsId);
-        int num = battleUnit.peopleSize * cnt;
+        int foodNeeded = battleUnit.peopleSize * cnt;
         int cost = ResBinData.Instance.GetCorpsConfig((int)type, level).summonCost;
         bool isEnergyEnough = false;
         bool isFoodEnough = false;
 
         // Free room is always measured against the controlled player's curFood, whatever factionId
         // is passed in.
-        if (Instance.maxFoodLimit - Instance.curFood >= num)
+        if (Instance.maxFoodLimit - Instance.curFood >= foodNeeded)
         {
             isFoodEnough = true;
         }
@@ -310,9 +310,9 @@ public class TriVTriGamePlay : MonoBehaviour
                 // on each unit. A peopleSize of 0 makes foodPerTime 0, and the next division
                 // throws.
                 int costPerTime = cost / cnt;
-                int foodPerTime = num/ cnt;
+                int foodPerTime = foodNeeded/ cnt;
                 int costCnt = vaildFood / foodPerTime;
-                num = costCnt * foodPerTime;
+                foodNeeded = costCnt * foodPerTime;
                 cost = costCnt * costPerTime;
                 cnt = costCnt;
 
@@ -340,24 +340,24 @@ public class TriVTriGamePlay : MonoBehaviour
 
         if (isEnergyEnough && isFoodEnough)
         {
-            Instance.curFood += num;
+            Instance.curFood += foodNeeded;
             PvpEnergyDataManager.Instance.CostEnegry(factionId, cost);
             return cnt;
         }
         else
         {
-            // num has already been cut down to the units that fit, so when the refusal was for
+            // foodNeeded has already been cut down to the units that fit, so when the refusal was for
             // energy after a partial fit, this warning does not show.
-            if (Instance.maxFoodLimit - Instance.curFood < num)
+            if (Instance.maxFoodLimit - Instance.curFood < foodNeeded)
             {
                 MessageTips.CreateWarningTips("人口已达上限");
             }
 
             if (LockStep.LSDeterminismTester.NeedLogLogicBehaviour)
             {
-                if (Instance.maxFoodLimit - Instance.curFood < num)
+                if (Instance.maxFoodLimit - Instance.curFood < foodNeeded)
                 {
-                    LockStep.LSDeterminismTester.LogLogicBehaviour(string.Format(factionId + " Summon Denied For Population {0} / {1} / {2}", num, Instance.curFood, Instance.maxFoodLimit));
+                    LockStep.LSDeterminismTester.LogLogicBehaviour(string.Format(factionId + " Summon Denied For Population {0} / {1} / {2}", foodNeeded, Instance.curFood, Instance.maxFoodLimit));
                 }
                 if (PvpEnergyDataManager.Instance.CurEnegryNum - cost < 0)
                 {

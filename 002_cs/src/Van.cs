@@ -147,8 +147,8 @@ public class Van : Unit
 		UpdateScreenSound(dt);
 		// Iterates over a copy because writing Timers[key] while enumerating Timers itself would
 		// throw.
-		System.Collections.Generic.Dictionary<string, float> dictionary = new System.Collections.Generic.Dictionary<string, float>(Timers);
-		foreach (System.Collections.Generic.KeyValuePair<string, float> item in dictionary)
+		System.Collections.Generic.Dictionary<string, float> timersCopy = new System.Collections.Generic.Dictionary<string, float>(Timers);
+		foreach (System.Collections.Generic.KeyValuePair<string, float> item in timersCopy)
 		{
 			float value = item.Value + dt;
 			Timers[item.Key] = value;
@@ -170,16 +170,16 @@ public class Van : Unit
 		{
 			return false;
 		}
-		UnityEngine.Vector3 vector = Destination - Position;
-		vector.y = 0f;
-		float sqrMagnitude = vector.sqrMagnitude;
+		UnityEngine.Vector3 toDestination = Destination - Position;
+		toDestination.y = 0f;
+		float sqrMagnitude = toDestination.sqrMagnitude;
 		// With Speed 1 and dt 0.1 the step is 0.5; when the squared distance is at most 0.25, the
 		// unit lands exactly on Destination.
-		float num = 5f * Speed * dt;
-		if (sqrMagnitude > num * num)
+		float step = 5f * Speed * dt;
+		if (sqrMagnitude > step * step)
 		{
-			float num2 = num / UnityEngine.Mathf.Sqrt(sqrMagnitude);
-			Position = new UnityEngine.Vector3(Position.x + num2 * vector.x, 0f, Position.z + num2 * vector.z);
+			float stepRatio = step / UnityEngine.Mathf.Sqrt(sqrMagnitude);
+			Position = new UnityEngine.Vector3(Position.x + stepRatio * toDestination.x, 0f, Position.z + stepRatio * toDestination.z);
 			return true;
 		}
 		Position = new UnityEngine.Vector3(Destination.x, 0f, Destination.z);
@@ -194,8 +194,8 @@ public class Van : Unit
 	{
 		PartGenericUnit.WantedDestination = destination;
 		TheoryDestination = destination;
-		bool flag = Unit.NavPathWrapper.CalculatePath(Position, destination, SoldiersManager.NavmeshPassableMask);
-		if (flag)
+		bool pathFound = Unit.NavPathWrapper.CalculatePath(Position, destination, SoldiersManager.NavmeshPassableMask);
+		if (pathFound)
 		{
 			UnityEngine.Vector3[] corners = Unit.NavPathWrapper.corners;
 			if (corners.Length >= 2)
@@ -209,7 +209,7 @@ public class Van : Unit
 			else
 			{
 				m_waypoints = null;
-				flag = false;
+				pathFound = false;
 			}
 		}
 		else
@@ -219,7 +219,7 @@ public class Van : Unit
 		// On failure Destination takes the raw requested point, so the unit still moves straight
 		// toward it.
 		Destination = destination;
-		return flag;
+		return pathFound;
 	}
 
 	public int WayPointCount()
@@ -249,10 +249,10 @@ public class Van : Unit
 		m_updateScreenTimer -= dt;
 		if (m_updateScreenTimer < 0f)
 		{
-			UnityEngine.Vector3 vector = UnityEngine.Camera.main.WorldToViewportPoint(Position);
+			UnityEngine.Vector3 viewportPos = UnityEngine.Camera.main.WorldToViewportPoint(Position);
 			// The bounds extend past the 0..1 viewport by a margin, with a wider margin at the
 			// bottom (-0.15), so units just outside the edges still count as visible.
-			if (vector.x > -0.05f && vector.x < 1.05f && vector.y < 1.05f && vector.y > -0.15f)
+			if (viewportPos.x > -0.05f && viewportPos.x < 1.05f && viewportPos.y < 1.05f && viewportPos.y > -0.15f)
 			{
 				if (!PartGenericUnit.OnScreen)
 				{
@@ -267,7 +267,7 @@ public class Van : Unit
 			}
 			// The next check waits 0.01 to 0.03 s depending on viewport x, which spreads checks
 			// across vans; a negative x can make this shorter.
-			m_updateScreenTimer = 0.01f * (1f + vector.x % 2f);
+			m_updateScreenTimer = 0.01f * (1f + viewportPos.x % 2f);
 		}
 	}
 
