@@ -26,22 +26,22 @@ public class ScoringRangeSoldierInfo : MonoBehaviour
 	public ScoringRangeSoldierInfo()
 	{
         this.processedList = new Dictionary<cs.EnmCorpsType, ScoringRangeSoldierInfo.killinfo>();
-        Dictionary<cs.EnmCorpsType, string> dictionary = new Dictionary<cs.EnmCorpsType, string>();
-        dictionary.Add(cs.EnmCorpsType.SOLDIER, "ItemSoldier");
-        dictionary.Add(cs.EnmCorpsType.TANK, "ItemTank");
-        dictionary.Add(cs.EnmCorpsType.BUNKER, "ItemBunker");
-        dictionary.Add(cs.EnmCorpsType.TURRET, "ItemTurret");
-        dictionary.Add(cs.EnmCorpsType.CANON, "ItemCanon");
-        dictionary.Add(cs.EnmCorpsType.BOMB, "bomb");
-        dictionary.Add(cs.EnmCorpsType.GEYSER, "Geyser");
-        dictionary.Add(cs.EnmCorpsType.SNIPER, "ItemSniper");
-        dictionary.Add(cs.EnmCorpsType.RUCHER, "ItemRuche");
-        dictionary.Add(cs.EnmCorpsType.DALLE_TRAP, "dalleTrap");
-        dictionary.Add(cs.EnmCorpsType.TURTLE, "ItemTurtle");
-        dictionary.Add(cs.EnmCorpsType.ROTOTANK, "ItemRotoTank");
-        dictionary.Add(cs.EnmCorpsType.TESLA, "ItemTesla");
-        dictionary.Add(cs.EnmCorpsType.VAN, "Item_car");
-        this.m_imageString = dictionary;
+        Dictionary<cs.EnmCorpsType, string> imageStrings = new Dictionary<cs.EnmCorpsType, string>();
+        imageStrings.Add(cs.EnmCorpsType.SOLDIER, "ItemSoldier");
+        imageStrings.Add(cs.EnmCorpsType.TANK, "ItemTank");
+        imageStrings.Add(cs.EnmCorpsType.BUNKER, "ItemBunker");
+        imageStrings.Add(cs.EnmCorpsType.TURRET, "ItemTurret");
+        imageStrings.Add(cs.EnmCorpsType.CANON, "ItemCanon");
+        imageStrings.Add(cs.EnmCorpsType.BOMB, "bomb");
+        imageStrings.Add(cs.EnmCorpsType.GEYSER, "Geyser");
+        imageStrings.Add(cs.EnmCorpsType.SNIPER, "ItemSniper");
+        imageStrings.Add(cs.EnmCorpsType.RUCHER, "ItemRuche");
+        imageStrings.Add(cs.EnmCorpsType.DALLE_TRAP, "dalleTrap");
+        imageStrings.Add(cs.EnmCorpsType.TURTLE, "ItemTurtle");
+        imageStrings.Add(cs.EnmCorpsType.ROTOTANK, "ItemRotoTank");
+        imageStrings.Add(cs.EnmCorpsType.TESLA, "ItemTesla");
+        imageStrings.Add(cs.EnmCorpsType.VAN, "Item_car");
+        this.m_imageString = imageStrings;
 	}
 	
 	public void InitWithSacrifice(List<TroopsType> data)

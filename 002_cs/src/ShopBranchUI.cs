@@ -383,18 +383,18 @@ public class ShopBranchUI : MonoBehaviour
 	/// </summary>
 	private int GetBoosterUpgrade(List<int> probaList)
 	{
-		int num = 0;
-		int num2 = (int)(UnityEngine.Random.value * 100f);
-		int num3 = 0;
+		int upgradeLevel = 0;
+		int roll = (int)(UnityEngine.Random.value * 100f);
+		int threshold = 0;
 		for (int i = 0; i < 3; i++)
 		{
-			if (num2 >= num3)
+			if (roll >= threshold)
 			{
-				num++;
+				upgradeLevel++;
 			}
-			num3 += probaList[i];
+			threshold += probaList[i];
 		}
-		return num;
+		return upgradeLevel;
 	}
 
 	private IEnumerator RestLockCoroutine()

@@ -209,16 +209,16 @@ public class TechNode{
     /// </summary>
     public bool Upgrade(float curTime)
     {
-        bool flag = false;
+        bool started = false;
         if (curTime > 0) {
             Refresh(this.m_curLv, curTime);
 
             Messenger.Broadcast<int, int>("MSG_TECHTREENEW_STATE", this.m_techId, 0);
             Messenger.Broadcast<int, int>("MSG_TECHTREE_STARTUP", this.m_techId, (int)curTime);
-            flag = true;
+            started = true;
         }
 
-        return flag;
+        return started;
     }
 
     //倒計時結束  系統自動刷新
@@ -277,7 +277,7 @@ public class TechNode{
     //加速
     public bool Rapid()
     {
-        bool flag = false;
+        bool upgrading = false;
 
         if (IsUpgrading())
         {
@@ -293,9 +293,9 @@ public class TechNode{
                 SendRapidMsg();
             }
 
-            flag = true;
+            upgrading = true;
         }
-        return flag;
+        return upgrading;
     }
 
     public void SendRapidMsg()
@@ -326,34 +326,34 @@ public class TechNode{
     //前置科技是否满足
     public bool IsPreTechEnough()
     {
-        bool flag = false;
+        bool enough = false;
         TechNode preTech = GetPreTech();
         if (preTech != null  && preTech.m_curLv >= this.m_preTechLv)
         {
-            flag = true;
+            enough = true;
         }
 
         if (m_preTechId == -1)
         {
-            flag = true;
+            enough = true;
         }
-        return flag;   
+        return enough;   
     }
     //前置建築是否满足
     public bool IsPreBuildEnough()
     {
-        bool flag=false;
+        bool enough=false;
         BuildConfig preBuild = GetPreBuild();
         if (preBuild != null && this.preBuildLv >= m_needBuildLv)
         {
-            flag = true;
+            enough = true;
         }
 
         if (m_needBuildId == -1)
         {
-            flag = true;
+            enough = true;
         }
-        return flag;
+        return enough;
     }
     //金錢是否满足
     public bool IsMoneyEnough()
