@@ -55,7 +55,7 @@ public class ShopGridManager : MonoBehaviour
 	private void ManageBoosters()
 	{
 		ShopInfo shopInfo = Framework.GameKernel.Get<ShopInfo>();
-		int num = 0;
+		int slotCount = 0;
 		foreach (Booster current in shopInfo.Boosters)
 		{
 			if (current.ShopCategory == this.Category)
@@ -63,7 +63,7 @@ public class ShopGridManager : MonoBehaviour
 				// With TresorRealCurrencyOnly, the Tresor page keeps only real-money packs.
 				if (current.ShopCategory != ShopInfo.ShopCategory.Tresor || !this.TresorRealCurrencyOnly || current.currencyType == ShopInfo.EN_Currency.RMB)
 				{
-					num++;
+					slotCount++;
 					GameObject gameObject = UnityEngine.Object.Instantiate(this.BoosterBranchPrefab) as GameObject;
 					gameObject.transform.parent = base.transform;
 					gameObject.transform.localScale = Vector3.one;
@@ -75,11 +75,11 @@ public class ShopGridManager : MonoBehaviour
 		if (this.Category == ShopInfo.ShopCategory.Defence)
 		{
 			// Defence reserves one extra grid slot beyond its packs.
-			num++;
+			slotCount++;
 		}
 		// Two rows for normal pages: 5 packs gives 3 per line. Promotion and real-currency-only
 		// pages stay on one line.
-		int maxPerLine = (!this.TresorRealCurrencyOnly && this.Category != ShopInfo.ShopCategory.Promotion) ? ((num + 1) / 2) : num;
+		int maxPerLine = (!this.TresorRealCurrencyOnly && this.Category != ShopInfo.ShopCategory.Promotion) ? ((slotCount + 1) / 2) : slotCount;
 		base.GetComponent<UIGrid>().maxPerLine = maxPerLine;
 		base.GetComponent<UIGrid>().repositionNow = true;
 		if (GameTools.Player != null)
@@ -132,10 +132,10 @@ public class ShopGridManager : MonoBehaviour
 	{
 		// Label text must be an integer, or int.Parse throws. The difference from the shown value
 		// drives the animation.
-		int num = DataCenter.Instance.itemData.Gold - int.Parse(this.SoftCurrencyLabel.text);
-		this.ShopRoot.StartCoroutine(this.PlayFeedback(this.SoftCurrencyLabel, "Weak", num, DataCenter.Instance.itemData.Gold));
-		num = DataCenter.Instance.itemData.Diamond - int.Parse(this.HardCurrencyLabel.text);
-		this.ShopRoot.StartCoroutine(this.PlayFeedback(this.HardCurrencyLabel, "Strong", num, DataCenter.Instance.itemData.Diamond));
+		int delta = DataCenter.Instance.itemData.Gold - int.Parse(this.SoftCurrencyLabel.text);
+		this.ShopRoot.StartCoroutine(this.PlayFeedback(this.SoftCurrencyLabel, "Weak", delta, DataCenter.Instance.itemData.Gold));
+		delta = DataCenter.Instance.itemData.Diamond - int.Parse(this.HardCurrencyLabel.text);
+		this.ShopRoot.StartCoroutine(this.PlayFeedback(this.HardCurrencyLabel, "Strong", delta, DataCenter.Instance.itemData.Diamond));
 	}
 
 	/// <summary>

@@ -182,10 +182,10 @@ IEnumerator OnCloseSencondWidow () {
 	}
 
 	/// <summary>
-	/// Each entry takes six top categories in order, so shopTopArr needs at least num*6 items.
+	/// Each entry takes six top categories in order, so shopTopArr needs at least entryCount*6 items.
 	/// </summary>
-	void GenerateInitItem(int num,int flag=0) {
-		for(int i = 0; i < num; i++) {
+	void GenerateInitItem(int entryCount,int flag=0) {
+		for(int i = 0; i < entryCount; i++) {
 			// 用来检测是否有有已经产生的prefabOne
 			GameObject go = null;
 			// Reuses an existing entry by name so going back does not duplicate menus.

@@ -101,7 +101,7 @@ public class Success
             int rewardType = achievement.config.rewardTypes[i];
             // The reward arrays are read in parallel and must be at least as long as rewardTypes.
             int rewardKey = achievement.config.rewardKeys[i];
-            int num = achievement.config.rewardCount[i];
+            int rewardCount = achievement.config.rewardCount[i];
 
             switch (rewardType)
             {
@@ -111,24 +111,24 @@ public class Success
                         case (int)EnmResourceType.EnmResourceType_Gold:
                             // Dictionary.Add throws if the same key comes twice, for example two
                             // gold rewards in one config.
-                            m_dicRewards.Add("SoftCurrencyReward", num); break;
+                            m_dicRewards.Add("SoftCurrencyReward", rewardCount); break;
                         case (int)EnmResourceType.EnmResourceType_Oil:
-                            m_dicRewards.Add("HardCurrencyReward", num); break;
+                            m_dicRewards.Add("HardCurrencyReward", rewardCount); break;
                     }
                     break;
                 case (int)EnmRewardType.Exp:
                     switch (rewardKey)
                     {
                         case (int)EnmResourceType.EnmResourceType_Exp:
-                            m_dicRewards.Add("XP", num); break;
+                            m_dicRewards.Add("XP", rewardCount); break;
                     }
                     break;
                 case (int)EnmRewardType.Corps:
                     // Corps and unit rewards are keyed by their enum names, and unknown types or
                     // keys are skipped.
-                    m_dicRewards.Add(((EnmCorpsType)rewardKey).ToString(), num); break;
+                    m_dicRewards.Add(((EnmCorpsType)rewardKey).ToString(), rewardCount); break;
                 case (int)EnmRewardType.Unit:
-                    m_dicRewards.Add(((EnmInhabyType)rewardKey).ToString(), num); break;
+                    m_dicRewards.Add(((EnmInhabyType)rewardKey).ToString(), rewardCount); break;
             }
         }
     }

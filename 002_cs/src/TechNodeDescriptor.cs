@@ -183,12 +183,12 @@ public class TechNodeDescriptor : MonoBehaviour{
                 }
 				break;
             case EN_designState.designing:
-                int num = AccelerateFormule.GetDiamondByFormule((int)node.timePro.m_curSec,AccelerateFormule.FormuleType.TechUpgrade);
+                int diamondCost = AccelerateFormule.GetDiamondByFormule((int)node.timePro.m_curSec,AccelerateFormule.FormuleType.TechUpgrade);
 				m_desiging.SetActive(true);
                 // The free speed-up button is shown only when the diamond cost at this moment is
                 // 0; it is not recomputed while the timer runs.
-                m_FreeGo.SetActive((num <= 0));
-                m_NoFreeGo.SetActive((num > 0));
+                m_FreeGo.SetActive((diamondCost <= 0));
+                m_NoFreeGo.SetActive((diamondCost > 0));
                
 				break;
             case EN_designState.max:
