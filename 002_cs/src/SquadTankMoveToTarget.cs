@@ -74,22 +74,22 @@ public class SquadTankMoveToTarget : BehaviorNode {
 
         m_destination = m_squad.TargetSquad.FirstUnit.Position;
 
-        var vector = m_destination - m_unit.Position;
+        var toTarget = m_destination - m_unit.Position;
         // The time at which slowing starts is the travel time at full Speed minus
         // TimeDecelerating. Example: distance 30 at speed 10 with 1 s of slowing gives 2 s.
-        m_deceleratingTime = vector.magnitude / Speed - TimeDecelerating;
+        m_deceleratingTime = toTarget.magnitude / Speed - TimeDecelerating;
 
         // Overshoots past the target by DistanceContinueMove along the approach direction.
-        m_destination += vector.normalized * DistanceContinueMove;
+        m_destination += toTarget.normalized * DistanceContinueMove;
 
         // This is the distance from the unit to the extended destination, and it is compared below
         // with a distance measured from the unit.
         var originalLength = (m_destination - m_unit.Position).magnitude;
 
-        var ray = new Ray(m_unit.Position, vector);
+        var ray = new Ray(m_unit.Position, toTarget);
         // Only colliders on the Camera layer are tested, over the unextended distance to the
         // target.
-        var hits = Physics.SphereCastAll(ray, 0.2f, vector.magnitude, 1 << LayerMask.NameToLayer("Camera"));
+        var hits = Physics.SphereCastAll(ray, 0.2f, toTarget.magnitude, 1 << LayerMask.NameToLayer("Camera"));
 
         if (hits.Length > 0) {
             var hit = UI.GetClosestHit(hits);
@@ -101,7 +101,7 @@ public class SquadTankMoveToTarget : BehaviorNode {
                 var point = hit.point;
                 var magnitude = (point - m_unit.Position).magnitude + Camera.main.orthographicSize * 1.2f;
                 if (originalLength > magnitude) {
-                    m_destination = m_unit.Position + vector.normalized * magnitude;
+                    m_destination = m_unit.Position + toTarget.normalized * magnitude;
                 }
                 Debug.DrawRay(m_destination, Vector3.up, Color.green, 5f);
             }

@@ -113,17 +113,17 @@ public class TankMoveAndShoot : BehaviorNode {
 
         m_destination = m_squad.TargetSquad.FirstUnit.Position;
 
-        var vector = m_destination - m_unit.Position;
-        m_deceleratingTime = vector.magnitude / Speed - TimeDecelerating;
+        var toTarget = m_destination - m_unit.Position;
+        m_deceleratingTime = toTarget.magnitude / Speed - TimeDecelerating;
 
-        m_destination += vector.normalized * DistanceContinueMove;
+        m_destination += toTarget.normalized * DistanceContinueMove;
 
         // This is the distance from the unit, compared below with a distance also measured from
         // the unit.
         var originalLength = (m_destination - m_unit.Position).magnitude;
 
-        var ray = new Ray(m_unit.Position, vector);
-        var hits = Physics.SphereCastAll(ray, 0.2f, vector.magnitude, 1 << LayerMask.NameToLayer("Camera"));
+        var ray = new Ray(m_unit.Position, toTarget);
+        var hits = Physics.SphereCastAll(ray, 0.2f, toTarget.magnitude, 1 << LayerMask.NameToLayer("Camera"));
 
         if (hits.Length > 0) {
             var hit = UI.GetClosestHit(hits);
@@ -134,7 +134,7 @@ public class TankMoveAndShoot : BehaviorNode {
                 var point = hit.point;
                 var magnitude = (point - m_unit.Position).magnitude + Camera.main.orthographicSize * 1.2f;
                 if (originalLength > magnitude) {
-                    m_destination = m_unit.Position + vector.normalized * magnitude;
+                    m_destination = m_unit.Position + toTarget.normalized * magnitude;
                 }
                 Debug.DrawRay(m_destination, Vector3.up, Color.green, 5f);
             }

@@ -445,18 +445,18 @@ public class TexturesModifier : MonoBehaviour
             {
                 Level = OppoSoldierLevel;
             }
-            Texture2D temp = Resources.Load<Texture2D>("RuntimeModification/Textures/Soldiers_0000" + Level);
-            SoldierLevel.SetTexture("_MainTex", temp);
-            Graphics.DrawTexture(new Rect(0, 0, temp.width, temp.height), temp, 0, 0, 0, 0, SoldierLevel);
+            Texture2D levelTexture = Resources.Load<Texture2D>("RuntimeModification/Textures/Soldiers_0000" + Level);
+            SoldierLevel.SetTexture("_MainTex", levelTexture);
+            Graphics.DrawTexture(new Rect(0, 0, levelTexture.width, levelTexture.height), levelTexture, 0, 0, 0, 0, SoldierLevel);
             SoldierLevel.SetTexture("_MainTex", null);
-            Resources.UnloadAsset(temp);
+            Resources.UnloadAsset(levelTexture);
         }
         // Skins are drawn with SkinShader; the old shader is put back afterwards so later
         // modifications use the normal blend.
-        Shader temp2 = RenderToTextureMaterial.shader;
+        Shader previousShader = RenderToTextureMaterial.shader;
         RenderToTextureMaterial.shader = SkinShader;
         DrawSkin(modification, rt);
-        RenderToTextureMaterial.shader = temp2;
+        RenderToTextureMaterial.shader = previousShader;
 
         GL.PopMatrix();
         // Pop and swap happen only after skins are drawn, since skins render into the same active
