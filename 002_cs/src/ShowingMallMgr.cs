@@ -279,16 +279,16 @@ public class ShowingMallMgr :IInitializeable
 		// Starting at 0 means a first row with subtype 0 would index group -1, so subtypes must be
 		// non-zero.
 		int classifyID = 0;
-		int  num = -1;
+		int  groupIndex = -1;
 		List<List<shopSencondCategory>> shopSencondMenu =  new List<List<shopSencondCategory>>();
 		for(int i = 0 ; i < shopSecondCategoryMenu.Count; i++) {
 			if(classifyID == int.Parse(shopSecondCategoryMenu[i].defencesubType)) {
-				shopSencondMenu[num].Add(shopSecondCategoryMenu[i]);
+				shopSencondMenu[groupIndex].Add(shopSecondCategoryMenu[i]);
 			}
 			else {
-				num ++;
+				groupIndex ++;
 				shopSencondMenu.Add(new List<shopSencondCategory>());
-				shopSencondMenu[num].Add(shopSecondCategoryMenu[i]);
+				shopSencondMenu[groupIndex].Add(shopSecondCategoryMenu[i]);
 			}
 			classifyID = int.Parse(shopSecondCategoryMenu[i].defencesubType);
 		}

@@ -157,8 +157,8 @@ public class SkillManager :MonoBehaviour {
     /// </summary>
     public void UpdateSkillUI(string skillType)
     {
-        SkillDataLogic temp =  GetSkillObjet(skillType);
-        temp.UpdateUI();
+        SkillDataLogic skillLogic =  GetSkillObjet(skillType);
+        skillLogic.UpdateUI();
     }
 
     public int GetSkillsCount()
@@ -189,14 +189,14 @@ public class SkillManager :MonoBehaviour {
             int type = (int)MercenariesManager.GetMercenaryType(skillData.mercenaryType);
             if (dicData.ContainsKey(type))
             {
-                SkillDataLogic temp = GetSkillObjet(skillData.mercenaryType);
+                SkillDataLogic skillLogic = GetSkillObjet(skillData.mercenaryType);
                 // Only priority-1 rows advance the ID, so each type's base row numbers one button.
                 // Higher-priority rows of the same type reuse the current ID.
                 if (skillData.priority == 1)
                 {
                     skillId = skillId + 1;
                 }
-                temp.SetSkillData(skillData, skillId);
+                skillLogic.SetSkillData(skillData, skillId);
             }
         }
         RefreshAllSkillUI();
@@ -224,8 +224,8 @@ public class SkillManager :MonoBehaviour {
             int type = (int)MercenariesManager.GetMercenaryType(skillData.mercenaryType);
             if (dicData.ContainsKey(type))
             {
-                SkillDataLogic temp = GetSkillObjet(skillData.mercenaryType);
-                temp.RefreshSkillUI();
+                SkillDataLogic skillLogic = GetSkillObjet(skillData.mercenaryType);
+                skillLogic.RefreshSkillUI();
                 // skillNum counts config rows, not buttons, so a type with several rows adds more
                 // than once.
                 skillNum = skillNum + 1;

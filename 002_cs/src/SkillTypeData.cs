@@ -65,10 +65,10 @@ public class SkillTypeData : IComparable<SkillTypeData>
             {
                 case InstituteType.Skill:
                     
-                        string[] array = pvpSkillUnlock.rank.Split('-');
+                        string[] rankParts = pvpSkillUnlock.rank.Split('-');
                         if (string.IsNullOrEmpty(pvpSkillUnlock.rank))
                             return 0;
-                        return int.Parse(array[0]);
+                        return int.Parse(rankParts[0]);
                     
                 default: break;
             }
@@ -83,10 +83,10 @@ public class SkillTypeData : IComparable<SkillTypeData>
             {
                 case InstituteType.Skill:
                     
-                        string[] array = pvpSkillUnlock.rank.Split('-');
+                        string[] rankParts = pvpSkillUnlock.rank.Split('-');
                         if (string.IsNullOrEmpty(pvpSkillUnlock.rank))
                             return 0;
-                        return int.Parse(array[1]);
+                        return int.Parse(rankParts[1]);
                     
                 default: break;
             }

@@ -176,9 +176,9 @@ public class SuccesManager : MonoBehaviour
 
         for (int i = 0; i < amt; ++i)
         {
-            Achievement temp = achiement[i];
+            Achievement achievement = achiement[i];
             Success suc = new Success();
-            suc.createByAchievement(temp);
+            suc.createByAchievement(achievement);
 
             Successes.Add(suc);
         }
@@ -333,10 +333,10 @@ public class SuccesManager : MonoBehaviour
         {
             // Handles one delayed unlock per frame. It returns straight after RemoveAt, which is
             // what keeps the list from being changed during the loop.
-            foreach (var temp in m_delayUnlockSucces)
+            foreach (var delayedUnlock in m_delayUnlockSucces)
             {
-                string ID = temp.Key;
-                int varValue = temp.Value;
+                string ID = delayedUnlock.Key;
+                int varValue = delayedUnlock.Value;
                 TryUnlockSucces(ID, varValue, true);
                 m_delayUnlockSucces.RemoveAt(0);
                 return;

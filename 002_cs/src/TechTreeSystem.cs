@@ -37,8 +37,8 @@ public class TechTreeSystem:IInitializeable
         //创建数据
         if (m_isInitialize == false)
         {
-            BaseTechTreeArray array = ResBinData.Instance.GetBaseTTArray();
-            CreateTechLab(array);
+            BaseTechTreeArray techTreeArray = ResBinData.Instance.GetBaseTTArray();
+            CreateTechLab(techTreeArray);
             m_isInitialize = true;
         }
     }
