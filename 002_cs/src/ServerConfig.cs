@@ -47,9 +47,9 @@ public class ServerConfig {
 		JSONArray arr = result["module"].AsArray;
 		for (int i = 0; i < arr.Count; i++)
 		{
-			JSONNode temp = arr[i];
-			string moduleType = (string)temp["moduleKey"];
-			string moduleLock = (string)temp["moduleVal"];
+			JSONNode module = arr[i];
+			string moduleType = (string)module["moduleKey"];
+			string moduleLock = (string)module["moduleVal"];
 			m_moduleLockList.Add(new KeyValuePair<string, string>(moduleType, moduleLock));
 		}
 	}

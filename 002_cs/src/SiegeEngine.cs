@@ -695,16 +695,16 @@ public class SiegeEngine : Unit
         {
             m_damageIndex = 1;
    
-            var go2 = GameObjectExtension.Instantiate("Feedbacks/Smoke", m_siegeMonoBehavior.Smoke1Offset.transform.position, Quaternion.identity);
-            go2.transform.parent = m_siegeMonoBehavior.Smoke1Offset.transform;
+            var smoke = GameObjectExtension.Instantiate("Feedbacks/Smoke", m_siegeMonoBehavior.Smoke1Offset.transform.position, Quaternion.identity);
+            smoke.transform.parent = m_siegeMonoBehavior.Smoke1Offset.transform;
         }
         else if (Life < InitialLife / 3 && m_damageIndex == 1)
         {
             m_damageIndex = 2;
            
-            var go2 = GameObjectExtension.Instantiate("Feedbacks/Smoke", m_siegeMonoBehavior.Smoke2Offset.transform.position, Quaternion.identity);
-            go2.transform.localScale *= 0.85f;
-            go2.transform.parent = m_siegeMonoBehavior.Smoke2Offset.transform;
+            var smoke = GameObjectExtension.Instantiate("Feedbacks/Smoke", m_siegeMonoBehavior.Smoke2Offset.transform.position, Quaternion.identity);
+            smoke.transform.localScale *= 0.85f;
+            smoke.transform.parent = m_siegeMonoBehavior.Smoke2Offset.transform;
         }
 
         Animations.Add(new UnitAnimationHit("Hit", GameObject));

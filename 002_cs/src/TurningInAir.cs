@@ -36,10 +36,10 @@ public class TurningInAir : HelicopterState
 	{
 		if (!m_initialized)
 		{
-			Vector3 vector = m_helicopter.Position - CenterPosition;
+			Vector3 fromCenter = m_helicopter.Position - CenterPosition;
 			// Start angle is the helicopter's bearing from the centre, shifted by an eighth of a
 			// turn plus RotationSide eighths.
-			m_initialTurningAngle = Mathf.Atan2(vector.x, vector.z) + (float)Math.PI / 4f + (float)m_ruche.RotationSide * (float)Math.PI / 4f;
+			m_initialTurningAngle = Mathf.Atan2(fromCenter.x, fromCenter.z) + (float)Math.PI / 4f + (float)m_ruche.RotationSide * (float)Math.PI / 4f;
 			m_initialized = true;
 		}
 		m_turningTimer += dt * 1f;

@@ -61,17 +61,17 @@ public class UnitRender : BaseBattleRender
 
     public int GetAllAnimationsCount(string animationName)
     {
-        int num = 0;
+        int count = 0;
         for (int i = 0; i < Animations.Count; i++)
         {
             UnitAnimation animation = Animations[i];
             if (animation.Name == animationName)
             {
-                num++;
+                count++;
             }
         }
 
-        return num;
+        return count;
     }
 
     public virtual void Hide()

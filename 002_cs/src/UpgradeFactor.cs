@@ -19,11 +19,11 @@ public class UpgradeFactor
     {
         if (!string.IsNullOrEmpty(factor))
         {
-            string[] array = factor.Split('_');
-            type = array[0];
+            string[] parts = factor.Split('_');
+            type = parts[0];
             // Throws when the string has fewer than three parts or non-numeric id or value.
-            id = int.Parse(array[1]);
-            value = int.Parse(array[2]);
+            id = int.Parse(parts[1]);
+            value = int.Parse(parts[2]);
         }
     }
 }
