@@ -289,8 +289,7 @@ IEnumerator OnCloseSencondWidow () {
 	public void OnCreate(int flag) {
 		// The shader name is saved so OnCloseMall can restore it.
 		materialName = AtlasMateral.shader.name;
-		string str = "Custom/Transparent Colored(BlackIsGray)";
-		AtlasMateral.shader = Shader.Find(str);
+		AtlasMateral.shader = Shader.Find("Custom/Transparent Colored(BlackIsGray)");
 		CreationCameraUpdater.DontBlockCamera = true;
 		MenusManager.Instance.IsUsed=true;
 

@@ -109,8 +109,7 @@ public class SkillsInstituteManager : IInitializeable
 
     public List<SkillTypeData> GetBattleUnitBySort()
     {
-        List<SkillTypeData> lstView = new List<SkillTypeData>(_dicPvpSkillDatas.Values);
-        return lstView;
+        return new List<SkillTypeData>(_dicPvpSkillDatas.Values);
     }
 
     /// <summary>

@@ -74,8 +74,7 @@ public class Tank : Unit
 			Debug.LogError(string.Format("defense {0},level {1} create error!!!", (cs.EnmCorpsType)itemType, itemUpgrade));
 			return null;
 		}
-		Squad tSquad = SoldiersManager.Instance.CreateASquadOfVer2(tCorps.unitId, factionsId, UnitTeamType.Computer, position, null, 0, true, string.Empty, false, false, true);
-        return tSquad;
+		return SoldiersManager.Instance.CreateASquadOfVer2(tCorps.unitId, factionsId, UnitTeamType.Computer, position, null, 0, true, string.Empty, false, false, true);
 	}
 
     public static Squad Create(int factionsId, Vector3 position, int unitId, string customname = "")

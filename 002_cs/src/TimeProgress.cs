@@ -203,15 +203,13 @@ public class TimeProgress
         TimeSpan curTime = TimeSpan.FromSeconds(Mathf.Ceil(_curSec));
         // Only the minutes and seconds parts are shown, so hours are dropped: 3700 seconds shows
         // as "01:40".
-        string str = string.Format("{0:00}:{1:00}", curTime.Minutes, curTime.Seconds);
-        return str;
+        return string.Format("{0:00}:{1:00}", curTime.Minutes, curTime.Seconds);
     }
 
     public string ToStringWithFormat2()
     {
         TimeSpan curTime = TimeSpan.FromSeconds(Mathf.Ceil(_curSec));
-        string str = string.Format("{0:00}:{1:00}:{2:00}", curTime.Hours, curTime.Minutes, curTime.Seconds);
-        return str;
+        return string.Format("{0:00}:{1:00}:{2:00}", curTime.Hours, curTime.Minutes, curTime.Seconds);
     }
 
     public float GetProPercent()

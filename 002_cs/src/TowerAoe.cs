@@ -22,8 +22,7 @@ internal class TowerAoe : TowerAoeBase
 
     void InitRender(TowerAoeMonoBehavior obj)
     {
-        TowerAoeMonoBehavior tObj = obj;
-        m_render = new TowerAoeRender(tObj, Position, this.Squad.FactionsId);
+        m_render = new TowerAoeRender(obj, Position, this.Squad.FactionsId);
         m_render.LogicRotation.Value = Quaternion.LookRotation(m_direction);
         m_render.LogicWarningDistance.Value = 0f;
     }

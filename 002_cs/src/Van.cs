@@ -39,8 +39,7 @@ public class Van : Unit
 			UnityEngine.Logger.LogError(string.Format("defense {0},level {1} create error!!!", (cs.EnmCorpsType)itemType, itemUpgrade), UnityEngine.LogLevel.Error, "NONE");
 			return null;
 		}
-		Squad squad = SoldiersManager.Instance.CreateASquadOfVer2(corpsConfig.unitId, factionsId, UnitTeamType.Computer, position, null, 0, true, string.Empty, false, false, true);
-		return squad;
+		return SoldiersManager.Instance.CreateASquadOfVer2(corpsConfig.unitId, factionsId, UnitTeamType.Computer, position, null, 0, true, string.Empty, false, false, true);
 	}
 
 	public override float Spacing => 2f;
