@@ -70,15 +70,15 @@ public class ShopCategoryButton : MonoBehaviour
 			return;
 		}
 		// Any pack in the category with meta 131 or a non-NONE promotion lights the badge.
-		foreach (Booster current in Framework.GameKernel.Get<ShopInfo>().Boosters)
+		foreach (Booster booster in Framework.GameKernel.Get<ShopInfo>().Boosters)
 		{
-			if (current.ShopCategory == this.Category)
+			if (booster.ShopCategory == this.Category)
 			{
-				if (current.metas != null && current.metas.ContainsKey(131))
+				if (booster.metas != null && booster.metas.ContainsKey(131))
 				{
 					active = true;
 				}
-				if (current.Promo.PromoType != Promotion.PromotionType.NONE)
+				if (booster.Promo.PromoType != Promotion.PromotionType.NONE)
 				{
 					active = true;
 				}

@@ -56,19 +56,19 @@ public class ShopGridManager : MonoBehaviour
 	{
 		ShopInfo shopInfo = Framework.GameKernel.Get<ShopInfo>();
 		int slotCount = 0;
-		foreach (Booster current in shopInfo.Boosters)
+		foreach (Booster booster in shopInfo.Boosters)
 		{
-			if (current.ShopCategory == this.Category)
+			if (booster.ShopCategory == this.Category)
 			{
 				// With TresorRealCurrencyOnly, the Tresor page keeps only real-money packs.
-				if (current.ShopCategory != ShopInfo.ShopCategory.Tresor || !this.TresorRealCurrencyOnly || current.currencyType == ShopInfo.EN_Currency.RMB)
+				if (booster.ShopCategory != ShopInfo.ShopCategory.Tresor || !this.TresorRealCurrencyOnly || booster.currencyType == ShopInfo.EN_Currency.RMB)
 				{
 					slotCount++;
-					GameObject gameObject = UnityEngine.Object.Instantiate(this.BoosterBranchPrefab) as GameObject;
-					gameObject.transform.parent = base.transform;
-					gameObject.transform.localScale = Vector3.one;
-					gameObject.transform.localPosition = Vector3.zero;
-					gameObject.GetComponent<ShopBranchUI>().Initialize(current);
+					GameObject branch = UnityEngine.Object.Instantiate(this.BoosterBranchPrefab) as GameObject;
+					branch.transform.parent = base.transform;
+					branch.transform.localScale = Vector3.one;
+					branch.transform.localPosition = Vector3.zero;
+					branch.GetComponent<ShopBranchUI>().Initialize(booster);
 				}
 			}
 		}

@@ -67,9 +67,9 @@ public class ShopInfo : IInitializeable
 		}
 		this.m_imageCache = new ImageCache(this.ImagesBaseUrl);
 		ShopArray shopArray = ResBinData.Instance.GetShopArray();
-		foreach (Shop current in shopArray.items)
+		foreach (Shop shop in shopArray.items)
 		{
-			Booster booster = this.CreateNewBooster(current);
+			Booster booster = this.CreateNewBooster(shop);
 			if (booster != null)
 			{
 				// Inserted at the front, but the Sort below fixes the final order anyway.
@@ -96,15 +96,15 @@ public class ShopInfo : IInitializeable
 		booster.pngKey = singleShop.PNGKey;
 		booster.pictureURL = singleShop.picturesURL;
 		booster.Promo = new Promotion(singleShop.promo);
-		foreach (Shop.InternalType_reference current in singleShop.reference)
+		foreach (Shop.InternalType_reference reference in singleShop.reference)
 		{
-			switch ((ShopInfo.EN_referenceType)current.type)
+			switch ((ShopInfo.EN_referenceType)reference.type)
 			{
 			case ShopInfo.EN_referenceType.SoftCurrency:
-				booster.SoftPurse = current.quantity;
+				booster.SoftPurse = reference.quantity;
 				break;
 			case ShopInfo.EN_referenceType.HardCurrency:
-				booster.HardPurse = current.quantity;
+				booster.HardPurse = reference.quantity;
 				break;
 			}
 		}

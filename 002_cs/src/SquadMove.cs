@@ -44,16 +44,16 @@ public class SquadMove : BehaviorNode, IInableBehavior
             {
                 // The foreach casts each object to Squad, so this node must only receive Squads. A
                 // GameObject from InstantiateAction would throw InvalidCastException.
-                foreach (Squad current in outObject)
+                foreach (Squad squad in outObject)
                 {
-                    this.m_squads.Add(current);
+                    this.m_squads.Add(squad);
                 }
             }
             this.m_isInitialized = true;
         }
-        foreach (Squad current in this.m_squads)
+        foreach (Squad squad in this.m_squads)
         {
-            SoldiersManager.Instance.MoveSquad(current, destination.transform.position);
+            SoldiersManager.Instance.MoveSquad(squad, destination.transform.position);
         }
         return NodeState.Success;
     }
