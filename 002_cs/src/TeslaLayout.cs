@@ -50,32 +50,32 @@ public class TeslaLayout : MonoBehaviour
 		int factionId = BattleDataCenter.Instance.GetOneCtrledPlayersEnemyId();
 		int childCount = base.transform.childCount;
 		TeslaFieldBehavior teslaFieldBehavior = null;
-		Transform transform = null;
-		List<TeslaFieldBehavior> list = new List<TeslaFieldBehavior>();
+		Transform child = null;
+		List<TeslaFieldBehavior> teslas = new List<TeslaFieldBehavior>();
 		for (int i = 0; i < childCount; i++)
 		{
-			transform = base.transform.GetChild(i);
-			teslaFieldBehavior = Tesla.CreateTesla(this.unitId, factionId, transform.position);
-			teslaFieldBehavior.name = transform.name;
-			teslaFieldBehavior.transform.localScale = transform.localScale;
+			child = base.transform.GetChild(i);
+			teslaFieldBehavior = Tesla.CreateTesla(this.unitId, factionId, child.position);
+			teslaFieldBehavior.name = child.name;
+			teslaFieldBehavior.transform.localScale = child.localScale;
 			teslaFieldBehavior.DamageRadius = this.damageRadius;
 			teslaFieldBehavior.LightingSustainTime = this.lightingSustainTime;
 			teslaFieldBehavior.LightingChargingTime = this.lightingChargingTime;
-			list.Add(teslaFieldBehavior);
+			teslas.Add(teslaFieldBehavior);
 			TeslaManager.Instance.AddTesla(teslaFieldBehavior);
 		}
 		for (int j = 0; j < childCount; j++)
 		{
 			TeslaFieldBehavior nextFieldBehavior = null;
 			// The last tower gets no successor, which ends the chain.
-			if (j < list.Count - 1)
+			if (j < teslas.Count - 1)
 			{
-				nextFieldBehavior = list[j + 1];
+				nextFieldBehavior = teslas[j + 1];
 			}
-			list[j].Initialize(j, nextFieldBehavior);
+			teslas[j].Initialize(j, nextFieldBehavior);
 		}
 		// The whole list becomes one group, so each marker makes a separate chain.
-		TeslaManager.Instance.BuildOneNewGroup(list);
+		TeslaManager.Instance.BuildOneNewGroup(teslas);
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
 }

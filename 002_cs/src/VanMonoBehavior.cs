@@ -34,14 +34,14 @@ public class VanMonoBehavior : UnitMonoBehaviour
 	protected override Unit CreateUnit()
 	{
 		Van result = new Van();
-		UnityEngine.GameObject gameObject = UnityEngine.Object.Instantiate(PrefabUnit) as UnityEngine.GameObject;
-		gameObject.transform.parent = base.transform;
-		gameObject.transform.localRotation = UnityEngine.Quaternion.identity;
-		gameObject.transform.position = base.transform.position;
+		UnityEngine.GameObject unitObject = UnityEngine.Object.Instantiate(PrefabUnit) as UnityEngine.GameObject;
+		unitObject.transform.parent = base.transform;
+		unitObject.transform.localRotation = UnityEngine.Quaternion.identity;
+		unitObject.transform.position = base.transform.position;
 		// Scale applies to this holder object, so the spawned model and all its siblings are
 		// scaled together.
-		gameObject.transform.parent.localScale = UnityEngine.Vector3.one * Scale;
-		RealUnitObject = gameObject;
+		unitObject.transform.parent.localScale = UnityEngine.Vector3.one * Scale;
+		RealUnitObject = unitObject;
 		return result;
 	}
 }
