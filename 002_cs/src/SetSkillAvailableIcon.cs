@@ -38,38 +38,38 @@ public class SetSkillAvailableIcon : BehaviorNode
     /// </summary>
     protected override NodeState UpdateInternal(float dt)
     {
-        Dictionary<int, int> dic = new Dictionary<int, int>();
+        Dictionary<int, int> availableSkills = new Dictionary<int, int>();
         if (GatlinSkillAvailable)
         {
-            dic.Add(202, 1);
+            availableSkills.Add(202, 1);
         }
         if (DrumSkillAvailable)
         {
-            dic.Add(205, 1);
+            availableSkills.Add(205, 1);
         }
 
         if (ShieldSkillAvailable)
         {
-            dic.Add(204, 1);
+            availableSkills.Add(204, 1);
         }
         if (NONOSkillAvailable)
         {
-            dic.Add(201, 1);
+            availableSkills.Add(201, 1);
         }
         if (BombSkillAvailable)
         {
-            dic.Add(206, 1);
+            availableSkills.Add(206, 1);
         }
         // GameObject.Find only sees active objects, so "skillSystem" must be active.
         // Transform.Find also reaches inactive children, so "skillManager" may still be inactive
         // here.
-        GameObject obj = GameObject.Find("skillSystem").transform.Find("skillManager").gameObject;
+        GameObject skillManagerObject = GameObject.Find("skillSystem").transform.Find("skillManager").gameObject;
 
-        SkillManager skillManager = obj.GetComponent<SkillManager>();
+        SkillManager skillManager = skillManagerObject.GetComponent<SkillManager>();
 
         // The map is assigned before SetActive, so any setup that runs when the object becomes
         // active already sees it. This replaces the previous map rather than merging with it.
-        skillManager.CustomData = dic;
+        skillManager.CustomData = availableSkills;
         GameObject.Find("skillSystem").transform.Find("skillManager").gameObject.SetActive(true);
        
         return NodeState.Success;

@@ -65,8 +65,8 @@ public class Tesla : Unit
     {
         Squad squad = Create(unitId, factionsId, position);
         // Only the squad's first unit is used, so a tesla squad is expected to hold one unit.
-        TeslaFieldBehavior go = squad.FirstUnit.GameObject.GetComponent<TeslaFieldBehavior>();
-        go.transform.position = position;
-        return go;
+        TeslaFieldBehavior teslaField = squad.FirstUnit.GameObject.GetComponent<TeslaFieldBehavior>();
+        teslaField.transform.position = position;
+        return teslaField;
     }
 }

@@ -12,9 +12,9 @@ public class TeslaManager : MonoBehaviour
         {
             if (s_instance == null)
             {
-                GameObject tmp = new GameObject();
-                tmp.name = "TeslaManger";
-                s_instance = tmp.AddComponent<TeslaManager>();
+                GameObject managerObject = new GameObject();
+                managerObject.name = "TeslaManger";
+                s_instance = managerObject.AddComponent<TeslaManager>();
             }
 
             return s_instance;
