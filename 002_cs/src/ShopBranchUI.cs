@@ -451,12 +451,12 @@ public class ShopBranchUI : MonoBehaviour
 			{
 				// Loop-style shake of the lock, stopped after 0.3 s by RestLockCoroutine.
 				TweenScale tweenScale = TweenScale.Begin(this.TechTreeLock, 0.3f, new Vector3(1.1f, 1f, 1f));
-				List<Keyframe> list = new List<Keyframe>();
-				list.Add(new Keyframe(0f, 0f));
-				list.Add(new Keyframe(0.5f, 1f));
-				list.Add(new Keyframe(0.75f, -1f));
-				list.Add(new Keyframe(1f, 0f));
-				tweenScale.animationCurve.keys = list.ToArray();
+				List<Keyframe> keyframes = new List<Keyframe>();
+				keyframes.Add(new Keyframe(0f, 0f));
+				keyframes.Add(new Keyframe(0.5f, 1f));
+				keyframes.Add(new Keyframe(0.75f, -1f));
+				keyframes.Add(new Keyframe(1f, 0f));
+				tweenScale.animationCurve.keys = keyframes.ToArray();
 				tweenScale.style = UITweener.Style.Loop;
 				base.StartCoroutine(this.RestLockCoroutine());
 			}

@@ -127,7 +127,7 @@ public class ShopInfo : IInitializeable
 
 	public List<Booster> GetBoosterInCategory(ShopInfo.ShopCategory category)
 	{
-		List<Booster> list = new List<Booster>();
+		List<Booster> categoryBoosters = new List<Booster>();
 		if (this.Boosters != null)
 		{
 			using (List<Booster>.Enumerator enumerator = this.Boosters.GetEnumerator())
@@ -137,12 +137,12 @@ public class ShopInfo : IInitializeable
 					Booster current = enumerator.Current;
 					if (current.ShopCategory == category)
 					{
-						list.Add(current);
+						categoryBoosters.Add(current);
 					}
 				}
 			}
 		}
-		return list;
+		return categoryBoosters;
 	}
 
 	public Booster GetBoosterByArticleID(int shopItemID)

@@ -61,9 +61,9 @@ public class SkillManager :MonoBehaviour {
         }
         else
         {
-            List<Mercenary> list =new List<Mercenary>();
-            list.Add(unit);
-            m_mercenaryDic[eventTyep] = list;
+            List<Mercenary> mercenaries =new List<Mercenary>();
+            mercenaries.Add(unit);
+            m_mercenaryDic[eventTyep] = mercenaries;
         }
         if (m_skillDir.ContainsKey(unit.PartBattleUnitInfo.UnitSubType))
         {

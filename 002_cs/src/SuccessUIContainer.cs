@@ -196,8 +196,8 @@ public class SuccessUIContainer : MonoBehaviour
 
 	private void setRewardsView()
 	{
-		Dictionary<string, int> dic = SuccesComponent.m_dicRewards;
-		int Rewards_Number = dic.Count;
+		Dictionary<string, int> rewards = SuccesComponent.m_dicRewards;
+		int Rewards_Number = rewards.Count;
 
 		// Only one or two rewards are laid out; with zero or three or more, both reward views keep
 		// their previous state.
@@ -207,7 +207,7 @@ public class SuccessUIContainer : MonoBehaviour
 			objReward2.SetActive(false);
 			Transform reward = objReward1.transform;
 
-			foreach (KeyValuePair<string, int> pair in dic)
+			foreach (KeyValuePair<string, int> pair in rewards)
 			{
 				UISprite sprite = reward.FindChild("SpriteIcon").GetComponent<UISprite>();
 				UILabel lbAmount = reward.FindChild("lbAmount").GetComponent<UILabel>();
@@ -236,7 +236,7 @@ public class SuccessUIContainer : MonoBehaviour
 			// Pre-incremented so the child names start at 1 (SpriteIcon1, lbAmount1, LbXP1).
 			int i = 0;
 
-			foreach (KeyValuePair<string, int> pair in dic)
+			foreach (KeyValuePair<string, int> pair in rewards)
 			{
 				i++;
 				UISprite sprite = reward.FindChild("SpriteIcon"+i).GetComponent<UISprite>();

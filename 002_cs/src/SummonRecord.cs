@@ -120,9 +120,9 @@ public class SummonRecord : Framework.IInitializeable {
 			}
 			else
 			{
-				List<int> list = new List<int> ();
-				list.Add (GameTools.GetServerTime ());
-				this.summonRecordTimeDic.Add (id, list);
+				List<int> times = new List<int> ();
+				times.Add (GameTools.GetServerTime ());
+				this.summonRecordTimeDic.Add (id, times);
 			}
 		}
 	}

@@ -51,9 +51,9 @@ public class TerritoryUIRootMgr : IInitializeable
     /// </summary>
     public List<cs.TerrainDifficult> GetSingleChooseList(int areaId)
     {
-        List<cs.TerrainDifficult> list;
-        m_chooseLists.TryGetValue(areaId, out list);
-        return list;
+        List<cs.TerrainDifficult> chooseList;
+        m_chooseLists.TryGetValue(areaId, out chooseList);
+        return chooseList;
     }
 
     /// <summary>
@@ -61,10 +61,10 @@ public class TerritoryUIRootMgr : IInitializeable
     /// </summary>
     public int GetCurrentChooseDifficulty(int areaId)
     {
-        List<cs.TerrainDifficult> list = GetSingleChooseList(areaId);
-        if (list != null && list.Count > 0)
+        List<cs.TerrainDifficult> chooseList = GetSingleChooseList(areaId);
+        if (chooseList != null && chooseList.Count > 0)
         {
-            return list[0].DifficultId;
+            return chooseList[0].DifficultId;
         }
         return ResBinData.Instance.GetAreaListById(areaId)[0].areaLv;
     }
@@ -74,10 +74,10 @@ public class TerritoryUIRootMgr : IInitializeable
     /// </summary>
     public int GetCurrentChooseAI(int areaId)
     {
-        List<cs.TerrainDifficult> list = GetSingleChooseList(areaId);
-        if (list != null && list.Count > 0 && list[0].UnlockAI.Count > 0)
+        List<cs.TerrainDifficult> chooseList = GetSingleChooseList(areaId);
+        if (chooseList != null && chooseList.Count > 0 && chooseList[0].UnlockAI.Count > 0)
         {
-            return list[0].UnlockAI[0];
+            return chooseList[0].UnlockAI[0];
         }
         return 1;
     }
