@@ -163,7 +163,7 @@ public class SpriteBatchInfos
 
         // Width scales with the trimmed width against the 26-unit standard, and height keeps the
         // trimmed aspect: size 10 with a 52x26 trim gives 20x10.
-        var newWidth= size * (element.TrimRect.width / 26f);
+        var newWidth= size * (element.TrimRect.width / SpriteManager.StandardSize);
         var newHeight = newWidth * (element.TrimRect.height / element.TrimRect.width);
         var sprite = SpriteBatch.AddSprite(newWidth, newHeight, new Vector2(element.UVs.xMin, element.UVs.yMin), new Vector2(element.UVs.width, element.UVs.height), position);
 
