@@ -180,22 +180,22 @@ public class SniperLaser : MonoBehaviour
     {
         AudioController.Play("Fight_Veh_Sniper_Shoot_Target_Rnd");
 
-        bool fs = ShootMercenarySneer(position);
+        bool hitSneer = ShootMercenarySneer(position);
         Vector3 bulletPos = TowerPosition - position;
         bulletPos.y = 0;
         bulletPos.Normalize();
         float bulletPosTowerOffset = 1.1f;
-        Vector3 a = position + bulletPosTowerOffset * bulletPos;
-        InvisibleBullet lazerBullet = ShootInvisibleBullet(a, "InvisibleBullet");
+        Vector3 bulletStart = position + bulletPosTowerOffset * bulletPos;
+        InvisibleBullet lazerBullet = ShootInvisibleBullet(bulletStart, "InvisibleBullet");
         lazerBullet.factionId = Source.Squad.FactionsId;
         lazerBullet.LifeTime = 0f;
         lazerBullet.DamagingAreaRadius = DamageRange;
         // A direct hit on a sneer mercenary turns off area damage for this bullet; otherwise the
         // bullet damages everyone in DamageRange.
-        lazerBullet.IsAoeDamage = !fs;
+        lazerBullet.IsAoeDamage = !hitSneer;
         lazerBullet.Initialize(Source, m_target, LazerIndex);
 
-        a += new Vector3(-1.16f, 0, -1.01f);
+        bulletStart += new Vector3(-1.16f, 0, -1.01f);
         GameObject go = PoolManager.Spawn(Resources.Load("Feedbacks/LittleExplosion") as GameObject, position, Quaternion.identity);
         go.GetComponent<SpriteColorSwitcher>().enabled = true;
         m_curentTimer = 0;
@@ -204,20 +204,20 @@ public class SniperLaser : MonoBehaviour
 
     bool ShootMercenarySneer(Vector3 position)
     {
-        bool r = false;
+        bool directHit = false;
 
         MercenaryVersion3Sneer sneer = m_target as MercenaryVersion3Sneer;
         // Only the MercenaryVersion3Sneer type reacts to a direct shot, and only within
         // DamageRange of the aim point on the ground plane.
         if (sneer == null || sneer.IsDead == true)
-            r = false;
+            directHit = false;
         else
         if (GenericTool.GetDistanceWithoutYSq(position, m_target.Position) <= DamageRange * DamageRange)
         {
-            r = true;
+            directHit = true;
             sneer.TakeDirectShoot();
         }
-        return r;
+        return directHit;
     }
 
     public InvisibleBullet ShootInvisibleBullet(Vector3 spawnPos, string name)

@@ -428,8 +428,8 @@ public class TriVTriComLoader : MonoBehaviour
         m_startPos = start;
         // PVPConfig
         string value = ResBinData.Instance.GetPVPDictionary("CameraSize");
-        int b = int.Parse(value);
-        Camera.main.orthographicSize = b;
+        int cameraSize = int.Parse(value);
+        Camera.main.orthographicSize = cameraSize;
 
         Messenger.Broadcast("MSG_LEVELTIME_START_TICK");
         ClassicGameplay.Instance.State = ClassicGameplay.GameState.Playing;
