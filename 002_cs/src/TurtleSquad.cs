@@ -471,22 +471,22 @@ public class TurtleSquad : MonoBehaviour
 
         // Perpendicular probes to the right and left; the 45-degree probes are only tried when the
         // perpendicular one hits nothing.
-        Vector3 v = s_right * direction;
-        v.Normalize();
+        Vector3 rightProbe = s_right * direction;
+        rightProbe.Normalize();
 
-        Vector3 v2 = s_left * direction;
-        v2.Normalize();
+        Vector3 leftProbe = s_left * direction;
+        leftProbe.Normalize();
 
         RaycastHit hit;
         var start = transform.position;
 
         float distanceToDecrease;
-        Ray ray = new Ray(start, v);
+        Ray ray = new Ray(start, rightProbe);
         if (Physics.Raycast(ray, out hit, DistanceFromWalls, 1 << LayerMask.NameToLayer("Not Walkable")))
         {
             rightBlocked = true;
 
-            Debug.DrawLine(start, start + v * DistanceFromWalls, Color.green, DistanceFromWalls);
+            Debug.DrawLine(start, start + rightProbe * DistanceFromWalls, Color.green, DistanceFromWalls);
 
             // Closer walls push harder: a hit at 4 gives 12 - 4 = 8, times PushCoef -1, so the
             // direction moves 8 units away from that side.
@@ -494,77 +494,77 @@ public class TurtleSquad : MonoBehaviour
 
             distanceToDecrease *= PushCoef;
 
-            Debug.DrawLine(start, start + v * distanceToDecrease, Color.red, distanceToDecrease);
+            Debug.DrawLine(start, start + rightProbe * distanceToDecrease, Color.red, distanceToDecrease);
 
-            direction += v * distanceToDecrease;
+            direction += rightProbe * distanceToDecrease;
             direction.y = 0;
         }
         else
         {
-            var v3 = s_right45 * direction;
-            v3.Normalize();
+            var rightDiagonalProbe = s_right45 * direction;
+            rightDiagonalProbe.Normalize();
 
-            ray = new Ray(start, v3);
+            ray = new Ray(start, rightDiagonalProbe);
             if (Physics.Raycast(ray, out hit, DistanceFromWalls, 1 << LayerMask.NameToLayer("Not Walkable")))
             {
                 rightBlocked = true;
 
-                Debug.DrawLine(start, start + v3 * DistanceFromWalls, Color.green, DistanceFromWalls);
+                Debug.DrawLine(start, start + rightDiagonalProbe * DistanceFromWalls, Color.green, DistanceFromWalls);
 
                 distanceToDecrease = DistanceFromWalls - hit.distance;
 
                 distanceToDecrease *= PushCoef;
 
-                Debug.DrawLine(start, start + v * distanceToDecrease, Color.red, distanceToDecrease);
+                Debug.DrawLine(start, start + rightProbe * distanceToDecrease, Color.red, distanceToDecrease);
 
-                direction += v * distanceToDecrease;
+                direction += rightProbe * distanceToDecrease;
                 direction.y = 0;
             }
             else
             {
-                Debug.DrawLine(start, start + v3 * DistanceFromWalls, Color.black, DistanceFromWalls);
+                Debug.DrawLine(start, start + rightDiagonalProbe * DistanceFromWalls, Color.black, DistanceFromWalls);
             }
         }
 
-        ray = new Ray(start, v2);
+        ray = new Ray(start, leftProbe);
         if (Physics.Raycast(ray, out hit, DistanceFromWalls, 1 << LayerMask.NameToLayer("Not Walkable")))
         {
             leftBlocked = true;
 
-            Debug.DrawLine(start, start + v2 * DistanceFromWalls, Color.blue, DistanceFromWalls);
+            Debug.DrawLine(start, start + leftProbe * DistanceFromWalls, Color.blue, DistanceFromWalls);
 
             distanceToDecrease = DistanceFromWalls - hit.distance;
 
             distanceToDecrease *= PushCoef;
 
-            Debug.DrawLine(start, start + v2 * distanceToDecrease, Color.cyan, distanceToDecrease);
+            Debug.DrawLine(start, start + leftProbe * distanceToDecrease, Color.cyan, distanceToDecrease);
 
-            direction += v2 * distanceToDecrease;
+            direction += leftProbe * distanceToDecrease;
             direction.y = 0;
         }
         else
         {
-            var v3 = s_left45 * direction;
-            v3.Normalize();
+            var leftDiagonalProbe = s_left45 * direction;
+            leftDiagonalProbe.Normalize();
 
-            ray = new Ray(start, v3);
+            ray = new Ray(start, leftDiagonalProbe);
             if (Physics.Raycast(ray, out hit, DistanceFromWalls, 1 << LayerMask.NameToLayer("Not Walkable")))
             {
                 leftBlocked = true;
 
-                Debug.DrawLine(start, start + v3 * DistanceFromWalls, Color.blue, DistanceFromWalls);
+                Debug.DrawLine(start, start + leftDiagonalProbe * DistanceFromWalls, Color.blue, DistanceFromWalls);
 
                 distanceToDecrease = DistanceFromWalls - hit.distance;
 
                 distanceToDecrease *= PushCoef;
 
-                Debug.DrawLine(start, start + v2 * distanceToDecrease, Color.cyan, distanceToDecrease);
+                Debug.DrawLine(start, start + leftProbe * distanceToDecrease, Color.cyan, distanceToDecrease);
 
-                direction += v2 * distanceToDecrease;
+                direction += leftProbe * distanceToDecrease;
                 direction.y = 0;
             }
 
-            Debug.DrawLine(start, start + v3 * DistanceFromWalls, Color.black, DistanceFromWalls);
+            Debug.DrawLine(start, start + leftDiagonalProbe * DistanceFromWalls, Color.black, DistanceFromWalls);
         }
 
         direction = Vector3.Lerp(direction, direction, 0.003f);
