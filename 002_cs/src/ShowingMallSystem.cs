@@ -93,9 +93,9 @@ public class ShowingMallSystem : UIDialog {
 		int FirstMenuGridCount = ParentOneMenuGrid.transform.childCount;
 		for (int i = 0; i < FirstMenuGridCount; i++) {
 			int SecondMenuGridCount = ParentOneMenuGrid.transform.GetChild(i).childCount;
-			GameObject g = ParentOneMenuGrid.transform.GetChild(i).gameObject;
+			GameObject entry = ParentOneMenuGrid.transform.GetChild(i).gameObject;
 			for (int j = 0; j < SecondMenuGridCount; j++) {
-				MallBaseType baseTypeButton = g.transform.GetChild(j).GetComponent<MallBaseType> ();
+				MallBaseType baseTypeButton = entry.transform.GetChild(j).GetComponent<MallBaseType> ();
 				if (baseTypeButton.CategoryId == id) {
 					baseTypeButton.OnClickOneMenu(baseTypeButton.gameObject);
 				}
@@ -111,12 +111,12 @@ public class ShowingMallSystem : UIDialog {
 	
 		for (int i = 0; i < FirstMenuGridCount; i++) {
 			int SecondMenuGridCount = ParentOneMenuGrid.transform.GetChild(i).childCount;
-			GameObject g = ParentOneMenuGrid.transform.GetChild(i).gameObject;
+			GameObject entry = ParentOneMenuGrid.transform.GetChild(i).gameObject;
 			for (int j = 0; j < SecondMenuGridCount; j++) {
-				MallBaseType basebase = g.transform.GetChild(j).GetComponent<MallBaseType> ();
-				if (basebase.CategoryId == id) {
-					baseTypeButton = basebase;
-					basebase.OnClickOneMenuByItemType(basebase.gameObject);
+				MallBaseType categoryButton = entry.transform.GetChild(j).GetComponent<MallBaseType> ();
+				if (categoryButton.CategoryId == id) {
+					baseTypeButton = categoryButton;
+					categoryButton.OnClickOneMenuByItemType(categoryButton.gameObject);
 				}
 			}
 		}
