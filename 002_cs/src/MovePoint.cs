@@ -66,9 +66,9 @@ public class MovePoint : BehaviorNode
     {
         // The constructor already copies both names, so the assignments that follow only repeat
         // it.
-        var butterfly = new MovePoint(targetPoint, desitinationPoint);
-        butterfly.targetPoint = targetPoint;
-        butterfly.desitinationPoint = desitinationPoint;
-        return butterfly;
+        var copy = new MovePoint(targetPoint, desitinationPoint);
+        copy.targetPoint = targetPoint;
+        copy.desitinationPoint = desitinationPoint;
+        return copy;
     }
 }

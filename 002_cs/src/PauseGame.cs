@@ -24,8 +24,8 @@ public class PauseGame : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var butterfly = new PauseGame();
-        butterfly.Pause = Pause;
-        return butterfly;
+        var copy = new PauseGame();
+        copy.Pause = Pause;
+        return copy;
     }
 }
