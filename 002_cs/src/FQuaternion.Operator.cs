@@ -19,22 +19,22 @@ public partial struct FQuaternion
         FInt x = rotation.x << 1;
         FInt y = rotation.y << 1;
         FInt z = rotation.z << 1;
-        FInt num4 = rotation.x*x;
-        FInt num5 = rotation.y*y;
-        FInt num6 = rotation.z*z;
-        FInt num7 = rotation.x*y;
-        FInt num8 = rotation.x*z;
-        FInt num9 = rotation.y*z;
-        FInt num10 = rotation.w*x;
-        FInt num11 = rotation.w*y;
-        FInt num12 = rotation.w*z;
-        FVector3 vector3;
+        FInt xx = rotation.x*x;
+        FInt yy = rotation.y*y;
+        FInt zz = rotation.z*z;
+        FInt xy = rotation.x*y;
+        FInt xz = rotation.x*z;
+        FInt yz = rotation.y*z;
+        FInt wx = rotation.w*x;
+        FInt wy = rotation.w*y;
+        FInt wz = rotation.w*z;
+        FVector3 result;
         // These are the rows of the rotation matrix built from a unit quaternion; a non-unit input
         // also scales the point.
-        vector3.x = (FInt.OneF - (num5 + num6))*point.x + (num7 - num12)*point.y + (num8 + num11)*point.z;
-        vector3.y = (num7 + num12)*point.x + (FInt.OneF - (num4 + num6))*point.y + (num9 - num10)*point.z;
-        vector3.z = (num8 - num11)*point.x + (num9 + num10)*point.y + (FInt.OneF - (num4 + num5))*point.z;
-        return vector3;
+        result.x = (FInt.OneF - (yy + zz))*point.x + (xy - wz)*point.y + (xz + wy)*point.z;
+        result.y = (xy + wz)*point.x + (FInt.OneF - (xx + zz))*point.y + (yz - wx)*point.z;
+        result.z = (xz - wy)*point.x + (yz + wx)*point.y + (FInt.OneF - (xx + yy))*point.z;
+        return result;
     }
 
     public static FQuaternion operator *(FQuaternion lhs, FQuaternion rhs)

@@ -48,8 +48,8 @@ public partial struct FQuaternion
         if (Dot(from, to) < FInt.Zero)
             direction = direction.Inverse;
 
-        FInt num = FInt.Clamp(t, FInt.Zero, FInt.OneF);
-        FQuaternion result = from*(FInt.OneF - num) + to*num*direction;
+        FInt clampedT = FInt.Clamp(t, FInt.Zero, FInt.OneF);
+        FQuaternion result = from*(FInt.OneF - clampedT) + to*clampedT*direction;
         result.Normalize();
         return result;
     }
@@ -72,15 +72,15 @@ public partial struct FQuaternion
         upwards -= forward*FVector3.Dot(forward, upwards);
         upwards.Normalize();
 
-        var vector = FVector3.Cross(upwards, forward);
-        // The trace term assumes 1 + trace is positive; num4 is twice the w component, so w is
-        // num4 halved and the divisor is 4w.
-        var num4 = FInt.Sqrt(FInt.OneF + vector.x + upwards.y + forward.z);
-        var num = num4 << 1;
-        var x = (upwards.z - forward.y)/num;
-        var y = (forward.x - vector.z)/num;
-        var z = (vector.y - upwards.x)/num;
-        var result = new FQuaternion(x, y, z, num4 >> 1);
+        var right = FVector3.Cross(upwards, forward);
+        // The trace term assumes 1 + trace is positive; twiceW is twice the w component, so w is
+        // twiceW halved and the divisor is 4w.
+        var twiceW = FInt.Sqrt(FInt.OneF + right.x + upwards.y + forward.z);
+        var fourW = twiceW << 1;
+        var x = (upwards.z - forward.y)/fourW;
+        var y = (forward.x - right.z)/fourW;
+        var z = (right.y - upwards.x)/fourW;
+        var result = new FQuaternion(x, y, z, twiceW >> 1);
         result.Normalize();
 
         return result;
@@ -94,34 +94,34 @@ public partial struct FQuaternion
 
     public static FQuaternion RotateTowards(FQuaternion from, FQuaternion to, FInt maxDegreesDelta)
     {
-        var num = FQuaternion.Angle(from, to);
+        var angle = FQuaternion.Angle(from, to);
 
         // Coincident rotations return to directly, avoiding a divide by a zero angle.
-        if (FInt.Abs(num) <= FInt.Epsilon)
+        if (FInt.Abs(angle) <= FInt.Epsilon)
         {
             return to;
         }
 
         // The fraction of the full angle is capped at one, so a large step lands exactly on to
         // without overshooting.
-        var num2 = FInt.Min(FInt.OneF, maxDegreesDelta/num);
+        var fraction = FInt.Min(FInt.OneF, maxDegreesDelta/angle);
 
-        return FQuaternion.InternalSLerp(from, to, num2, false);
+        return FQuaternion.InternalSLerp(from, to, fraction, false);
     }
 
     public void Normalize()
     {
-        var num = MagnitudeSqr();
+        var magnitudeSqr = MagnitudeSqr();
 
         // Exact unit magnitude skips the square root; near-zero quaternions are left unchanged
         // rather than divided by almost nothing.
-        if (num != FInt.OneF && num >= FInt.Epsilon)
+        if (magnitudeSqr != FInt.OneF && magnitudeSqr >= FInt.Epsilon)
         {
-            var num2 = FInt.Sqrt(num);
-            x = x/num2;
-            y = y/num2;
-            z = z/num2;
-            w = w/num2;
+            var magnitude = FInt.Sqrt(magnitudeSqr);
+            x = x/magnitude;
+            y = y/magnitude;
+            z = z/magnitude;
+            w = w/magnitude;
         }
     }
 
@@ -140,9 +140,9 @@ public partial struct FQuaternion
     {
         var normalized = axis.normalized;
         // Quaternions use half the rotation angle, so 90 degrees stores sin and cos of 45 degrees.
-        var num = angle >> 1;
-        FInt sinResult = FInt.Sin(num);
-        return new FQuaternion(normalized.x*sinResult, normalized.y*sinResult, normalized.z*sinResult, FInt.Cos(num));
+        var halfAngle = angle >> 1;
+        FInt sinResult = FInt.Sin(halfAngle);
+        return new FQuaternion(normalized.x*sinResult, normalized.y*sinResult, normalized.z*sinResult, FInt.Cos(halfAngle));
     }
 
     private static FVector3 ToEulerRad(FQuaternion quaternion)
@@ -150,26 +150,26 @@ public partial struct FQuaternion
         quaternion.Normalize();
 
         FInt x, y, z;
-        var num = quaternion.w*quaternion.x - quaternion.y*quaternion.z;
+        var poleTest = quaternion.w*quaternion.x - quaternion.y*quaternion.z;
 
-        // Near the poles, with |num| close to 0.5, the general formula becomes unstable, so the
+        // Near the poles, with |poleTest| close to 0.5, the general formula becomes unstable, so the
         // else branch pins pitch at plus or minus half pi.
-        if (FInt.Abs(num) < FInt.Create(0.4999))
+        if (FInt.Abs(poleTest) < FInt.Create(0.4999))
         {
             x = FInt.Atan2(2*(quaternion.w*quaternion.z + quaternion.x*quaternion.y),
                 1 - 2*(quaternion.x*quaternion.x + quaternion.z*quaternion.z));
-            y = FInt.Asin(2*num);
+            y = FInt.Asin(2*poleTest);
             z = FInt.Atan2(2*(quaternion.w*quaternion.y + quaternion.z*quaternion.x),
                 1 - 2*(quaternion.x*quaternion.x + quaternion.y*quaternion.y));
         }
         else
         {
-            var num2 = num < 0 ? -1 : 1;
+            var sign = poleTest < 0 ? -1 : 1;
             x = FInt.Zero;
-            y = num2*FInt.HALF_PI;
+            y = sign*FInt.HALF_PI;
             // At the singularity roll and yaw are indistinguishable, so the whole twist goes into
             // one axis and the other is zero.
-            z = -num2*FInt.Atan2(quaternion.z, quaternion.w) << 1;
+            z = -sign*FInt.Atan2(quaternion.z, quaternion.w) << 1;
         }
 
         // Components are reordered into the engine's x, y, z Euler layout.
@@ -178,27 +178,27 @@ public partial struct FQuaternion
 
     private static FQuaternion FromEulerRad(FVector3 vector3)
     {
-        var num1 = vector3.y;
-        var num2 = vector3.x;
-        var num3 = vector3.z;
-        var num4 = num3 >> 1;
-        FInt num5 = FInt.Sin(num4);
-        FInt num6 = FInt.Cos(num4);
-        var num7 = num2 >> 1;
-        FInt num8 = FInt.Sin(num7);
-        FInt num9 = FInt.Cos(num7);
-        var num10 = num1 >> 1;
-        FInt num11 = FInt.Sin(num10);
-        FInt num12 = FInt.Cos(num10);
-        var num13 = num12*num8;
-        var num14 = num11*num9;
-        var num15 = num12*num9;
-        var num16 = num11*num8;
+        var eulerY = vector3.y;
+        var eulerX = vector3.x;
+        var eulerZ = vector3.z;
+        var halfZ = eulerZ >> 1;
+        FInt sinHalfZ = FInt.Sin(halfZ);
+        FInt cosHalfZ = FInt.Cos(halfZ);
+        var halfX = eulerX >> 1;
+        FInt sinHalfX = FInt.Sin(halfX);
+        FInt cosHalfX = FInt.Cos(halfX);
+        var halfY = eulerY >> 1;
+        FInt sinHalfY = FInt.Sin(halfY);
+        FInt cosHalfY = FInt.Cos(halfY);
+        var cosYSinX = cosHalfY*sinHalfX;
+        var sinYCosX = sinHalfY*cosHalfX;
+        var cosYCosX = cosHalfY*cosHalfX;
+        var sinYSinX = sinHalfY*sinHalfX;
         FQuaternion fquaternion;
-        fquaternion.x = num13*num6 + num14*num5;
-        fquaternion.y = num14*num6 - num13*num5;
-        fquaternion.z = num15*num5 - num16*num6;
-        fquaternion.w = num15*num6 + num16*num5;
+        fquaternion.x = cosYSinX*cosHalfZ + sinYCosX*sinHalfZ;
+        fquaternion.y = sinYCosX*cosHalfZ - cosYSinX*sinHalfZ;
+        fquaternion.z = cosYCosX*sinHalfZ - sinYSinX*cosHalfZ;
+        fquaternion.w = cosYCosX*cosHalfZ + sinYSinX*sinHalfZ;
         return fquaternion;
     }
 
@@ -207,22 +207,22 @@ public partial struct FQuaternion
         if (clamp)
             t = FInt.Clamp(t, FInt.Zero, FInt.OneF);
 
-        var num1 = FQuaternion.Dot(from, to);
-        var num2 = FInt.Abs(num1);
+        var dot = FQuaternion.Dot(from, to);
+        var absDot = FInt.Abs(dot);
         var scale1 = FInt.OneF - t;
         var scale2 = t;
 
         // When the rotations are nearly aligned, sin of the angle approaches zero, so plain linear
         // weights are used instead.
-        if (FInt.OneF - num2 > FInt.Create(0.1))
+        if (FInt.OneF - absDot > FInt.Create(0.1))
         {
-            var num3 = FInt.Acos(num2);
-            var num4 = FInt.OneF/FInt.Sin(num3);
-            scale1 = FInt.Sin((FInt.OneF - t)*num3)*num4;
-            scale2 = FInt.Sin(t*num3)*num4;
+            var angle = FInt.Acos(absDot);
+            var inverseSin = FInt.OneF/FInt.Sin(angle);
+            scale1 = FInt.Sin((FInt.OneF - t)*angle)*inverseSin;
+            scale2 = FInt.Sin(t*angle)*inverseSin;
         }
 
-        if (num1 < FInt.Zero)
+        if (dot < FInt.Zero)
             scale2 = scale2.Inverse;
 
         var result = new FQuaternion(scale1*from.x + scale2*to.x, scale1*from.y + scale2*to.y,
