@@ -144,7 +144,7 @@ public class DailyQuestContainer : MonoBehaviour
 		UIWidget[] XSpriteWidgets = XSprite.GetComponentsInChildren<UIWidget>();
 		for(int i=0;i<XSpriteWidgets.Length;++i)
 		{
-			tempWidget = (UIWidget)XSpriteWidgets[i];
+			tempWidget = XSpriteWidgets[i];
 			tempWidget.color = LockColor;
 		}
 

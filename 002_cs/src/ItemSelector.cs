@@ -343,7 +343,7 @@ public class ItemSelector : DefenseiveLayoutBase, ICustomDraggable
 		UIWidget[] renders = GetComponentsInChildren<UIWidget>();
 		foreach (UIWidget r in renders)
 		{
-			r.alpha = (float)m_curentAlpha;
+			r.alpha = m_curentAlpha;
 		}
 	}
 	

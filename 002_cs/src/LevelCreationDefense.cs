@@ -525,7 +525,7 @@ public class LevelCreationDefense : MonoBehaviour
     /// </summary>
     public void EndDragging()
     {
-        GameObject go = GameObject.Find("ItemPanel") as GameObject;
+        GameObject go = GameObject.Find("ItemPanel");
         go.GetComponent<UIDraggablePanel>().enabled = true;
 
         Instance.ForceUpdateCost();

@@ -123,7 +123,7 @@ public class LevelCreation_Animation : MonoBehaviour
             //钢铁刷新
             SteelView.SetView();
             //段位刷新
-            if ((MapController.EnumCreationType)MapController.Instance.enterCreationType == MapController.EnumCreationType.PlayerCreation && base.gameObject.activeInHierarchy == true)
+            if (MapController.Instance.enterCreationType == MapController.EnumCreationType.PlayerCreation && base.gameObject.activeInHierarchy == true)
             {
                 // Rank display applies only to the player's own map and only when this object is
                 // active.
@@ -174,7 +174,7 @@ public class LevelCreation_Animation : MonoBehaviour
     void PlayXpAnimation()
     {
         //当本物体Show的适合才会播放动效
-        if (base.gameObject.activeInHierarchy == true && (MapController.EnumCreationType)MapController.Instance.enterCreationType == MapController.EnumCreationType.PlayerCreation)
+        if (base.gameObject.activeInHierarchy == true && MapController.Instance.enterCreationType == MapController.EnumCreationType.PlayerCreation)
         {
             StartCoroutine(AddPlayerXP());
         }
@@ -345,7 +345,7 @@ public class LevelCreation_Animation : MonoBehaviour
                 }
                 else
                 {
-                    int tempmoney = (int)Goldlist[i]; temp = tempmoney.ToString();
+                    int tempmoney = Goldlist[i]; temp = tempmoney.ToString();
                 }
                 Goldstring = Goldstring + " " + temp; ;
             }
