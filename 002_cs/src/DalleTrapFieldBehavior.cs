@@ -264,7 +264,7 @@ public class DalleTrapFieldBehavior : UnitMonoBehaviour
             return;
         }
         this.m_checkDisappearTimer = 0f;
-        float num = float.PositiveInfinity;
+        float nearestSqrDistance = float.PositiveInfinity;
         List<Squad> squads = SoldiersManager.Instance.Squads;
         for (int i = 0; i < squads.Count; i++)
         {
@@ -272,22 +272,22 @@ public class DalleTrapFieldBehavior : UnitMonoBehaviour
             if (squad.FactionsId != base.UnitInMono.Squad.FactionsId)
             {
                 float sqrMagnitude = (squad.CenterOfMass - base.transform.position).sqrMagnitude;
-                if (sqrMagnitude < num)
+                if (sqrMagnitude < nearestSqrDistance)
                 {
-                    num = sqrMagnitude;
+                    nearestSqrDistance = sqrMagnitude;
                 }
             }
         }
         // The designer range can be changed by battle stats; it is squared so it can be compared
         // with squared distances.
-        float num2 = base.UnitInMono.GetBattleStatsByBasicValue(CorePlayStatsAttributeType.DalleTrap_HidingRange, (FInt)HidingRange).FloatValue;
-        num2 *= num2;
+        float hidingRangeSqr = base.UnitInMono.GetBattleStatsByBasicValue(CorePlayStatsAttributeType.DalleTrap_HidingRange, (FInt)HidingRange).FloatValue;
+        hidingRangeSqr *= hidingRangeSqr;
         // With no enemy squads the distance stays infinite, so a hidden plate shows itself.
-        if (this.m_isDisappear && num > num2)
+        if (this.m_isDisappear && nearestSqrDistance > hidingRangeSqr)
         {
             this.FadeIn();
         }
-        else if (!this.m_isDisappear && num < num2)
+        else if (!this.m_isDisappear && nearestSqrDistance < hidingRangeSqr)
         {
             this.FadeOut();
         }
@@ -356,12 +356,12 @@ public class DalleTrapFieldBehavior : UnitMonoBehaviour
 		this.m_x2 = pos2.x;
 		this.m_z1 = pos1.z;
 		this.m_z2 = pos2.z;
-		float num = this.zOfCurrentCurve(unit.Position.x);
+		float curveZ = this.zOfCurrentCurve(unit.Position.x);
 		if (this.m_x2 > this.m_x1)
 		{
-			return unit.Position.z > num;
+			return unit.Position.z > curveZ;
 		}
-		return unit.Position.z < num;
+		return unit.Position.z < curveZ;
 	}
 
 	/// <summary>
@@ -371,9 +371,9 @@ public class DalleTrapFieldBehavior : UnitMonoBehaviour
 	public float zOfCurrentCurve(float x)
 	{
 		// Equal x values divide by zero and give an infinite or NaN slope.
-		float num = (this.m_z2 - this.m_z1) / (this.m_x2 - this.m_x1);
-		float num2 = this.m_z1 - this.m_x1 * num;
-		return num * x + num2;
+		float slope = (this.m_z2 - this.m_z1) / (this.m_x2 - this.m_x1);
+		float intercept = this.m_z1 - this.m_x1 * slope;
+		return slope * x + intercept;
 	}
 
 	/// <summary>
@@ -467,7 +467,7 @@ public class DalleTrapFieldBehavior : UnitMonoBehaviour
 	/// </summary>
 	public bool Triggered()
 	{
-		float num = this.m_guardRange * this.m_guardRange;
+		float guardRangeSqr = this.m_guardRange * this.m_guardRange;
 		List<Squad> squads = SoldiersManager.Instance.Squads;
 		for (int i = 0; i < squads.Count; i++)
 		{
@@ -479,7 +479,7 @@ public class DalleTrapFieldBehavior : UnitMonoBehaviour
 					Unit unit = squad.Units[j];
 					if (!unit.Invulnerable && unit.CanBeAttacked() && base.UnitInMono.IsInGuardGroup(unit))
 					{
-						if (num >= (base.UnitInMono.Position - unit.Position).sqrMagnitude)
+						if (guardRangeSqr >= (base.UnitInMono.Position - unit.Position).sqrMagnitude)
 						{
 							return true;
 						}
@@ -497,7 +497,7 @@ public class DalleTrapFieldBehavior : UnitMonoBehaviour
 	private void SearchTargets()
 	{
 		this.m_unitsInTrigger.Clear();
-		float num = this.CatapultRange * this.CatapultRange;
+		float catapultRangeSqr = this.CatapultRange * this.CatapultRange;
 		List<Squad> squads = SoldiersManager.Instance.Squads;
 		for (int i = 0; i < squads.Count; i++)
 		{
@@ -509,7 +509,7 @@ public class DalleTrapFieldBehavior : UnitMonoBehaviour
 					Unit unit = squad.Units[j];
 					if (!unit.Invulnerable && unit.CanBeAttacked() && base.UnitInMono.IsInAttackGroup(unit))
 					{
-						if (num >= (base.UnitInMono.Position - unit.Position).sqrMagnitude)
+						if (catapultRangeSqr >= (base.UnitInMono.Position - unit.Position).sqrMagnitude)
 						{
 							this.m_unitsInTrigger.Add(unit);
 						}

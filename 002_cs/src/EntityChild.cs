@@ -97,12 +97,12 @@ public abstract class EntityChild : IComparable<EntityChild>
 	/// </summary>
 	public int CompareTo(EntityChild other)
 	{
-		int num = PriorityOrder.CompareTo(other.PriorityOrder);
-		if (num == 0)
+		int priorityComparison = PriorityOrder.CompareTo(other.PriorityOrder);
+		if (priorityComparison == 0)
 		{
 			return Guid.CompareTo(other.Guid);
 		}
-		return num;
+		return priorityComparison;
 	}
 
 	public void NewGuid()

@@ -233,60 +233,60 @@ public class LineNormal
 
 	public Vector3[] ToArray()
 	{
-		Vector3[] array = new Vector3[m_linePoints.Count];
-		int num = 0;
+		Vector3[] positions = new Vector3[m_linePoints.Count];
+		int index = 0;
 		using (List<LinePointNormal>.Enumerator enumerator = m_linePoints.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
 				LinePointNormal current = enumerator.Current;
-				array[num] = current.Position;
-				num++;
+				positions[index] = current.Position;
+				index++;
 			}
 		}
-		return array;
+		return positions;
 	}
 
 	public Vector3 ComputeCenterOfMass()
 	{
-		Vector3 zero = Vector3.zero;
+		Vector3 center = Vector3.zero;
 		using (List<LinePointNormal>.Enumerator enumerator = m_linePoints.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
 				LinePointNormal current = enumerator.Current;
-				zero += current.Position;
+				center += current.Position;
 			}
 		}
 		// With no points this divides by zero and the components come out NaN.
-		zero /= (float)m_linePoints.Count;
-		return zero;
+		center /= (float)m_linePoints.Count;
+		return center;
 	}
 
 	public void SetNewCenter(Vector3 newCenter)
 	{
-		Vector3 b = ComputeCenterOfMass();
+		Vector3 oldCenter = ComputeCenterOfMass();
 		for (int i = 0; i < m_linePoints.Count; i++)
 		{
 			LinePointNormal other = new LinePointNormal(m_linePoints[i]);
 			// A pure translation, so distances, normals and length are unchanged.
-			other.SetPosition(other.Position - b + newCenter);
+			other.SetPosition(other.Position - oldCenter + newCenter);
 			m_linePoints[i] = other;
 		}
 	}
 
 	internal int FindNearestPoint(Vector3 pos)
 	{
-		float num = float.MaxValue;
+		float nearestSqrDistance = float.MaxValue;
 		// Returns -1 when the line is empty. Squared distances give the same ordering without a
 		// square root.
 		int result = -1;
 		for (int i = 0; i < m_linePoints.Count; i++)
 		{
-			float num2 = Vector3.SqrMagnitude(pos - m_linePoints[i].Position);
-			if (num2 < num)
+			float sqrDistance = Vector3.SqrMagnitude(pos - m_linePoints[i].Position);
+			if (sqrDistance < nearestSqrDistance)
 			{
-				num = num2;
+				nearestSqrDistance = sqrDistance;
 				result = i;
 			}
 		}
@@ -303,8 +303,8 @@ public class LineNormal
 
 	private float Shift(List<LinePointNormal> list, float shift)
 	{
-		LinePointNormal v = default(LinePointNormal);
-		float num = 0f;
+		LinePointNormal previous = default(LinePointNormal);
+		float length = 0f;
 		for (int i = 0; i < PointCount; i++)
 		{
 			LinePointNormal value = list[i];
@@ -313,13 +313,13 @@ public class LineNormal
 			value.Position += shift * value.Normal;
 			if (i > 0)
 			{
-				value.DistanceFromPrevious = value.Distance(v);
-				num += value.DistanceFromPrevious;
+				value.DistanceFromPrevious = value.Distance(previous);
+				length += value.DistanceFromPrevious;
 			}
 			list[i] = value;
-			v = value;
+			previous = value;
 		}
-		return num;
+		return length;
 	}
 
 	public void SpreadPoints(float stepDistance)
@@ -345,8 +345,8 @@ public class LineNormal
 		// The number of evenly spaced points excluding the last. With length 10 and step 3 this is
 		// 4, giving points at 0, 3, 6 and 9, and the source end point is then appended. If the
 		// length is shorter than one step, the points are left untouched.
-		int num = 1 + (int)(m_length / stepDistance);
-		if (num < 2)
+		int spacedPointCount = 1 + (int)(m_length / stepDistance);
+		if (spacedPointCount < 2)
 		{
 			if (sourcePoints != m_linePoints)
 			{
@@ -368,7 +368,7 @@ public class LineNormal
 		int iCurPoint = 1;
 		// The length is rebuilt from the straight-line distances between resampled points.
 		m_length = 0f;
-		for (int i = 1; i < num; i++)
+		for (int i = 1; i < spacedPointCount; i++)
 		{
 			if (!FindNextPoint(sourcePoints, ref iCurPoint, ref alreadyTaken, stepDistance))
 			{
@@ -396,15 +396,15 @@ public class LineNormal
 	/// </summary>
 	private static bool FindNextPoint(List<LinePointNormal> linePoints, ref int iCurPoint, ref float alreadyTaken, float wanted)
 	{
-		float num = 0f;
+		float walked = 0f;
 		while (iCurPoint < linePoints.Count)
 		{
-			float num2 = linePoints[iCurPoint].DistanceFromPrevious - alreadyTaken;
-			num += num2;
-			if (num >= wanted)
+			float segmentRemaining = linePoints[iCurPoint].DistanceFromPrevious - alreadyTaken;
+			walked += segmentRemaining;
+			if (walked >= wanted)
 			{
-				float num3 = num - wanted;
-				alreadyTaken += num2 - num3;
+				float overshoot = walked - wanted;
+				alreadyTaken += segmentRemaining - overshoot;
 				return true;
 			}
 			alreadyTaken = 0f;
