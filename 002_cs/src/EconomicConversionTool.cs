@@ -13,21 +13,21 @@ public static class EconomicConversionTool
 
         int buidingId = DataCenter.Instance.GetBuilding(1);
         dataconfig.resourcePriceConvert conf = ResBinData.Instance.GetResourcePriceInfoByID((uint)buidingId);
-        float num = 0;
+        float diamondNum = 0;
         // A currency type not handled here gives 0.
         if (currentType == cs.EnmCurrencyType.GOLD)
         {
-            num = currentNum * conf.goldA / 100000f * conf.goldB / 100000f;
+            diamondNum = currentNum * conf.goldA / 100000f * conf.goldB / 100000f;
         }
         else if (currentType == cs.EnmCurrencyType.STONE)
         {
-            num = currentNum * conf.alloyA / 100000f * conf.alloyB / 100000f;
+            diamondNum = currentNum * conf.alloyA / 100000f * conf.alloyB / 100000f;
         }
         else if (currentType == cs.EnmCurrencyType.STEEL)
         {
-            num = currentNum * conf.dyeA / 100000f * conf.dyeB / 100000f;
+            diamondNum = currentNum * conf.dyeA / 100000f * conf.dyeB / 100000f;
         }
-        return (int)Mathf.Ceil(num);
+        return (int)Mathf.Ceil(diamondNum);
     }
 
     /// <summary>
@@ -38,16 +38,16 @@ public static class EconomicConversionTool
     {
         int buidingId = DataCenter.Instance.GetBuilding(1);
         dataconfig.resourcePriceConvert conf = ResBinData.Instance.GetResourcePriceInfoByID((uint)buidingId);
-        float num = 0;
+        float goldNum = 0;
 
         currentGold = Mathf.Clamp(currentGold, 0, float.MaxValue);
-        num = currentGold * conf.goldA / 100000f * conf.goldB / 100000f;
+        goldNum = currentGold * conf.goldA / 100000f * conf.goldB / 100000f;
         float stoneNum = 0;
         currentStone = Mathf.Clamp(currentStone, 0, float.MaxValue);
         stoneNum = currentStone * conf.alloyA / 100000f * conf.alloyB / 100000f;
         float steelNum = 0;
         currentSteel = Mathf.Clamp(currentSteel, 0, float.MaxValue);
         steelNum = currentSteel * conf.dyeA / 100000f * conf.dyeB / 100000f;
-        return (int)Mathf.Ceil(num + stoneNum + steelNum);
+        return (int)Mathf.Ceil(goldNum + stoneNum + steelNum);
     }
 }

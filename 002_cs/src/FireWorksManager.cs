@@ -85,8 +85,8 @@ public class FireWorksManager
                     Particle p = AddShoot(particle.Sprite.offset + new Vector3(-0.5f, 1f, 0.5f), Vector3.up, -0.25f, 0f, 0.25f, 2f, 2);
                     p.Sprite.SetDrawLayer(100000);
 
-                    int num = Random.Range(100, 130);
-                    for (int j = 0; j < num; ++j)
+                    int sparkCount = Random.Range(100, 130);
+                    for (int j = 0; j < sparkCount; ++j)
                     {
                         // Spark directions are built from the camera's up and right axes so the
                         // burst reads as a circle facing the screen.

@@ -101,9 +101,9 @@ public static class FormationsManager
         var file = res.text.Split('\n');
 
         var formation = new Formation();
-        var num = int.Parse(file[0]);
+        var pointCount = int.Parse(file[0]);
 
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < pointCount; i++)
         {
             Vector2 position;
             // Parsed with the invariant culture, so "0.5" reads the same under a decimal comma

@@ -134,7 +134,7 @@ public class HpProgressNew : MonoBehaviour
         // Scale is 17 divided by the camera's orthographic size, so bars shrink as the view zooms
         // out; at size 17 the scale is 1.
         float PropM = 17.0f;
-        float num = PropM / Camera.main.orthographicSize;
+        float scale = PropM / Camera.main.orthographicSize;
 
         Vector3 ScreenPoint = Camera.main.WorldToScreenPoint(WorldPos);
         // Depth is dropped so the point lands on the interface camera's plane.
@@ -142,7 +142,7 @@ public class HpProgressNew : MonoBehaviour
 
         transform.position = UI.Instance.CameraUI.ScreenToWorldPoint(ScreenPoint);
 
-        transform.localScale = new Vector3(num, num, num);
+        transform.localScale = new Vector3(scale, scale, scale);
     }
 
     public void SetLevel()

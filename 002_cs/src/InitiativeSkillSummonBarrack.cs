@@ -35,8 +35,8 @@ public class InitiativeSkillSummonBarrack : InitiativeSkillItem
 
         m_damageEffects = GameObjectExtension.Instantiate("PVPInitiativeSkill/ef_zhaohuan_bingying", new Vector3(0, 0, 0), Quaternion.Euler(Vector3.zero));
         m_damageEffects.transform.localPosition = pos;
-        GameObject obj4 = GameObject.Find("Right_Tower_2");
-        GameObject obj5 = GameObject.Find("Left_Tower_2");
+        GameObject rightTower = GameObject.Find("Right_Tower_2");
+        GameObject leftTower = GameObject.Find("Left_Tower_2");
         PlayerSide targetSide = PlayerSide.Left;
         if(TriVTriGamePlay.Instance != null)
         {
@@ -56,10 +56,10 @@ public class InitiativeSkillSummonBarrack : InitiativeSkillItem
         // this null.
         if (targetSide == PlayerSide.Left)
         {
-            Barrack.Create(m_factionId, pos, obj5.transform.position, m_skillLevel);
+            Barrack.Create(m_factionId, pos, leftTower.transform.position, m_skillLevel);
         }else
         {
-            Barrack.Create(m_factionId, pos, obj4.transform.position, m_skillLevel);
+            Barrack.Create(m_factionId, pos, rightTower.transform.position, m_skillLevel);
         }
         phase = SkillPhase.WARNING;
         WarningTime = 1.0f;

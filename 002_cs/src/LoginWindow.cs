@@ -89,10 +89,10 @@ public class LoginWindow : MonoBehaviour
             return;
 
         string sufix = m_account.Substring(pos + 1);
-        int num = int.Parse(sufix);
-        ++num;
+        int suffixNumber = int.Parse(sufix);
+        ++suffixNumber;
         m_account = m_account.Remove(pos + 1);
-        m_account = m_account + num;
+        m_account = m_account + suffixNumber;
         m_accountLabel.text = m_account;
     }
 
