@@ -53,9 +53,9 @@ public class LegionAttendTypeTag : LegionBaseTag
         int ArrayCount = 0;
         // The child count is read once and child 0 is destroyed that many times, since
         // DestroyImmediate reindexes children at once.
-        int num = LoopScrollViewCollection.itemParent.transform.childCount;
+        int childCount = LoopScrollViewCollection.itemParent.transform.childCount;
         LoopScrollViewCollection.ScrollView.gameObject.SetActive(true);
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < childCount; i++)
         {
             DestroyImmediate(LoopScrollViewCollection.itemParent.transform.GetChild(0).gameObject);
         }
@@ -108,9 +108,9 @@ public class LegionAttendTypeTag : LegionBaseTag
     /// </summary>
     public void GenerateSearchLegionItem()
     {
-            int num = LoopScrollViewCollection.itemParent.transform.childCount;
+            int childCount = LoopScrollViewCollection.itemParent.transform.childCount;
             LoopScrollViewCollection.ScrollView.gameObject.SetActive(true);
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < childCount; i++)
             {
                 DestroyImmediate(LoopScrollViewCollection.itemParent.transform.GetChild(0).gameObject);
             }
@@ -216,16 +216,16 @@ public class LegionAttendTypeTag : LegionBaseTag
                 else
                 {
                     LegionDirSearchList.AllianceInfo.Clear();
-                    int num = LoopScrollViewCollection.itemParent.transform.childCount;
+                    int childCount = LoopScrollViewCollection.itemParent.transform.childCount;
                     MessageTips.CreateNormalTips(GameTools.GetText("LegionSearchEmpty"));
                 }
 
             }
             else
             {
-                int num = LoopScrollViewCollection.itemParent.transform.childCount;
+                int childCount = LoopScrollViewCollection.itemParent.transform.childCount;
                 LoopScrollViewCollection.ScrollView.gameObject.SetActive(true);
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < childCount; i++)
                 {
                     DestroyImmediate(LoopScrollViewCollection.itemParent.transform.GetChild(0).gameObject);
                 }

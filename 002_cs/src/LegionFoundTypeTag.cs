@@ -184,17 +184,17 @@ public class LegionFoundTypeTag : LegionBaseTag
     private void SetInsigniaItem()
     {
         InsigniaIndex = 0;
-        for(int num = 0; num < SigniaList.Count; num ++)
+        for(int slot = 0; slot < SigniaList.Count; slot ++)
         {
             // Example: page 1, slot 3 gives count 8, so sprite LegionLogo9 with colour 0; page 2,
             // slot 0 gives count 10, so LegionLogo1 with colour 1.
-            int count = InsigniaIndex * 5 + num;
+            int count = InsigniaIndex * 5 + slot;
             int pcountIndex = count / 10;
             int pindexIndex = count % 10;
 
-            SigniaList[num].transform.localScale = Vector3.one;
-            SigniaList[num].transform.FindChild("InsignSprite").GetComponent<UISprite>().spriteName = "LegionLogo" + (pindexIndex + 1).ToString();
-            SigniaList[num].transform.FindChild("InsignForward").GetComponent<UISprite>().color = ColorTool.GetColorFromIndex(pcountIndex);
+            SigniaList[slot].transform.localScale = Vector3.one;
+            SigniaList[slot].transform.FindChild("InsignSprite").GetComponent<UISprite>().spriteName = "LegionLogo" + (pindexIndex + 1).ToString();
+            SigniaList[slot].transform.FindChild("InsignForward").GetComponent<UISprite>().color = ColorTool.GetColorFromIndex(pcountIndex);
         }
 
         AgeNum.text = (InsigniaIndex + 1).ToString() + " / 12";
@@ -244,15 +244,15 @@ public class LegionFoundTypeTag : LegionBaseTag
             {
                 InsigniaIndex = 0;
             }
-            for(int num = 0; num < SigniaList.Count; num ++)
+            for(int slot = 0; slot < SigniaList.Count; slot ++)
             {
-                int count = InsigniaIndex * 5 + num;
+                int count = InsigniaIndex * 5 + slot;
                 int pcountIndex = count / 10;
                 int pindexIndex = count % 10;
 
-                SigniaList[num].transform.localScale = Vector3.one;
-                SigniaList[num].transform.FindChild("InsignSprite").GetComponent<UISprite>().spriteName = "LegionLogo" + (pindexIndex + 1).ToString();
-                SigniaList[num].transform.FindChild("InsignForward").GetComponent<UISprite>().color = ColorTool.GetColorFromIndex(pcountIndex);
+                SigniaList[slot].transform.localScale = Vector3.one;
+                SigniaList[slot].transform.FindChild("InsignSprite").GetComponent<UISprite>().spriteName = "LegionLogo" + (pindexIndex + 1).ToString();
+                SigniaList[slot].transform.FindChild("InsignForward").GetComponent<UISprite>().color = ColorTool.GetColorFromIndex(pcountIndex);
             }
 
             AgeNum.text = (InsigniaIndex + 1).ToString() + " / 12";
@@ -264,15 +264,15 @@ public class LegionFoundTypeTag : LegionBaseTag
             {
                 InsigniaIndex = 11;
             }
-            for (int num = 0; num < SigniaList.Count; num++)
+            for (int slot = 0; slot < SigniaList.Count; slot++)
             {
-                int count = InsigniaIndex * 5 + num;
+                int count = InsigniaIndex * 5 + slot;
                 int pcountIndex = count / 10;
                 int pindexIndex = count % 10;
 
-                SigniaList[num].transform.localScale = Vector3.one;
-                SigniaList[num].transform.FindChild("InsignSprite").GetComponent<UISprite>().spriteName = "LegionLogo" + (pindexIndex + 1).ToString();
-                SigniaList[num].transform.FindChild("InsignForward").GetComponent<UISprite>().color = ColorTool.GetColorFromIndex(pcountIndex);
+                SigniaList[slot].transform.localScale = Vector3.one;
+                SigniaList[slot].transform.FindChild("InsignSprite").GetComponent<UISprite>().spriteName = "LegionLogo" + (pindexIndex + 1).ToString();
+                SigniaList[slot].transform.FindChild("InsignForward").GetComponent<UISprite>().color = ColorTool.GetColorFromIndex(pcountIndex);
             }
             AgeNum.text = (InsigniaIndex + 1).ToString() + " / 12";
         }

@@ -411,11 +411,11 @@ public class LoopScrollView : MonoBehaviour
 
 	public void DestroyChildrenItem()
 	{
-		int num = itemParent.transform.childCount;
+		int childCount = itemParent.transform.childCount;
 		
 		List<GameObject> ItemChild = new List<GameObject> ();
 		
-		for(int i = 0; i < num;i++)
+		for(int i = 0; i < childCount;i++)
 		{
 			ItemChild.Add(itemParent.transform.GetChild(i).gameObject);
 		}
@@ -448,11 +448,11 @@ public class LoopScrollView : MonoBehaviour
 
 		switchAutoSetFunction = false;
 
-		int num = itemParent.transform.childCount;
+		int childCount = itemParent.transform.childCount;
 
 		List<LoopItemObject> ActivityObj = new List<LoopItemObject>();
 
-		for(int i = 0;i < num;i++)
+		for(int i = 0;i < childCount;i++)
 		{
 			LoopItemObject TmpObj = itemParent.transform.GetChild(i).GetComponent<LoopItemObject>();
 
@@ -464,7 +464,7 @@ public class LoopScrollView : MonoBehaviour
 
 		ActivityObj.Sort(CompareDinosByLength);
 
-		if(num == 0)
+		if(childCount == 0)
 		{
 			// Entry 0 is never built by this loop, since it stops at i > 0.
 			for(int i = (DatasList.Count -1);i > 0;i--)
@@ -510,7 +510,7 @@ public class LoopScrollView : MonoBehaviour
 		}else{
 			if(ActivityObj.Count > DatasList.Count)
 			{
-				for(int i = 0;i < num;i++)
+				for(int i = 0;i < childCount;i++)
 				{
 					LoopItemObject TmpObj = itemParent.transform.GetChild(i).GetComponent<LoopItemObject>();
 
