@@ -414,12 +414,12 @@ public class DalleTrapFieldBehavior : UnitMonoBehaviour
 	{
 		// The ejection action is reset with the indices of this batch before new actions are
 		// created for each unit.
-		List<int> list = new List<int>();
+		List<int> unitIndices = new List<int>();
 		for (int i = 0; i < this.m_unitsToKill.Count; i++)
 		{
-			list.Add(this.m_unitsToKill[i].Index);
+			unitIndices.Add(this.m_unitsToKill[i].Index);
 		}
-		SoldierEjectionAction.Reset(list);
+		SoldierEjectionAction.Reset(unitIndices);
 		for (int j = 0; j < this.m_unitsToKill.Count; j++)
 		{
 			Unit unit = this.m_unitsToKill[j];

@@ -135,69 +135,69 @@ public class DebriefItem : LoopItemObject
     /// </summary>
     public void SetDisplaySource(CSBRAward csBRAward)
     {
-        int temp = -1;
-        temp++;
+        int slot = -1;
+        slot++;
         if (csBRAward.CountAlloySpecified == true)
         {
-            temp++;
+            slot++;
         }
         if (csBRAward.CountDyeSpecified == true)
         {
-            temp++;
+            slot++;
         }
-        // temp ends as the last slot index, from 1 to 3: gold and rank give 1, and each specified
-        // alloy or dye adds 1. TopSources needs at least four entries; with both specified, temp
+        // slot ends as the last slot index, from 1 to 3: gold and rank give 1, and each specified
+        // alloy or dye adds 1. TopSources needs at least four entries; with both specified, slot
         // is 3.
-        temp++;
+        slot++;
         for (int i = 0; i < TopSources.Length; i++)
         {
             TopSources[i].SetActive(false);
         }
-        if (temp != -1)
+        if (slot != -1)
         {
-            TopSources[temp].SetActive(true);
-            DebriefItemSources DebriefItemSources = TopSources[temp].GetComponent<DebriefItemSources>();
-            // temp1 trails temp, so a block writes a slot only when temp moved forward. Gold and
+            TopSources[slot].SetActive(true);
+            DebriefItemSources DebriefItemSources = TopSources[slot].GetComponent<DebriefItemSources>();
+            // writtenSlot trails slot, so a block writes a slot only when slot moved forward. Gold and
             // rank always move it, while alloy and dye move it only when specified, so no slot is
             // skipped.
-            temp = -1;
-            int temp1 = temp;
-            temp++;
-            if (temp1 != temp)
+            slot = -1;
+            int writtenSlot = slot;
+            slot++;
+            if (writtenSlot != slot)
             {
-                DebriefItemSources.SourcesSprite[temp].spriteName = "Gold";
-                DebriefItemSources.SourcesSprite[temp].MakePixelPerfect();
-                DebriefItemSources.SourcesLabel[temp].text = csBRAward.CountMoney.ToString();
-                temp1 = temp;
+                DebriefItemSources.SourcesSprite[slot].spriteName = "Gold";
+                DebriefItemSources.SourcesSprite[slot].MakePixelPerfect();
+                DebriefItemSources.SourcesLabel[slot].text = csBRAward.CountMoney.ToString();
+                writtenSlot = slot;
             }
             if (csBRAward.CountAlloySpecified == true)
             {
-                temp++;
+                slot++;
             }
-            if (temp1 != temp)
+            if (writtenSlot != slot)
             {
-                DebriefItemSources.SourcesSprite[temp].spriteName = "Metal";
-                DebriefItemSources.SourcesSprite[temp].MakePixelPerfect();
-                DebriefItemSources.SourcesLabel[temp].text = csBRAward.CountAlloy.ToString();
-                temp1 = temp;
+                DebriefItemSources.SourcesSprite[slot].spriteName = "Metal";
+                DebriefItemSources.SourcesSprite[slot].MakePixelPerfect();
+                DebriefItemSources.SourcesLabel[slot].text = csBRAward.CountAlloy.ToString();
+                writtenSlot = slot;
             }
             if (csBRAward.CountDyeSpecified == true)
             {
-                temp++;
+                slot++;
             }
-            if (temp1 != temp)
+            if (writtenSlot != slot)
             {
-                DebriefItemSources.SourcesSprite[temp].spriteName = "Colourant";
-                DebriefItemSources.SourcesSprite[temp].MakePixelPerfect();
-                DebriefItemSources.SourcesLabel[temp].text = csBRAward.CountDye.ToString();
-                temp1 = temp;
+                DebriefItemSources.SourcesSprite[slot].spriteName = "Colourant";
+                DebriefItemSources.SourcesSprite[slot].MakePixelPerfect();
+                DebriefItemSources.SourcesLabel[slot].text = csBRAward.CountDye.ToString();
+                writtenSlot = slot;
             }
-            temp++;
-            if (temp1 != temp)
+            slot++;
+            if (writtenSlot != slot)
             {
-                DebriefItemSources.SourcesSprite[temp].spriteName = "Rank";
-                DebriefItemSources.SourcesSprite[temp].MakePixelPerfect();
-                DebriefItemSources.SourcesLabel[temp].text = csBRAward.CountElo.ToString();
+                DebriefItemSources.SourcesSprite[slot].spriteName = "Rank";
+                DebriefItemSources.SourcesSprite[slot].MakePixelPerfect();
+                DebriefItemSources.SourcesLabel[slot].text = csBRAward.CountElo.ToString();
             }
         }
         if (csBRAward.VipRate > 0)//VIP胜利可强化回数描述

@@ -191,12 +191,12 @@ public class LineNormal
 			// new segment normal. On a reversal the two cancel, the sum falls under 0.01, and the
 			// old normal is kept. The first point starts with a zero normal, so it simply takes
 			// the first segment's normal.
-			Vector3 vector = value.Normal + normal;
-			float magnitude = vector.magnitude;
+			Vector3 normalSum = value.Normal + normal;
+			float magnitude = normalSum.magnitude;
 			if (magnitude > 0.01f)
 			{
-				vector /= magnitude;
-				value.Normal = vector;
+				normalSum /= magnitude;
+				value.Normal = normalSum;
 				list[list.Count - 1] = value;
 			}
 		}
@@ -217,8 +217,8 @@ public class LineNormal
 		if (point.DistanceFromPrevious == 0f && m_linePoints.Count > 0)
 		{
 			Vector3 position = m_linePoints[m_linePoints.Count - 1].Position;
-			Vector3 vector = point.Position - position;
-			point.DistanceFromPrevious = vector.magnitude;
+			Vector3 segment = point.Position - position;
+			point.DistanceFromPrevious = segment.magnitude;
 		}
 		LinePointNormal item = new LinePointNormal(point);
 		AddPoint(m_linePoints, item);
