@@ -412,27 +412,27 @@ public class GuideManage : MonoBehaviour
         // position.
         for (int i = 0; i < currentStepList.Count; i++)
         {
-            string b;
-            string s;
-            List<string> ss = new List<string>();
-            List<string> cc = new List<string>();
+            string behaviorId;
+            string conditionId;
+            List<string> behaviorParams = new List<string>();
+            List<string> conditionParams = new List<string>();
 
-            b = currentStepList[i].behavior;
-            s = currentStepList[i].condition;
+            behaviorId = currentStepList[i].behavior;
+            conditionId = currentStepList[i].condition;
 
-            ss.Add(currentStepList[i].behavior_param_1);
-            ss.Add(currentStepList[i].behavior_param_2);
-            ss.Add(currentStepList[i].behavior_param_3);
-            ss.Add(currentStepList[i].behavior_param_4);
-            ss.Add(currentStepList[i].behavior_param_5);
+            behaviorParams.Add(currentStepList[i].behavior_param_1);
+            behaviorParams.Add(currentStepList[i].behavior_param_2);
+            behaviorParams.Add(currentStepList[i].behavior_param_3);
+            behaviorParams.Add(currentStepList[i].behavior_param_4);
+            behaviorParams.Add(currentStepList[i].behavior_param_5);
 
-            cc.Add(currentStepList[i].condition_param_1);
-            cc.Add(currentStepList[i].condition_param_2);
-            cc.Add(currentStepList[i].condition_param_3);
-            cc.Add(currentStepList[i].condition_param_4);
-            cc.Add(currentStepList[i].condition_param_5);
+            conditionParams.Add(currentStepList[i].condition_param_1);
+            conditionParams.Add(currentStepList[i].condition_param_2);
+            conditionParams.Add(currentStepList[i].condition_param_3);
+            conditionParams.Add(currentStepList[i].condition_param_4);
+            conditionParams.Add(currentStepList[i].condition_param_5);
 
-            GuideItem item = new GuideItem(b,ss,s,cc);
+            GuideItem item = new GuideItem(behaviorId,behaviorParams,conditionId,conditionParams);
 
             item.Init();
 
@@ -739,8 +739,8 @@ public class GuideManage : MonoBehaviour
     //禁止地图的拖动，缩放
     public void DisableCreationMapMove(params string[] parameters)
     {
-        bool b = bool.Parse(parameters[0]);
-        CreationCameraUpdater.DisableCamera = b;
+        bool disable = bool.Parse(parameters[0]);
+        CreationCameraUpdater.DisableCamera = disable;
     }
 
     //强制镜头移动到某个坐标
@@ -1126,14 +1126,14 @@ public class GuideManage : MonoBehaviour
 
     private IEnumerator PauseTuto(params string[] texts)
     {
-        List<string> list = new List<string>();
-        list.AddRange(texts);
+        List<string> restTexts = new List<string>();
+        restTexts.AddRange(texts);
         // The first text is split off because the drawer takes a lead text plus the rest. This
         // expects at least one text.
-        list.RemoveAt(0);
+        restTexts.RemoveAt(0);
 
 
-        return PauseTuto(texts[0], list.ToArray());
+        return PauseTuto(texts[0], restTexts.ToArray());
 
     }
 
@@ -1318,16 +1318,16 @@ public class GuideManage : MonoBehaviour
             case 1:
                 {
                     //解锁保存成功按钮
-                    GameObject temp = GuideFinderHelper.CreationMapUnlockHolder.Find(o => { return o != null && o.name == "Succes"; });
-                    if (temp != null)
+                    GameObject successButton = GuideFinderHelper.CreationMapUnlockHolder.Find(o => { return o != null && o.name == "Succes"; });
+                    if (successButton != null)
                     {
-                        temp.SetActive(true);
+                        successButton.SetActive(true);
                     }
 
-                    GameObject temp2 = GuideFinderHelper.CreationMapUnlockHolder.Find(o => { return o != null && o.name == "ButtonAttack"; });
-                    if (temp2 != null)
+                    GameObject attackButton = GuideFinderHelper.CreationMapUnlockHolder.Find(o => { return o != null && o.name == "ButtonAttack"; });
+                    if (attackButton != null)
                     {
-                        temp2.SetActive(true);
+                        attackButton.SetActive(true);
                     }
 
                     break;
@@ -1393,16 +1393,16 @@ public class GuideManage : MonoBehaviour
             obj.SetActive(false);
         }
 
-        GameObject temp = GuideFinderHelper.CreationMapUnlockHolder.Find(o => { return o != null && o.name == "Succes"; });
-        if (temp != null)
+        GameObject successButton = GuideFinderHelper.CreationMapUnlockHolder.Find(o => { return o != null && o.name == "Succes"; });
+        if (successButton != null)
         {
-            temp.SetActive(true);
+            successButton.SetActive(true);
         }
 
-        GameObject temp2 = GuideFinderHelper.CreationMapUnlockHolder.Find(o => { return o != null && o.name == "ButtonAttack"; });
-        if (temp2 != null)
+        GameObject attackButton = GuideFinderHelper.CreationMapUnlockHolder.Find(o => { return o != null && o.name == "ButtonAttack"; });
+        if (attackButton != null)
         {
-            temp2.SetActive(true);
+            attackButton.SetActive(true);
         }
 
         // Marks phase one as done on the device. DistinguishCurrentStep reads this to resume a
