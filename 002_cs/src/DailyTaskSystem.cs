@@ -158,26 +158,26 @@ public class DailyTaskSystem : IInitializeable, IUpdateable {
             return;
         }
 
-        DailyTask temp = null;
+        DailyTask task = null;
         for (int i = 0; i < m_dailyTasks.Count; i++)
         {
-            temp = m_dailyTasks[i];
-            if (temp.msgType == type)
+            task = m_dailyTasks[i];
+            if (task.msgType == type)
             {
                 // A two-element para is an inclusive [min, max] range on the event's para; any
                 // other count matches every event of this type.
-                if (temp.para.Count == 2)
+                if (task.para.Count == 2)
                 {
                     // Example: para [55, 77] accepts the B, C and D grades (77, 66, 55) from
                     // OnBattleAccount but not A (88) or S (99).
-                    if (para >= temp.para[0] && para <= temp.para[1])
+                    if (para >= task.para[0] && para <= task.para[1])
                     {
-                        temp.Advance(amount);
+                        task.Advance(amount);
                     }
                 }
                 else
                 {
-                    temp.Advance(amount);
+                    task.Advance(amount);
                 }
             }
         }
@@ -378,14 +378,14 @@ public class DailyTaskSystem : IInitializeable, IUpdateable {
         else
         {
             //连胜中断
-            DailyTask temp = null;
+            DailyTask task = null;
             // A loss resets only the task with this ID; other tasks keep their progress.
             for (int i = 0; i < m_dailyTasks.Count; i++)
             {
-                temp = m_dailyTasks[i];
-                if (temp.ID == "MN3009")
+                task = m_dailyTasks[i];
+                if (task.ID == "MN3009")
                 {
-                    temp.Reset();
+                    task.Reset();
                 }
             }
         }

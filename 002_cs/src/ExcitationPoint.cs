@@ -242,7 +242,7 @@ public class ExcitationPoint : MonoBehaviour
 
     private bool IsNeedVisible(int index)
     {
-        int tempVal = 0;
+        int roll = 0;
         if (side == PlayerSide.Left)
         {
             if (s_leftVisible)
@@ -256,7 +256,7 @@ public class ExcitationPoint : MonoBehaviour
             {
                 s_randomLeftValue[index] = LSRandom.Range(0, 2);
             }
-            tempVal = s_randomLeftValue[index];
+            roll = s_randomLeftValue[index];
         }
         else
         {
@@ -268,11 +268,11 @@ public class ExcitationPoint : MonoBehaviour
             {
                 s_randomRightValue[index] = LSRandom.Range(0, 2);
             }
-            tempVal = s_randomRightValue[index];
+            roll = s_randomRightValue[index];
         }
 
         // The enum order Top=0 and Bottom=1 is matched against the roll, so exactly one
         // orientation per side shows.
-        return ((int)orientation == tempVal);
+        return ((int)orientation == roll);
     }
 }

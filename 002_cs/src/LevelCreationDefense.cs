@@ -351,12 +351,12 @@ public class LevelCreationDefense : MonoBehaviour
     int TotalCapability(int areaId)
     {
         List<LevelDefenseLayout> curDefenceList = MapController.Instance.GetManager<TerritoriesMgr>().curDefenceList;
-        int tempInt = 0;
+        int totalCost = 0;
 
         for (int i = 0; i < curDefenceList.Count; i++)
         {
             // Reset each pass so only the matching layout's total is returned.
-            tempInt = 0;
+            totalCost = 0;
             if (curDefenceList[i].TerritoryId == areaId)
             {
                 if (curDefenceList[i].DefensePoint != null)
@@ -368,16 +368,16 @@ public class LevelCreationDefense : MonoBehaviour
                         {
                             if (curDefenceList[i].DefensePoint[j].UnitId == itemdata[k].Index)
                             {
-                                tempInt += itemdata[k].Cost;
+                                totalCost += itemdata[k].Cost;
                                 break;
                             }
                         }
                     }
                 }
-                return tempInt;
+                return totalCost;
             }
         }
-        return tempInt;
+        return totalCost;
     }
     int CostCapability(PlayerUnit unitDefense)
     {

@@ -256,10 +256,10 @@ public class LevelCreation_Menu : MonoBehaviour
         {
             if (m_selectors[i].GetComponent<ItemSelector>().MyInventory != null)
             {
-                int temp = 0;
-                if (m_selectors[i].GetComponent<ItemSelector>().MyInventory.inventoryTotalCount.TryGetValue(m_selectors[i].GetComponent<ItemSelector>().ItemInfos, out temp))
+                int count = 0;
+                if (m_selectors[i].GetComponent<ItemSelector>().MyInventory.inventoryTotalCount.TryGetValue(m_selectors[i].GetComponent<ItemSelector>().ItemInfos, out count))
                 {
-                    if (temp > 0) m_selectors[i].SetActive(true);
+                    if (count > 0) m_selectors[i].SetActive(true);
                 }
             }
         }
