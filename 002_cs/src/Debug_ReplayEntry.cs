@@ -14,7 +14,7 @@ public class Debug_ReplayEntry : MonoBehaviour
     {
         var req = new CSBattleCheckDownloadReq();
         req.BattleId = "83477691277061261";
-        GameKernel.Get<BussicnessServer>().SendMsg(19009, req, OnGetReplayData, string.Empty);
+        GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_BATTLE_CHECK_DOWNLOAD_REQ, req, OnGetReplayData, string.Empty);
     }
 
     public void OnGetReplayData(uint cmdId, uint uSeqID, EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)

@@ -235,7 +235,7 @@ using Framework;
                         textt.text = string.Empty;
                         textt.text += (text + "\n");
                     }
-                    m_netWork.SendMsg(30007, request, OnGetServiceGmInfoRes, string.Empty);
+                    m_netWork.SendMsg((uint)EnmCmdID.GM_DEBUG_REQ, request, OnGetServiceGmInfoRes, string.Empty);
                 }
                 else if (sList[0].ToLower() == GmType.addmoney.ToString())
                 {
@@ -245,7 +245,7 @@ using Framework;
                         textt.text = string.Empty;
                         textt.text += (text + "\n");
                     }
-                    m_netWork.SendMsg(30007, request, OnGetServiceGmInfoRes, string.Empty);
+                    m_netWork.SendMsg((uint)EnmCmdID.GM_DEBUG_REQ, request, OnGetServiceGmInfoRes, string.Empty);
                 }
                 else if (sList[0].ToLower() == GmType.addequip.ToString())
                 {
@@ -255,7 +255,7 @@ using Framework;
                         textt.text = string.Empty;
                         textt.text += (text + "\n");
                     }
-                    m_netWork.SendMsg(30007, request, OnGetServiceGmInfoRes, string.Empty);
+                    m_netWork.SendMsg((uint)EnmCmdID.GM_DEBUG_REQ, request, OnGetServiceGmInfoRes, string.Empty);
                 }
                 else if (sList[0].ToLower() == GmType.addhard.ToString())
                 {
@@ -265,7 +265,7 @@ using Framework;
                         textt.text = string.Empty;
                         textt.text += (text + "\n");
                     }
-                    m_netWork.SendMsg(30007, request, OnGetServiceGmInfoRes, string.Empty);
+                    m_netWork.SendMsg((uint)EnmCmdID.GM_DEBUG_REQ, request, OnGetServiceGmInfoRes, string.Empty);
                 }
                 else if (sList[0].ToLower() == GmType.addtechlevel.ToString())
                 {
@@ -275,7 +275,7 @@ using Framework;
                         textt.text = string.Empty;
                         textt.text += (text + "\n");
                     }
-                    m_netWork.SendMsg(30007, request, OnGetServiceGmInfoRes, string.Empty);
+                    m_netWork.SendMsg((uint)EnmCmdID.GM_DEBUG_REQ, request, OnGetServiceGmInfoRes, string.Empty);
                 }
                 else if (sList[0].ToLower() == GmType.addbuildlevel.ToString())
                 {
@@ -285,7 +285,7 @@ using Framework;
                         textt.text = string.Empty;
                         textt.text += (text + "\n");
                     }
-                    m_netWork.SendMsg(30007, request, OnGetServiceGmInfoRes, string.Empty);
+                    m_netWork.SendMsg((uint)EnmCmdID.GM_DEBUG_REQ, request, OnGetServiceGmInfoRes, string.Empty);
                 }
                 else if (sList[0].ToLower() == GmType.chgquest.ToString())
                 {
@@ -295,7 +295,7 @@ using Framework;
                         textt.text = string.Empty;
                         textt.text += (text + "\n");
                     }
-                    m_netWork.SendMsg(30007, request, OnGetServiceGmInfoRes, string.Empty);
+                    m_netWork.SendMsg((uint)EnmCmdID.GM_DEBUG_REQ, request, OnGetServiceGmInfoRes, string.Empty);
                 }
                 else if (sList[0].ToLower() == GmType.chgachievement.ToString())
                 {
@@ -305,7 +305,7 @@ using Framework;
                         textt.text = string.Empty;
                         textt.text += (text + "\n");
                     }
-                    m_netWork.SendMsg(30007, request, OnGetServiceGmInfoRes, string.Empty);
+                    m_netWork.SendMsg((uint)EnmCmdID.GM_DEBUG_REQ, request, OnGetServiceGmInfoRes, string.Empty);
                 }
                 else if (sList[0].ToLower() == GmType.onehigh.ToString())
                 {
@@ -315,7 +315,7 @@ using Framework;
                         textt.text = string.Empty;
                         textt.text += (text + "\n");
                     }
-                    m_netWork.SendMsg(30007, request, OnGetServiceGmInfoRes, string.Empty);
+                    m_netWork.SendMsg((uint)EnmCmdID.GM_DEBUG_REQ, request, OnGetServiceGmInfoRes, string.Empty);
                 }
                 else if (sList[0].ToLower() == GmType.newquest.ToString())
                 {
@@ -325,7 +325,7 @@ using Framework;
                         textt.text = string.Empty;
                         textt.text += (text + "\n");
                     }
-                    m_netWork.SendMsg(30007, request, OnGetServiceGmInfoRes, string.Empty);
+                    m_netWork.SendMsg((uint)EnmCmdID.GM_DEBUG_REQ, request, OnGetServiceGmInfoRes, string.Empty);
                 }
                 else if (sList[0].ToLower() == GmType.addelo.ToString())
                 {
@@ -335,7 +335,7 @@ using Framework;
                         textt.text = string.Empty;
                         textt.text += (text + "\n");
                     }
-                    m_netWork.SendMsg(30007, request, OnGetServiceGmInfoRes, string.Empty);
+                    m_netWork.SendMsg((uint)EnmCmdID.GM_DEBUG_REQ, request, OnGetServiceGmInfoRes, string.Empty);
                 }
                 //检查关卡是否开启
                 else if (sList[0].ToLower() == GmType.playerexist.ToString())
@@ -346,7 +346,7 @@ using Framework;
                         textt.text = string.Empty;
                         textt.text += (text + "\n");
                     }
-                    m_netWork.SendMsg(30007, request, OnGetServiceGmInfoRes, string.Empty);
+                    m_netWork.SendMsg((uint)EnmCmdID.GM_DEBUG_REQ, request, OnGetServiceGmInfoRes, string.Empty);
                 }
                 //账号删除
                 else if (sList[0].ToLower() == GmType.deluser.ToString())
@@ -357,7 +357,7 @@ using Framework;
                         textt.text = string.Empty;
                         textt.text += (text + "\n");
                     }
-                    m_netWork.SendMsg(30007, request, OnGetServiceGmInfoRes, string.Empty);
+                    m_netWork.SendMsg((uint)EnmCmdID.GM_DEBUG_REQ, request, OnGetServiceGmInfoRes, string.Empty);
                 }
                 else if (sList[0].ToLower() == GmType.clearcache.ToString())
                 {
@@ -449,7 +449,7 @@ using Framework;
                         textt.text = string.Empty;
                         textt.text += (text + "\n");
                     }
-                    m_netWork.SendMsg(30007, request, OnGetServiceGmInfoRes, string.Empty);
+                    m_netWork.SendMsg((uint)EnmCmdID.GM_DEBUG_REQ, request, OnGetServiceGmInfoRes, string.Empty);
                 }
                     
 

@@ -315,7 +315,7 @@ public class GuideBattleGamePlay : MonoBehaviour
         // again.
         BattleDataCenter.Instance.RevengeBattleId = null;
         
-        Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg(10607, req, this.onBattleAwardReturn, String.Empty);
+        Framework.GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)EnmCmdID.CS_BATTLE_AWARD_REQ, req, this.onBattleAwardReturn, String.Empty);
 
         SentBattleStatistics();
     }
@@ -350,7 +350,7 @@ public class GuideBattleGamePlay : MonoBehaviour
             req.RevengeBattleId = BattleDataCenter.Instance.RevengeBattleId;
             BattleDataCenter.Instance.RevengeBattleId = null;
 
-            GameKernel.Get<BussicnessServer>().SendMsg(10607, req, this.onBattleAwardReturn, string.Empty);
+            GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_BATTLE_AWARD_REQ, req, this.onBattleAwardReturn, string.Empty);
 
             SentBattleStatistics();
         }
@@ -386,7 +386,7 @@ public class GuideBattleGamePlay : MonoBehaviour
         iZhandouId.IPower = BackgoundStatisticsMgr.Instance.costEnergyNum;
         req.IZhandouIdData = iZhandouId;
 
-        GameKernel.Get<Network.BussicnessServer>().SendMsg(10613, req, ReceiveDataReport, string.Empty);
+        GameKernel.Get<Network.BussicnessServer>().SendMsg((uint)EnmCmdID.CS_BATTLE_DATA_REPORT_REQ, req, ReceiveDataReport, string.Empty);
     }
 
     public void ReceiveDataReport(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] RecvMsg, byte[] SendMsg)

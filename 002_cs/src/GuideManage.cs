@@ -344,7 +344,7 @@ public class GuideManage : MonoBehaviour
         // 21 gives 60021. This only decodes back cleanly while GuideSupStep stays below 10000.
         req.GuidanceId = GuideStep * 10000 + GuideSupStep;
 
-        GameKernel.Get<BussicnessServer>().SendMsg(20105u, req, OnCS_SET_GUIDANCEID_REQ, string.Empty);
+        GameKernel.Get<BussicnessServer>().SendMsg((uint)cs.EnmCmdID.CS_SET_GUIDANCEID_REQ, req, OnCS_SET_GUIDANCEID_REQ, string.Empty);
     }
 
     void OnCS_SET_GUIDANCEID_REQ(uint cmdId, uint uSeqID, cs.EnmStatusCode result, byte[] recvMsg, byte[] SendMsg)
