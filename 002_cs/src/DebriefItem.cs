@@ -244,7 +244,7 @@ public class DebriefItem : LoopItemObject
         if (!CombatReportMgr.Instance().DownloadFlagBool)
         {
             CombatReportMgr.Instance().DownloadFlagBool = true;
-            CombatReportMgr.Instance().m_netWork.SendMsg(19009u, tCsBCDReq, OnCS_BATTLE_CHECH_DOWNLOAD);
+            CombatReportMgr.Instance().m_netWork.SendMsg((uint)EnmCmdID.CS_BATTLE_CHECK_DOWNLOAD_REQ, tCsBCDReq, OnCS_BATTLE_CHECH_DOWNLOAD);
         }
     }
     /// <summary>
@@ -391,7 +391,7 @@ public class DebriefItem : LoopItemObject
     {
         CSBatteRevengeReq tCSBRReq = new CSBatteRevengeReq();
         tCSBRReq.PlayerID = PlayerID;
-        CombatReportMgr.Instance().m_netWork.SendMsg(10617u, tCSBRReq, OnCS_BATTLE_REVENGE_REQ);
+        CombatReportMgr.Instance().m_netWork.SendMsg((uint)EnmCmdID.CS_BATTLE_REVENGE_REQ, tCSBRReq, OnCS_BATTLE_REVENGE_REQ);
     }
     /// <summary>
     /// 返回复仇结果

@@ -485,7 +485,7 @@ public class CreateRobotSetting : MonoBehaviour
     }
     public  void InitTextShow()
     {
-        cs.GetRobotInfoRes robotRes = RobotMgr.Instance().NetRobotDir[30002] as cs.GetRobotInfoRes;
+        cs.GetRobotInfoRes robotRes = RobotMgr.Instance().NetRobotDir[(uint)EnmCmdID.GET_ROBOT_INFO_RES] as cs.GetRobotInfoRes;
 
         RobotAccount.GetComponent<UILabel>().text = RobotMgr.Instance().m_playerInfo.player.playerID.ToString();
         if (robotRes.FromPlayer==0)

@@ -786,7 +786,7 @@ public class LevelCreation : MonoBehaviour
         CSGetAchievementListReq Req = new CSGetAchievementListReq();
         Network.BussicnessServer server = Framework.GameKernel.Get<Network.BussicnessServer>();
 
-        server.SendMsg(10711u, Req, (cmdId, uSeqID, result, RecvMsg, SendMsg) =>
+        server.SendMsg((uint)EnmCmdID.CS_GET_ACHIEVEMENT_LIST_REQ, Req, (cmdId, uSeqID, result, RecvMsg, SendMsg) =>
         {
             if (result == EnmStatusCode.ENM_STATUS_CODE_SUCC)
             {

@@ -212,7 +212,7 @@ public class LevelCreationDefense : MonoBehaviour
 
     public void SetDefenceInfoReq(CSSetDefenceInfoReq csSetDefenceInfoReq)
     {
-        Framework.GameKernel.Get<BussicnessServer>().SendMsg(11201u, csSetDefenceInfoReq, OnCSSetDefenceInfoRes, "GetLegionInfo");
+        Framework.GameKernel.Get<BussicnessServer>().SendMsg((uint)EnmCmdID.CS_SET_DEFENCE_INFO_REQ, csSetDefenceInfoReq, OnCSSetDefenceInfoRes, "GetLegionInfo");
     }
     /// <summary>
     /// Only a successful reply ends the drag; on any other status the held item stays current.
