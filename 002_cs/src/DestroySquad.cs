@@ -66,7 +66,6 @@ public class DestroySquad : BehaviorNode, IInableBehavior
 
     protected override BehaviorNode CopyInternal()
     {
-        DestroySquad a = new DestroySquad();
-        return a;
+        return new DestroySquad();
     }
 }

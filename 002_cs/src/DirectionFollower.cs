@@ -38,7 +38,6 @@ public class DirectionFollower : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        DirectionFollower a = new DirectionFollower(m_worldtagName);
-        return a;
+        return new DirectionFollower(m_worldtagName);
     }
 }

@@ -36,7 +36,6 @@ public class EnableOwner : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        EnableOwner pNode = new EnableOwner();
-        return pNode;
+        return new EnableOwner();
     }
 }

@@ -30,7 +30,6 @@ public class EndCapture : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        EndCapture pNode = new EndCapture();
-        return pNode;
+        return new EndCapture();
     }
 }

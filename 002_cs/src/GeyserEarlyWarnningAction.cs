@@ -76,7 +76,6 @@ public class GeyserEarlyWarnningAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        GeyserEarlyWarnningAction pNode = new GeyserEarlyWarnningAction(TimeToWait);
-        return pNode;
+        return new GeyserEarlyWarnningAction(TimeToWait);
     }
 }

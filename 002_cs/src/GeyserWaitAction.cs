@@ -198,7 +198,6 @@ public class GeyserWaitAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        GeyserWaitAction pNode = new GeyserWaitAction(GeyserMode, TimeToWait);
-        return pNode;
+        return new GeyserWaitAction(GeyserMode, TimeToWait);
     }
 }

@@ -41,7 +41,6 @@ public class GuidePveBackToCreation : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        GuidePveBackToCreation pNode = new GuidePveBackToCreation();
-        return pNode;
+        return new GuidePveBackToCreation();
     }
 }
