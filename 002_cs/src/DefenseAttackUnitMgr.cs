@@ -144,8 +144,7 @@ public class DefenseAttackUnitMgr : Framework.IInitializeable {
 	/// names.
 	/// </summary>
 	public List<DefenseUnitStruct> GetDAUnitStructSort(){
-		List<DefenseUnitStruct> dicDATemps=new List<DefenseUnitStruct>(_dicDAUnitDatas.Values);
-		return dicDATemps;
+		return new List<DefenseUnitStruct>(_dicDAUnitDatas.Values);
 	}
 
 	public List<DefenseUnitStruct> GetDefenseUnitStructSort(){

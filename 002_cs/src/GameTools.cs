@@ -225,8 +225,7 @@ public static class GameTools
     /// <returns></returns>
     public static TimeSpan SecondToTime(int sec)
     {
-        TimeSpan ts = TimeSpan.FromSeconds(sec);
-        return ts;
+        return TimeSpan.FromSeconds(sec);
     }
 
     /// <summary>

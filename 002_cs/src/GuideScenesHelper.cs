@@ -98,8 +98,7 @@ public class GuideScenesHelper : MonoBehaviour
         Vector3 tmpscreen = cam.WorldToScreenPoint(pos);
         tmpscreen.x = tmpscreen.x / cam.pixelWidth;
         tmpscreen.y = tmpscreen.y / cam.pixelHeight;
-        Vector3 tmppos = new Vector3(tmpscreen.x * cam2.aspect * root2.manualHeight, tmpscreen.y * root2.manualHeight, -100);
-        return tmppos;
+        return new Vector3(tmpscreen.x * cam2.aspect * root2.manualHeight, tmpscreen.y * root2.manualHeight, -100);
     }
 
     public void TempResearchSkill(int time)

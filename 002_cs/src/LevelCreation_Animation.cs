@@ -345,7 +345,7 @@ public class LevelCreation_Animation : MonoBehaviour
                 }
                 else
                 {
-                    int tempmoney = Goldlist[i]; temp = tempmoney.ToString();
+                    temp = Goldlist[i].ToString();
                 }
                 Goldstring = Goldstring + " " + temp; ;
             }
