@@ -56,16 +56,16 @@ public class DalleTrapLayout : MonoBehaviour
 	{
 		int factionId = BattleDataCenter.Instance.GetOneCtrledPlayersEnemyId();
 		Squad squad = DalleTrap.Create(this.unitId, factionId, base.transform.position);
-		DalleTrapFieldBehavior component = squad.FirstUnit.GameObject.GetComponent<DalleTrapFieldBehavior>();
+		DalleTrapFieldBehavior trapBehavior = squad.FirstUnit.GameObject.GetComponent<DalleTrapFieldBehavior>();
 		// This overrides the 1.7 scale set in Initialize with the marker's own scale.
-		component.transform.localScale = base.transform.localScale;
-		component.HidingRange = this.hidingRange;
-		component.CatapultRange = this.catapultRange;
-		component.TriggerReactTime = this.triggerReactTime;
-		component.WaitingInAirDelayMin = this.minStayAirDelay;
-		component.WaitingInAirDelayMax = this.maxStayAirDelay;
+		trapBehavior.transform.localScale = base.transform.localScale;
+		trapBehavior.HidingRange = this.hidingRange;
+		trapBehavior.CatapultRange = this.catapultRange;
+		trapBehavior.TriggerReactTime = this.triggerReactTime;
+		trapBehavior.WaitingInAirDelayMin = this.minStayAirDelay;
+		trapBehavior.WaitingInAirDelayMax = this.maxStayAirDelay;
 		// The reset delay becomes the wait after landing before the plate sinks.
-		component.ReactiveDelay = this.resetDelay;
+		trapBehavior.ReactiveDelay = this.resetDelay;
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
 }

@@ -425,10 +425,10 @@ public class DefenseAttackUnitDialog : UIDialog {
 
 					// The collider is 4 units larger than the grid cell in each direction, so
 					// neighbouring hit areas overlap slightly and leave no gap.
-					float temp1 = ItemSelectorTemp.transform.parent.GetComponent<UIGrid>().cellWidth + 4;
-					float temp2 = ItemSelectorTemp.transform.parent.GetComponent<UIGrid>().cellHeight +4;
+					float colliderWidth = ItemSelectorTemp.transform.parent.GetComponent<UIGrid>().cellWidth + 4;
+					float colliderHeight = ItemSelectorTemp.transform.parent.GetComponent<UIGrid>().cellHeight +4;
 
-					ItemSelectorTemp.transform.GetComponent<BoxCollider>().size = new Vector3(temp1,temp2,1);
+					ItemSelectorTemp.transform.GetComponent<BoxCollider>().size = new Vector3(colliderWidth,colliderHeight,1);
 				}
 
 				// selectorTemp is set only when the item's UISprite was found. Otherwise it keeps

@@ -40,13 +40,13 @@ public class GeyserLayout : UnitLayout
 	{
 		int factionId = BattleDataCenter.Instance.GetOneCtrledPlayersEnemyId();
 		Squad squad = Geyser.Create(this.unitId, factionId, base.transform.position);
-		GeyserFieldBehavior component = squad.FirstUnit.GameObject.GetComponent<GeyserFieldBehavior>();
-		if (component != null)
+		GeyserFieldBehavior geyserBehavior = squad.FirstUnit.GameObject.GetComponent<GeyserFieldBehavior>();
+		if (geyserBehavior != null)
 		{
-			component.transform.localScale = base.transform.localScale;
-			component.groupId = this.groupId;
-			component.delayTime = this.delayTime;
-			component.script.ScriptAsset = this.scriptAsset;
+			geyserBehavior.transform.localScale = base.transform.localScale;
+			geyserBehavior.groupId = this.groupId;
+			geyserBehavior.delayTime = this.delayTime;
+			geyserBehavior.script.ScriptAsset = this.scriptAsset;
 		}
 		else
 		{
