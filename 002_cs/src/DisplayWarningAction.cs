@@ -50,8 +50,8 @@ public class DisplayWarningAction : BehaviorNode
             node = m_node.Copy();
         }
 
-        var a = new DisplayWarningAction(m_active, node);
-        a.NodeDestinationGuid = NodeDestinationGuid;
-        return a;
+        var copy = new DisplayWarningAction(m_active, node);
+        copy.NodeDestinationGuid = NodeDestinationGuid;
+        return copy;
     }
 }

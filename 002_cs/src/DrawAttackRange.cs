@@ -93,10 +93,10 @@ public class DrawAttackRange : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        DrawAttackRange a = new DrawAttackRange(enable);
+        DrawAttackRange copy = new DrawAttackRange(enable);
         
-        a.enable = enable;
+        copy.enable = enable;
 
-        return a;
+        return copy;
     }
 }

@@ -84,10 +84,10 @@ public class ExcitationPoint : MonoBehaviour
         string[] timers = timefinal.Split(new char[] { ';' });
         for (int i = 0; i < timers.Length; i++)
         {
-            BuffRefreshTiming a = new BuffRefreshTiming();
-            a.timePoint = int.Parse(timers[i]);
-            a.done = false;
-            spawnTiming.Add(a);
+            BuffRefreshTiming timing = new BuffRefreshTiming();
+            timing.timePoint = int.Parse(timers[i]);
+            timing.done = false;
+            spawnTiming.Add(timing);
         }
 
         refreshTimer = spawnTiming[timingCnt].timePoint;

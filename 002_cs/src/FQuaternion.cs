@@ -48,8 +48,8 @@ public partial struct FQuaternion
         // operator.
         if (!(other is FQuaternion)) return false;
 
-        var a = (FQuaternion) other;
-        return x.Equals(a.x) && y.Equals(a.y) && z.Equals(a.z) && w.Equals(a.w);
+        var quaternion = (FQuaternion) other;
+        return x.Equals(quaternion.x) && y.Equals(quaternion.y) && z.Equals(quaternion.z) && w.Equals(quaternion.w);
     }
 
     public override int GetHashCode()
