@@ -210,9 +210,9 @@ public class ResourseManager : IInitializeable
 
     private T ResLoad<T>(string fileName) where T : class
     {
-        var a = ResLoad(fileName);
-        if (a != null)
-            return a as T;
+        var asset = ResLoad(fileName);
+        if (asset != null)
+            return asset as T;
         return null;
     }
 
@@ -242,9 +242,9 @@ public class ResourseManager : IInitializeable
 
     public T Load<T>(string fileName) where T : class
     {
-        var a = Load(fileName, null);
-        if (a != null)
-            return a as T;
+        var asset = Load(fileName, null);
+        if (asset != null)
+            return asset as T;
         return null;
     }
 

@@ -61,23 +61,23 @@ public class Inventory
 	}
 
 	public void CreateDefaultInventory() {
-		List<ItemInfos> s = new List<ItemInfos>(MacroLevelCommon.Instance.Items);
+		List<ItemInfos> items = new List<ItemInfos>(MacroLevelCommon.Instance.Items);
 		
-		s.Sort();
+		items.Sort();
 		// Both dictionaries are replaced, so any earlier used counts are dropped.
 		usedItem = new Dictionary<ItemInfos, int>();
 		inventoryTotalCount = new Dictionary<ItemInfos, int>();
-		foreach(ItemInfos item in s) {
+		foreach(ItemInfos item in items) {
 			inventoryTotalCount.Add(item, 0);
 		}
 	}
 	
 	public void CreateFullInventory(int itemCount) {
-		List<ItemInfos> s = new List<ItemInfos>(MacroLevelCommon.Instance.Items);
-		s.Sort();
+		List<ItemInfos> items = new List<ItemInfos>(MacroLevelCommon.Instance.Items);
+		items.Sort();
 		usedItem = new Dictionary<ItemInfos, int>();
 		inventoryTotalCount = new Dictionary<ItemInfos, int>();
-		foreach(ItemInfos item in s) {
+		foreach(ItemInfos item in items) {
 			inventoryTotalCount.Add(item, itemCount);
 		}
 	}

@@ -358,11 +358,11 @@ public class LegionSystemController : UIDialog
         List<T> interfaces = new List<T>();
         foreach (MonoBehaviour behaviour in monoBehaviours)
         {
-            T a = behaviour.GetComponent(typeof(T)) as T;
+            T component = behaviour.GetComponent(typeof(T)) as T;
 
-            if (a != null)
+            if (component != null)
             {
-                interfaces.Add(a);
+                interfaces.Add(component);
             }
         }
 
