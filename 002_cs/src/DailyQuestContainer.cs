@@ -70,29 +70,29 @@ public class DailyQuestContainer : MonoBehaviour
 		// Only the first reward entry is shown; its count is scaled by the per-level factor for
 		// its kind and truncated to int.
 		int Count = DailyTask.rewardNum[0];
-		if(DailyTask.rewardType[0] == 1001 && DailyTask.rewardKey[0] == 102)//102钻石
+		if(DailyTask.rewardType[0] == (int)cs.EnmGameItemType.CURRENCY && DailyTask.rewardKey[0] == (int)cs.EnmCurrencyType.DIAMOND)//102钻石
 		{
 			HCRewardObj.SetActive(true);
 			
 			Count = (int)(Count * ResBinData.Instance.GetTaskPlayerPara(DailyTask.TaskLv).player_diamond_para);
 		}
-		if(DailyTask.rewardType[0] == 1001 && DailyTask.rewardKey[0] == 101)//101现金
+		if(DailyTask.rewardType[0] == (int)cs.EnmGameItemType.CURRENCY && DailyTask.rewardKey[0] == (int)cs.EnmCurrencyType.GOLD)//101现金
 		{
 			SCRewardObj.SetActive(true);
 			Count = (int)(Count * ResBinData.Instance.GetTaskPlayerPara(DailyTask.TaskLv).player_gold_para);
 		}
-		if(DailyTask.rewardType[0] == 1001 && DailyTask.rewardKey[0] == 104)//104染料
+		if(DailyTask.rewardType[0] == (int)cs.EnmGameItemType.CURRENCY && DailyTask.rewardKey[0] == (int)cs.EnmCurrencyType.STEEL)//104染料
 		{
 			SLRewardObj.SetActive(true);
 			Count = (int)(Count * ResBinData.Instance.GetTaskPlayerPara(DailyTask.TaskLv).player_dye_para);
 		}
-		if(DailyTask.rewardType[0] == 1001 && DailyTask.rewardKey[0] == 103)
+		if(DailyTask.rewardType[0] == (int)cs.EnmGameItemType.CURRENCY && DailyTask.rewardKey[0] == (int)cs.EnmCurrencyType.STONE)
 		{
 			STRewardObj.SetActive(true);
 
 			Count = (int)(Count * ResBinData.Instance.GetTaskPlayerPara(DailyTask.TaskLv).player_alloy_para);
 		}
-		if(DailyTask.rewardType[0] == 1003 && DailyTask.rewardKey[0] == 99)
+		if(DailyTask.rewardType[0] == (int)cs.EnmGameItemType.EXP && DailyTask.rewardKey[0] == (int)cs.EnmExpType.EXPE)
 		{
 			XPRewardObj.SetActive(true);
 			Count = (int)(Count * ResBinData.Instance.GetTaskPlayerPara(DailyTask.TaskLv).player_exp_para);

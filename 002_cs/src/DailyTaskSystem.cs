@@ -185,7 +185,7 @@ public class DailyTaskSystem : IInitializeable, IUpdateable {
 
     public void OnItemChanged(int type, int subType, int num)
     {
-        if (type == 1001 && subType == 101)
+        if (type == (int)EnmGameItemType.CURRENCY && subType == (int)EnmCurrencyType.GOLD)
         {
             // The first report only records a baseline (-1 means none yet); only a drop counts as
             // spending, so gains never advance the cost tasks.
@@ -199,7 +199,7 @@ public class DailyTaskSystem : IInitializeable, IUpdateable {
             m_lastGoldNum = num;
             return;
         }
-        if (type == 1001 && subType == 102)
+        if (type == (int)EnmGameItemType.CURRENCY && subType == (int)EnmCurrencyType.DIAMOND)
         {
             if (m_lastDiamondNum != -1 && m_lastDiamondNum > num)
             {
@@ -208,7 +208,7 @@ public class DailyTaskSystem : IInitializeable, IUpdateable {
             m_lastDiamondNum = num;
             return;
         }
-        if (type == 1001 && subType == 104)
+        if (type == (int)EnmGameItemType.CURRENCY && subType == (int)EnmCurrencyType.STEEL)
         {
             if (m_lastSteelNum != -1 && m_lastSteelNum > num)
             {
@@ -217,7 +217,7 @@ public class DailyTaskSystem : IInitializeable, IUpdateable {
             m_lastSteelNum = num;
             return;
         }
-        if (type == 1001 && subType == 103)
+        if (type == (int)EnmGameItemType.CURRENCY && subType == (int)EnmCurrencyType.STONE)
         {
             if (m_lastStoneNum != -1 && m_lastStoneNum > num)
             {

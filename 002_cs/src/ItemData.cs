@@ -50,32 +50,32 @@ public class ItemData
 
     public int Gold
     {
-        get { return Get(1001, 101); }
-        set { Set(1001, 101, value); }
+        get { return Get((int)cs.EnmGameItemType.CURRENCY, (int)cs.EnmCurrencyType.GOLD); }
+        set { Set((int)cs.EnmGameItemType.CURRENCY, (int)cs.EnmCurrencyType.GOLD, value); }
     }
 
     public int Stone
     {
-        get { return Get(1001, 103); }
-        set { Set(1001, 103, value); }
+        get { return Get((int)cs.EnmGameItemType.CURRENCY, (int)cs.EnmCurrencyType.STONE); }
+        set { Set((int)cs.EnmGameItemType.CURRENCY, (int)cs.EnmCurrencyType.STONE, value); }
     }
 
     public int Steel
     {
-        get { return Get(1001, 104); }
-        set { Set(1001, 104, value); }
+        get { return Get((int)cs.EnmGameItemType.CURRENCY, (int)cs.EnmCurrencyType.STEEL); }
+        set { Set((int)cs.EnmGameItemType.CURRENCY, (int)cs.EnmCurrencyType.STEEL, value); }
     }
 
     public int Diamond
     {
-        get { return Get(1001, 102); }
-        set { Set(1001, 102, value); }
+        get { return Get((int)cs.EnmGameItemType.CURRENCY, (int)cs.EnmCurrencyType.DIAMOND); }
+        set { Set((int)cs.EnmGameItemType.CURRENCY, (int)cs.EnmCurrencyType.DIAMOND, value); }
     }
 
     public int Honor
     {
-        get { return Get(1001, 105); }
-        set { Set(1001, 105, value); }
+        get { return Get((int)cs.EnmGameItemType.CURRENCY, (int)cs.EnmCurrencyType.HO); }
+        set { Set((int)cs.EnmGameItemType.CURRENCY, (int)cs.EnmCurrencyType.HO, value); }
     }
 
     public Dictionary<int, int> FindByType(int type)
