@@ -146,8 +146,8 @@ public class LevelCreation_Animation : MonoBehaviour
     {
         if (status == UpgradeStatus.End)
         {
-            GameObject obj = GameObject.Find("Building_" + id);
-            if (obj != null)
+            GameObject buildingObject = GameObject.Find("Building_" + id);
+            if (buildingObject != null)
             {
                 BuildingsManager tDataBuildingsManager = MapController.Instance.GetManager<BuildingsManager>();
                 BuildingData tBuildingData;
@@ -156,7 +156,7 @@ public class LevelCreation_Animation : MonoBehaviour
                     if (tBuildingData.config.upBuildingGainXp > 0)
                     {
                         ExpEffect effect = ExpEffect.Create(Pointer.transform);
-                        effect.StartAnimation(obj.transform, Pointer.transform);
+                        effect.StartAnimation(buildingObject.transform, Pointer.transform);
                     }
                 }
             }
@@ -334,20 +334,20 @@ public class LevelCreation_Animation : MonoBehaviour
 
             if (i != Goldlist.Count - 1)
             {
-                string temp = string.Empty;
+                string groupText = string.Empty;
                 if (Goldlist[i] < 10)
                 {
-                    temp = "00" + Goldlist[i].ToString();
+                    groupText = "00" + Goldlist[i].ToString();
                 }
                 else if (Goldlist[i] < 100)
                 {
-                    temp = "0" + Goldlist[i].ToString();
+                    groupText = "0" + Goldlist[i].ToString();
                 }
                 else
                 {
-                    temp = Goldlist[i].ToString();
+                    groupText = Goldlist[i].ToString();
                 }
-                Goldstring = Goldstring + " " + temp; ;
+                Goldstring = Goldstring + " " + groupText; ;
             }
             else
             {

@@ -107,10 +107,10 @@ public class LevelCreation_Menu : MonoBehaviour
 	{
 		// The child count is read once before the loop. Destroy only takes effect at the end of
 		// the frame, so indices stay valid during the loop.
-		int i = ChooseItemGrid.transform.childCount;
-		for (int temp = 0; temp < i; ++temp)
+		int childCount = ChooseItemGrid.transform.childCount;
+		for (int i = 0; i < childCount; ++i)
 		{
-			GameObject.Destroy(ChooseItemGrid.transform.GetChild(temp).gameObject);
+			GameObject.Destroy(ChooseItemGrid.transform.GetChild(i).gameObject);
 		}
 	}
 	
