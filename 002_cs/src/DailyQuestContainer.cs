@@ -51,9 +51,9 @@ public class DailyQuestContainer : MonoBehaviour
 			UILabelParameters iLabelPara = Title.gameObject.AddComponent<UILabelParameters>();
 			iLabelPara.Parameters = new System.Collections.Generic.List<string>();
 
-			string str = ResBinData.Instance.GetLanguage("Color_"+DailyTask.QuestColor);
+			string colorText = ResBinData.Instance.GetLanguage("Color_"+DailyTask.QuestColor);
 
-			iLabelPara.Parameters.Add(str);
+			iLabelPara.Parameters.Add(colorText);
 		}
 		
 		Title.text = string.Format(GameTools.GetText(DailyTask.Localisation), DailyTask.TresholdValue);

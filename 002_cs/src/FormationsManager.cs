@@ -139,7 +139,7 @@ public static class FormationsManager
         // (-1,0,-1) look direction the two yaws cancel modulo 360, so offsets come out unrotated.
         var rot = rotRef * Quaternion.Euler(0, -225f, 0);
 
-        var list = new List<Vector3>();
+        var positions = new List<Vector3>();
 
         Formation formation = null;
 
@@ -157,29 +157,29 @@ public static class FormationsManager
             {
                 if (isCalculateDirection)
                 {
-                    list.Add(rot * new Vector3(p.x, 0,p.y));
+                    positions.Add(rot * new Vector3(p.x, 0,p.y));
                 }
                 else
                 {
                     // Without direction, the raw file offsets are returned with x/y mapped to
                     // world x/z.
-                    list.Add(new Vector3(p.x, 0,p.y));
+                    positions.Add(new Vector3(p.x, 0,p.y));
                 }
                 
             }
 
-            return list;
+            return positions;
         }
 
         UnityEngine.Logger.Log(formationName + " doesn't exist", LogLevel.ERROR);
 
         // Always returns a list, possibly empty, never null.
-        return list;
+        return positions;
     }
 
     public static List<Vector3> QuadFormation(int count, float spacing)
     {
-        var list = new List<Vector3>();
+        var positions = new List<Vector3>();
         // Builds the largest full square, then puts the leftovers in one extra row. For example
         // count 7 gives a 2x2 block (lineCount 2, remainCount 3) and a row of 3 at z = -spacing +
         // 2*spacing.
@@ -193,7 +193,7 @@ public static class FormationsManager
                 // lineCount / 2 is integer division, so grids with an even side are not centred:
                 // side 2 spans -spacing to 0.
                 var position = new Vector3(-(lineCount / 2)*spacing + i * spacing, 0,-(lineCount/2)*spacing + j * spacing);
-                list.Add(position);
+                positions.Add(position);
             }
         }
 
@@ -202,10 +202,10 @@ public static class FormationsManager
         for (var i = 0; i < remainCount; i ++)
         {
             var position = new Vector3(-(lineCount / 2) * spacing + i * spacing, 0, -(lineCount / 2) * spacing + lineCount * spacing);
-            list.Add(position);
+            positions.Add(position);
         }
 
-        return list;
+        return positions;
     }
 }
 

@@ -130,11 +130,11 @@ public static class GameTools
 
         for (int i = Math.Max(ite, minCount); i > -1; i--)
         {
-            int val = (int)Mathf.Pow(2.0f, i);
-            if (tipsID >= val)
+            int bitValue = (int)Mathf.Pow(2.0f, i);
+            if (tipsID >= bitValue)
             {
                 items.Insert(0, true);
-                tipsID -= val;
+                tipsID -= bitValue;
             }
             else
             {

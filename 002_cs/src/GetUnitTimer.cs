@@ -39,20 +39,20 @@ public class GetUnitTimer : BehaviorNode
 
     NodeState Check(Van unit)
     {
-        float val = 0;
-        if (unit.Timers.TryGetValue(TimerName, out val))
+        float timerValue = 0;
+        if (unit.Timers.TryGetValue(TimerName, out timerValue))
         {
             // Both comparisons are strict, so a value equal to TimerTestValue fails.
             if (Over)
             {
-                if (val > TimerTestValue)
+                if (timerValue > TimerTestValue)
                 {
                     return NodeState.Success;
                 }
             }
             else
             {
-                if (val < TimerTestValue)
+                if (timerValue < TimerTestValue)
                 {
                     return NodeState.Success;
                 }
