@@ -785,10 +785,10 @@ public class GuideManage : MonoBehaviour
         //获取安全位置列表
         for (int i = 0; i < childnum; i++)
         {
-            Transform g = parent.GetChild(i);
-            if (g.gameObject.name == "Point")
+            Transform child = parent.GetChild(i);
+            if (child.gameObject.name == "Point")
             {
-                randlist.Add(g);
+                randlist.Add(child);
             }
         }
         //guide手重叠时候不会被俄罗斯方格堵死。	随机一个随机安全位置

@@ -322,14 +322,14 @@ public abstract class InitiativeSkillItem
     public bool DoRangeAttack(Vector3 pos)
     {
         s_comUsedList = CorePlayManager.Instance.SearchForEnemy(pos, damageRange, m_factionId);
-        bool ret = s_comUsedList.Count > 0;
+        bool hitAny = s_comUsedList.Count > 0;
         for (int i = 0; i < s_comUsedList.Count; ++i)
         {
             Unit unit = s_comUsedList[i];
 
             DoDamageToTarget(unit, pos);
         }
-        return ret;
+        return hitAny;
     }
     /// <summary>
     /// Ring variant: the search takes both the moving radius and damageRange.
@@ -337,14 +337,14 @@ public abstract class InitiativeSkillItem
     public bool DoRangeAttack(Vector3 center , float radius)
     {
         s_comUsedList = CorePlayManager.Instance.SearchForEnemy(center , radius,  damageRange, m_factionId);
-        bool ret = s_comUsedList.Count > 0;
+        bool hitAny = s_comUsedList.Count > 0;
         for (int i = 0; i < s_comUsedList.Count; ++i)
         {
             Unit unit = s_comUsedList[i];
 
             DoDamageToTarget(unit, center);
         }
-        return ret;
+        return hitAny;
     }
 
     // 对附近的单位进行伤害结算
