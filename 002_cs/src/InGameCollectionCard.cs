@@ -92,16 +92,16 @@ public class InGameCollectionCard : MonoBehaviour
 		{
 			// Past TimeAlive + 2 the blink doubles in speed; with the default 1.75 that is after
 			// 3.75 s.
-			float a = Mathf.Cos((m_timeCreation-TimeAlive) * Mathf.PI * 10.0f);
-			foreach(UISprite s in m_sprites) s.color = new Color(s.color.r, s.color.g, s.color.b, a);
-			CardSprite.color = new Color(c.r, c.g, c.b, a); // Set color while keeping alpha
+			float alpha = Mathf.Cos((m_timeCreation-TimeAlive) * Mathf.PI * 10.0f);
+			foreach(UISprite s in m_sprites) s.color = new Color(s.color.r, s.color.g, s.color.b, alpha);
+			CardSprite.color = new Color(c.r, c.g, c.b, alpha); // Set color while keeping alpha
 		}
 		else if (m_timeCreation > TimeAlive)
 		{
 			// Cosine alpha makes a blink period of 0.4 s; negative values read as transparent.
-			float a = Mathf.Cos((m_timeCreation-TimeAlive) * Mathf.PI * 5.0f);
-			foreach(UISprite s in m_sprites) s.color = new Color(s.color.r, s.color.g, s.color.b, a);
-			CardSprite.color = new Color(c.r, c.g, c.b, a); // Set color while keeping alpha
+			float alpha = Mathf.Cos((m_timeCreation-TimeAlive) * Mathf.PI * 5.0f);
+			foreach(UISprite s in m_sprites) s.color = new Color(s.color.r, s.color.g, s.color.b, alpha);
+			CardSprite.color = new Color(c.r, c.g, c.b, alpha); // Set color while keeping alpha
 		}
 
 		// Destroy when finished flashing

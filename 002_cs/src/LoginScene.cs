@@ -19,13 +19,13 @@ public class LoginScene : MonoBehaviour {
 	void Update () {
 		
 		// Input is ignored while a "Players" object exists in the scene.
-		GameObject obj = GameObject.Find("Players");
-		if (obj!= null)
+		GameObject players = GameObject.Find("Players");
+		if (players!= null)
 		{
 			return;
 		}
-		obj = GameObject.Find("Players");
-		if (obj!= null)
+		players = GameObject.Find("Players");
+		if (players!= null)
 		{
 			return;
 		}

@@ -66,10 +66,10 @@ public class LoginSceneController : MonoBehaviour
 		// is made and the join controls are revealed.
 		if (m_modifier == null)
 		{
-			GameObject obj = GameObject.Find("TexturesModifier");
-			if (obj != null)
+			GameObject modifierObject = GameObject.Find("TexturesModifier");
+			if (modifierObject != null)
 			{
-				m_modifier = obj.GetComponent<TexturesModifier>();
+				m_modifier = modifierObject.GetComponent<TexturesModifier>();
 			}
 		}
 		
