@@ -116,8 +116,7 @@ public class DefenseAttackUnitDialog : UIDialog {
 		// The current shader name is saved before the swap so that OnCloseUI can find it again and
 		// restore it.
 		materialName = AtlasMateral.shader.name;
-		string tempName = "Unlit/Transparent Colored";
-		AtlasMateral.shader = Shader.Find(tempName);
+		AtlasMateral.shader = Shader.Find("Unlit/Transparent Colored");
         CreationCameraUpdater.DontBlockCamera = true;
         MenusManager.Instance.IsUsed = true;
 		OnCreateOver ();

@@ -35,8 +35,7 @@ public class DefenseUnitItem : MonoBehaviour
 	/// </summary>
 	public static TweenScale TweenBumpBounce (GameObject target, Vector3 targetTarget, float tweenTiming = 0.15f, float initialKey = 1f, float mediumKey = 0.9f, bool ignoreTimeScale = true)
 	{	
-		Vector3 tempVec = targetTarget;
-		TweenScale tweenScale = TweenScale.Begin (target, tweenTiming, tempVec);
+		TweenScale tweenScale = TweenScale.Begin (target, tweenTiming, targetTarget);
 		tweenScale.from = Vector3.zero;
 		// The default first key is removed so the added key at time 0 takes its place instead of
 		// duplicating it.
