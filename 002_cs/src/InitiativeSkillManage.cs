@@ -116,13 +116,13 @@ public class InitiativeSkillManage : MonoBehaviour
             List<int> alllist = BattleDataCenter.Instance.GetAllFactionIds();
             for (int i = 0; i < alllist.Count; i++)
             {
-                List<InitiativeSkillStatus> tmplist1 = new List<InitiativeSkillStatus>();
+                List<InitiativeSkillStatus> factionSkills = new List<InitiativeSkillStatus>();
                 for (int j = 0; j < infoList.Count; j++)
                 {
                     InitiativeSkillStatus st = new InitiativeSkillStatus(alllist[i], infoList[j].id, infoList[j].level);
-                    tmplist1.Add(st);
+                    factionSkills.Add(st);
                 }
-                SkillsDicOfAll.Add(alllist[i], tmplist1);
+                SkillsDicOfAll.Add(alllist[i], factionSkills);
 
             }
 
@@ -582,20 +582,20 @@ public class InitiativeSkillManage : MonoBehaviour
     /// </summary>
     Vector3 FindNearestTarget(Vector3 origin, int factionid, params EnmCorpsType[] corpType)
     {
-        float le = float.MaxValue;
-        Vector3 outiii = Vector3.one * int.MaxValue;
+        float nearestSqrDistance = float.MaxValue;
+        Vector3 nearestCenter = Vector3.one * int.MaxValue;
         List<Squad> squadList = SoldiersManager.Instance.GetPlayerSquadByFactionsId(factionid, UnitTeamType.Computer, corpType);
         for (int j = 0; j < squadList.Count; j++)
         {
-            float tmplength = (origin - squadList[j].CenterOfMass).sqrMagnitude;
-            if (tmplength < le)
+            float sqrDistance = (origin - squadList[j].CenterOfMass).sqrMagnitude;
+            if (sqrDistance < nearestSqrDistance)
             {
-                le = tmplength;
-                outiii = squadList[j].CenterOfMass;
+                nearestSqrDistance = sqrDistance;
+                nearestCenter = squadList[j].CenterOfMass;
             }
         }
 
-        return outiii;
+        return nearestCenter;
     }
 
 }
