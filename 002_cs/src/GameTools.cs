@@ -122,13 +122,13 @@ public static class GameTools
     public static List<bool> GetListFromConcatID(int tipsID, int minCount = 2)
     {
         List<bool> items = new List<bool>();
-        int ite = 0;
-        while (Mathf.Pow(2.0f, ite) <= tipsID)
+        int bitCount = 0;
+        while (Mathf.Pow(2.0f, bitCount) <= tipsID)
         {
-            ite++;
+            bitCount++;
         }
 
-        for (int i = Math.Max(ite, minCount); i > -1; i--)
+        for (int i = Math.Max(bitCount, minCount); i > -1; i--)
         {
             int bitValue = (int)Mathf.Pow(2.0f, i);
             if (tipsID >= bitValue)
@@ -327,15 +327,15 @@ public static class GameTools
     /// </summary>
     public static void CopyValue(object origin, object target)
     {
-        var tp = target.GetType().GetProperties();
-        var op = origin.GetType().GetFields();
-        for (int i = 0; i < op.Length; i++)
+        var targetProperties = target.GetType().GetProperties();
+        var originFields = origin.GetType().GetFields();
+        for (int i = 0; i < originFields.Length; i++)
         {
-            for (int j = 0; j < tp.Length; ++j)
+            for (int j = 0; j < targetProperties.Length; ++j)
             {
-                if (op[i].Name == tp[j].Name && tp[j].CanWrite)
+                if (originFields[i].Name == targetProperties[j].Name && targetProperties[j].CanWrite)
                 {
-                    tp[j].SetValue(target, op[i].GetValue(origin), null);
+                    targetProperties[j].SetValue(target, originFields[i].GetValue(origin), null);
                 }
             }
         }

@@ -535,13 +535,13 @@ public class GuideBattleGamePlay : MonoBehaviour
 
         foreach (int soldierId in tempDictionary.Keys)
         {
-            SummonInfo temp = new SummonInfo();
-            temp.SodilerId = soldierId;
+            SummonInfo summonInfo = new SummonInfo();
+            summonInfo.SodilerId = soldierId;
             foreach (int timeStamp in tempDictionary[soldierId])
             {
-                temp.Time.Add(timeStamp);
+                summonInfo.Time.Add(timeStamp);
             }
-            tempList.Add(temp);
+            tempList.Add(summonInfo);
         }
 
         return tempList;
