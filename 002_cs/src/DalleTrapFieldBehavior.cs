@@ -259,7 +259,7 @@ public class DalleTrapFieldBehavior : UnitMonoBehaviour
 	private void UpdateDisappear(float dt)
 	{
         this.m_checkDisappearTimer += dt;
-        if (this.m_checkDisappearTimer < 0.5f)
+        if (this.m_checkDisappearTimer < CHECK_DISAPPEAR_INTERVAL)
         {
             return;
         }
