@@ -487,13 +487,13 @@ public class Helicopter : Unit
             m_flyingState.ChangeSide = 1;
         }
         
-        float vp = Camera.main.WorldToViewportPoint(m_flyingObjectsParent.transform.position).y;
-        vp = Mathf.Clamp(vp, 0, HeightScreenDisappearing);
+        float viewportY = Camera.main.WorldToViewportPoint(m_flyingObjectsParent.transform.position).y;
+        viewportY = Mathf.Clamp(viewportY, 0, HeightScreenDisappearing);
         // 1 at the bottom of the screen and 0 at the top limit, so low craft climb faster and
         // shadows fade as they rise.
-        float delayCoefficient = 1.0f - vp / HeightScreenDisappearing;
+        float delayCoefficient = 1.0f - viewportY / HeightScreenDisappearing;
         m_flyingObjectsParent.transform.localPosition = Vector3.Lerp(m_flyingObjectsParent.transform.localPosition, m_flyingObjectsParent.transform.localPosition + Vector3.up * 10 * (1 + delayCoefficient), dt * m_helicopter.FallingSpeed);
-        if (vp >= HeightScreenDisappearing)
+        if (viewportY >= HeightScreenDisappearing)
         {
             Debug.DrawRay(Position, Vector3.up, Color.red, 10);
             DeadEnd();
@@ -751,7 +751,7 @@ public class Helicopter : Unit
 
         m_lastAngle = angle;
 
-        int h = 1;
+        int headingFrame = 1;
         bool hFlip = false;
 
         // Wraps headings under -pi back into range; the camera offset can push the angle down to
@@ -761,45 +761,45 @@ public class Helicopter : Unit
         if(angle >= 0)
         {
             if (angle < 22.5f * Mathf.Deg2Rad)
-                h = 6;
+                headingFrame = 6;
             else if (angle < 67.5f * Mathf.Deg2Rad)
-                h = 5;
+                headingFrame = 5;
             else if (angle < 112.5f * Mathf.Deg2Rad)
             {
-                h = 8;
+                headingFrame = 8;
                 hFlip = true;
             }  
             else if (angle < 157.5f * Mathf.Deg2Rad)
             {
-                h = 1;
+                headingFrame = 1;
                 hFlip = true;
             }
             else
-                h = 2;
+                headingFrame = 2;
         }
         else
         {
             if (angle > -22.5f * Mathf.Deg2Rad)
-                h = 6;
+                headingFrame = 6;
             else if (angle > -67.5f * Mathf.Deg2Rad)
             {
-                h = 5;
+                headingFrame = 5;
                 hFlip = true;
             }
                 
             else if (angle > -112.5f * Mathf.Deg2Rad)
-                h = 8;
+                headingFrame = 8;
             else if (angle > -157.5f * Mathf.Deg2Rad)
-                h = 1;
+                headingFrame = 1;
             else
-                h = 2;
+                headingFrame = 2;
         }
         
 
         if (m_visualSprite != null)
         {
             // Mirrored frames cover the other side without separate textures.
-            m_visualSprite.SetSprite(m_visualSprite.atlas, s_textureIndexes[h]);
+            m_visualSprite.SetSprite(m_visualSprite.atlas, s_textureIndexes[headingFrame]);
             if(hFlip != m_visualSprite.isHFlipped)
                 m_visualSprite.HFlip();
         }
