@@ -131,7 +131,7 @@ public class ActivityUIContainer : MonoBehaviour
             if (i < iSelfCount)
             {
                 // Award key 102 picks the strong currency icon, any other key the weak one.
-                go.transform.Find("Sprite").GetComponent<UISprite>().spriteName = activity.awardKeys[i] != 102 ? "Weak_currency" : "Strong_currency";
+                go.transform.Find("Sprite").GetComponent<UISprite>().spriteName = activity.awardKeys[i] != (int)cs.EnmCurrencyType.DIAMOND ? "Weak_currency" : "Strong_currency";
                 go.transform.Find("Label").GetComponent<UILabel>().text = string.Format("{0}", activity.awardNums[i]);
                 continue;
             }

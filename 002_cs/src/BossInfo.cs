@@ -108,29 +108,29 @@ public class BossInfo : IComparable<BossInfo>
             // Types and subtypes not listed here are skipped, and so add no reward.
             switch (type)
             {
-                case 1001:
+                case (int)EnmGameItemType.CURRENCY:
                     switch (subtype)
                     {
-                        case 101:
+                        case (int)EnmCurrencyType.GOLD:
                             this.m_dicRewards.Add("SoftCurrencyReward", num);
                             break;
-                        case 102:
+                        case (int)EnmCurrencyType.DIAMOND:
                             this.m_dicRewards.Add("HardCurrencyReward", num);
                             break;
                     }
                     break;
-                case 1002:
+                case (int)EnmGameItemType.CORPS:
                     this.m_dicRewards.Add(((EnmCorpsType)subtype).ToString(), num);
                     break;
-                case 1003:
+                case (int)EnmGameItemType.EXP:
                     switch (subtype)
                     {
-                        case 99:
+                        case (int)EnmExpType.EXPE:
                             this.m_dicRewards.Add("XP", num);
                             break;
                     }
                     break;
-                case 1004:
+                case (int)EnmGameItemType.INHABY:
                     this.m_dicRewards.Add(((EnmInhabyType)subtype).ToString(), num);
                     break;
             }
