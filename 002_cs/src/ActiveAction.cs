@@ -65,8 +65,6 @@ public class ActiveAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        ActiveAction action = new ActiveAction(ObjName, Active);
-
-        return action;
+        return new ActiveAction(ObjName, Active);
     }
 }

@@ -60,8 +60,6 @@ public class CameraColliderEnableAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        CameraColliderEnableAction action = new CameraColliderEnableAction(ColliderName, Enable);
-
-        return action;
+        return new CameraColliderEnableAction(ColliderName, Enable);
     }
 }

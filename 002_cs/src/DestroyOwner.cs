@@ -31,7 +31,6 @@ public class DestroyOwner : BehaviorNode
 
 	protected override BehaviorNode CopyInternal()
 	{
-        var node = new DestroyOwner();
-		return node;
+        return new DestroyOwner();
 	}
 }

@@ -62,7 +62,6 @@ public class DirectionFollowSquadAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var copy = new DirectionFollowSquadAction(m_direction);
-        return copy;
+        return new DirectionFollowSquadAction(m_direction);
     }
 }

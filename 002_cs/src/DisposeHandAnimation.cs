@@ -31,7 +31,6 @@ public class DisposeHandAnimation : BehaviorNode
 	
 	protected override BehaviorNode CopyInternal()
 	{
-		var node = new DisposeHandAnimation() ;
-		return node; 
+		return new DisposeHandAnimation();
 	}
 }

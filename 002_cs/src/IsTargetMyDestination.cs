@@ -26,9 +26,6 @@ public class IsTargetMyDestination : BehaviorNode
     }
     protected override BehaviorNode CopyInternal()
     {
-        var copy = new IsTargetMyDestination();
-
-
-        return copy;
+        return new IsTargetMyDestination();
     }
 }

@@ -81,11 +81,10 @@ public class LoadEnemyTech : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        LoadEnemyTech pNode = new LoadEnemyTech(TechId, Level)
+        return new LoadEnemyTech(TechId, Level)
          {
              TechId = this.TechId,
              Level = this.Level
          };
-        return pNode;
     }
 }

@@ -79,11 +79,10 @@ public class LoadTech : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        LoadTech pNode = new LoadTech(TechId, Level)
+        return new LoadTech(TechId, Level)
          {
              TechId = this.TechId,
              Level = this.Level
          };
-        return pNode;
     }
 }

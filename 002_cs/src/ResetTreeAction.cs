@@ -18,8 +18,6 @@ public class ResetTreeAction: BehaviorNode
 
 	protected override BehaviorNode CopyInternal()
 	{
-        var node = new ResetTreeAction();
-       
-		return node;
+        return new ResetTreeAction();
 	}
 }

@@ -58,12 +58,11 @@ public class RotateToDestination : BehaviorNode {
     }
 
     protected override BehaviorNode CopyInternal() {
-        var node = new RotateToDestination() {
+        return new RotateToDestination() {
             ChildrenName = this.ChildrenName,
             IsBlockingAction = this.IsBlockingAction,
             Offset = this.Offset,
             AnglePrecision = this.AnglePrecision
         };
-        return node;
     }
 }

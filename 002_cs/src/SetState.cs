@@ -45,11 +45,10 @@ public class SetState : BehaviorNode {
     }
 
     protected override BehaviorNode CopyInternal() {
-        var node = new SetState() {
+        return new SetState() {
             StateName = StateName,
             Count = Count,
             Delay = Delay
         };
-        return node;
     }
 }

@@ -44,12 +44,10 @@ public class SetTargetPoint : BehaviorNode {
     }
 
     protected override BehaviorNode CopyInternal() {
-        var node = new SetTargetPoint() {
+        return new SetTargetPoint() {
             PlayerIsTarget = PlayerIsTarget,
             InitialPoint = InitialPoint,
             Point = Point
         };
-
-        return node;
     }
 }

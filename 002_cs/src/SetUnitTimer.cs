@@ -56,13 +56,12 @@ public class SetUnitTimer : BehaviorNode {
     }
 
     protected override BehaviorNode CopyInternal() {
-        var node = new SetUnitTimer()
+        return new SetUnitTimer()
         {
             Crescent = Crescent,
             Treshold = Treshold,
             TimerName = TimerName,
             TimerDefaultValue = TimerDefaultValue
         };
-        return node;
     }
 }

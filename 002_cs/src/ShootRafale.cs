@@ -70,13 +70,12 @@ public class ShootRafale : BehaviorNode, IInableBehavior {
     
     protected override BehaviorNode CopyInternal()
     {
-        var node = new ShootRafale() {
+        return new ShootRafale() {
             ShootCount = ShootCount,
             ShootCooldown = ShootCooldown,
             RangeMin = RangeMin,
             RangeMax = RangeMax,
             EffectiveShooterCount = EffectiveShooterCount
         };
-        return node;
     }
 }

@@ -34,10 +34,9 @@ public class SpawnShoot : BehaviorNode {
 
     protected override BehaviorNode CopyInternal()
     {
-        var node = new SpawnShoot() {
+        return new SpawnShoot() {
             SpecialActionName = SpecialActionName,
             IsBlockingAction = IsBlockingAction
         };
-        return node;
     }
 }

@@ -257,7 +257,6 @@ public class SquadFollowPlayerAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var output = new SquadFollowPlayerAction();
-        return output;
+        return new SquadFollowPlayerAction();
     }
 }

@@ -265,10 +265,9 @@ public class SquadGuardAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        SquadGuardAction copy = new SquadGuardAction()
+        return new SquadGuardAction()
         {
             Distance = Distance
         };
-        return copy;
     }
 }

@@ -29,7 +29,6 @@ public class SquadHasTarget : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        SquadHasTarget copy = new SquadHasTarget();
-        return copy;
+        return new SquadHasTarget();
     }
 }

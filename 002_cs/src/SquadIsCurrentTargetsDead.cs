@@ -50,7 +50,6 @@ public class SquadIsCurrentTargetsDead : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        SquadIsCurrentTargetsDead copy = new SquadIsCurrentTargetsDead();
-        return copy;
+        return new SquadIsCurrentTargetsDead();
     }
 }

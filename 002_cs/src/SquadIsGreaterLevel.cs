@@ -25,11 +25,10 @@ public class SquadIsGreaterLevel : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        SquadIsGreaterLevel copy = new SquadIsGreaterLevel()
+        return new SquadIsGreaterLevel()
         {
             IsSelf = IsSelf,
             Level = Level,
         };
-        return copy;
     }
 }

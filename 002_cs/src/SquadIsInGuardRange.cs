@@ -68,7 +68,6 @@ public class SquadIsInGuardRange : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        SquadIsInGuardRange copy = new SquadIsInGuardRange();
-        return copy;
+        return new SquadIsInGuardRange();
     }
 }

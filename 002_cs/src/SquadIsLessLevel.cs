@@ -25,11 +25,10 @@ public class SquadIsLessLevel : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        SquadIsLessLevel copy = new SquadIsLessLevel()
+        return new SquadIsLessLevel()
         {
             IsSelf = IsSelf,
             Level = Level,
         };
-        return copy;
     }
 }

@@ -29,8 +29,6 @@ public class SquadIsTargetCloseToTowerAoeWarning : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        SquadIsTargetCloseToTowerAoeWarning copy = new SquadIsTargetCloseToTowerAoeWarning();
-
-        return copy;
+        return new SquadIsTargetCloseToTowerAoeWarning();
     }
 }

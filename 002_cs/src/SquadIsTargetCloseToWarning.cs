@@ -29,8 +29,6 @@ public class SquadIsTargetCloseToWarning : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        SquadIsTargetCloseToWarning copy = new SquadIsTargetCloseToWarning();
-
-        return copy;
+        return new SquadIsTargetCloseToWarning();
     }
 }

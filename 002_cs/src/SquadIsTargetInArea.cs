@@ -66,10 +66,9 @@ public class SquadIsTargetInArea : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        SquadIsTargetInArea copy = new SquadIsTargetInArea()
+        return new SquadIsTargetInArea()
         {
             Distance = Distance,
         };
-        return copy;
     }
 }

@@ -54,8 +54,7 @@ public class SquadIsTargetInRange : BehaviorNode, IOutableBehavior
 
     protected override BehaviorNode CopyInternal()
     {
-        SquadIsTargetInRange copy = new SquadIsTargetInRange();
-        return copy;
+        return new SquadIsTargetInRange();
     }
 
     [Browsable(false)]

@@ -22,10 +22,9 @@ public class SquadLookForTarget : BehaviorNode, IInableBehavior
 
     protected override BehaviorNode CopyInternal()
     {
-        SquadLookForTarget copy = new SquadLookForTarget()
+        return new SquadLookForTarget()
         {
             LookForTarget = LookForTarget
         };
-        return copy;
     }
 }

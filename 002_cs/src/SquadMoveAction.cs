@@ -207,11 +207,10 @@ public class SquadMoveAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        SquadMoveAction copy = new SquadMoveAction()
+        return new SquadMoveAction()
         {
             DestinationStr = DestinationStr,
             NeedChangeDirection = NeedChangeDirection,
         };
-        return copy;
     }
 }

@@ -63,10 +63,9 @@ public class SquadMoveCurrentFormationToTarget : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        SquadMoveCurrentFormationToTarget copy = new SquadMoveCurrentFormationToTarget()
+        return new SquadMoveCurrentFormationToTarget()
         {
             IsBlockingAction = IsBlockingAction,
         };
-        return copy;
     }
 }

@@ -47,7 +47,6 @@ public class SquadMoveToAreaAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        SquadMoveToAreaAction copy = new SquadMoveToAreaAction();
-        return copy;
+        return new SquadMoveToAreaAction();
     }
 }

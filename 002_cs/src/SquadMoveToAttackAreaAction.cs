@@ -64,9 +64,7 @@ public class SquadMoveToAttackAreaAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var copy = new SquadMoveToAttackAreaAction();
-
-        return copy;
+        return new SquadMoveToAttackAreaAction();
     }
 
     #endregion Serialisation

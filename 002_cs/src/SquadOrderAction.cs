@@ -54,9 +54,7 @@ public class SquadOrderAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var copy = new SquadOrderAction(m_behaviorNodes.ToArray());
-
-        return copy;
+        return new SquadOrderAction(m_behaviorNodes.ToArray());
     }
 
     #endregion Serialisation

@@ -34,7 +34,6 @@ public class SquadSpawnWarning : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        var copy = new SquadSpawnWarning();
-        return copy;
+        return new SquadSpawnWarning();
     }
 }

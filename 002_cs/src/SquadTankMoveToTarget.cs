@@ -118,12 +118,11 @@ public class SquadTankMoveToTarget : BehaviorNode {
 
     protected override BehaviorNode CopyInternal()
     {
-        var node = new SquadTankMoveToTarget() {
+        return new SquadTankMoveToTarget() {
             DistanceContinueMove = DistanceContinueMove,
             Speed = Speed,
             TimeAccelerating = TimeAccelerating,
             TimeDecelerating = TimeDecelerating
         };
-        return node;
     }
 }

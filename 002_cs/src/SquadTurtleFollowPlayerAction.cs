@@ -421,7 +421,7 @@ public class SquadTurtleFollowPlayerAction : BehaviorNode
 	/// <returns>Copy of this node and all children nodes</returns>
 	protected override BehaviorNode CopyInternal()
 	{
-		var clone = new SquadTurtleFollowPlayerAction(IsBlockingAction, RotateAllSquad, NormalSpeed,
+		return new SquadTurtleFollowPlayerAction(IsBlockingAction, RotateAllSquad, NormalSpeed,
 			FollowSpeed, WaitDuration, FollowDuration, RepositionSpeed, WaitDeathDuration)
 		{
 			IsBlockingAction = this.IsBlockingAction,
@@ -433,8 +433,6 @@ public class SquadTurtleFollowPlayerAction : BehaviorNode
 			RepositionSpeed = this.RepositionSpeed,
 			WaitDeathDuration = this.WaitDeathDuration
 		};
-
-		return clone;
 	}
 
 	public void SetStateMovement(StateMovement movement)

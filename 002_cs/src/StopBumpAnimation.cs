@@ -43,8 +43,6 @@ public class StopBumpAnimation : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        StopBumpAnimation node = new StopBumpAnimation(objName);
-
-        return node;
+        return new StopBumpAnimation(objName);
     }
 }

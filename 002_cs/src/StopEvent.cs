@@ -43,7 +43,6 @@ public class StopEvent : BehaviorNode {
 
     protected override BehaviorNode CopyInternal()
     {
-        var newNode = new StopEvent(EventName, ChildName); 
-        return newNode;
+        return new StopEvent(EventName, ChildName);
     }
 }

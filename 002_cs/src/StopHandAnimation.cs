@@ -44,7 +44,6 @@ public class StopHandAnimation : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        StopHandAnimation node = new StopHandAnimation();
-        return node;
+        return new StopHandAnimation();
     }
 }

@@ -153,7 +153,7 @@ public class TankMoveAndShoot : BehaviorNode {
 
     protected override BehaviorNode CopyInternal()
     {
-        var node = new TankMoveAndShoot() {
+        return new TankMoveAndShoot() {
             DistanceContinueMove = DistanceContinueMove,
             Speed = Speed,
             TimeAccelerating = TimeAccelerating,
@@ -167,6 +167,5 @@ public class TankMoveAndShoot : BehaviorNode {
             Distance = Distance,
             Offset = Offset
         };
-        return node;
     }
 }

@@ -90,7 +90,7 @@ public class ThrowBulletFromCannons : BehaviorNode {
 
     protected override BehaviorNode CopyInternal()
     {
-        var node = new ThrowBulletFromCannons() {
+        return new ThrowBulletFromCannons() {
             ShootingDelay = ShootingDelay,
             TotalShootingTime = TotalShootingTime,
             EventName = EventName,
@@ -98,6 +98,5 @@ public class ThrowBulletFromCannons : BehaviorNode {
             BulletSpeedMin = BulletSpeedMin,
             DamageRadius = DamageRadius
         };
-        return node;
     }
 }

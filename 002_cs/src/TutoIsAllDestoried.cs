@@ -28,7 +28,6 @@ public class TutoIsAllDestoried : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        TutoIsAllDestoried node = new TutoIsAllDestoried();
-        return node;
+        return new TutoIsAllDestoried();
     }
 }

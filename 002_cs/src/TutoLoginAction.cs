@@ -30,7 +30,6 @@ public class TutoLoginAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        TutoLoginAction node = new TutoLoginAction();
-        return node;
+        return new TutoLoginAction();
     }
 }

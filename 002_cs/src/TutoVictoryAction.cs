@@ -24,7 +24,6 @@ public class TutoVictoryAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        TutoVictoryAction node = new TutoVictoryAction();
-        return node;
+        return new TutoVictoryAction();
     }
 }

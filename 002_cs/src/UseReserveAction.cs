@@ -41,7 +41,6 @@ public class UseReserveAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        UseReserveAction node = new UseReserveAction();
-        return node;
+        return new UseReserveAction();
     }
 }

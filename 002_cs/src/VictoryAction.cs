@@ -41,7 +41,6 @@ public class VictoryAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        VictoryAction node = new VictoryAction();
-        return node;
+        return new VictoryAction();
     }
 }

@@ -68,8 +68,7 @@ public class WaitAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        WaitAction copy = new WaitAction(TimeToWait);
-        return copy;
+        return new WaitAction(TimeToWait);
     }
 
 }

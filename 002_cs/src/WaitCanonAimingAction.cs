@@ -65,8 +65,7 @@ public class WaitCanonAimingAction : BehaviorNode
     {
         // Nothing is carried over, because the duration comes from the owner when the copy first
         // runs.
-        WaitCanonAimingAction copy = new WaitCanonAimingAction();
-        return copy;
+        return new WaitCanonAimingAction();
     }
 
 }

@@ -40,8 +40,7 @@ public class WaitForClic : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        WaitForClic copy = new WaitForClic();
-        return copy;
+        return new WaitForClic();
     }
 
 }

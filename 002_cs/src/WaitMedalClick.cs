@@ -32,7 +32,6 @@ public class WaitMedalClick : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        WaitMedalClick node = new WaitMedalClick();
-        return node;
+        return new WaitMedalClick();
     }
 }

@@ -62,8 +62,7 @@ public class WaitShootTime : BehaviorNode
     protected override BehaviorNode CopyInternal()
     {
         // Nothing is copied, because the wait comes from the owner each time the node starts.
-        WaitShootTime copy = new WaitShootTime();
-        return copy;
+        return new WaitShootTime();
     }
 
 }

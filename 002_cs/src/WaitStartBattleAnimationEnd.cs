@@ -33,7 +33,6 @@ public class WaitStartBattleAnimationEnd : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        WaitStartBattleAnimationEnd node = new WaitStartBattleAnimationEnd();
-        return node;
+        return new WaitStartBattleAnimationEnd();
     }
 }

@@ -64,8 +64,7 @@ public class WaitTowerAoeAimingAction : BehaviorNode
     protected override BehaviorNode CopyInternal()
     {
         // Nothing is copied, because the duration comes from the owner when the copy first runs.
-        WaitTowerAoeAimingAction copy = new WaitTowerAoeAimingAction();
-        return copy;
+        return new WaitTowerAoeAimingAction();
     }
 
 }

@@ -64,8 +64,7 @@ public class WaitTurretAimingAction : BehaviorNode
     protected override BehaviorNode CopyInternal()
     {
         // Nothing is copied, because the duration comes from the owner when the copy first runs.
-        WaitTurretAimingAction copy = new WaitTurretAimingAction();
-        return copy;
+        return new WaitTurretAimingAction();
     }
 
 }

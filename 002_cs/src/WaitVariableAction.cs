@@ -71,7 +71,6 @@ public class WaitVariableAction : BehaviorNode
     protected override BehaviorNode CopyInternal()
     {
         // The copy takes m_compareType, not the public TypeOfCompare field.
-        WaitVariableAction copy = new WaitVariableAction(Name, Value, m_compareType);
-        return copy;
+        return new WaitVariableAction(Name, Value, m_compareType);
     }
 }

@@ -28,7 +28,6 @@ public class WriteAction : BehaviorNode
 
     protected override BehaviorNode CopyInternal()
     {
-        WriteAction copy = new WriteAction(Text);
-        return copy;
+        return new WriteAction(Text);
     }
 }
