@@ -45,7 +45,7 @@ public class NameJobTests
 
 	/// <summary>
 	/// The founding page's name box runs InputOnChangeEvent as it is typed: under 2 characters it warns; a name over 7 is cut to
-	/// 7, with a warning when those hold other characters than letters, digits and CJK.
+	/// 7; any name, cut or not, that holds other characters than letters, digits and CJK gets a warning.
 	/// </summary>
 	[Fact]
 	public void FoundingPageChecksTheNameAsItIsTyped()
@@ -65,6 +65,10 @@ public class NameJobTests
 		Assert.Equal("字数不够", check.LegionWarnLabel.text);
 		Player.Program.TypeText(name, "Iron Wolves");
 		Assert.Equal("Iron Wo", GameObject.Find("TagParent/TabFound").GetComponent<LegionFoundTypeTag>().LegionName.text);
+		Assert.Equal("只允许输入汉字字母数字", check.LegionWarnLabel.text);
+		Player.Program.TypeText(name, "W");
+		Assert.Equal("字数不够", check.LegionWarnLabel.text);
+		Player.Program.TypeText(name, "Mr.X");
 		Assert.Equal("只允许输入汉字字母数字", check.LegionWarnLabel.text);
 		LevelCreation.Instance.CloseCurrentDlg();
 		LevelCreation.MenuActivated = false;

@@ -14,16 +14,15 @@ public class InputOnChangeEvent : MonoBehaviour
     private string regexRegulation = "^[a-zA-Z0-9一-龥]+$";
     public void OnInputChanged()
     {
-        // The character check runs only after a name over the limit has been cut, so shorter names
-        // are never matched against the pattern.
+        // A name over the limit is cut first; the character check then runs on every name.
         if (maxChars >= 2 && LegionNameLabel.text.Length > maxChars)
         {
             LegionNameLabel.text = LegionNameLabel.text.Substring(0, maxChars);
-            MatchCollection matches = Regex.Matches(LegionNameLabel.text, regexRegulation);
-            if (matches.Count == 0)
-            {
-                LegionWarnLabel.text = "只允许输入汉字字母数字";
-            }
+        }
+        MatchCollection matches = Regex.Matches(LegionNameLabel.text, regexRegulation);
+        if (matches.Count == 0)
+        {
+            LegionWarnLabel.text = "只允许输入汉字字母数字";
         }
         // Fewer than two characters always sets this warning, whatever the limit.
         if (LegionNameLabel.text.Length < 2)
