@@ -78,6 +78,8 @@ public class PvPRankingListManager : MonoBehaviour
                     listData.Add(data);
                 }
                 data_count = point_data.PvPPointsInfo.Count;
+                PvPRankingController.Instance.point_data.Clear();
+                point_data.PvPPointsInfo.ForEach(info => PvPRankingController.Instance.point_data[info.PlayerID] = info);
                 break;
 
             case 1:
@@ -92,6 +94,8 @@ public class PvPRankingListManager : MonoBehaviour
                     listData.Add(data);
                 }
                 data_count = percent_data.PvPWinPercentInfo.Count;
+                PvPRankingController.Instance.winpercent_data.Clear();
+                percent_data.PvPWinPercentInfo.ForEach(info => PvPRankingController.Instance.winpercent_data[info.PlayerID] = info);
                 break;
 
             case 2:
@@ -106,6 +110,8 @@ public class PvPRankingListManager : MonoBehaviour
                     listData.Add(data);
                 }
                 data_count = streak_data.PvPWinStreakInfo.Count;
+                PvPRankingController.Instance.winstreak_data.Clear();
+                streak_data.PvPWinStreakInfo.ForEach(info => PvPRankingController.Instance.winstreak_data[info.PlayerID] = info);
                 break;
         }
 
@@ -127,8 +133,8 @@ public class PvPRankingListManager : MonoBehaviour
             mScrollView.InitOnClick();
         }
 
-        // Items are filled through initilize, which also updates the controller's caches; the
-        // self-rank lookup below reads those caches.
+        // The controller's caches now hold this load alone (the changes above were taken against the
+        // previous load); the self-rank lookup below reads them.
         mScrollView.Init(listData, initilize, null);
 
         int playerID = DataCenter.Instance.player.playerID;
@@ -138,8 +144,6 @@ public class PvPRankingListManager : MonoBehaviour
             case 0:
                 if (PvPRankingController.Instance.point_data != null && PvPRankingController.Instance.point_data.ContainsKey(playerID))
                 {
-                    // The cache can still hold last load's entry if the player is not among the
-                    // rows filled so far, so this may show an older rank.
                     userRanklb.text = string.Format(GameTools.GetText("pvpRankSelfRank"), PvPRankingController.Instance.point_data[playerID].Rank);
                 }
                 else
@@ -199,7 +203,7 @@ public class PvPRankingListManager : MonoBehaviour
                 playerName	= mylist_point.Name;
                 ranknum		= mylist_point.Rank;
                 colorIndex	= mylist_point.Color;
-				// The change is computed when the load arrives, before any row overwrites the cache,
+				// The change is computed when the load arrives, before this load replaces the cache,
 				// so it compares against the previous load's rank for this player.
 				changeIndex = rank_change_index.ContainsKey(playerid) ? rank_change_index[playerid] : (int)GetRankChangeTypeOfPlayer(playerid, ranknum);
 
