@@ -90,6 +90,39 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void AShieldIsDrainedByTheDamageDealtWithTheCounterBonus()
+	{
+		lock (s_lock)
+		{
+			LoadTables();
+			Unit attacker = MakeUnit(AttackerId, 1);
+			Unit defender = MakeUnit(DefenderId, 2);
+			defender.Squad.Add(defender);
+
+			// The battle's buff manager, as CorePlayManager holds it, for the shield to bind its squad.
+			FieldInfo instance = typeof(CorePlayManager).GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static);
+			object battle = instance.GetValue(null);
+			var manager = (CorePlayManager)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(CorePlayManager));
+			typeof(CorePlayManager).GetField("m_bfMgr", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(manager, new BuffDebuffManager());
+			instance.SetValue(null, manager);
+			try
+			{
+				new ShieldBuff(defender.Squad, FInt.Create(100d), 10f);
+				BattleCalculator.DoDamage(attacker.GetBattleStatsFInt(CorePlayStatsAttributeType.Attack),
+					defender.GetBattleStatsFInt(CorePlayStatsAttributeType.Defence), attacker, defender);
+			}
+			finally
+			{
+				instance.SetValue(null, battle);
+			}
+
+			// The 105 dealt (70 before the bonus) breaks the 100 shield and goes through.
+			Assert.Null(defender.PartBuffDebuff.GetBuffForType(BuffDebuffType.ShieldBuff));
+			Assert.Equal(895, defender.Life.IntValue);
+		}
+	}
+
+	[Fact]
 	public void FixedPointArithmeticMatchesFloatWithinOneStep()
 	{
 		float step = 1f / (1 << FInt.SHIFT_AMOUNT);

@@ -408,15 +408,15 @@ public static class BattleCalculator
 
         // finally, apply damage
         ShieldBuff shieldBuff = defender.PartBuffDebuff.GetBuffForType(BuffDebuffType.ShieldBuff) as ShieldBuff;
-        // When the shield absorbs the hit, no damage reaches the defender. The shield check gets
-        // the damage before the counter bonus and floor.
-        if (shieldBuff == null || !shieldBuff.MinShieldHp(changeHp))
+        // When the shield absorbs the hit, no damage reaches the defender. The shield is drained
+        // by the damage dealt, after the counter bonus and floor.
+        if (shieldBuff == null || !shieldBuff.MinShieldHp(finalChangeHp))
             defender.Hit(finalChangeHp, attacker, attackerStamp);
 
         if (BattleInfoLogger.Instance && BattleInfoLogger.Instance.LoggBattleDamage)
         {
-            // This logged value is the damage before the counter bonus and floor.
-            s_sb.AppendFormat("最终伤害：{0} \r\n", changeHp);
+            // This logged value is the damage dealt, after the counter bonus and floor.
+            s_sb.AppendFormat("最终伤害：{0} \r\n", finalChangeHp);
             s_sb.AppendFormat("剩余血量：{0} \r\n", defender.Life);
             s_sb.AppendFormat("################################################################### \r\n");
             if (BattleInfoLogger.Instance != null)
