@@ -123,6 +123,32 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void TheHitFlagEndsTwoSecondsAfterTheHitWhenTheAttackerDiesOrThereIsNone()
+	{
+		lock (s_lock)
+		{
+			LoadTables();
+			Unit attacker = MakeUnit(AttackerId, 1);
+			Unit defender = MakeUnit(DefenderId, 2);
+
+			BattleCalculator.DoDamage(attacker.GetBattleStatsFInt(CorePlayStatsAttributeType.Attack),
+				defender.GetBattleStatsFInt(CorePlayStatsAttributeType.Defence), attacker, defender);
+			attacker.IsDead = true;
+			defender.PartsContainer.Update(0.5f);
+			Assert.Null(defender.BeHitUnit);
+			Assert.True(defender.BeHit);
+			defender.PartsContainer.Update(2.5f);
+			Assert.False(defender.BeHit);
+
+			// A skill's damage has no attacker.
+			BattleCalculator.DoDamage(10f, 0, defender, 1);
+			Assert.True(defender.BeHit);
+			defender.PartsContainer.Update(2.5f);
+			Assert.False(defender.BeHit);
+		}
+	}
+
+	[Fact]
 	public void FixedPointArithmeticMatchesFloatWithinOneStep()
 	{
 		float step = 1f / (1 << FInt.SHIFT_AMOUNT);

@@ -38,10 +38,11 @@ public class PartTeam : Part
 
     public override void Update(float dt)
     {
-        if (m_attacker != null)
+        if (m_beHit)
         {
-            // A dead attacker is dropped, but m_beHit stays true until a later hit times out.
-            if (m_attacker.IsDead)
+            // A dead attacker is dropped; the hit flag still clears when its hit window ends, as
+            // after a hit with no attacker.
+            if (m_attacker != null && m_attacker.IsDead)
             {
                 m_attacker = null;
             }
