@@ -363,6 +363,7 @@ public class SoldierRender : UnitRender
         {
             m_feekGiddy = GameObjectExtension.Instantiate("Prefab/ef_prefab/ef_chushijiasu", Position, Quaternion.identity);
         }
+        m_feekGiddy.SetActive(true);
     }
     public void EndFeekGiddy()
     {
