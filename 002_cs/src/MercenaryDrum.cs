@@ -41,6 +41,16 @@ public class MercenaryDrum : Mercenary
 	{
 	}
 
+	public override bool TryReleaseSkill()
+	{
+		bool released = base.TryReleaseSkill();
+		if (released)
+		{
+			CreateStimulateAura();
+		}
+		return released;
+	}
+
 	public override void Initialize()
 	{
 		base.Initialize();
@@ -132,8 +142,7 @@ public class MercenaryDrum : Mercenary
 		m_stimulateEffect = go.GetComponent<ParticleSystem>();
 		m_stimulateEffect.startColor = BattleDataCenter.Instance.GetColor(BattleDataCenter.Instance.CtrledPlayerFactionId);
 
-		// Also grants the squad invincibility for the aura duration.
-		PowerUpsManager.Instance.PowerUpConsumption(Squad,
-			PowerUpsManager.PowerUpsType.Invincibility, infos.StimulateAuraSuatainTime, true);
+		// The manager's creator also grants the squad invincibility for the aura duration.
+		m_stimulateAura = CorePlayManager.Instance.BuffDebuffMgr.CreateStimulateAura(Squad, shootRateBoost, infos.StimulateAuraSuatainTime);
 	}
 }
