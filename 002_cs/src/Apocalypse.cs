@@ -794,9 +794,9 @@ public class Apocalypse : Unit
 			
 			if (target == null)
 			{
-				// With no unit in range the ring aims along the Destination vector scaled to
-				// attack range.
-				m_bombTarget = Destination.normalized * GetBattleStatsFInt(CorePlayStatsAttributeType.AttackRange).FloatValue;
+				// With no unit in range the ring aims at attack range from the tank, along its hull's
+				// heading.
+				m_bombTarget = Position + m_tankRotation.normalized * GetBattleStatsFInt(CorePlayStatsAttributeType.AttackRange).FloatValue;
 			}
 			else
 			{
