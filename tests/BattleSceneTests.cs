@@ -345,4 +345,16 @@ public class BattleSceneTests
 		MapController.Instance.EnterMap(DataCenter.Instance.player.playerID, MapController.EnumCreationType.PlayerCreation);
 		Assert.True(Run(() => LevelCreation.Instance != null && MapController.Instance.isDone && GlobalsVariables.strCurLevelName == "CreationMap", 1200), "map again");
 	}
+
+	/// <summary>GenericTool's vector setters (the mercenary's snap to its target) change the caller's vector: SetXZ takes x and z from the other and keeps y, SetX and SetY set one value.</summary>
+	[Fact]
+	public void TheVectorSettersChangeTheCallersVector()
+	{
+		Vector3 v = new Vector3(1, 2, 3);
+		v.SetXZ(new Vector3(7, 8, 9));
+		Assert.Equal(new Vector3(7, 2, 9), v);
+		v.SetX(4);
+		v.SetY(5);
+		Assert.Equal(new Vector3(4, 5, 9), v);
+	}
 }

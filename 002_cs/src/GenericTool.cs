@@ -60,13 +60,13 @@ public static class GenericTool
     #region Funcions
 
     /// <summary>
-    /// Set x value
+    /// Set x and z values from other, keeping y
     /// </summary>
     /// <param name="vector"></param>
     /// <param name="other"></param>
-    public static void SetXZ(this Vector3 vector, Vector3 other)
+    public static void SetXZ(this ref Vector3 vector, Vector3 other)
     {
-        vector = new Vector3(other.x, vector.y, vector.z);
+        vector = new Vector3(other.x, vector.y, other.z);
     }
 
     /// <summary>
@@ -74,7 +74,7 @@ public static class GenericTool
     /// </summary>
     /// <param name="vector"></param>
     /// <param name="x"></param>
-    public static void SetX(this Vector3 vector, float x)
+    public static void SetX(this ref Vector3 vector, float x)
     {
         vector = new Vector3(x, vector.y, vector.z);
     }
@@ -84,7 +84,7 @@ public static class GenericTool
     /// </summary>
     /// <param name="vector"></param>
     /// <param name="y"></param>
-    public static void SetY(this Vector3 vector, float y)
+    public static void SetY(this ref Vector3 vector, float y)
     {
         vector = new Vector3(vector.x, y, vector.z);
     }

@@ -212,7 +212,7 @@ public abstract class Mercenary : Unit
 		// creeping closer.
 		if ((PosTarget - PosSelf).SqrMagnitude < 0.04)
 		{
-			GenericTool.SetXZ(Position, m_targetPosition);
+			GenericTool.SetXZ(ref Position, m_targetPosition);
 		}
 		else
 		{
