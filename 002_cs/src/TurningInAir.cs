@@ -37,9 +37,9 @@ public class TurningInAir : HelicopterState
 		if (!m_initialized)
 		{
 			Vector3 fromCenter = m_helicopter.Position - CenterPosition;
-			// Start angle is the helicopter's bearing from the centre, shifted by an eighth of a
-			// turn plus RotationSide eighths.
-			m_initialTurningAngle = Mathf.Atan2(fromCenter.x, fromCenter.z) + (float)Math.PI / 4f + (float)m_ruche.RotationSide * (float)Math.PI / 4f;
+			// Start angle is the helicopter's angle from the centre, x toward z as the circle below
+			// takes it, shifted by an eighth of a turn plus RotationSide eighths.
+			m_initialTurningAngle = Mathf.Atan2(fromCenter.z, fromCenter.x) + (float)Math.PI / 4f + (float)m_ruche.RotationSide * (float)Math.PI / 4f;
 			m_initialized = true;
 		}
 		m_turningTimer += dt * 1f;
