@@ -27,8 +27,8 @@ public class EnvironmentController : MonoBehaviour
         Phase_2
     }
     /// <summary>
-    /// Starts at Phase_1 only in the 1v1 path; the switch to Phase_2 at 120 seconds happens in the
-    /// update regardless of mode.
+    /// Starts at Phase_1; the switch to Phase_2 at 120 seconds, like the arena config's first gap,
+    /// happens in 1v1 only: 3v3 keeps its own schedule's gaps.
     /// </summary>
     private SoldierSpawnPhase m_spawnPhase;
 
@@ -455,9 +455,10 @@ public class EnvironmentController : MonoBehaviour
             }
         }
 
-        // Fixed at 120 s: after this point the gap from the last-minute config overrides any gap
-        // set by schedule entries that fired earlier.
-        if(m_spawnPhase == SoldierSpawnPhase.Phase_1
+        // Fixed at 120 s in 1v1: after this point the gap from the arena's last-minute config
+        // overrides any gap set by schedule entries that fired earlier.
+        if(CUR_PVP_TYPE == PVPType.OneVOne
+        && m_spawnPhase == SoldierSpawnPhase.Phase_1
         && passedTimeSinceGameStarted >= 120f)
         {
             SpawnController.Instance.SetSpawnTimeGap(PVPComLoader.PvpAreanaConfig.LastMinSpawnTime);
