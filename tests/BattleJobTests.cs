@@ -206,6 +206,22 @@ public class BattleJobTests
 		}
 	}
 
+	/// <summary>A sub-sequence the tree doesn't hold yet fails its start and is looked up again on the next update, then runs once it is there.</summary>
+	[Fact]
+	public void ASubSequenceNotFoundIsLookedUpAgain()
+	{
+		BehaviorTree tree = new BehaviorTree(null, 0.2f);
+		StartSubSequence start = new StartSubSequence { SequenceName = "Later", ReturnSequenceValue = true };
+		tree.AddChild(start);
+		tree.Update(0.2f);
+		tree.Update(0.2f);
+		Assert.Equal(NodeState.Fail, start.CurrentState);
+		tree.AddRootSequence(new RootSequence { Name = "Later" });
+		tree.Update(0.2f);
+		Assert.Equal(NodeState.Success, start.CurrentState);
+		Assert.True(tree.Done);
+	}
+
 	static int s_rivals;
 
 	/// <summary>

@@ -12,14 +12,14 @@ public class StartSubSequence : BehaviorNode
 	{
 		if (!this.m_initialise)
 		{
-			this.m_initialise = true;
-			// The lookup runs once, against whichever tree is current on the first update. Copies
-			// start uninitialised and look it up again.
+			// The lookup runs against whichever tree is current, on each update until it finds the
+			// sequence. Copies start uninitialised and look it up again.
 			this.m_sequence = BehaviorTree.CurrentTree.FindSequence(this.SequenceName);
 			if (this.m_sequence == null)
 			{
 				return NodeState.Fail;
 			}
+			this.m_initialise = true;
 		}
 		NodeState nodeState = this.m_sequence.Update(dt);
 		// When false, the sub-sequence's Fail or Running is hidden and this node reports Success
