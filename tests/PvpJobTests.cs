@@ -189,6 +189,50 @@ public class PvpJobTests : IDisposable
 		Assert.True(Run(() => LevelCreation.Instance != null && GameObject.Find("ButtonPVP") != null && TriVTriGamePlay.Instance == null, 1800), "main map");
 	}
 
+	/// <summary>
+	/// Turtle squads in a battle (against the robot): of two of the robot's, the one farther from the player's squad
+	/// follows the nearer.
+	/// </summary>
+	[Fact]
+	public void TurtleSquadsFollowTheNearest()
+	{
+		PVPMatchPlayerScene scene = OpenMatchScreen();
+		scene.OfflineStartBtn.SendMessage("OnClick");
+		SoldiersManager soldiers = null;
+		Squad mine = null;
+		Assert.True(Run(() => PVPGamePlay.Instance != null && (soldiers = SoldiersManager.Instance) != null
+			&& (mine = soldiers.GetPlayerSquadByFactionsId(BattleDataCenter.Instance.CtrledPlayerFactionId)) != null, 900), "battle");
+		Vector3 player = mine.CenterOfMass;
+		List<Squad> added = new List<Squad>();
+		Func<float, Turtle> turtleAt = x =>
+		{
+			Turtle turtle = (Turtle)new GameObject("Turtle").AddComponent<TurtleMonoBehavior>().UnitInMono;
+			turtle.InitializePosition(player + new Vector3(x, 0f, 0f));
+			new TurtleLine().Add(turtle, 0);
+			Squad squad = new Squad(BattleDataCenter.Instance.GetOneCtrledPlayersEnemyId(), UnitTeamType.Computer, 1, true);
+			squad.Add(turtle);
+			soldiers.AddSquad(squad);
+			added.Add(squad);
+			return turtle;
+		};
+		try
+		{
+			Turtle near = turtleAt(0.5f), far = turtleAt(1f);
+			far.Squad.AddBehaviorNode(new SquadTurtleFollowPlayerAction(false, false, 10f, 2f, 2f, 3f, 0.2f, 1.5f));
+			far.Squad.AITree.Update(0.2f);
+			Assert.True(far.ForceFollower);
+		}
+		finally
+		{
+			added.ForEach(soldiers.CleanSquad);
+		}
+		PVPGamePlay.Instance.CloseButton.SendMessage("OnClick");
+		MessageLackDlg ask = null;
+		Assert.True(Run(() => (ask = UnityEngine.Object.FindObjectOfType<MessageLackDlg>()) != null), "stop now?");
+		ask.OnConfirmClick();
+		Assert.True(Run(() => LevelCreation.Instance != null && GameObject.Find("ButtonPVP") != null && PVPGamePlay.Instance == null, 1800), "main map");
+	}
+
 	/// <summary>The PvP points shop: an item priced in diamonds is bought and charged; one priced above the points held shows its tip and asks nothing.</summary>
 	[Fact]
 	public void PointsShopBuysAnItemAndTooFewPointsShowItsTip()

@@ -121,8 +121,13 @@ public class SquadTurtleFollowPlayerAction : BehaviorNode
 		}
 
 		bool isFollower = false;
-		// The squad first in TurtleSquadByPlayerDistance leads and moves toward the player; every
-		// later squad follows. ElementAt(0) needs the dictionary to hold at least one squad.
+		// The turtle squads of this faction, ranked by distance to the player: the first leads and
+		// moves toward the player; every later squad follows.
+		TurtleSquadByPlayerDistance.Clear();
+		foreach (Squad turtleSquad in SoldiersManager.Instance.Squads.Where(s => s.FactionsId == squad.FactionsId && s.FirstUnit is Turtle))
+		{
+			TurtleSquadByPlayerDistance[(turtleSquad.CenterOfMass - player.CenterOfMass).sqrMagnitude] = turtleSquad;
+		}
 		Squad me = TurtleSquadByPlayerDistance.Values.ElementAt(0);
 		if (me == squad)
 		{
