@@ -191,10 +191,10 @@ public class PvpJobTests : IDisposable
 
 	/// <summary>
 	/// Turtle squads in a battle (against the robot): of two of the robot's, the one farther from the player's squad
-	/// follows the nearer.
+	/// follows the nearer; when the life-line step ends while the leader's shooter has its door open, it closes it.
 	/// </summary>
 	[Fact]
-	public void TurtleSquadsFollowTheNearest()
+	public void TurtleSquadsFollowTheNearestAndCloseTheirDoorsAfterTheLifeLine()
 	{
 		PVPMatchPlayerScene scene = OpenMatchScreen();
 		scene.OfflineStartBtn.SendMessage("OnClick");
@@ -221,6 +221,13 @@ public class PvpJobTests : IDisposable
 			far.Squad.AddBehaviorNode(new SquadTurtleFollowPlayerAction(false, false, 10f, 2f, 2f, 3f, 0.2f, 1.5f));
 			far.Squad.AITree.Update(0.2f);
 			Assert.True(far.ForceFollower);
+
+			near.IsOpenDoor = true;
+			near.Squad.AddBehaviorNode(new SquadTurtleFollowShootAction { NumberUnitShooting = 1, Move1RotateAllSquad = false });
+			near.Squad.AITree.Update(0.2f);
+			Assert.False(near.ForceFollower);
+			near.Squad.AITree.Update(0.2f);
+			Assert.False(near.IsOpenDoor);
 		}
 		finally
 		{

@@ -140,7 +140,7 @@ public class SquadTurtleFollowShootAction : BehaviorNode, IInableBehavior
 		bool commandsToStopShooting = false;
 
 		// When the life-line step has finished removing units, movement is reset and every shooter
-		// is sent to wait for its door to close.
+		// is sent to close its door.
 		if (forceKillUnitsBackup && !squad.ForceKillUnits)
 		{
 			m_squadFollowPlayerAction.SetStateMovement(SquadTurtleFollowPlayerAction.StateMovement.None);
@@ -185,8 +185,8 @@ public class SquadTurtleFollowShootAction : BehaviorNode, IInableBehavior
 
 						if (commandsToStopShooting)
 						{
-							stateShootUnit.m_stateShoot = StateShoot.CloseDoorWait;
-							stateShootUnit.m_stateTimer = Shoot4CloseDoorWaitDuration;
+							stateShootUnit.m_stateShoot = StateShoot.CloseDoor;
+							stateShootUnit.m_stateTimer = 0;
 							continue;
 						}
 
