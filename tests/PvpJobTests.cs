@@ -189,6 +189,30 @@ public class PvpJobTests : IDisposable
 		Assert.True(Run(() => LevelCreation.Instance != null && GameObject.Find("ButtonPVP") != null && TriVTriGamePlay.Instance == null, 1800), "main map");
 	}
 
+	/// <summary>A geyser's burst (a burst node of delay 2 on its owner) spawns its shell with the delay and 0.1 to live before it bursts.</summary>
+	[Fact]
+	public void AGeyserBurstWaitsItsDelay()
+	{
+		// A blank prefab stands in for the shell's, which holds a PVPCanonBullet.
+		GameObject shell = (GameObject)Resources.Load("Field/PVPGeyserBurst");
+		shell.AddComponent<PVPCanonBullet>();
+		GameObject geyser = new GameObject("Geyser");
+		try
+		{
+			BehaviorTree tree = new BehaviorTree(geyser.AddComponent<ScriptBehavior>(), 0.2f);
+			tree.AddChild(new PVPBurstAction(7f, false, false, 2f));
+			tree.Update(0.2f);
+			PVPCanonBullet burst = UnityEngine.Object.FindObjectsOfType<PVPCanonBullet>().Single();
+			Assert.Equal(2.1f, burst.LifeTime, 3);
+			UnityEngine.Object.Destroy(burst.gameObject);
+		}
+		finally
+		{
+			UnityEngine.Object.Destroy(geyser);
+			Resources.UnloadAsset(shell);
+		}
+	}
+
 	/// <summary>
 	/// Turtle squads in a battle (against the robot): of two of the robot's, the one farther from the player's squad
 	/// follows the nearer; when the life-line step ends while the leader's shooter has its door open, it closes it.

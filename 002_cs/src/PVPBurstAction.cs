@@ -68,7 +68,7 @@ public class PVPBurstAction : BehaviorNode
 
     public void BurstExplosion(MonoBehaviour behavior, float burstDelay, bool isMine, bool destroyAfterBurst)
     {
-        // Spawns a zero-velocity burst projectile at the owner's position, with a lifetime of 0.1.
+        // Spawns a zero-velocity burst projectile at the owner's position, bursting 0.1 after the delay.
         GameObject detectBullet = PoolManager.Spawn(Resources.Load("Field/PVPGeyserBurst") as GameObject);
         if (LSDeterminismTester.NeedLogLogicBehaviour)
         {
@@ -106,7 +106,7 @@ public class PVPBurstAction : BehaviorNode
             controller.burstOnContact = false;
             controller.SoundToPlay = "Fight_Veh_Mine_Explosion";
         }
-        controller.LifeTime = 0.1f;
+        controller.LifeTime = detonateTime + 0.1f;
         controller.ShakeCam = false;
         controller.PlaySound = isMine;
         controller.Velocity = Vector3.zero;
