@@ -222,6 +222,36 @@ public class BattleJobTests
 		Assert.True(tree.Done);
 	}
 
+	/// <summary>A van squad's volley plays the shot sound of the van's level (Fight_Veh_Van02_Shoot_Rnd for level 2).</summary>
+	[Fact]
+	public void AVanVolleyPlaysTheShotSoundOfItsLevel()
+	{
+		AudioController audio = AudioController.Instance;
+		AudioCategory[] categories = audio.AudioCategories;
+		audio.AudioCategories = categories.Concat(new[] { new AudioCategory { Name = "vans", AudioItems = new[] { new AudioItem { Name = "Fight_Veh_Van02_Shoot_Rnd" } } } }).ToArray();
+		// The van's prefab side, kept asleep (its Awake builds the model from a prefab that isn't here).
+		GameObject go = new GameObject("Van");
+		go.SetActive(false);
+		try
+		{
+			Van van = new Van { m_monoBehaviour = go.AddComponent<VanMonoBehavior>() };
+			van.m_monoBehaviour.Level = 2;
+			Squad squad = new Squad(2, UnitTeamType.Computer, 1, true);
+			squad.Add(van);
+			ShootRafale volley = new ShootRafale();
+			squad.AddBehaviorNode(volley);
+			// No shooter linked to its output.
+			squad.AITree.ClearOutObject(volley.Guid);
+			squad.AITree.Update(0.2f);
+			Assert.True(AudioController.Stop("Fight_Veh_Van02_Shoot_Rnd"));
+		}
+		finally
+		{
+			audio.AudioCategories = categories;
+			Object.Destroy(go);
+		}
+	}
+
 	static int s_rivals;
 
 	/// <summary>

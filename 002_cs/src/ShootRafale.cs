@@ -27,7 +27,7 @@ public class ShootRafale : BehaviorNode, IInableBehavior {
         // only the shooters.
         var outObjects = BehaviorTree.CurrentTree.GetOutObject(this.Guid);
 
-        AudioController.Play("Fight_Veh_Van0" + unit.m_monoBehaviour + "_Shoot_Rnd");
+        AudioController.Play("Fight_Veh_Van0" + unit.m_monoBehaviour.Level + "_Shoot_Rnd");
 
         for (int i = 0; i < outObjects.Count; i++) {
             var shooter = outObjects[i] as Transform;
