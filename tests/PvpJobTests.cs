@@ -44,6 +44,16 @@ public class PvpJobTests : IDisposable
 		return PlayerLoop.RunUntil(done, frames);
 	}
 
+	/// <summary>The battle's close button, its "stop now?" confirmed: back to the main map.</summary>
+	static void StopTheBattle()
+	{
+		PVPGamePlay.Instance.CloseButton.SendMessage("OnClick");
+		MessageLackDlg ask = null;
+		Assert.True(Run(() => (ask = UnityEngine.Object.FindObjectOfType<MessageLackDlg>()) != null), "stop now?");
+		ask.OnConfirmClick();
+		Assert.True(Run(() => LevelCreation.Instance != null && GameObject.Find("ButtonPVP") != null && PVPGamePlay.Instance == null, 1800), "main map");
+	}
+
 	static bool Shows(string text)
 	{
 		return UnityEngine.Object.FindObjectsOfType<UILabel>().Any(l => l.text == text);
@@ -107,11 +117,7 @@ public class PvpJobTests : IDisposable
 		Assert.Equal(-1, robot().AIValidator.CanSummonSolider((EnmCorpsType)714, 1, 3));
 		Assert.Equal(5, robot().AIValidator.AIEnergy);
 
-		PVPGamePlay.Instance.CloseButton.SendMessage("OnClick");
-		MessageLackDlg ask = null;
-		Assert.True(Run(() => (ask = UnityEngine.Object.FindObjectOfType<MessageLackDlg>()) != null), "stop now?");
-		ask.OnConfirmClick();
-		Assert.True(Run(() => LevelCreation.Instance != null && GameObject.Find("ButtonPVP") != null && PVPGamePlay.Instance == null, 1800), "main map");
+		StopTheBattle();
 		Assert.True(Run(() => UnityEngine.Object.FindObjectOfType<MessageLackDlg>() == null));
 	}
 
@@ -156,11 +162,7 @@ public class PvpJobTests : IDisposable
 		Assert.Equal(2, game.extraFoodLimitLv);
 		Assert.Equal(100, energy.CurEnegryNum);
 
-		game.CloseButton.SendMessage("OnClick");
-		MessageLackDlg ask = null;
-		Assert.True(Run(() => (ask = UnityEngine.Object.FindObjectOfType<MessageLackDlg>()) != null), "stop now?");
-		ask.OnConfirmClick();
-		Assert.True(Run(() => LevelCreation.Instance != null && GameObject.Find("ButtonPVP") != null && PVPGamePlay.Instance == null, 1800), "main map");
+		StopTheBattle();
 	}
 
 	/// <summary>
@@ -257,11 +259,7 @@ public class PvpJobTests : IDisposable
 		{
 			added.ForEach(soldiers.CleanSquad);
 		}
-		PVPGamePlay.Instance.CloseButton.SendMessage("OnClick");
-		MessageLackDlg ask = null;
-		Assert.True(Run(() => (ask = UnityEngine.Object.FindObjectOfType<MessageLackDlg>()) != null), "stop now?");
-		ask.OnConfirmClick();
-		Assert.True(Run(() => LevelCreation.Instance != null && GameObject.Find("ButtonPVP") != null && PVPGamePlay.Instance == null, 1800), "main map");
+		StopTheBattle();
 	}
 
 	/// <summary>The PvP points shop: an item priced in diamonds is bought and charged; one priced above the points held shows its tip and asks nothing.</summary>
