@@ -31,7 +31,8 @@ public class BattleJobTests
 		// Difficulty 2 and its AI 2 cost 50 and 20 gold.
 		m_game.ServerBase().PlayerMoney = DataCenter.Instance.itemData.Gold = 1000;
 		roots.GetDataFormUnLockDifficulty(3, 1, 1);
-		Assert.True(PlayerLoop.RunUntil(() => roots.GetMapCostMax2(3) > 0, 300));
+		// Its reply raises the territory's defence-cost ceiling to difficulty 2's.
+		Assert.True(PlayerLoop.RunUntil(() => roots.GetMapCostMax2(3) == 2 * PlayerProgression.Instance.DefaultMapCost, 300));
 		int n = m_game.Server.Answered((uint)EnmCmdID.CS_UNLOCK_AREA_AI_REQ);
 		roots.GetDataFormUnLockLevel(3, 2, 2, 1);
 		Assert.True(PlayerLoop.RunUntil(() => m_game.Server.Answered((uint)EnmCmdID.CS_UNLOCK_AREA_AI_REQ) > n, 300));

@@ -257,14 +257,15 @@ public class TerritoryUIRootMgr : IInitializeable
 
     /// <summary>
     /// The reply lists the areas with their unlocked difficulties after the unlock: the open
-    /// selectors and cost ceilings follow it.
+    /// selectors and cost ceilings follow it. A selector not shown yet has no manager until it
+    /// starts; a click on it asks for its area's unlocks.
     /// </summary>
     private void RefreshUnlocked(List<cs.TerritoryArea> areas)
     {
         foreach (cs.TerritoryArea territory in areas)
         {
             AreaUIRootManager area = GetArea(territory.AreaId);
-            if (area != null)
+            if (area != null && area.diffSelector.GetComponentInChildren<ShowDifficultySelector>(true).manager != null)
             {
                 area.SetData(territory.UnlockDifficult, GetSingleChooseList(territory.AreaId), true);
             }
